@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Datas;
 
 public class AboutUs_pre : ViewBase, AlertHandler, EventHandler
 {

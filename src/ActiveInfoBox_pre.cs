@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using System.IO.Compression;
-using Datas;
-using NetProtocol;
 
 /// <summary>
 /// Promotion pop-up. An index of -1 means the first-purchase offer; any other index selects a

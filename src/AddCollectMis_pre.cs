@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Datas;
 
 /// <summary>
 /// 获得集卡的特效播放处理

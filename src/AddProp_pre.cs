@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Datas;
 
 public class AddProp_pre : ViewBase, AlertHandler, EventHandler
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Debuger;
 using UnityEngine.UI;
-using IFacebook;
 using System;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Debuger;
 using UnityEngine.UI;
-using Commons;
 
 /// <summary>
 /// Shows the collected bonus items of the current map; for the genie and hatter bars it goes

@@ -7,12 +7,6 @@ using System;
 using System.Net;
 using System.Threading;
 
-public class PostQueueInfo2
-{
-    public string url { get; set; }
-    public string PathName { get; set; }
-    public RequestCallbackStringTable callBackFun { get; set; }
-}
 // 负责处理AssetBundle
 public class ResHelper : ViewBase
 {

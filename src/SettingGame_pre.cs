@@ -2,7 +2,6 @@ using System.Security.Cryptography;
 using UnityEngine;
 using System;
 using DG.Tweening;
-using protocol;
 
 /// <summary>
 /// 设置页面

@@ -4,7 +4,6 @@ using System.Xml;
 using System.Security.Cryptography;
 using UnityEngine;
 using System;
-using protocol;
 using System.Net.NetworkInformation;
 using DG.Tweening;
 

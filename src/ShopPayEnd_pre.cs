@@ -1,9 +1,5 @@
 using UnityEngine;
-using protocol;
 using System;
-using com.google.zxing;
-using com.google.zxing.qrcode;
-using Bacon;
 using DG.Tweening;
 
 /// <summary>

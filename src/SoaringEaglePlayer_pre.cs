@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using EventHandle;
 
 /// <summary>
 /// Shows the saved respin count and plays the multiplier prefab with its sound; listens for the

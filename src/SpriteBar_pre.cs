@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using EventHandle;
 
 /// <summary>
 /// Fills the collect bar with symbol slots and sends fly-in icons toward it from reel positions.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using EventHandle;
 
 /// <summary>
 /// Countdown bar for the bonus goal. It ticks V_TimeBarTime once a second and animates the progress

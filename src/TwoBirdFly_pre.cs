@@ -1,5 +1,4 @@
 using UnityEngine;
-using EventHandle;
 
 /// <summary>
 /// Shows the bird object chosen by the reward panel's RffNum and plays its fly sound.

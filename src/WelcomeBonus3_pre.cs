@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataBase;
 
 /// <summary>
 /// Welcome popup with no coin crediting; closes itself after 6 seconds or on Esc.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataBase;
 
 public class WelcomeBonus_pre : ViewBase, AlertHandler, EventHandler
 {
