@@ -146,7 +146,7 @@ public class AlertManager : ViewBase, EventHandler {
     /// <param name="CallBackObj">按下“YES”按钮的处理脚本</param>
     /// <param name="CallBackFunName">按下弹窗按钮以后的回掉函数</param>
     /// <param name="BackGround">弹窗背景是否变灰</param>
-    public bool F_ShowAlert(EM_AlertStyle style, string alertParameter, GameObject CallBackObj = null, string CallBackFunName = "", bool BackGround = true) {
+    public bool F_ShowAlert(EM_AlertStyle style, string alertParameter = "", GameObject CallBackObj = null, string CallBackFunName = "", bool BackGround = true) {
         Debug.LogError("弹窗名字：" + style);
         m_ShowAlertStyle = style;
         // The resource name comes from the enum name, so each enum value has to match a prefab

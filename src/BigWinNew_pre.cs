@@ -169,7 +169,7 @@ public class BigWinNew_pre : ViewBase,AlertHandler,EventHandler
 			if(m_ControlMgr.m_DBMgr.m_slotsDB.m_NowMission != null){
 				MisIdNow = m_ControlMgr.m_DBMgr.m_slotsDB.m_NowMission.Id;
 			}
-			this.m_ControlMgr.m_PhoneHelper.CallNormetiaAnalysislog ("T0G", "U:" + m_ControlMgr.m_DBMgr.m_LvDB.V_UserId + "|M:" + 0 + 
+			m_ControlMgr.m_PhoneHelper.CallNormetiaAnalysislog ("T0G", "U:" + m_ControlMgr.m_DBMgr.m_LvDB.V_UserId + "|M:" + 0 + 
 			                                                      "|G:" + MisIdNow + "|E:" + 13 + "|I:" + 0 + "|C:" + m_WinAllNum + 
 			                                                      "|A:" + m_ControlMgr.m_DBMgr.m_LvDB.V_GetNowPoint + "|O:" + 0);
 			for(int i=0;i< jiezhouArr.Length;i++)

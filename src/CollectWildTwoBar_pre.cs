@@ -332,11 +332,11 @@ public class CollectWildTwoBar_pre : ViewBase ,EventHandler
 			{
 				if (ifDel)
 				{
-					TempModelAtlas = this.m_ControlMgr.m_AtlasMgr.F_ChangeAnimFromTexture2d(tempTex2D,resName,modelAtlas,"line");
+					TempModelAtlas = m_ControlMgr.m_AtlasMgr.F_ChangeAnimFromTexture2d(tempTex2D,resName,modelAtlas,"line");
 				}
 				else
 				{
-					TempModelAtlas = this.m_ControlMgr.m_AtlasMgr.F_ChangeAnimFromTexture2d(tempTex2D,resName,modelAtlas);
+					TempModelAtlas = m_ControlMgr.m_AtlasMgr.F_ChangeAnimFromTexture2d(tempTex2D,resName,modelAtlas);
 				}
 			}
 		}

@@ -231,7 +231,7 @@ public class CuddlyPlay_pre : ViewBase , EventHandler
 
         // Entry 5 other than "-1" is a jackpot tier, which goes to PlayJackPotEnd; otherwise the
         // wheel lands on a multiplier.
-        if (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.CuddlyPlayAllDate[5] != "-1")
+        if (m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.CuddlyPlayAllDate[5] != "-1")
         {
 			TurntableAnimator.SetBool("mult2", true);
             Invoke("PlayJackPotEnd", 2f);
@@ -240,7 +240,7 @@ public class CuddlyPlay_pre : ViewBase , EventHandler
 		{
 			// "mult1" plays when the first multiplier of this level's group in entry 3 equals the
 			// won multiplier in entry 4; any other multiplier plays "mult2".
-			if (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.CuddlyPlayAllDate[3].Split('|')[TurntableNum].Split(',')[0] ==this.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.CuddlyPlayAllDate[4])
+			if (m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.CuddlyPlayAllDate[3].Split('|')[TurntableNum].Split(',')[0] ==m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.CuddlyPlayAllDate[4])
 			{
 				TurntableAnimator.SetBool("mult1", true);
 			    Invoke("PlayMultEnd", 2f);
@@ -332,7 +332,7 @@ public class CuddlyPlay_pre : ViewBase , EventHandler
         m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.CuddlyPlayOldLv = m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.CuddlyPlayAllDate[2];
         this.m_myMission.CuddlyPlayAllDate = null;
 
-        this.m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.DiamondPointEnd, null, null);//发布所有的逻辑已经结束
+        m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.DiamondPointEnd, null, null);//发布所有的逻辑已经结束
     }
 
     private void CreatBigAnim()
@@ -375,7 +375,7 @@ public class CuddlyPlay_pre : ViewBase , EventHandler
 
     private void AnimPlayEnd()
     {
-        this.m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.DiamondPointEnd, null, null);//发布所有的逻辑已经结束 
+        m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.DiamondPointEnd, null, null);//发布所有的逻辑已经结束 
     }
 
 

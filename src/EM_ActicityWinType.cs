@@ -478,3 +478,297 @@ public enum EM_FBInviteStyle
 {
     FBInvite = 1
 }
+
+/// <summary>
+/// Keys of DBManager's global values. No key is used yet.
+/// </summary>
+public enum EM_GlobalKey
+{
+}
+
+/// <summary>
+/// Block (combined) symbol type of a spin result, from the first part of the "isSymbol" attribute.
+/// </summary>
+public enum EM_IconBlockType
+{
+    None = 0
+}
+
+/// <summary>
+/// Pivot of a win-line description, the third column of Config/rule.
+/// </summary>
+public enum EM_LineStyle
+{
+    center = 0
+}
+
+/// <summary>
+/// Lock-wild style of a machine, from the "wildStyle" attribute of SlotsSet's LockWild.
+/// </summary>
+public enum EM_LockWildType
+{
+    None = 0
+}
+
+/// <summary>
+/// Mini-game type of a level, from its "gt" attribute. Selectlimit is the default; SlotsWinLineMgr
+/// sends types 1 to 4 to their doubling scenes and every other type to "MiniGame".
+/// </summary>
+public enum EM_MiniGameType
+{
+    Selectlimit = 0
+}
+
+/// <summary>
+/// v_MutilWild values: the wild multiplier.
+/// </summary>
+public enum EM_MulitWildType
+{
+    MulitWild_1 = 1,
+    MulitWild_2 = 2,
+    MulitWild_3 = 3,
+    MulitWild_5 = 5,
+    MulitWild_7 = 7
+}
+
+/// <summary>
+/// Play (feature) ids of a level's "pl" attribute and of the spin reply. The ids come from the
+/// server's configuration; the code shows no numbering, so these are a plain sequential order that
+/// the server stand-in and the packs follow.
+/// </summary>
+public enum EM_NewPlayType
+{
+    AddMultOtherWild = 1,
+    AddMultWild = 2,
+    Alight = 3,
+    AllJackPotDia = 4,
+    BigAnim345 = 5,
+    BigRankWild = 6,
+    ChangeMultWildFreePos = 7,
+    ChangeWildRom = 8,
+    CollectIconChIcon = 9,
+    CollectIconJackPot = 10,
+    CollectSprite = 11,
+    CollectThreeChangeWild = 12,
+    CollectWildSame = 13,
+    CollectWildTwo = 14,
+    CompassWild = 15,
+    CuddlyPlay = 16,
+    DragonsBar = 17,
+    FreeBetNew = 18,
+    FreeSpinAdd = 19,
+    FreeSpinTurn = 20,
+    GeniesCollect = 21,
+    GloriousPlay = 22,
+    GoldSelect = 23,
+    HotSymBol = 24,
+    IconWild = 25,
+    IconWild2 = 26,
+    IconWild3 = 27,
+    IndiaAllJackPot = 28,
+    JumpFreespinMult = 29,
+    MedusaMiniGame = 30,
+    MedusaRespin = 31,
+    MiddleBigIcon = 32,
+    MinersGoldTNT = 33,
+    MinersGoldTurntable = 34,
+    NtoNWild = 35,
+    OnceJackPot = 36,
+    OneJackPot = 37,
+    OneJackPot2 = 38,
+    PoseidonMiniGame = 39,
+    PoseidonTreasure = 40,
+    PositionBonus = 41,
+    ReSpinNew = 42,
+    ReSpinNew2 = 43,
+    Respin = 44,
+    SMFreeSpin = 45,
+    SaveRespinBar = 46,
+    ScattarExtra = 47,
+    ScatterFreeMoney = 48,
+    SoaringEagleMutil = 49,
+    SpinWin = 50,
+    SpinWin2 = 51,
+    TimeBar = 52,
+    TopCollectMove = 53,
+    TurntableScattar = 54,
+    TurntableScattar2 = 55,
+    TwoScatterSelect = 56,
+    UnicornMagicTurntable = 57,
+    VampireMoneyJackPot = 58,
+    WalletBar = 59,
+    WildChangeIconAndAnim = 60,
+    WildRosePlayer = 61
+}
+
+/// <summary>
+/// What to show when coins run out, from the "flag" of the not-enough-coins event (SettingDB
+/// V_IfShopFirst).
+/// </summary>
+public enum EM_NotEnoughType
+{
+    ShopAndActive = 0,
+    OnlyActive = 1,
+    OnlyShop = 2
+}
+
+/// <summary>
+/// Store/platform the build is for (ControlManager.PlatformType).
+/// </summary>
+public enum EM_PlatformType
+{
+    Google,
+    Amazon,
+    Android,
+    IOS,
+    Windows
+}
+
+/// <summary>
+/// Events that play a movie, '_'-separated in the fourth field of a level's "sh" attribute, where
+/// "0" means none.
+/// </summary>
+public enum EM_PlayMovieTrigger
+{
+    CombBlock = 1
+}
+
+/// <summary>
+/// What a spin won.
+/// </summary>
+public enum EM_RewardStyle
+{
+    noReward = 0,
+    goldReward,
+    multiGoldReward,
+    SpecialReward,
+    goldAndSpecial
+}
+
+/// <summary>
+/// Facebook share types, in the order of their text groups (ids 40000-40002, 40003-40005,
+/// 40006-40008).
+/// </summary>
+public enum EM_ShareStyle
+{
+    Same5 = 0,
+    LevelUp = 1,
+    WinRace = 2
+}
+
+/// <summary>
+/// MissionInfo.isNew codes that mark a level (1 feature, 2 new, 4 high roller, 5 hot, 6 fixed bet).
+/// </summary>
+public enum EM_SlotMission
+{
+    HighRoller = 4,
+    Special = 6
+}
+
+/// <summary>
+/// Reel layout of a machine, from SlotsSet's "slotPanel"; also the index into SlotsAndRewardMgr's
+/// ObjLists. The order follows RuleInfoConfig and GameConsole_pre.StartSpin (rule, rule4_5,
+/// rule3_4_5, rule3_3_3; Slots_5_3Pre, 5_4, 3_4_5, 3_3_3). The code names the default 3-row,
+/// 5-reel panel four ways: ThreeToFive (the default, rule), FiveToThree (Slots_5_3Pre),
+/// ThreeFourFive (3_5 frames) and ThreeToThree (3 cells a reel), so they share one value.
+/// </summary>
+public enum EM_SlotPanelType
+{
+    ThreeToFive = 0,
+    FiveToThree = ThreeToFive,
+    ThreeFourFive = ThreeToFive,
+    ThreeToThree = ThreeToFive,
+    FourToFive = 1,
+    ThreeFourFiveFourThree = 2,
+    ThreeThreeThree = 3
+}
+
+/// <summary>
+/// Game styles of a machine (F_IsExitsSlotsType). The code shows no numbering; plain sequential
+/// order.
+/// </summary>
+public enum EM_SlotsGameStyle
+{
+    WildChange = 1,
+    freeLockWild = 2,
+    LongIcon = 3,
+    NoLine = 4,
+    combinedIcon = 5
+}
+
+/// <summary>
+/// Symbol ids that have a meaning of their own.
+/// </summary>
+public enum EM_SlotsIconStyle
+{
+    Wild = 11
+}
+
+/// <summary>
+/// Symbol ids with their own win animation in RewardBoxNew_pre (the sprite name parsed as an int).
+/// 11 wild, 12 bonus and 13 scatter as elsewhere in the code; 17 is the other bonus symbol
+/// (Slots_RowPre) and 18 the position-bonus symbol (Slots_RowPre "$" labels).
+/// </summary>
+public enum EM_SoltsIconInfo
+{
+    icon_1 = 1,
+    icon_2 = 2,
+    icon_3 = 3,
+    icon_4 = 4,
+    icon_6 = 6,
+    icon_7 = 7,
+    icon_8 = 8,
+    icon_9 = 9,
+    icon_10 = 10,
+    icon_wild = 11,
+    icon_bonus = 12,
+    icon_scattee = 13,
+    icon_SpinBonus = 17,
+    icon_IconBonus = 18,
+    icon_19 = 19,
+    icon_20 = 20,
+    icon_21 = 21,
+    icon_22 = 22
+}
+
+/// <summary>
+/// On/off settings such as SettingDB.V_Effect; 0 is off.
+/// </summary>
+public enum EM_SwitchStyle
+{
+    Off = 0
+}
+
+/// <summary>
+/// Tip views, the index into AlertManager.Tips_OftenUse.
+/// </summary>
+public enum EM_TipsStyle
+{
+    Notice = 0
+}
+
+/// <summary>
+/// Win animation tier (SlotsWinLineMgr): under 10x bet, under 20x, under 50x, under 100x, 100x and up.
+/// </summary>
+public enum EM_WinRewardAnimStyle
+{
+    smallWin,
+    bigWin,
+    megaWin,
+    surperWin,
+    supersuperWin
+}
+
+/// <summary>
+/// Win sound tier (SlotsWinLineMgr), from the smallest win up.
+/// </summary>
+public enum EM_WinRewardAudioStyle
+{
+    none,
+    tinytinyWin,
+    tinyWin,
+    smallsmallWin,
+    smallWin,
+    midmidWin,
+    midWin
+}

@@ -94,7 +94,7 @@ public class FBHelper : ViewBase
 	}
 	
 	//fb登录
-	public void FB_CallFBLogin(NetManager.RequestCallbackStringTable CompleteCallBack)
+	public void FB_CallFBLogin(NetManager.RequestCallbackStringTable CompleteCallBack = null)
 	{
 		// Stops the phone helper from reloading while the login dialog is open.
 		m_ControlMgr.m_PhoneHelper.canReLoad=false;

@@ -139,7 +139,7 @@ public class GameSoundManager : ViewBase {
 	/// 播放一段新的音效
 	/// </summary>
 	/// <param name="clip">Auclip.</param>
-	public AudioSource F_PlayNewAudioClip(AudioClip clip,bool IsLoop=false)
+	public AudioSource F_PlayNewAudioClip(AudioClip clip,bool playLoop=false)
 	{
 		// Effects play only when the V_Effect setting is non-zero; otherwise the method returns
 		// null.
@@ -153,14 +153,14 @@ public class GameSoundManager : ViewBase {
 					if (m_TempAudioSource[i].clip == clip) {
 						m_TempAudioSource[i].clip = clip;
 			            m_TempAudioSource[i].volume = m_effectSoundVol;
-			            m_TempAudioSource[i].loop = IsLoop;
+			            m_TempAudioSource[i].loop = playLoop;
 			            m_TempAudioSource[i].Play();
 						return m_TempAudioSource[i];
 				    }
 				}
 				AudioSource tempobj = (gameObject.AddComponent("AudioSource") as AudioSource);
 				tempobj.volume = m_effectSoundVol;
-				tempobj.loop = IsLoop;
+				tempobj.loop = playLoop;
 				tempobj.clip = clip;
 				tempobj.Play();
 				m_TempAudioSource.Add(tempobj);

@@ -33,14 +33,14 @@ public class MoveBarWinStep_Pre : ViewBase, AlertHandler, EventHandler
         string atlasname = m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name;
         string BGname = "WinStepBG";
         Texture2D BGpng = m_ControlMgr.m_ResHelper.F_GetTextureInResPack(atlasname, BGname);
-        this.m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(BG, BGname, BGpng, "AllPngWH");
+        m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(BG, BGname, BGpng, "AllPngWH");
         BG.MakePixelPerfect();
 
         // ButtonBGName is set by F_ShowAlert; this relies on F_ShowAlert running before Start,
         // otherwise the name is still empty.
         string BGname2 = ButtonBGName;
         Texture2D BGpng2 = m_ControlMgr.m_ResHelper.F_GetTextureInResPack(atlasname, BGname2);
-        this.m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(ButtonBG, BGname2, BGpng2, "AllPngWH");
+        m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(ButtonBG, BGname2, BGpng2, "AllPngWH");
         ButtonBG.MakePixelPerfect();
     }
 
@@ -64,31 +64,31 @@ public class MoveBarWinStep_Pre : ViewBase, AlertHandler, EventHandler
         {
             case "1":
                 this.label1.text = "You Earned";
-                this.label2.text = this.m_ControlMgr.m_DBMgr.m_slotsDB.RewardCoins.ToString("n0");
+                this.label2.text = m_ControlMgr.m_DBMgr.m_slotsDB.RewardCoins.ToString("n0");
                 this.label3.text = "Coins";
                 ButtonBGName = "WinStepCoinsBG";
                 break;
             case "2":
                 this.label1.text = "You Earned";
-                this.label2.text = this.m_ControlMgr.m_DBMgr.m_slotsDB.FreeSpinNum.ToString();
+                this.label2.text = m_ControlMgr.m_DBMgr.m_slotsDB.FreeSpinNum.ToString();
                 this.label3.text = "Free Spins";
                 ButtonBGName = "WinStepStartBG";
                 break;
             case "3":
                 this.label1.text = "You Earned";
-                this.label2.text = this.m_ControlMgr.m_DBMgr.m_slotsDB.RewardCoins.ToString("n0");
+                this.label2.text = m_ControlMgr.m_DBMgr.m_slotsDB.RewardCoins.ToString("n0");
                 this.label3.text = "Coins";
                 ButtonBGName = "WinStepCoinsBG";
                 break;
             case "4":
                 this.label1.text = "You Earned";
-                this.label2.text = this.m_ControlMgr.m_DBMgr.m_slotsDB.FreeSpinNum.ToString();
+                this.label2.text = m_ControlMgr.m_DBMgr.m_slotsDB.FreeSpinNum.ToString();
                 this.label3.text = "Free Spins";
                 ButtonBGName = "WinStepStartBG";
                 break;
             case "5":
                 this.label1.text = "You Earned";
-                this.label2.text = this.m_ControlMgr.m_DBMgr.m_slotsDB.RewardCoins.ToString("n0");
+                this.label2.text = m_ControlMgr.m_DBMgr.m_slotsDB.RewardCoins.ToString("n0");
                 this.label3.text = "Coins";
                 ButtonBGName = "WinStepCoinsBG";
                 break;
@@ -102,14 +102,14 @@ public class MoveBarWinStep_Pre : ViewBase, AlertHandler, EventHandler
     public void OnClickClose()
     {
         // Clears the collected counter before paying, for coins and free spins alike.
-        this.m_ControlMgr.m_DBMgr.m_slotsDB.StartRewardTopCollectNum = 0;
+        m_ControlMgr.m_DBMgr.m_slotsDB.StartRewardTopCollectNum = 0;
         if (label3.text == "Coins")
         {
-            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, this.m_ControlMgr.m_DBMgr.m_slotsDB.RewardCoins.ToString(), "true");
+            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, m_ControlMgr.m_DBMgr.m_slotsDB.RewardCoins.ToString(), "true");
         }
         else if (label3.text == "Free Spins")
         {
-            this.m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.OK);
+            m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.OK);
             // The rank event is sent at most once per flag: the flag is cleared before sending.
             if (m_ControlMgr.m_DBMgr.m_slotsDB.V_IfTopFreeSpin)
             {
@@ -117,9 +117,9 @@ public class MoveBarWinStep_Pre : ViewBase, AlertHandler, EventHandler
                 m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.AddRank, "3");
             }
         }
-        this.m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CanSpin);
+        m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CanSpin);
         this.UnregisterObjEvent(this);
-        this.m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.forgo);
+        m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.forgo);
     }
 
     void OnClickGoto()

@@ -29,7 +29,7 @@ public class NeedUpdateVer_pre : ViewBase, AlertHandler, EventHandler
     {
         this.UnregisterObjEvent(this);
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CheckVerOk);
-        this.m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.forgo);
+        m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.forgo);
     }
 
 

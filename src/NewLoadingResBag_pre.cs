@@ -52,7 +52,7 @@ public class NewLoadingResBag_pre : ViewBase, AlertHandler, EventHandler
     public void CloseEnd()
     {
         UnregisterObjEvent(this);
-        this.m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.forgo);
+        m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.forgo);
     }
 
     public void OnClickClose()
@@ -117,7 +117,7 @@ public class NewLoadingResBag_pre : ViewBase, AlertHandler, EventHandler
                 ClickBetLable[i].text = "PLAY " + betUseUpdate.ToString("n0");
                 LockLable[i].text = string.Format(data[i].Split('-')[0]);
                 UnlockLable[i].text = "UNLOCKS AT LEVEL " + data[i].Split('-')[0];
-                if (this.m_ControlMgr.m_DBMgr.m_LvDB.V_Level < int.Parse(data[i].Split('-')[0]))
+                if (m_ControlMgr.m_DBMgr.m_LvDB.V_Level < int.Parse(data[i].Split('-')[0]))
                 {
                     Lock[i].SetActive(true);
                     ClickBetDisable[i].SetActive(true);
@@ -143,10 +143,10 @@ public class NewLoadingResBag_pre : ViewBase, AlertHandler, EventHandler
                 m_delayEnterTimeGo = 0;
 
                 System.Collections.Generic.List<int> l_datelist = new System.Collections.Generic.List<int>();
-                l_datelist = this.m_ControlMgr.m_ResHelper.F_GetDateTime();
-                this.m_ControlMgr.m_DBMgr.m_SettingDB.F_SaveMissionRes(this.m_ControlMgr.m_DBMgr.m_slotsDB.m_NowMission.Id, l_datelist);
-                this.m_ControlMgr.m_PhoneHelper.GetTimingTrackLelLoadingStart();
-                this.m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ChangeSound, "0", null);
+                l_datelist = m_ControlMgr.m_ResHelper.F_GetDateTime();
+                m_ControlMgr.m_DBMgr.m_SettingDB.F_SaveMissionRes(m_ControlMgr.m_DBMgr.m_slotsDB.m_NowMission.Id, l_datelist);
+                m_ControlMgr.m_PhoneHelper.GetTimingTrackLelLoadingStart();
+                m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ChangeSound, "0", null);
                 m_ControlMgr.m_DBMgr.F_ChangeScence("Game", false, false, false, false);
             }
         }

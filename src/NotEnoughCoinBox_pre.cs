@@ -30,9 +30,9 @@ public class NotEnoughCoinBox_pre : ViewBase, AlertHandler, EventHandler
         this.RegisterEventHandle(EM_GAMEEVENT.EscCloseAlert, this);
         this.RegisterEventHandle(EM_GAMEEVENT.PayOver, this);
 
-        this.m_ControlMgr.m_PhoneHelper.CallHolaAnalysislog("T0B", "U:" + this.m_ControlMgr.m_DBMgr.m_LvDB.V_UserId + "|M:" + 0 + "|G:" + this.m_ControlMgr.m_DBMgr.m_slotsDB.m_NowMission.Id + "|C:" + this.m_ControlMgr.m_DBMgr.m_LvDB.V_GetNowPoint);
+        m_ControlMgr.m_PhoneHelper.CallHolaAnalysislog("T0B", "U:" + m_ControlMgr.m_DBMgr.m_LvDB.V_UserId + "|M:" + 0 + "|G:" + m_ControlMgr.m_DBMgr.m_slotsDB.m_NowMission.Id + "|C:" + m_ControlMgr.m_DBMgr.m_LvDB.V_GetNowPoint);
 
-        m_notEnoughInfo = this.m_ControlMgr.m_DBMgr.m_SettingDB.F_GetNotEnoughCoinsByIndex();
+        m_notEnoughInfo = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetNotEnoughCoinsByIndex();
         // Reads info.Count before the null check below, so a null result throws here first.
         m_BtnCount = m_notEnoughInfo.info.Count;
         if (m_notEnoughInfo != null)
@@ -73,7 +73,7 @@ public class NotEnoughCoinBox_pre : ViewBase, AlertHandler, EventHandler
                 F_ClosedAlert();
         }
 
-        this.m_ControlMgr.m_PhoneHelper.SendDesc(4);
+        m_ControlMgr.m_PhoneHelper.SendDesc(4);
 
         Invoke("CancelSendDesc2", 5);
 
@@ -89,14 +89,14 @@ public class NotEnoughCoinBox_pre : ViewBase, AlertHandler, EventHandler
                     _buy_info = _buy_info + ",";
                 }
             }
-            this.m_ControlMgr.m_PhoneHelper.F_InitShopItem(_buy_info);
+            m_ControlMgr.m_PhoneHelper.F_InitShopItem(_buy_info);
         }
         DisableLoading();
     }
 
     void CancelSendDesc2()
     {
-        this.m_ControlMgr.m_PhoneHelper.CancelCloseShop();
+        m_ControlMgr.m_PhoneHelper.CancelCloseShop();
     }
 
     public override void OnClickDoSomeThings()
@@ -138,15 +138,15 @@ public class NotEnoughCoinBox_pre : ViewBase, AlertHandler, EventHandler
     private void OnClickClose()
     {
         UnregisterObjEvent(this);
-        this.m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel);
-        this.m_ControlMgr.m_AtlasMgr.F_DelResByTagetStr("active", true);
+        m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel);
+        m_ControlMgr.m_AtlasMgr.F_DelResByTagetStr("active", true);
     }
 
     private void OnClickClose2()
     {
         UnregisterObjEvent(this);
-        this.m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.OK);
-        this.m_ControlMgr.m_AtlasMgr.F_DelResByTagetStr("active", true);
+        m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.OK);
+        m_ControlMgr.m_AtlasMgr.F_DelResByTagetStr("active", true);
     }
 
     /// <summary>
@@ -155,8 +155,8 @@ public class NotEnoughCoinBox_pre : ViewBase, AlertHandler, EventHandler
     /// </summary>
     void OnClickGoto1()
     {
-        this.m_ControlMgr.m_PhoneHelper.F_BuyItem(m_notEnoughInfo.info[0], 10001, "PRODUCT_SKU_AND_USER_ID_AND_DATE", 4);
-        this.m_ControlMgr.m_PhoneHelper.GetEventTrack("buy_event", "CLICK", "BUY", 1);
+        m_ControlMgr.m_PhoneHelper.F_BuyItem(m_notEnoughInfo.info[0], 10001, "PRODUCT_SKU_AND_USER_ID_AND_DATE", 4);
+        m_ControlMgr.m_PhoneHelper.GetEventTrack("buy_event", "CLICK", "BUY", 1);
         loading.SetActive(true);
         // Cancels a pending hide so the 30-second timeout restarts on each tap.
         CancelInvoke("DisableLoading");
@@ -165,8 +165,8 @@ public class NotEnoughCoinBox_pre : ViewBase, AlertHandler, EventHandler
 
     void OnClickGoto2()
     {
-        this.m_ControlMgr.m_PhoneHelper.F_BuyItem(m_notEnoughInfo.info[1], 10001, "PRODUCT_SKU_AND_USER_ID_AND_DATE", 4);
-        this.m_ControlMgr.m_PhoneHelper.GetEventTrack("buy_event", "CLICK", "BUY", 1);
+        m_ControlMgr.m_PhoneHelper.F_BuyItem(m_notEnoughInfo.info[1], 10001, "PRODUCT_SKU_AND_USER_ID_AND_DATE", 4);
+        m_ControlMgr.m_PhoneHelper.GetEventTrack("buy_event", "CLICK", "BUY", 1);
         loading.SetActive(true);
         CancelInvoke("DisableLoading");
         Invoke("DisableLoading", 30);
@@ -174,8 +174,8 @@ public class NotEnoughCoinBox_pre : ViewBase, AlertHandler, EventHandler
 
     void OnClickGoto3()
     {
-        this.m_ControlMgr.m_PhoneHelper.F_BuyItem(m_notEnoughInfo.info[2], 10001, "PRODUCT_SKU_AND_USER_ID_AND_DATE", 4);
-        this.m_ControlMgr.m_PhoneHelper.GetEventTrack("buy_event", "CLICK", "BUY", 1);
+        m_ControlMgr.m_PhoneHelper.F_BuyItem(m_notEnoughInfo.info[2], 10001, "PRODUCT_SKU_AND_USER_ID_AND_DATE", 4);
+        m_ControlMgr.m_PhoneHelper.GetEventTrack("buy_event", "CLICK", "BUY", 1);
         loading.SetActive(true);
         CancelInvoke("DisableLoading");
         Invoke("DisableLoading", 30);
@@ -183,8 +183,8 @@ public class NotEnoughCoinBox_pre : ViewBase, AlertHandler, EventHandler
 
     void OnClickGoto4()
     {
-        this.m_ControlMgr.m_PhoneHelper.F_BuyItem(m_notEnoughInfo.info[3], 10001, "PRODUCT_SKU_AND_USER_ID_AND_DATE", 4);
-        this.m_ControlMgr.m_PhoneHelper.GetEventTrack("buy_event", "CLICK", "BUY", 1);
+        m_ControlMgr.m_PhoneHelper.F_BuyItem(m_notEnoughInfo.info[3], 10001, "PRODUCT_SKU_AND_USER_ID_AND_DATE", 4);
+        m_ControlMgr.m_PhoneHelper.GetEventTrack("buy_event", "CLICK", "BUY", 1);
         loading.SetActive(true);
         CancelInvoke("DisableLoading");
         Invoke("DisableLoading", 30);
@@ -192,8 +192,8 @@ public class NotEnoughCoinBox_pre : ViewBase, AlertHandler, EventHandler
 
     void OnClickGoto5()
     {
-        this.m_ControlMgr.m_PhoneHelper.F_BuyItem(m_notEnoughInfo.info[4], 10001, "PRODUCT_SKU_AND_USER_ID_AND_DATE", 4);
-        this.m_ControlMgr.m_PhoneHelper.GetEventTrack("buy_event", "CLICK", "BUY", 1);
+        m_ControlMgr.m_PhoneHelper.F_BuyItem(m_notEnoughInfo.info[4], 10001, "PRODUCT_SKU_AND_USER_ID_AND_DATE", 4);
+        m_ControlMgr.m_PhoneHelper.GetEventTrack("buy_event", "CLICK", "BUY", 1);
         loading.SetActive(true);
         CancelInvoke("DisableLoading");
         Invoke("DisableLoading", 30);

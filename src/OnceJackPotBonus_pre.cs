@@ -57,7 +57,7 @@ public class OnceJackPotBonus_pre : ViewBase, AlertHandler, EventHandler
             winJackPotAlert[2].SetActive(true);
         }
         this.winEff.SetActive(true);
-        this.m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(this.WinSoundEff[0], false);
+        m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(this.WinSoundEff[0], false);
     }
 
     //保证ui元素在同一位置
@@ -81,13 +81,13 @@ public class OnceJackPotBonus_pre : ViewBase, AlertHandler, EventHandler
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, m_myMission.OnceRewardNum.ToString(), "true");
 
         // Spinning is re-enabled only when no free spins remain.
-        if (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum <= 0)
+        if (m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum <= 0)
         {
-            this.m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CanSpin);
+            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CanSpin);
         }
 
         this.UnregisterObjEvent(this);
-        this.m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.forgo);
+        m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.forgo);
     }
 
     void OnClickGoto()
@@ -98,11 +98,11 @@ public class OnceJackPotBonus_pre : ViewBase, AlertHandler, EventHandler
     private void initSoundEff()
     {
         
-        string strLock = this.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name;
+        string strLock = m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name;
 
         // m_Audio stays null when the mission's pack has no "JackPotSelect" clip.
-        if (this.m_ControlMgr.m_ResHelper.F_GetAudioClipInResPack(strLock, "JackPotSelect") != null){
-            m_Audio = this.m_ControlMgr.m_ResHelper.F_GetAudioClipInResPack(strLock, "JackPotSelect");
+        if (m_ControlMgr.m_ResHelper.F_GetAudioClipInResPack(strLock, "JackPotSelect") != null){
+            m_Audio = m_ControlMgr.m_ResHelper.F_GetAudioClipInResPack(strLock, "JackPotSelect");
         }else{
             m_Audio = null;
         }       
@@ -110,7 +110,7 @@ public class OnceJackPotBonus_pre : ViewBase, AlertHandler, EventHandler
 
     private void PlayDiamondStartEff()
     {
-        if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
         {
             m_Source = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_Audio, false);
         }
@@ -118,7 +118,7 @@ public class OnceJackPotBonus_pre : ViewBase, AlertHandler, EventHandler
 
     private void StopDiamondStartEff()
     {
-        if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
         {
             // m_Source is set only when effects were on at Start; switching effects on later
             // leaves it null here.

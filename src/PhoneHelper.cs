@@ -1545,7 +1545,7 @@ public class PhoneHelper : ViewBase {
 	/// <param name="action">Action.</param>
 	/// <param name="label">Label.</param>
 	/// <param name="value">Value.</param>
-	public void GetEventTrack(string category, string action, string label, long value)
+	public void GetEventTrack(string category, string action, string label, long value = 1)
 	{
 		switch(m_ControlMgr.PlatformType)
 		{
@@ -1826,6 +1826,9 @@ public class PhoneHelper : ViewBase {
 		if(Application.platform == RuntimePlatform.Android) {
 		}
 	}
+	// Another name for the same analysis log: callers use both names with the same tags.
+	public void CallNormetiaAnalysislog(string Key){ CallHolaAnalysislog(Key); }
+	public void CallNormetiaAnalysislog(string Key,string value){ CallHolaAnalysislog(Key,value); }
 	
 	public void CallLogPayment(string playerId,string iabPurchaseOriginalJson,string iabPurchaseSignature){
 		if(Application.platform == RuntimePlatform.Android) {

@@ -138,11 +138,11 @@ public class PlayerLevelUpNew_pre : ViewBase, AlertHandler, EventHandler
             // A share value other than "0" means the share carries a bonus.
             if (m_ControlMgr.m_DBMgr.m_LvDB.V_FbShare != "0")
             {
-                m_ControlMgr.m_FbHelper.F_SendFeed(EM_ShareStyle.LevelUp, ifBonus: true);
+                m_ControlMgr.m_FbHelper.F_SendFeed(EM_ShareStyle.LevelUp, false, ifFeedBonus: true);
             }
             else
             {
-                m_ControlMgr.m_FbHelper.F_SendFeed(EM_ShareStyle.LevelUp, ifBonus: false);
+                m_ControlMgr.m_FbHelper.F_SendFeed(EM_ShareStyle.LevelUp, false, ifFeedBonus: false);
             }
 
             m_ControlMgr.m_PhoneHelper.GetSocialTrack("fb", "share", "socil_share_lvlup");

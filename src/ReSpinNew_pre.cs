@@ -415,7 +415,7 @@ public class ReSpinNew_pre : ViewBase, EventHandler
 		}
 		if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
 		{
-			m_Source = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_ResetAudio, loop: false);
+			m_Source = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_ResetAudio, playLoop: false);
 		}
 	}
 
@@ -432,7 +432,7 @@ public class ReSpinNew_pre : ViewBase, EventHandler
 		}
 		if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
 		{
-			m_Source = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_BonusAudio, loop: false);
+			m_Source = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_BonusAudio, playLoop: false);
 		}
 	}
 }

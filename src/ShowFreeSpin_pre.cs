@@ -32,7 +32,7 @@ public class ShowFreeSpin_pre : ViewBase, EventHandler
         {
             // Each handler runs only when V_NoviceTips is 1, except EndFreeSpinStart, which always
             // updates the bonus total.
-            if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips == 1)
+            if (m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips == 1)
             {
                 CheckNeedShow();
                 ShowFreeNumRestart();
@@ -40,14 +40,14 @@ public class ShowFreeSpin_pre : ViewBase, EventHandler
         }
         else if (EventId == EM_GAMEEVENT.StartSpin)
         {
-            if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips == 1)
+            if (m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips == 1)
             {
                 ShowFreeNum();
             }
         }
         else if (EventId == EM_GAMEEVENT.FreeSpin)
         {
-            if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips == 1)
+            if (m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips == 1)
             {
                 ShowFreeNumRestart();
             }
@@ -55,7 +55,7 @@ public class ShowFreeSpin_pre : ViewBase, EventHandler
         else if (EventId == EM_GAMEEVENT.EndFreeSpin)
         {
             // The panel closes only when Parameter1 is "1".
-            if (Parameter1 == "1" && this.m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips == 1)
+            if (Parameter1 == "1" && m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips == 1)
             {
                 CheckNeedClose();
             }
@@ -83,33 +83,33 @@ public class ShowFreeSpin_pre : ViewBase, EventHandler
         {
             // Panel position depends on the level layout; the first matching condition wins, so
             // the order of these checks matters.
-            if (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_ALLTopCollectName == "CollectIconJackPot")
+            if (m_ControlMgr.m_DBMgr.m_slotsDB.V_ALLTopCollectName == "CollectIconJackPot")
             {
                 this.gameObject.transform.localPosition = new Vector3(0, 205, -130);
             }
-            else if ((this.m_ControlMgr.m_DBMgr.m_slotsDB.CollectTitle != 0)
-                    || (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FlyWildRankNum == 2))
+            else if ((m_ControlMgr.m_DBMgr.m_slotsDB.CollectTitle != 0)
+                    || (m_ControlMgr.m_DBMgr.m_slotsDB.V_FlyWildRankNum == 2))
             {
                 this.gameObject.transform.localPosition = new Vector3(0, 250, -130);
             }
-            else if (this.m_ControlMgr.m_DBMgr.m_slotsDB.FreeSpinChangeTitle != 0)
+            else if (m_ControlMgr.m_DBMgr.m_slotsDB.FreeSpinChangeTitle != 0)
             {
                 this.gameObject.transform.localPosition = new Vector3(35, 299, -130);
             }
-            else if (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_ALLTopCollectName == "CollectWildTwo")
+            else if (m_ControlMgr.m_DBMgr.m_slotsDB.V_ALLTopCollectName == "CollectWildTwo")
             {
                 this.gameObject.transform.localPosition = new Vector3(0, 260, -130);
             }
-            else if (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_AlightName == "Phoenix"
-                || this.m_ControlMgr.m_DBMgr.m_slotsDB.V_ALLTopCollectName == "ReSpinNew"
-                || this.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name == "FortuneEmperor")
+            else if (m_ControlMgr.m_DBMgr.m_slotsDB.V_AlightName == "Phoenix"
+                || m_ControlMgr.m_DBMgr.m_slotsDB.V_ALLTopCollectName == "ReSpinNew"
+                || m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name == "FortuneEmperor")
             {
                 this.gameObject.transform.localPosition = new Vector3(0, 322, -130);
             }
-            else if (this.m_ControlMgr.m_DBMgr.m_slotsDB.FreeSpinPosY != 0)
+            else if (m_ControlMgr.m_DBMgr.m_slotsDB.FreeSpinPosY != 0)
             {
-                this.gameObject.transform.localPosition = new Vector3(this.m_ControlMgr.m_DBMgr.m_slotsDB.FreeSpinPosX, 
-                    this.m_ControlMgr.m_DBMgr.m_slotsDB.FreeSpinPosY, -130);
+                this.gameObject.transform.localPosition = new Vector3(m_ControlMgr.m_DBMgr.m_slotsDB.FreeSpinPosX, 
+                    m_ControlMgr.m_DBMgr.m_slotsDB.FreeSpinPosY, -130);
             }
             else
             {
@@ -131,17 +131,17 @@ public class ShowFreeSpin_pre : ViewBase, EventHandler
     /// </summary>
     private void ShowFreeNum()
     {
-        int newFreeSpin = this.m_ControlMgr.m_DBMgr.m_slotsDB.V_NewFreeSpin;
-        int freeSpinNum = this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum;
+        int newFreeSpin = m_ControlMgr.m_DBMgr.m_slotsDB.V_NewFreeSpin;
+        int freeSpinNum = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum;
         // Shows the current spin's number: all minus left plus 1; for example, 10 total with 7
         // left shows 3. The +1 is dropped when the new-spin count exceeds the spins left.
-        if (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_IsNewFreeSpin3 && freeSpinNum - newFreeSpin < 0)
+        if (m_ControlMgr.m_DBMgr.m_slotsDB.V_IsNewFreeSpin3 && freeSpinNum - newFreeSpin < 0)
         {
-            FreeNumLab.text = (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll - this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum).ToString();
+            FreeNumLab.text = (m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll - m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum).ToString();
         }
         else
         {
-            FreeNumLab.text = (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll - this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum + 1).ToString();
+            FreeNumLab.text = (m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll - m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum + 1).ToString();
         }
     }
 
@@ -150,9 +150,9 @@ public class ShowFreeSpin_pre : ViewBase, EventHandler
     /// </summary>
     private void ShowFreeBonusAll()
     {
-        if (m_FreeBonusAll != this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinBonusAll)
+        if (m_FreeBonusAll != m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinBonusAll)
         {
-            m_FreeBonusAll = this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinBonusAll;
+            m_FreeBonusAll = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinBonusAll;
             // The value is cut to whole coins and shown with group separators, for example 12345.6
             // as "12,345" in an English culture.
             FreeBonusAllLab.text = ((long)m_FreeBonusAll).ToString("n0");
@@ -165,16 +165,16 @@ public class ShowFreeSpin_pre : ViewBase, EventHandler
     private void ShowFreeNumRestart()
     {
         //展示总的免费旋转次数
-        if (m_FreeNumAll != this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll)
+        if (m_FreeNumAll != m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll)
         {
-            m_FreeNumAll = this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll;
+            m_FreeNumAll = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll;
             FreeNumAllLab.text = m_FreeNumAll.ToString();
         }
 
         //展示免费旋转获得的金币总数
-        if (m_FreeBonusAll != this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinBonusAll)
+        if (m_FreeBonusAll != m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinBonusAll)
         {
-            m_FreeBonusAll = this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinBonusAll;
+            m_FreeBonusAll = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinBonusAll;
             FreeBonusAllLab.text = ((long)m_FreeBonusAll).ToString("n0");
         }
     }
@@ -185,21 +185,21 @@ public class ShowFreeSpin_pre : ViewBase, EventHandler
     public void ShowFreeNumStart()
     {
         // V_FreeSpinAll of 0 means no total was set yet, so the remaining count becomes the total.
-        if (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll == 0)
+        if (m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll == 0)
         {
-            this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll = this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum;
+            m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum;
         }
-        int newFreeSpin = this.m_ControlMgr.m_DBMgr.m_slotsDB.V_NewFreeSpin;
-        int freeSpinNum = this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum;
-        if (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_IsNewFreeSpin3 && freeSpinNum - newFreeSpin < 0)
+        int newFreeSpin = m_ControlMgr.m_DBMgr.m_slotsDB.V_NewFreeSpin;
+        int freeSpinNum = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum;
+        if (m_ControlMgr.m_DBMgr.m_slotsDB.V_IsNewFreeSpin3 && freeSpinNum - newFreeSpin < 0)
         {
-            FreeNumLab.text = (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll - this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum).ToString();
+            FreeNumLab.text = (m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll - m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum).ToString();
         }
         else
         {
-            FreeNumLab.text = (this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll - this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum + 1).ToString();
+            FreeNumLab.text = (m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll - m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum + 1).ToString();
         }
-        FreeNumAllLab.text = this.m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll.ToString();
+        FreeNumAllLab.text = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll.ToString();
     }
 
     /// <summary>

@@ -32,7 +32,7 @@ public partial class SlotsMachineDB : DataBase
                 foreach (var value in m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.RespinLockPosList.Values)
                 {
                     respinInst = value;
-                    Destroy(respinInst);
+                    UnityEngine.Object.Destroy(respinInst);
 
                 }
 

@@ -3273,7 +3273,7 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
 
     bool CheckIsHighRoller()
     {
-        if (ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.isNew == EM_SlotMission.HighRoller && !ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.HighRollerOnce && m_OnceHigh)
+        if (ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.isNew == (int)EM_SlotMission.HighRoller && !ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.HighRollerOnce && m_OnceHigh)
         {
             m_OnceHigh = false;
             ViewBase.m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.HighRoller, "", gameObject, "CheckSpecInStart", true);
@@ -3302,7 +3302,7 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
                 ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.AddBet(bet);
             }
             
-            if (ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.isNew == EM_SlotMission.HighRoller || ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.isNew == EM_SlotMission.Special || ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.FreeTime > 0 || ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.IfRespin)
+            if (ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.isNew == (int)EM_SlotMission.HighRoller || ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.isNew == (int)EM_SlotMission.Special || ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.FreeTime > 0 || ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.IfRespin)
             {
             
             }

@@ -421,7 +421,7 @@ public class Slots_RowPre : ViewBase, EventHandler
 
     void LateUpdate()
     {
-        if ((m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel == EM_SlotPanel.SP_SlotMachine && m_ControlMgr.m_DBMgr.m_slotsDB.V_ALLTopCollectName == "ReSpinNew"))
+        if ((m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel == EM_SlotPanelType.ThreeToFive && m_ControlMgr.m_DBMgr.m_slotsDB.V_ALLTopCollectName == "ReSpinNew"))
         {
                 for (int i = 0; i < m_ImgObj.Count; ++i)
                 {
@@ -439,7 +439,7 @@ public class Slots_RowPre : ViewBase, EventHandler
 
     void Update()
     {
-        if ((m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel == EM_SlotPanel.SP_SlotMachine && m_ControlMgr.m_DBMgr.m_slotsDB.CircleAnim == 1))
+        if ((m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel == EM_SlotPanelType.ThreeToFive && m_ControlMgr.m_DBMgr.m_slotsDB.CircleAnim == 1))
         {
             for (int i = 0; i < m_ImgObj.Count; ++i)
             {

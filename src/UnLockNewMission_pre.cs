@@ -217,7 +217,7 @@ public class UnLockNewMission_pre : ViewBase, AlertHandler, EventHandler
             if (m_ControlMgr.m_ResHelper.F_IsExitsFileInRes(path))
             {
                 Texture2D texture = m_ControlMgr.m_ResHelper.F_LoadImgFromResFile(path);
-                UIAtlas atlas = m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(MissionIcon, path, texture, "AllPngWH", "icon");
+                m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(MissionIcon, path, texture, "AllPngWH", "icon");
             }
         }
         // Fixed 124 by 124 size, whichever atlas the sprite came from.

@@ -194,7 +194,7 @@ public class WildPropMain_pre : ViewBase,EventHandler
         Vector3 tmpPos = Vector3.zero;
 
  
-        tmpPos = this.m_ControlMgr.m_DBMgr.m_RewardConfig.F_GetPosByIconIndex(UnityEngine.Random.Range(0, m_ControlMgr.m_DBMgr.m_slotsDB.V_AllIconCount - 1));
+        tmpPos = m_ControlMgr.m_DBMgr.m_RewardConfig.F_GetPosByIconIndex(UnityEngine.Random.Range(0, m_ControlMgr.m_DBMgr.m_slotsDB.V_AllIconCount - 1));
 
         go.transform.localPosition = new Vector3(tmpPos.x, tmpPos.y, -1);
         go.transform.localScale = new Vector3(1, 1, 1);
@@ -228,7 +228,7 @@ public class WildPropMain_pre : ViewBase,EventHandler
         if (m_WildPropScpListCount >= m_ControlMgr.m_DBMgr.m_slotsDB.V_UseWildResult.Count)
         {
             int tmpBigWild = 11;
-            List<int> tmpInt = this.m_ControlMgr.m_DBMgr.m_slotsDB.V_UseWildResult;
+            List<int> tmpInt = m_ControlMgr.m_DBMgr.m_slotsDB.V_UseWildResult;
             for (int i = 0; i < tmpInt.Count; i++ )
             {
                 m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ChangeIconPic, tmpInt[i].ToString(), tmpBigWild.ToString());
@@ -240,7 +240,7 @@ public class WildPropMain_pre : ViewBase,EventHandler
             }
             m_WildPropScpList.Clear();
             // Frees the atlases that WildPropSon_pre created under the "WildProp" tag.
-            this.m_ControlMgr.m_AtlasMgr.F_DelResByTagetStr("WildProp", false);
+            m_ControlMgr.m_AtlasMgr.F_DelResByTagetStr("WildProp", false);
             m_Father.SendMessage("EndWildProp");
         }
     }
@@ -254,9 +254,9 @@ public class WildPropMain_pre : ViewBase,EventHandler
     /// </summary>
     private void PlayDiamondStartEff(int index)
     {
-        if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
         {
-            m_Source = this.m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_Audios[index],false);
+            m_Source = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_Audios[index],false);
         }
     }
     private void StopDiamondStartEff()
@@ -271,9 +271,9 @@ public class WildPropMain_pre : ViewBase,EventHandler
     }
     private void PlayDiamondStartEffWait()
     {
-        if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
         {
-            m_SourceWait = this.m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_AudioWait, false);
+            m_SourceWait = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_AudioWait, false);
         }
     }
     private void StopDiamondStartEffWait()

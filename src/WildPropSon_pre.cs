@@ -36,7 +36,7 @@ public class WildPropSon_pre : ViewBase
 
         // Returns null if the atlas is neither cached nor in the mission's resource pack.
         SpecAnimImg.atlas = InitWildAnimRes("WildAnim", m_speedUpAtlas);
-        SpecAnimImg.spriteName = GameDefines.k_Anim_01;
+        SpecAnimImg.spriteName = "01";
 
         m_SpeedUpAnim.F_AddAnimAtlas(SpecAnimImg.atlas);
         m_SpeedUpAnim.F_SetPlayAnimObj(SpecAnimImg);
@@ -107,19 +107,19 @@ public class WildPropSon_pre : ViewBase
 
     UIAtlas InitWildAnimRes(string resName, UIAtlas modelAtlas)
     {
-        UIAtlas tmpAtlas = this.m_ControlMgr.m_AtlasMgr.F_IsResInResDic(resName);
+        UIAtlas tmpAtlas = m_ControlMgr.m_AtlasMgr.F_IsResInResDic(resName);
 
         if (tmpAtlas == null)
         {
-            string tmpMisName = this.m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name;
-            Texture2D tmpTex = this.m_ControlMgr.m_ResHelper.F_GetTextureInResPack(tmpMisName, resName);
+            string tmpMisName = m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name;
+            Texture2D tmpTex = m_ControlMgr.m_ResHelper.F_GetTextureInResPack(tmpMisName, resName);
             if (tmpTex == null)
             {
                 return null;
             }
             else
             {
-                tmpAtlas = this.m_ControlMgr.m_AtlasMgr.F_ChangeAnimFromTexture2d(tmpTex, resName, modelAtlas, "WildProp");
+                tmpAtlas = m_ControlMgr.m_AtlasMgr.F_ChangeAnimFromTexture2d(tmpTex, resName, modelAtlas, "WildProp");
                 return tmpAtlas;
             }
         }

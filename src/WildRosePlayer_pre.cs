@@ -105,7 +105,7 @@ public class WildRosePlayer_pre : ViewBase, EventHandler
             CreatCollect();
         }
         else if (EventId == EM_GAMEEVENT.slotsResultOk
-            || (int)EventId == (int)EEventType.eEventNetMsg)
+            || (int)EventId == 0)
         {
             // This repeats the InitScr calculation so a bet change retargets the counters from
             // wherever they are now shown.
