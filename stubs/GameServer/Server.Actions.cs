@@ -1,0 +1,509 @@
+// Stand-in for the game's server (not the real one): the actions, each answered in the XML shape the game's callback parses.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+using System.Xml.Linq;
+
+namespace GameServer
+{
+    public partial class Server
+    {
+        // Error ids: 20001, 20004, 30003 and 30005 are the game's own (EM_ErrType), 1 is this stand-in's
+        // plain refusal. The game skips the callback of any error reply (the purchase checks excepted);
+        // 20001 also starts its not-enough-coins flow, with msg as the balance.
+        const int ErrNotEnoughCoins = 20001, ErrLocked = 20004, ErrAccount = 30003, ErrBet = 30005, ErrRefused = 1;
+
+        static DateTime Now { get { return DateTime.UtcNow; } }
+        static DateTime Today { get { return DateTime.UtcNow.Date; } }
+
+        static XElement Root(params object[] content) { return new XElement("root", content); }
+        static XElement Node(string name, params object[] content) { return new XElement(name, content); }
+        static XAttribute A(string name, object value) { return new XAttribute(name, value); }
+
+        static XElement Error(int id, string msg)
+        {
+            return Root(Node("error", A("id", id), A("msg", msg)));
+        }
+
+        XElement Answer(string action, int id, Dictionary<string, string> form)
+        {
+            if (action == "loading2") return Loading(form);
+            // the game's log upload: taken, not kept
+            if (action == "debug") return Root(Node("result", A("status", "success")));
+            Player p;
+            m_Players.TryGetValue(id, out p);
+            if (action == "getVersion") return Root(Node("game", A("version", p == null ? "0" : p.Version)));
+            if (p == null) return Error(ErrAccount, "no player " + id);
+            RollTasks(p);
+            switch (action)
+            {
+                case "getSlotDynamicInfo": return Lobby(p);
+                case "spin": return Spin(p, form);
+                case "getSlotClaim": return Claim(p, Get(form, "stu") == "1");
+                case "getSlotLvlUp": return LevelUp(p);
+                case "mall": return Mall(p);
+                case "getMallFreeCoins": return MallFreeCoins(p);
+                case "getMonthlyCoins": return MonthlyCoins(p);
+                case "getPayVerify":
+                case "getPiggyPay":
+                case "getMegaSpinPay":
+                case "tourSpinPay":
+                case "winMultiplyPay": return PayVerify(p, form);
+                case "taskList": return Root(TasksXml(p));
+                case "collectTaskBonus": return CollectTask(p, Num(form, "index"));
+                case "resetTaskList": return ResetTasks(p);
+                case "getRateBonus": return RateBonus(p);
+                case "updateAvatar": p.Avatar = Get(form, "avatar") ?? p.Avatar; return Root();
+                case "getPiggyInfo": return Root(PiggyXml(p));
+                case "getCard": return Card(p, Get(form, "action"), Num(form, "card"));
+                case "getPlayerRank": return VipXml(p);
+                case "getJackpot": return Root(m_Pools.Select(kv => Node("pool", A("id", kv.Key), A("value", kv.Value))));
+                case "getPlayerWins": return Wins(p);
+                // Nothing of these exists on this server (no news, notices, activities, tournaments,
+                // ads or random activities); the last four have callbacks that read nothing.
+                case "getActivities":
+                case "getNews":
+                case "getNotice":
+                case "getTourNotice":
+                case "getAds":
+                case "rAct":
+                case "payTrack":
+                case "showIntestitial":
+                case "getWinMultiplyBonus":
+                case "getReviewBonus": return Root();
+            }
+            return Error(ErrRefused, "unknown action " + action);
+        }
+
+        static string Get(Dictionary<string, string> form, string key)
+        {
+            string v;
+            return form.TryGetValue(key, out v) ? v : null;
+        }
+
+        static long Num(Dictionary<string, string> form, string key)
+        {
+            long v;
+            return long.TryParse(Get(form, key), out v) ? v : 0;
+        }
+
+        string Address(Player p) { return "127.0.0.1:" + Port + (p == null ? "" : "/p/" + p.Id); }
+
+        // ---- loading2: the version check and login ----
+
+        XElement Loading(Dictionary<string, string> form)
+        {
+            int id = (int)Num(form, "id");
+            string uuid = Get(form, "uuid") ?? "";
+            Player p;
+            if (!m_Players.TryGetValue(id, out p))
+                p = m_Players.Values.FirstOrDefault(x => uuid != "" && x.Uuid == uuid);
+            if (p == null)
+            {
+                p = new Player { Id = m_NextId++, Uuid = uuid, Created = Now, Coins = m_Data.StartCoins, Diam = m_Data.StartDiam };
+                // the first timed bonus is ready at once
+                p.LastClaim = Now.AddSeconds(-(int)m_Data.ShopRow("claim").Attribute("seconds"));
+                m_Players[p.Id] = p;
+            }
+            p.Name = Get(form, "acc") ?? p.Name;
+            p.Version = Get(form, "v") ?? p.Version;
+            RollTasks(p);
+            XElement reply = Root(
+                Node("game", A("version", p.Version), A("server", Address(p)), A("fbapp", ""), A("fbfans", ""), A("guide", "0")),
+                Node("player", A("id", p.Id), A("gold", p.Coins), A("isRate", p.Rated ? "1" : "0"), A("lv", p.Level),
+                    A("cutexp", p.Exp - m_Data.LevelStart(p.Level)), A("exp", p.Exp),
+                    A("expup", m_Data.LevelStart(p.Level + 1)), A("cutexpup", m_Data.LevelExp * p.Level),
+                    A("isfb", "0"), A("isfblike", "0"), A("isnew", p.IsNew ? "1" : "0"),
+                    A("bet", string.Join(",", m_Data.BetsFor(p.Level)))),
+                DiamsXml(),
+                VipXml(p),
+                // feature switch 6 (tournaments) is off: this server runs none
+                Node("ctrls", A("detail", "6:0_0")));
+            p.IsNew = false;
+            return reply;
+        }
+
+        XElement DiamsXml()
+        {
+            return Node("diams", m_Data.Products.Where(x => x.Kind == "diam")
+                .Select(x => Node("diam", A("diam", (long)x.Row.Attribute("diam")), A("pid", x.Pid), A("price", x.Price))));
+        }
+
+        XElement VipXml(Player p)
+        {
+            XElement now = m_Data.VipFor(p.VipPoints);
+            XElement next = now.ElementsAfterSelf("vip").FirstOrDefault() ?? now;
+            return Node("vip", A("vipid", (int)now.Attribute("level")),
+                A("vipvalue", p.VipPoints + "," + now.Attribute("disc").Value + "," + now.Attribute("addExp").Value + "," + now.Attribute("race").Value),
+                A("nextvip", next.Attribute("points").Value + "," + next.Attribute("disc").Value + "," + next.Attribute("addExp").Value + "," + next.Attribute("race").Value));
+        }
+
+        // ---- the lobby: profile, timed bonus, jackpots, tasks and the slot catalogue ----
+
+        XElement Lobby(Player p)
+        {
+            string host = "http://" + Address(null);
+            p.MostCoins = Math.Max(p.MostCoins, p.Coins);
+            return Root(
+                Node("profile", A("startDate", p.Created.ToString("yyyy-MM-dd HH:mm:ss")), A("coins", p.Coins), A("spins", p.Spins),
+                    A("wins", p.Won), A("gw", p.BiggestWin), A("htw", p.MostCoins), A("avatar", p.Avatar)),
+                Node("hasMallFreeCoins", A("value", MallFreeReady(p) ? "true" : "false")),
+                ClaimXml(p, 0, false),
+                Node("pools", m_Pools.Select(kv => Node("pool", A("id", kv.Key), A("value", kv.Value)))),
+                TasksXml(p),
+                Node("base", A("rs", host + "/ms/"), A("is", host + "/icon/")),
+                Node("slots", A("type", "0"), m_Data.Machines.Select((m, i) => Node("s",
+                    A("sid", m.Sid), A("n", m.Name), A("i", i), A("it", 1), A("r", m.Lines),
+                    A("ic", string.Join(",", m.Symbols)), A("res", m.Name + ".assetbundle"), A("si", m.Name + ".png"),
+                    A("d", p.LastBet.ContainsKey(m.Sid) ? p.LastBet[m.Sid] : m_Data.Bets[0].Key),
+                    A("f", 0), A("fn", 0), A("fb", 0), A("g", 0),
+                    A("rq", 0), A("a", m.Level), A("io", p.Level >= m.Level ? 1 : 0), A("itm", 0), A("sv", 0)))));
+        }
+
+        // ---- spin: a grid drawn from the reel strips, the played lines paid from the pay table ----
+
+        XElement Spin(Player p, Dictionary<string, string> form)
+        {
+            Machine m = m_Data.MachineById((int)Num(form, "sid"));
+            if (m == null) return Error(ErrRefused, "no machine " + Get(form, "sid"));
+            if (p.Level < m.Level) return Error(ErrLocked, "machine opens at level " + m.Level);
+            long bet = Num(form, "bet");
+            if (!m_Data.BetsFor(p.Level).Contains(bet)) return Error(ErrBet, "bet " + bet + " not open");
+            int lines = (int)Math.Max(1, Math.Min(m.Lines, Num(form, "line")));
+            long cost = lines * bet;
+            if (p.Coins < cost)
+                return Root(Node("error", A("id", ErrNotEnoughCoins), A("msg", p.Coins)),
+                    m_Data.Products.Where(x => x.Kind == "coins").Select(x =>
+                        Node("pay", A("pid", x.Pid), A("value", x.Row.Attribute("value").Value), A("price", x.Price), A("vippo", x.Vippo))));
+
+            p.Coins -= cost;
+            p.LastBet[m.Sid] = bet;
+            int[] icons = Grid(m, Get(form, "icons"));
+            List<string> paid = new List<string>();
+            long win = 0;
+            for (int id = 1; id <= lines; id++)
+            {
+                int[] pos = m_Data.Lines[id];
+                int symbol = icons[pos[0]];
+                int count = 1;
+                while (count < pos.Length && icons[pos[count]] == symbol) count++;
+                long[] pay;
+                if (count < 3 || !m.Pays.TryGetValue(symbol, out pay) || pay[count] == 0) continue;
+                long lineWin = pay[count] * bet;
+                win += lineWin;
+                paid.Add(id + "," + symbol + "," + count + "," + lineWin);
+            }
+            p.Coins += win;
+            p.Spins++;
+            p.Won += win;
+            p.BiggestWin = Math.Max(p.BiggestWin, win);
+            p.BestRatio = Math.Max(p.BestRatio, win / cost);
+            m_Pools[m.Sid] += cost / 100;
+            p.Piggy += (long)(cost * (double)m_Data.ShopRow("piggy").Attribute("rate"));
+            foreach (XElement t in m_Data.Tasks.Elements("task"))
+            {
+                string kind = (string)t.Attribute("kind");
+                long add = kind == "spins" ? 1 : kind == "bet" ? cost : kind == "win" ? win : 0;
+                int index = (int)t.Attribute("index");
+                p.TaskDone[index] = (p.TaskDone.ContainsKey(index) ? p.TaskDone[index] : 0) + add;
+            }
+
+            XElement result = Node("result", A("icons", string.Join(",", icons)), A("line", string.Join("|", paid)),
+                A("special", ""), A("win", win));
+            p.Exp += cost;
+            bool levelUp = false;
+            while (p.Exp >= m_Data.LevelStart(p.Level + 1))
+            {
+                if (!levelUp) p.LevelBonus = 0;
+                p.Level++;
+                p.LevelBonus += m_Data.LevelBonus * p.Level;
+                p.Coins += m_Data.LevelBonus * p.Level;
+                levelUp = true;
+            }
+            p.MostCoins = Math.Max(p.MostCoins, p.Coins);
+            result.Add(A("plg", p.Coins));
+            if (levelUp) result.Add(A("isLvlUp", "1"));
+            else result.Add(A("exp", p.Exp), A("cutexp", p.Exp - m_Data.LevelStart(p.Level)));
+            return Root(result, TasksXml(p));
+        }
+
+        /// <summary>
+        /// Reel r shows three symbols from a random stop; positions run reel by reel (r*3 + row).
+        /// The game's debug override "icons" (15 symbols of this machine) is used as given.
+        /// </summary>
+        int[] Grid(Machine m, string forced)
+        {
+            if (forced != null)
+            {
+                try
+                {
+                    int[] given = GameData.Ints(forced);
+                    HashSet<int> symbols = new HashSet<int>(m.Symbols);
+                    if (given.Length == m.Reels.Count * 3 && given.All(symbols.Contains)) return given;
+                }
+                catch (FormatException) { }
+            }
+            int[] icons = new int[m.Reels.Count * 3];
+            for (int r = 0; r < m.Reels.Count; r++)
+            {
+                int[] reel = m.Reels[r];
+                int stop = m_Random.Next(reel.Length);
+                for (int row = 0; row < 3; row++)
+                    icons[r * 3 + row] = reel[(stop + row) % reel.Length];
+            }
+            return icons;
+        }
+
+        // ---- level up (asked for after a spin that said isLvlUp) ----
+
+        XElement LevelUp(Player p)
+        {
+            List<long> nextBets = m_Data.BetsFor(p.Level + 1);
+            return Root(Node("player", A("lv", p.Level), A("cutexp", p.Exp - m_Data.LevelStart(p.Level)), A("exp", p.Exp),
+                    A("expup", m_Data.LevelStart(p.Level + 1)), A("cutexpup", m_Data.LevelExp * p.Level),
+                    A("pay", (long)m_Data.ShopRow("claim").Attribute("gold")), A("lvbonus", p.LevelBonus),
+                    A("openLevel", string.Join(",", m_Data.Machines.Where(x => x.Level == p.Level).Select(x => x.Name))),
+                    A("ntlvlbonus", m_Data.LevelBonus * (p.Level + 1)), A("ntlvlbet", nextBets.Max()),
+                    A("bet", string.Join(",", m_Data.BetsFor(p.Level)))),
+                TasksXml(p));
+        }
+
+        // ---- the timed bonus ----
+
+        XElement Claim(Player p, bool collect)
+        {
+            int interval = (int)m_Data.ShopRow("claim").Attribute("seconds");
+            long bonus = 0;
+            if (collect && (Now - p.LastClaim).TotalSeconds >= interval)
+            {
+                bonus = (long)m_Data.ShopRow("claim").Attribute("gold");
+                p.Coins += bonus;
+                p.LastClaim = Now;
+            }
+            return Root(ClaimXml(p, bonus, collect));
+        }
+
+        XElement ClaimXml(Player p, long bonus, bool collect)
+        {
+            XElement claim = m_Data.ShopRow("claim");
+            int interval = (int)claim.Attribute("seconds");
+            int passed = (int)Math.Min(interval, (Now - p.LastClaim).TotalSeconds);
+            return Node("playerclaim", A("claimtime", interval), A("lasttime", passed), A("onetime", interval),
+                A("claimgold", claim.Attribute("gold").Value), A("onegold", claim.Attribute("gold").Value),
+                A("bonus", bonus), A("stu", collect ? "1" : "0"), A("gold", p.Coins));
+        }
+
+        // ---- the shop ----
+
+        bool MallFreeReady(Player p)
+        {
+            return (Now - p.LastMallFreeCoins).TotalHours >= (double)m_Data.ShopRow("freeCoins").Attribute("hours");
+        }
+
+        bool MonthlyOwned(Player p) { return Today < p.MonthlyUntil; }
+
+        XElement Mall(Player p)
+        {
+            XElement monthly = m_Data.ShopRow("monthly");
+            return Root(
+                DiamsXml(),
+                MallFreeReady(p) ? Node("freeCoins", A("value", m_Data.ShopRow("freeCoins").Attribute("value").Value)) : null,
+                MonthlyOwned(p)
+                    ? Node("monthly", A("type", "get"), A("canGet", p.MonthlyCollected != Today ? "true" : "false"), A("coins", monthly.Attribute("value").Value))
+                    : Node("monthly", A("type", "buy"), A("pid", monthly.Attribute("pid").Value), A("value", monthly.Attribute("value").Value),
+                        A("vippo", monthly.Attribute("vippo").Value), A("price", monthly.Attribute("price").Value)),
+                m_Data.Products.Where(x => x.Kind == "coins").Select(x => Node("pay", A("index", x.Row.Attribute("index").Value),
+                    A("pid", x.Pid), A("price", x.Price), A("value", x.Row.Attribute("value").Value), A("free", x.Row.Attribute("free").Value),
+                    A("pvalue", x.Row.Attribute("pvalue").Value), A("vippo", x.Vippo))));
+        }
+
+        XElement Credit(Player p, bool ok, long gold)
+        {
+            if (ok) p.Coins += gold;
+            return Root(Node("result", A("suc", ok ? "true" : "false"), A("gold", ok ? gold : 0), A("plg", p.Coins)));
+        }
+
+        XElement MallFreeCoins(Player p)
+        {
+            bool ok = MallFreeReady(p);
+            if (ok) p.LastMallFreeCoins = Now;
+            return Credit(p, ok, (long)m_Data.ShopRow("freeCoins").Attribute("value"));
+        }
+
+        XElement MonthlyCoins(Player p)
+        {
+            bool ok = MonthlyOwned(p) && p.MonthlyCollected != Today;
+            if (ok) p.MonthlyCollected = Today;
+            return Credit(p, ok, (long)m_Data.ShopRow("monthly").Attribute("value"));
+        }
+
+        /// <summary>
+        /// Every store purchase comes here with the store's answer that the game forwards:
+        /// status "0" with the purchase data (field pay or str1) when the store said paid, "1" when
+        /// it said not paid. Only a purchase whose data is the store's record of a completed
+        /// purchase of this product (JSON with productId = pid and purchaseState 0), not credited
+        /// before, is credited.
+        /// </summary>
+        XElement PayVerify(Player p, Dictionary<string, string> form)
+        {
+            string pid = Get(form, "pid");
+            if (Get(form, "status") != "0")
+                return Root(VipXml(p), Node("result", A("isSuc", "1"), A("gold", 0), A("plg", p.Coins)));
+            Product product = m_Data.Products.FirstOrDefault(x => x.Pid == pid);
+            string token = PaidToken(Get(form, "pay") ?? Get(form, "str1"), pid);
+            if (product == null || token == null)
+                return Error(ErrRefused, "purchase of " + pid + " not paid");
+            if (!p.Purchases.Add(token))
+                return Root(VipXml(p), Node("result", A("repeat", "1"), A("gold", 0), A("plg", p.Coins), A("diam", p.Diam)));
+
+            long gold = 0;
+            if (product.Kind == "coins") gold = (long)product.Row.Attribute("value") + (long)product.Row.Attribute("pvalue");
+            else if (product.Kind == "diam") p.Diam += (long)product.Row.Attribute("diam");
+            else if (product.Kind == "monthly") p.MonthlyUntil = Today.AddDays((int)product.Row.Attribute("days"));
+            else if (product.Kind == "piggy") { gold = p.Piggy * (long)product.Row.Attribute("multiply"); p.Piggy = 0; }
+            p.Coins += gold;
+            p.VipPoints += product.Vippo;
+            return Root(VipXml(p), Node("result", A("isSuc", "0"), A("gold", gold), A("plg", p.Coins), A("diam", p.Diam),
+                A("vipbonus", 0), A("isFirst", 0), A("price", product.Price)));
+        }
+
+        static string PaidToken(string data, string pid)
+        {
+            if (string.IsNullOrEmpty(data)) return null;
+            try
+            {
+                using (JsonDocument doc = JsonDocument.Parse(data))
+                {
+                    JsonElement root = doc.RootElement, e;
+                    if (!root.TryGetProperty("productId", out e) || e.GetString() != pid) return null;
+                    if (!root.TryGetProperty("purchaseState", out e) || e.ValueKind != JsonValueKind.Number || e.GetInt32() != 0) return null;
+                    if (root.TryGetProperty("purchaseToken", out e) || root.TryGetProperty("orderId", out e)) return e.GetString();
+                    return data;
+                }
+            }
+            catch (Exception) { return null; }
+        }
+
+        XElement PiggyXml(Player p)
+        {
+            XElement piggy = m_Data.ShopRow("piggy");
+            return Node("piggy", A("pid", piggy.Attribute("pid").Value), A("price", piggy.Attribute("price").Value),
+                A("coins", p.Piggy), A("multiply", piggy.Attribute("multiply").Value));
+        }
+
+        XElement RateBonus(Player p)
+        {
+            if (p.Rated) return Root();
+            p.Rated = true;
+            long bonus = (long)m_Data.ShopRow("rate").Attribute("bonus");
+            p.Coins += bonus;
+            return Root(Node("ad", A("bonus", bonus)));
+        }
+
+        // ---- bonus cards: action 0 buys one with diamonds, 1 collects today's coins, none asks ----
+
+        XElement Card(Player p, string action, long id)
+        {
+            List<XElement> cards = m_Data.Shop.Elements("card").ToList();
+            XElement card = cards.FirstOrDefault(c => (long)c.Attribute("id") == id);
+            long bonus = 0;
+            if (action == "0" && card != null && p.Diam >= (long)card.Attribute("diam") && id > p.Card)
+            {
+                p.Diam -= (long)card.Attribute("diam");
+                p.Card = (int)id;
+                p.CardDaysLeft = (int)card.Attribute("duration");
+                p.CardCollected = DateTime.MinValue;
+            }
+            else if (action == "1" && p.Card != 0 && p.Card == id && p.CardDaysLeft > 0 && p.CardCollected != Today)
+            {
+                bonus = (long)card.Attribute("bonus");
+                p.Coins += bonus;
+                p.CardDaysLeft--;
+                p.CardCollected = Today;
+            }
+            if (p.CardDaysLeft == 0) p.Card = 0;
+            bool canCollect = p.Card != 0 && p.CardCollected != Today;
+            return Root(Node("player", A("diam", p.Diam), A("bonus", bonus), A("gold", p.Coins)),
+                Node("cards", Node("info", A("card", p.Card), A("duration", p.CardDaysLeft), A("collect", canCollect ? "0" : "1")),
+                    cards.Select(c => Node("card", A("id", c.Attribute("id").Value), A("bonus", c.Attribute("bonus").Value),
+                        A("diam", c.Attribute("diam").Value), A("duration", c.Attribute("duration").Value)))));
+        }
+
+        // ---- daily tasks ----
+
+        void RollTasks(Player p)
+        {
+            if (p.TaskDay == Today) return;
+            p.TaskDay = Today;
+            p.TaskResetUsed = false;
+            ClearTasks(p);
+        }
+
+        static void ClearTasks(Player p)
+        {
+            p.TaskDone.Clear();
+            p.TaskCollected.Clear();
+            p.TaskTotalCollected = false;
+        }
+
+        bool TaskFinished(Player p, XElement t)
+        {
+            int index = (int)t.Attribute("index");
+            return p.TaskDone.ContainsKey(index) && p.TaskDone[index] >= (long)t.Attribute("target");
+        }
+
+        XElement TasksXml(Player p)
+        {
+            List<XElement> tasks = m_Data.Tasks.Elements("task").ToList();
+            return Node("dailyTasks", A("left", tasks.Count(t => !TaskFinished(p, t))), A("bonus", m_Data.Tasks.Attribute("total").Value),
+                A("isCollect", p.TaskTotalCollected ? "true" : "false"), A("leftTime", (int)(Today.AddDays(1) - Now).TotalSeconds),
+                A("pop", "false"), A("reset", p.TaskResetUsed ? "false" : "true"),
+                tasks.Select(t =>
+                {
+                    int index = (int)t.Attribute("index");
+                    long target = (long)t.Attribute("target");
+                    return Node("task", A("index", index), A("icon", t.Attribute("icon").Value), A("content", t.Attribute("content").Value),
+                        A("target", target), A("finish", Math.Min(target, p.TaskDone.ContainsKey(index) ? p.TaskDone[index] : 0)),
+                        A("bonus", t.Attribute("bonus").Value), A("isFinish", TaskFinished(p, t) ? "true" : "false"),
+                        A("isCollect", p.TaskCollected.Contains(index) ? "true" : "false"), A("pop", "false"));
+                }));
+        }
+
+        /// <summary>Index 100 is the bonus for all tasks, once every task is finished.</summary>
+        XElement CollectTask(Player p, long index)
+        {
+            List<XElement> tasks = m_Data.Tasks.Elements("task").ToList();
+            XElement task = tasks.FirstOrDefault(t => (int)t.Attribute("index") == index);
+            if (index == 100 && !p.TaskTotalCollected && tasks.All(t => TaskFinished(p, t)))
+            {
+                p.TaskTotalCollected = true;
+                p.Coins += (long)m_Data.Tasks.Attribute("total");
+            }
+            else if (task != null && TaskFinished(p, task) && p.TaskCollected.Add((int)index))
+            {
+                p.Coins += (long)task.Attribute("bonus");
+            }
+            return Root(TasksXml(p));
+        }
+
+        XElement ResetTasks(Player p)
+        {
+            if (!p.TaskResetUsed)
+            {
+                p.TaskResetUsed = true;
+                ClearTasks(p);
+            }
+            return Root(TasksXml(p));
+        }
+
+        // ---- the player's own figures (answered with "player" as the document element) ----
+
+        XElement Wins(Player p)
+        {
+            return Node("player", A("highwin", p.BiggestWin), A("ration", p.BestRatio), A("freespin", 0), A("game", 0), A("t_win", 0),
+                A("expup", m_Data.LevelStart(p.Level + 1) - p.Exp), A("ntlvlbonus", m_Data.LevelBonus * (p.Level + 1)),
+                A("ntlvlbet", m_Data.BetsFor(p.Level + 1).Max()), A("t_history", ""));
+        }
+    }
+}

@@ -1,0 +1,122 @@
+using System.Collections.Generic;
+using NetManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The rules the jobs rest on: the event bus, the alert queue, the web request queue, the save files.</summary>
+    public class CoreTests
+    {
+        class Recorder : EventHandler
+        {
+            public readonly List<string> Got = new List<string>();
+            public void HandleEventMsg(EM_GAMEEVENT EventId, string Parameter1, string Parameter2)
+            {
+                Got.Add(EventId + ":" + Parameter1 + ":" + Parameter2);
+            }
+        }
+
+        public class AlertAnswer : MonoBehaviour
+        {
+            public readonly List<EM_AlertRetVal> Got = new List<EM_AlertRetVal>();
+            void Answered(EM_AlertRetVal val) { Got.Add(val); }
+        }
+
+        [Fact]
+        public void EventBus_RegistersOnceDeliversAndForgetsEveryoneOnSceneLoad()
+        {
+            using (GameRun run = new GameRun())
+            {
+                EventManager bus = GameRun.Mgr.m_EventMgr;
+                Recorder r = new Recorder();
+                Assert.True(bus.RegisterEvent(EM_GAMEEVENT.CanSpin, r));
+                Assert.False(bus.RegisterEvent(EM_GAMEEVENT.CanSpin, r));
+                bus.RegisterEvent(EM_GAMEEVENT.SpinEnd, r);
+                bus.SendEvent(EM_GAMEEVENT.CanSpin, "a", "b");
+                Assert.Equal(new[] { "CanSpin:a:b" }, r.Got);
+
+                bus.UnregisterObjForAllEvent(r);
+                bus.SendEvent(EM_GAMEEVENT.CanSpin);
+                bus.SendEvent(EM_GAMEEVENT.SpinEnd);
+                Assert.Single(r.Got);
+
+                bus.RegisterEvent(EM_GAMEEVENT.CanSpin, r);
+                Application.LoadLevel("test");
+                run.RunUntil(() => Application.loadedLevelName == "test", 1);
+                bus.SendEvent(EM_GAMEEVENT.CanSpin);
+                Assert.Single(r.Got);
+            }
+        }
+
+        [Fact]
+        public void AlertQueue_ShowsOneAtATimeMergesARepeatAndAnswersTheCaller()
+        {
+            using (GameRun run = new GameRun())
+            {
+                AlertManager alerts = GameRun.Mgr.m_AlertMgr;
+                AlertAnswer caller = new GameObject("Caller").AddComponent<AlertAnswer>();
+                alerts.F_ShowAlert(EM_AlertStyle.QuitConfirm, "", caller.gameObject, "Answered");
+                alerts.F_ShowAlert(EM_AlertStyle.ContactUs);
+                alerts.F_ShowAlert(EM_AlertStyle.ContactUs);
+                run.Input("wait 0.1");
+                Assert.True(alerts.F_IsHasAlert());
+                Assert.Contains("QuitConfirm(Clone)", run.Screen());
+                Assert.DoesNotContain("ContactUs", run.Screen());
+
+                run.Input("click Camera/alertCamera/QuitConfirm(Clone) OnClickClose");
+                run.Input("wait 0.1");
+                Assert.Equal(new[] { EM_AlertRetVal.forgo }, caller.Got);
+                Assert.DoesNotContain("QuitConfirm", run.Screen());
+                Assert.Contains("ContactUs(Clone)", run.Screen());
+
+                run.Input("click Camera/alertCamera/ContactUs(Clone) OnClickClose");
+                run.Input("wait 0.1");
+                Assert.False(alerts.F_IsHasAlert());
+                Assert.DoesNotContain("ContactUs", run.Screen());
+            }
+        }
+
+        [Fact]
+        public void WebQueue_AnswersInOrderAndSkipsTheCallbackOfAnErrorReply()
+        {
+            using (GameRun run = new GameRun())
+            {
+                run.RunUntil(() => Application.loadedLevelName == "Scence");
+                List<string> got = new List<string>();
+                WebHelper web = GameRun.Mgr.m_WebHelper;
+                web.F_PostInfoGetResult("getVersion", null, xml => got.Add("first " + xml.Contains("version")));
+                web.F_PostInfoGetResult("noSuchAction", null, xml => got.Add("error"));
+                web.F_PostInfoGetResult("updateAvatar", null, xml => got.Add("third"));
+                run.RunUntil(() => got.Count == 2, 5);
+                run.Input("wait 1");
+                Assert.Equal(new[] { "first True", "third" }, got);
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+            }
+        }
+
+        [Fact]
+        public void SettingDB_SaveFilesComeBackOnTheNextStart()
+        {
+            string data;
+            using (GameRun run = new GameRun())
+            {
+                SettingDB s = GameRun.Mgr.m_DBMgr.m_SettingDB;
+                s.V_Sound = 0;
+                s.V_Effect = 0;
+                s.F_SaveMissionUseBet(3, 250f);
+                s.F_SaveMissionRes(3, new List<int> { 1, 2, 3 });
+                data = run.DataPath;
+            }
+            using (GameRun run = new GameRun(dataPath: data))
+            {
+                SettingDB s = GameRun.Mgr.m_DBMgr.m_SettingDB;
+                Assert.Equal(0, s.V_Sound);
+                Assert.Equal(0, s.V_Effect);
+                Assert.Equal(250f, s.F_GetMissionUseBet(3));
+                Assert.Equal(new[] { 1, 2, 3 }, s.F_GetMissionRes(3));
+                Assert.Equal(-1f, s.F_GetMissionUseBet(4));
+            }
+        }
+    }
+}
