@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace HeadlessPlayer
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public const string First = "UserLogin";
 
@@ -15,8 +15,11 @@ namespace HeadlessPlayer
         public static void Register()
         {
             Engine.RegisterScene("UserLogin", BuildUserLogin);
-            // Placeholders: later issues fill the lobby, pack loading, game and mini-game scenes.
-            foreach (string name in new[] { "Scence", "test", "Game", "Quit", "MiniGame", "SameDouble", "Redouble", "PicksDouble", "PicksMutli" })
+            Engine.RegisterScene("Scence", BuildLobby);
+            Engine.RegisterScene("test", BuildPackLoading);
+            Engine.RegisterScene("Game", BuildGame);
+            // Placeholders: later issues fill the mini-game scenes.
+            foreach (string name in new[] { "Quit", "MiniGame", "SameDouble", "Redouble", "PicksDouble", "PicksMutli" })
                 Engine.RegisterScene(name, BuildPlaceholder);
         }
 
