@@ -233,11 +233,12 @@ public class UserLoadingMgr : ViewBase,EventHandler
     }
 
     /// <summary>
-    /// Alert callback, looked up by name. It resumes the final stage with the bar visible and lets
-    /// the scene change finish.
+    /// Alert callback, looked up by name. It resumes the final stage with the bar visible, starts
+    /// the change to the lobby and lets it finish.
     /// </summary>
     private void CloseFacebookLogin()
     {
+        m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", true, true);
         prog_Load.gameObject.SetActive(true);
         m_IfStartPrecent = true;
         m_IfLoadEnd2 = true;
