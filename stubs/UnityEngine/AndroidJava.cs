@@ -55,6 +55,9 @@ namespace UnityEngine
                     return null;
                 case "getUUID":
                     return Engine.DeviceId;
+                case "exit":
+                    Application.Quit();
+                    return null;
             }
             return null;
         }

@@ -84,6 +84,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void QuitConfirm_YesEndsTheProgram()
+        {
+            using (GameRun run = new GameRun())
+            {
+                run.Input("key Escape");
+                Assert.False(Engine.QuitRequested);
+                run.Input("click Camera/alertCamera/QuitConfirm(Clone) OnClickYes");
+                Assert.True(Engine.QuitRequested);
+            }
+        }
+
+        [Fact]
         public void NoServer_ShowsTheConnectionLostError()
         {
             using (GameRun run = new GameRun(startServer: false))
