@@ -1,38 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the icon-to-wild change animation on the reward panel: Init shows EffObj, and m_EffTime
-/// seconds later the object that created this one (the "RewardPanel") is told with EndIconWild. The
-/// effect stays shown after EndIconWild; the panel destroys this object at its next StartSpin
-/// (CleanIconWild).
+/// Plays the icon-to-wild change trigger animation on the reward panel and ends with EndIconWild. It stays shown until the panel's next StartSpin.
 /// </summary>
-public class IconWildMain_pre : MonoBehaviour
+public class IconWildMain_pre : RewardEffMain_pre
 {
-    public GameObject EffObj;
-
-    private GameObject m_Father;
-    private bool m_IfPlay = false;
-    private float m_EffTimeGo = 0;
-    private float m_EffTime = 2.0f;
-
-    public void Init(GameObject father)
-    {
-        m_Father = father;
-        EffObj.SetActive(true);
-        m_EffTimeGo = 0;
-        m_IfPlay = true;
-    }
-
-    void Update()
-    {
-        if (m_IfPlay)
-        {
-            m_EffTimeGo += Time.deltaTime;
-            if (m_EffTimeGo >= m_EffTime)
-            {
-                m_IfPlay = false;
-                m_Father.SendMessage("EndIconWild");
-            }
-        }
-    }
+    protected override string V_EndMsg { get { return "EndIconWild"; } }
+    protected override bool V_KeepShown { get { return true; } }
 }
