@@ -21,6 +21,7 @@ namespace HeadlessPlayer
             // Placeholders: later issues fill the mini-game scenes.
             foreach (string name in new[] { "Quit", "MiniGame", "SameDouble", "Redouble", "PicksDouble", "PicksMutli" })
                 Engine.RegisterScene(name, BuildPlaceholder);
+            WirePopups();
         }
 
         /// <summary>Placeholder scene: only the "Camera" every scene has (AlertManager hangs its pop-ups under it).</summary>

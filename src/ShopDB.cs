@@ -252,8 +252,9 @@ public class ShopDB : DataBase {
         if (Node2 != null)
         {
             // This passes the node XML to the diamond parser, which reloads the same shared
-            // document.
+            // document, so the reply is loaded again after it and after the mall nodes.
             m_ControlMgr.m_DBMgr.m_ShopDB.DiamInfo_CallBack(Node2.OuterXml);
+            m_xmlDoc.LoadXml(xml);
         }
         nodes = m_xmlDoc.SelectNodes("root/mall");
         if (nodes != null)
@@ -264,6 +265,7 @@ public class ShopDB : DataBase {
                 m_ControlMgr.m_DBMgr.m_ShopDB.PropInfo_CallBack(nodes[i].OuterXml);
             }
         }
+        m_xmlDoc.LoadXml(xml);
         nodes = m_xmlDoc.SelectNodes("root/payinfo");
         if (nodes != null)
         {

@@ -60,10 +60,10 @@ namespace GameServer
                 case "getPlayerRank": return VipXml(p);
                 case "getJackpot": return Root(m_Pools.Select(kv => Node("pool", A("id", kv.Key), A("value", kv.Value))));
                 case "getPlayerWins": return Wins(p);
-                // Nothing of these exists on this server (no news, notices, activities, tournaments,
+                case "getNews": return Root(m_Data.Shop.Elements("news"));
+                // Nothing of these exists on this server (no notices, activities, tournaments,
                 // ads or random activities); the last four have callbacks that read nothing.
                 case "getActivities":
-                case "getNews":
                 case "getNotice":
                 case "getTourNotice":
                 case "getAds":
@@ -118,6 +118,8 @@ namespace GameServer
                     A("bet", string.Join(",", m_Data.BetsFor(p.Level)))),
                 DiamsXml(),
                 VipXml(p),
+                // the inbox's news (SettingDB reads them from this reply, then asks getNews every 30 min)
+                m_Data.Shop.Elements("news"),
                 // feature switch 6 (tournaments) is off: this server runs none
                 Node("ctrls", A("detail", "6:0_0")));
             p.IsNew = false;
@@ -172,8 +174,9 @@ namespace GameServer
             if (!m_Data.BetsFor(p.Level).Contains(bet)) return Error(ErrBet, "bet " + bet + " not open");
             int lines = (int)Math.Max(1, Math.Min(m.Lines, Num(form, "line")));
             long cost = lines * bet;
+            // event flag 1: the game answers with its not-enough-coins box (0 would open the shop first)
             if (p.Coins < cost)
-                return Root(Node("error", A("id", ErrNotEnoughCoins), A("msg", p.Coins)),
+                return Root(Node("error", A("id", ErrNotEnoughCoins), A("msg", p.Coins)), Node("event", A("flag", 1)),
                     m_Data.Products.Where(x => x.Kind == "coins").Select(x =>
                         Node("pay", A("pid", x.Pid), A("value", x.Row.Attribute("value").Value), A("price", x.Price), A("vippo", x.Vippo))));
 
@@ -308,6 +311,8 @@ namespace GameServer
             XElement monthly = m_Data.ShopRow("monthly");
             return Root(
                 DiamsXml(),
+                // the shop's background picture (the stand-in serves no pictures: the game keeps its own)
+                Node("payinfo", A("desc", ""), A("bg", "http://" + Address(null) + "/icon/shop.png"), A("id", "1")),
                 MallFreeReady(p) ? Node("freeCoins", A("value", m_Data.ShopRow("freeCoins").Attribute("value").Value)) : null,
                 MonthlyOwned(p)
                     ? Node("monthly", A("type", "get"), A("canGet", p.MonthlyCollected != Today ? "true" : "false"), A("coins", monthly.Attribute("value").Value))
@@ -358,13 +363,16 @@ namespace GameServer
                 return Root(VipXml(p), Node("result", A("repeat", "1"), A("gold", 0), A("plg", p.Coins), A("diam", p.Diam)));
 
             long gold = 0;
-            if (product.Kind == "coins") gold = (long)product.Row.Attribute("value") + (long)product.Row.Attribute("pvalue");
+            XElement vipBefore = m_Data.VipFor(p.VipPoints);
+            if (product.Kind == "coins") gold = (long)product.Row.Attribute("pvalue");
             else if (product.Kind == "diam") p.Diam += (long)product.Row.Attribute("diam");
             else if (product.Kind == "monthly") p.MonthlyUntil = Today.AddDays((int)product.Row.Attribute("days"));
             else if (product.Kind == "piggy") { gold = p.Piggy * (long)product.Row.Attribute("multiply"); p.Piggy = 0; }
             p.Coins += gold;
             p.VipPoints += product.Vippo;
-            return Root(VipXml(p), Node("result", A("isSuc", "0"), A("gold", gold), A("plg", p.Coins), A("diam", p.Diam),
+            XElement vip = VipXml(p);
+            vip.Add(A("vipadd", product.Vippo), A("isvip", m_Data.VipFor(p.VipPoints) != vipBefore ? "1" : "0"));
+            return Root(vip, Node("result", A("isSuc", "0"), A("gold", gold), A("plg", p.Coins), A("diam", p.Diam),
                 A("vipbonus", 0), A("isFirst", 0), A("price", product.Price)));
         }
 

@@ -1,0 +1,49 @@
+// The pop-up prefabs (Resources "AllAlert/<style>"): the inspector lists the engine stand-in's prefab maker leaves empty.
+using UnityEngine;
+
+namespace HeadlessPlayer
+{
+    public static partial class Scenes
+    {
+        /// <summary>
+        /// Fills the lists of the pop-up prefabs that the code indexes with blank parts, as the prefabs
+        /// hold them: the shop's labels for its six pack slots; the row templates and the parts the code
+        /// only ever switches on start switched off.
+        /// </summary>
+        static void WirePopups()
+        {
+            ShopPayEnd_pre receipt = Popup<ShopPayEnd_pre>("ShopPayEnd");
+            receipt.SucessObj.SetActive(false);
+            receipt.FailsObj.SetActive(false);
+            receipt.VipObj.SetActive(false);
+            InBoxInfo_pre inbox = Popup<InBoxInfo_pre>("InBoxInfo");
+            inbox.InBoxListBoxPre.gameObject.SetActive(false);
+            inbox.InBoxListBoxPre.UrlBtn.SetActive(false);
+
+            ShopNew2_pre shop = Popup<ShopNew2_pre>("ShopNew2");
+            shop.CoinsAll = Parts<UILabel>(shop, "CoinsAll", 6);
+            shop.CoinsPrice = Parts<UILabel>(shop, "CoinsPrice", 6);
+            shop.CoinsVip = Parts<UILabel>(shop, "CoinsVip", 6);
+            shop.CoinsAllOld = Parts<UILabel>(shop, "CoinsAllOld", 6);
+            shop.CoinsExtra = Parts<UILabel>(shop, "CoinsExtra", 6);
+        }
+
+        /// <summary>The prefab AlertManager loads for the style (the same cached asset).</summary>
+        static T Popup<T>(string style) where T : Component
+        {
+            return ((GameObject)Resources.Load("AllAlert/" + style)).GetComponent<T>();
+        }
+
+        /// <summary>count blank parts named name1..nameN, children of the prefab (assets too, so they are copied with it).</summary>
+        static T[] Parts<T>(Component owner, string name, int count) where T : Component
+        {
+            T[] parts = new T[count];
+            for (int i = 0; i < count; i++)
+            {
+                parts[i] = Resources.Load<T>("player/" + owner.name + "/" + name + (i + 1));
+                parts[i].transform.SetParent(owner.transform, false);
+            }
+            return parts;
+        }
+    }
+}

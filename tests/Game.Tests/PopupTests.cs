@@ -1,0 +1,105 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Issue 6, job 4: the settings menu's pop-ups, opened in the lobby as the menu's buttons open them
+    /// (AlertManager.F_ShowAlert with the menu's style).
+    /// </summary>
+    public class PopupTests
+    {
+        const string Alerts = "Camera/alertCamera/";
+
+        static SettingDB Settings { get { return GameRun.Mgr.m_DBMgr.m_SettingDB; } }
+        static LevelDB Lv { get { return GameRun.Mgr.m_DBMgr.m_LvDB; } }
+
+        static GameRun Lobby()
+        {
+            GameRun run = new GameRun();
+            run.RunUntil(() => Application.loadedLevelName == "Scence");
+            return run;
+        }
+
+        static void Open(GameRun run, EM_AlertStyle style, string param = "")
+        {
+            GameRun.Mgr.m_AlertMgr.F_ShowAlert(style, param, null, string.Empty, true);
+            run.Input("wait 0.2");
+        }
+
+        [Fact]
+        public void Inbox_ListsTheNewsOfTheLoginReply()
+        {
+            using (GameRun run = Lobby())
+            {
+                Open(run, EM_AlertStyle.InBoxInfo);
+                string screen = run.Screen();
+                Assert.Contains("InBoxInfo(Clone)/ListRoot/News_0/Title: \"Welcome\"", screen);
+                Assert.Contains("InBoxInfo(Clone)/ListRoot/News_1/BtnLab: \"RATE\"", screen);
+                Assert.DoesNotContain("News_0/BtnLab", screen);
+                run.Input("click " + Alerts + "InBoxInfo(Clone) OnClickClose");
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+            }
+        }
+
+        [Fact]
+        public void SettingGame_TogglesSoundTouchSpinAndNotifications_AndFacebookStaysUnlinked()
+        {
+            using (GameRun run = Lobby())
+            {
+                Open(run, EM_AlertStyle.SettingGame);
+                const string page = Alerts + "SettingGame(Clone)";
+                Assert.Contains(page + "/SoundBG: [SetNo]", run.Screen());
+                run.Input("click " + page + " OnClickSound");
+                run.Input("click " + page + " OnClickTouchSpin");
+                run.Input("click " + page + " OnClickNotif");
+                run.Input("click " + page + " OnClickFB");
+                string screen = run.Screen();
+                Assert.Contains(page + "/SoundBG: [SetOf]", screen);
+                Assert.Contains(page + "/TouchSpinBG: [SetNo]", screen);
+                Assert.Contains(page + "/NotifBG: [SetNo]", screen);
+                Assert.Contains(page + "/FBAccountBG: [FCbutton1]", screen);
+                Assert.Equal(0, Settings.V_Sound);
+                Assert.Equal("open", PlayerPrefs.GetString("TouchSpin"));
+                Assert.False(Lv.V_IsFbLogin);
+                run.Input("click " + page + " OnClickClose");
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+            }
+        }
+
+        [Fact]
+        public void AboutUs_ShowsTheVersion()
+        {
+            using (GameRun run = Lobby())
+            {
+                Open(run, EM_AlertStyle.AboutUs);
+                Assert.Contains(Alerts + "AboutUs(Clone)/CopyInfo: \"Version", run.Screen());
+                run.Input("click " + Alerts + "AboutUs(Clone) OnClickClose");
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+            }
+        }
+
+        [Fact]
+        public void GoToRate_OpensTheStoreAndPaysTheRatingBonusOnce()
+        {
+            using (GameRun run = Lobby())
+            {
+                long coins = Lv.V_GetNowPoint;
+                Open(run, EM_AlertStyle.GoToRate);
+                run.Input("click " + Alerts + "GoToRate(Clone) OnClickOk");
+                run.Input("wait 1.5");
+                Assert.NotEmpty(Engine.OpenedUrls);
+                run.Input("click " + Alerts + "GoToRate(Clone) OnClickCollect");
+                run.Input("wait 3.5");
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+                Assert.Equal(coins + 5000, Lv.V_GetNowPoint);
+                Assert.Equal(run.Server.FindPlayer(int.Parse(Lv.V_UserId)).Coins, Lv.V_GetNowPoint);
+
+                Open(run, EM_AlertStyle.GoToRate);
+                run.Input("click " + Alerts + "GoToRate(Clone) OnClickOk");
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+                Assert.Equal(coins + 5000, Lv.V_GetNowPoint);
+            }
+        }
+    }
+}

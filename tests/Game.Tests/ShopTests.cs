@@ -1,0 +1,136 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Issue 6, job 1: the shop and its purchases, opened as the lobby's buy buttons open it.</summary>
+    public class ShopTests
+    {
+        const string Shop = "Camera/alertCamera/ShopNew2(Clone)";
+        const string Receipt = "Camera/alertCamera/ShopPayEnd(Clone)";
+
+        static LevelDB Lv { get { return GameRun.Mgr.m_DBMgr.m_LvDB; } }
+
+        static GameRun Lobby()
+        {
+            GameRun run = new GameRun();
+            run.RunUntil(() => Application.loadedLevelName == "Scence");
+            return run;
+        }
+
+        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Lv.V_UserId)); }
+
+        static void OpenShop(GameRun run)
+        {
+            GameRun.Mgr.m_PhoneHelper.F_GooglePlayPay();
+            run.RunUntil(() => run.Screen().Contains(Shop + "/CoinsAll1"), 5);
+        }
+
+        static ShopPayEnd_pre ReceiptView()
+        {
+            GameObject go = GameObject.Find(Receipt);
+            return go == null ? null : go.GetComponent<ShopPayEnd_pre>();
+        }
+
+        [Fact]
+        public void Shop_ShowsPacksMonthlyCardAndFreeCoins_WhichCollectOnce()
+        {
+            using (GameRun run = Lobby())
+            {
+                OpenShop(run);
+                string screen = run.Screen();
+                Assert.Contains("CoinsAll2: \"130,000\"", screen);
+                Assert.Contains("CoinsPrice2: \"$4.99\"", screen);
+                Assert.Contains("MonthButtomLabel: \"$4.99\"", screen);
+                Assert.Contains("CollectGoldLabel: \"2,000\"", screen);
+                long coins = Lv.V_GetNowPoint;
+
+                run.Input("click " + Shop + " OnClickCollect");
+                run.Input("wait 0.5");
+                Assert.Equal(coins + 2000, Lv.V_GetNowPoint);
+                Assert.Equal(Player(run).Coins, Lv.V_GetNowPoint);
+                Assert.False(GameObject.Find(Shop).GetComponent<ShopNew2_pre>().CollectPlane.activeSelf);
+
+                run.Input("click " + Shop + " OnClickCollect");
+                run.Input("wait 0.5");
+                Assert.Equal(coins + 2000, Lv.V_GetNowPoint);
+            }
+        }
+
+        [Fact]
+        public void UnpaidPurchase_ShowsTheFailureReceiptAndCreditsNothing()
+        {
+            using (GameRun run = Lobby())
+            {
+                OpenShop(run);
+                long coins = Lv.V_GetNowPoint;
+                run.Input("click " + Shop + "/Item2");
+                run.RunUntil(() => ReceiptView() != null, 5);
+                run.Input("wait 0.5");
+                Assert.True(ReceiptView().FailsObj.activeSelf);
+                Assert.False(ReceiptView().SucessObj.activeSelf);
+                Assert.Contains(AndroidJavaObject.Calls, c => c.EndsWith(".purchase(coins_2,10001,PRODUCT_SKU_AND_USER_ID_AND_DATE)"));
+                Assert.Equal(coins, Lv.V_GetNowPoint);
+                Assert.Equal(coins, Player(run).Coins);
+
+                run.Input("click " + Receipt + " OnClickClose");
+                Assert.DoesNotContain("ShopNew2", run.Screen());
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+            }
+        }
+
+        [Fact]
+        public void PaidPurchase_IsVerifiedByTheServerCreditedAndShowsTheVipLevelUp()
+        {
+            using (GameRun run = Lobby())
+            {
+                OpenShop(run);
+                long coins = Lv.V_GetNowPoint;
+                AndroidJavaObject.TestStorePaid = true;
+                run.Input("click " + Shop + "/Item2");
+                run.RunUntil(() => ReceiptView() != null, 5);
+                run.Input("wait 0.5");
+                Assert.True(ReceiptView().SucessObj.activeSelf);
+                Assert.Contains(Receipt + "/TotalNum: \"130,000\"", run.Screen());
+                Assert.Equal(coins + 130000, Lv.V_GetNowPoint);
+                Assert.Equal(coins + 130000, Player(run).Coins);
+
+                run.Input("click " + Receipt + " OnClickClose");
+                run.Input("wait 0.5");
+                Assert.Contains("VipShowInfo(Clone)/NowVipLv: \"VIP 1\"", run.Screen());
+            }
+        }
+
+        [Fact]
+        public void MonthlyCard_NeedsAPaidPurchase_ThenItsCoinsCollectOnceADay()
+        {
+            using (GameRun run = Lobby())
+            {
+                OpenShop(run);
+                run.Input("click " + Shop + " OnClickMonth");
+                run.RunUntil(() => ReceiptView() != null, 5);
+                run.Input("wait 0.5");
+                Assert.True(ReceiptView().FailsObj.activeSelf);
+                run.Input("click " + Receipt + " OnClickClose");
+
+                AndroidJavaObject.TestStorePaid = true;
+                OpenShop(run);
+                run.Input("click " + Shop + " OnClickMonth");
+                run.RunUntil(() => Player(run).MonthlyUntil > System.DateTime.UtcNow, 5);
+                run.RunUntil(() => ReceiptView() != null, 5);
+                run.Input("click " + Receipt + " OnClickClose");
+
+                OpenShop(run);
+                Assert.Contains("MonthButtomLabel: \"COLLECT\"", run.Screen());
+                long coins = Lv.V_GetNowPoint;
+                run.Input("click " + Shop + " OnClickMonth");
+                run.Input("wait 0.5");
+                Assert.Equal(coins + 5000, Lv.V_GetNowPoint);
+                run.Input("click " + Shop + " OnClickMonth");
+                run.Input("wait 0.5");
+                Assert.Equal(coins + 5000, Lv.V_GetNowPoint);
+                Assert.Equal(Player(run).Coins, Lv.V_GetNowPoint);
+            }
+        }
+    }
+}
