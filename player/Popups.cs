@@ -7,8 +7,9 @@ namespace HeadlessPlayer
     {
         /// <summary>
         /// Fills the lists of the pop-up prefabs that the code indexes with blank parts, as the prefabs
-        /// hold them: the shop's labels for its six pack slots; the row templates and the parts the code
-        /// only ever switches on start switched off.
+        /// hold them: the shop's labels for its six pack slots; the profile's ten avatar slots; the row
+        /// templates (the daily tasks' row) and the parts the code only ever switches on start switched off
+        /// (the card's views).
         /// </summary>
         static void WirePopups()
         {
@@ -26,6 +27,21 @@ namespace HeadlessPlayer
             shop.CoinsVip = Parts<UILabel>(shop, "CoinsVip", 6);
             shop.CoinsAllOld = Parts<UILabel>(shop, "CoinsAllOld", 6);
             shop.CoinsExtra = Parts<UILabel>(shop, "CoinsExtra", 6);
+
+            DailyTasks_pre tasks = Popup<DailyTasks_pre>("DailyTasks");
+            tasks.DailyMission = Asset("DailyMission", typeof(DailyMission_pre));
+            DailyMission_pre row = tasks.DailyMission.GetComponent<DailyMission_pre>();
+            row.HasCollectState.SetActive(false);
+            row.FinshedState.SetActive(false);
+            row.WorkingState.SetActive(false);
+
+            CardInfo_pre card = Popup<CardInfo_pre>("CardInfo");
+            card.BeforeBuy.SetActive(false);
+            card.AfterBuy.SetActive(false);
+            card.NotEnoughDiam.SetActive(false);
+
+            VipShowInfo_pre vip = Popup<VipShowInfo_pre>("VipShowInfo");
+            vip.IconArr = Parts<UITexture>(vip, "Icon", 10);
         }
 
         /// <summary>The prefab AlertManager loads for the style (the same cached asset).</summary>

@@ -21,6 +21,13 @@ namespace Game.Tests
             return run;
         }
 
+        /// <summary>The lobby's sync post (ScenceView.SyncMissionAndPay) that fills the profile and the daily tasks.</summary>
+        static void LobbySync(GameRun run)
+        {
+            GameRun.Mgr.m_WebHelper.F_PostInfoGetResult("getSlotDynamicInfo", null, xml => { Lv.Information_CallBack(xml); Settings.DailyTasks_CallBack(xml); }, false);
+            run.RunUntil(() => Lv.InformationCoins != "", 5);
+        }
+
         static void Open(GameRun run, EM_AlertStyle style, string param = "")
         {
             GameRun.Mgr.m_AlertMgr.F_ShowAlert(style, param, null, string.Empty, true);
@@ -99,6 +106,58 @@ namespace Game.Tests
                 run.Input("click " + Alerts + "GoToRate(Clone) OnClickOk");
                 Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
                 Assert.Equal(coins + 5000, Lv.V_GetNowPoint);
+            }
+        }
+    
+        [Fact]
+        public void Vip_ShowsLevelPerksAndStats_AndTheChosenAvatarIsSavedAndPosted()
+        {
+            using (GameRun run = Lobby())
+            {
+                LobbySync(run);
+                Open(run, EM_AlertStyle.VipShowInfo);
+                const string page = Alerts + "VipShowInfo(Clone)";
+                string screen = run.Screen();
+                Assert.Contains(page + "/NowVipLv: \"VIP 0\"", screen);
+                Assert.Contains(page + "/NextVipLv: \"VIP 1\"", screen);
+                Assert.Contains(page + "/spins: \"0\"", screen);
+                run.Input("click " + page + " OnClickChangeIcon");
+                run.Input("click " + page + " OnClickNextIcon");
+                run.Input("click " + page + " OnClickIcon3");
+                run.Input("click " + page + " OnClickChangeIconClose");
+                run.Input("wait 0.2");
+                Assert.Equal("13", PlayerPrefs.GetString("PlayIconNum"));
+                Assert.Equal("13", run.Server.FindPlayer(int.Parse(Lv.V_UserId)).Avatar);
+                run.Input("click " + page + " OnClickClose");
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+            }
+        }
+    
+        [Fact]
+        public void DailyTasks_ListsTheTasks_CollectsAFinishedOneOnce_AndResetsTheListOnce()
+        {
+            using (GameRun run = Lobby())
+            {
+                GameServer.Player player = run.Server.FindPlayer(int.Parse(Lv.V_UserId));
+                player.TaskDone[1] = 20;   // the day's spins, as the server counts them
+                Open(run, EM_AlertStyle.DailyTasks);
+                const string page = Alerts + "DailyTasks(Clone)/ChildRoot/MissionTask_";
+                run.RunUntil(() => GameObject.Find(page + "1") != null, 5);
+                Assert.Contains(page + "2/ProgressLable: \"0/50000\"", run.Screen());
+                DailyMission_pre row = GameObject.Find(page + "1").GetComponent<DailyMission_pre>();
+                Assert.True(row.FinshedState.activeSelf);
+                long coins = Lv.V_GetNowPoint;
+                run.Input("click " + page + "1 OnClickCollect");
+                run.Input("wait 0.5");
+                Assert.Equal(coins + 1000, Lv.V_GetNowPoint);
+                Assert.Equal(player.Coins, Lv.V_GetNowPoint);
+                Assert.True(row.HasCollectState.activeSelf && !row.FinshedState.activeSelf);
+
+                run.Input("click " + Alerts + "DailyTasks(Clone) OnClickResh");
+                run.RunUntil(() => row == null && GameObject.Find(page + "1") != null, 5);
+                Assert.True(GameObject.Find(page + "1").GetComponent<DailyMission_pre>().WorkingState.activeSelf);
+                Assert.False(GameObject.Find(Alerts + "DailyTasks(Clone)").GetComponent<DailyTasks_pre>().Adobj3.activeSelf);
+                Assert.Equal(player.Coins, Lv.V_GetNowPoint);
             }
         }
     }

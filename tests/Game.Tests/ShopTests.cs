@@ -132,5 +132,54 @@ namespace Game.Tests
                 Assert.Equal(Player(run).Coins, Lv.V_GetNowPoint);
             }
         }
+    
+        [Fact]
+        public void PiggyBank_ShowsItsCoinsAndPrice_AndAnUnpaidPurchaseClosesItCreditingNothing()
+        {
+            using (GameRun run = Lobby())
+            {
+                const string pig = "Camera/alertCamera/PigCoins(Clone)";
+                GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.PigCoins, string.Empty, null, string.Empty, true);
+                run.RunUntil(() => run.Screen().Contains(pig + "/PigPid"), 5);
+                Assert.Contains(pig + "/PigCoins: \"0\"", run.Screen());
+                long coins = Lv.V_GetNowPoint;
+                run.Input("click " + pig + " OnClickPig");
+                run.RunUntil(() => !GameRun.Mgr.m_AlertMgr.F_IsHasAlert(), 10);
+                Assert.Contains(AndroidJavaObject.Calls, c => c.Contains(".purchase(" + Lv.V_PigInfo.PigPid + ","));
+                Assert.Equal(coins, Lv.V_GetNowPoint);
+                Assert.Equal(coins, Player(run).Coins);
+            }
+        }
+    
+        [Fact]
+        public void Card_IsBoughtWithDiamonds_ThenItsBonusCollectsOnceADay()
+        {
+            using (GameRun run = Lobby())
+            {
+                const string card = "Camera/alertCamera/CardInfo(Clone)";
+                Player(run).Diam = 7;
+                GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.CardInfo, "0", null, string.Empty, true);
+                CardInfo_pre view = null;
+                run.RunUntil(() => (view = GameObject.Find(card)?.GetComponent<CardInfo_pre>()) != null && view.BeforeBuy.activeSelf, 5);
+                run.Input("click " + card + " OnClickBuy2");
+                Assert.True(view.NotEnoughDiam.activeSelf);
+                long coins = Lv.V_GetNowPoint;
+                run.Input("click " + card + " OnClickBuy1");
+                run.RunUntil(() => view.AfterBuy.activeSelf, 5);
+                Assert.Equal(2, Lv.V_GetNowDaim);
+                run.Input("click " + card + " OnClickCollect");
+                run.Input("wait 0.5");
+                Assert.Equal(coins + 2000, Lv.V_GetNowPoint);
+                Assert.Equal(Player(run).Coins, Lv.V_GetNowPoint);
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+
+                GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.CardInfo, "1", null, string.Empty, true);
+                run.Input("wait 0.2");
+                run.Input("click " + card + " OnClickCollect");
+                run.Input("wait 0.5");
+                Assert.False(GameObject.Find(card).GetComponent<CardInfo_pre>().BottinBox.enabled);
+                Assert.Equal(coins + 2000, Lv.V_GetNowPoint);
+            }
+        }
     }
 }
