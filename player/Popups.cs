@@ -42,6 +42,25 @@ namespace HeadlessPlayer
 
             VipShowInfo_pre vip = Popup<VipShowInfo_pre>("VipShowInfo");
             vip.IconArr = Parts<UITexture>(vip, "Icon", 10);
+
+            // the rewarded video's panels, switched on by the ad's answers
+            MoneyNotEnoughAd_pre ad = Popup<MoneyNotEnoughAd_pre>("MoneyNotEnoughAd");
+            foreach (GameObject panel in new[] { ad.WaitAdmin, ad.MoneyNotEnough, ad.MoneyNotEnoughMain, ad.MoneyNotEnoughNoOffer, ad.MoneyNotEnoughNoError,
+                ad.MoneyNotEnoughSuccess, ad.CollectMoney, ad.CollectMoneyMain, ad.CollectNoOffer, ad.CollectNoError, ad.CollectSuccess, ad.DailyAllChange, ad.StartFather })
+                panel.SetActive(false);
+
+            // the gift bag: its list panel and the card templates it copies (a received gift's card, the fixed offer cards)
+            GiftSystem_pre gifts = Popup<GiftSystem_pre>("GiftSystem");
+            gifts.BagListRoot.gameObject.AddComponent<UIPanel>();
+            gifts.BagDragPanel.verticalScrollBar = Resources.Load<UIScrollBar>("player/GiftSystem/BagScrollBar");
+            gifts.BagDragPanel.verticalScrollBar.transform.SetParent(gifts.transform, false);
+            gifts.BagItemObj = Asset("GiftBag", typeof(FriendInfo_pre));
+            gifts.FCBag = Asset("GiftBagFC", typeof(FCFriendInfo_pre));
+            gifts.FLBag = Asset("GiftBagFL", typeof(FLFriendInfo_pre));
+            gifts.RATEBag = Asset("GiftBagRATE", typeof(RATEFriendInfo_pre));
+            gifts.ADBag = Asset("GiftBagAD", typeof(ADFriendInfo_pre));
+            gifts.PayBag = Asset("GiftBagPay", typeof(PayFriendInfo_pre));
+            gifts.PlayBag = Asset("GiftBagPlay", typeof(PlayFriendInfo_pre));
         }
 
         /// <summary>The prefab AlertManager loads for the style (the same cached asset).</summary>

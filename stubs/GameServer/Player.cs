@@ -23,6 +23,7 @@ namespace GameServer
         public long Spins, Won, BiggestWin, BestRatio, MostCoins;
 
         public DateTime LastClaim;
+        public int ClaimCount;   // timed bonuses collected since the last daily wheel (four fill it)
         public DateTime LastMallFreeCoins;
         public bool Rated;
         public long Piggy;
@@ -36,6 +37,11 @@ namespace GameServer
         public Dictionary<int, long> TaskDone = new Dictionary<int, long>();
         public HashSet<int> TaskCollected = new HashSet<int>();
         public bool TaskTotalCollected, TaskResetUsed;
+
+        // gifts: the bag of received ones, and the friends sent one on GiftDay
+        public List<Gift> Bag = new List<Gift>();
+        public DateTime GiftDay;
+        public HashSet<int> GiftsSent = new HashSet<int>();
 
         // purchase tokens already credited
         public HashSet<string> Purchases = new HashSet<string>();

@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Xml.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Issue 6, jobs 7, 6 and 8: rewarded videos, gifts and friends, the small lobby items.</summary>
+    public class ExtrasTests
+    {
+        const string Alerts = "Camera/alertCamera/";
+
+        static LevelDB Lv { get { return GameRun.Mgr.m_DBMgr.m_LvDB; } }
+        static BagDB Bag { get { return GameRun.Mgr.m_DBMgr.m_BagDB; } }
+
+        static GameRun Lobby()
+        {
+            GameRun run = new GameRun();
+            run.RunUntil(() => Application.loadedLevelName == "Scence");
+            // the lobby's sync post (ScenceView.SyncMissionAndPay): profile and the video's bonus
+            GameRun.Mgr.m_WebHelper.F_PostInfoGetResult("getSlotDynamicInfo", null, xml => { Lv.Information_CallBack(xml); Lv.Video777_CallBack(xml); }, false);
+            run.RunUntil(() => Lv.V_AdCoins != "", 5);
+            // the new player's welcome bonuses close by themselves
+            run.RunUntil(() => GameObject.Find("Camera/alertCamera/WelcomeBonus3(Clone)") != null, 20);
+            run.Input("click Camera/alertCamera/WelcomeBonus3(Clone) OnClickClose");
+            return run;
+        }
+
+        static GameServer.Player Me(GameRun run) { return run.Server.FindPlayer(int.Parse(Lv.V_UserId)); }
+
+        /// <summary>Another phone's post to the server stand-in: its answer.</summary>
+        static XElement Post(GameRun run, string path, Dictionary<string, string> form)
+        {
+            using (HttpClient http = new HttpClient())
+                return XElement.Parse(http.PostAsync("http://127.0.0.1:" + run.Server.Port + "/" + path, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void Video_TheStandInHasNone_OnlyTheGamesOwnAdEndPaysItsBonusOnce()
+        {
+            using (GameRun run = Lobby())
+            {
+                long coins = Lv.V_GetNowPoint;
+                GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.BackToLobbyAd, "", null, string.Empty, true);
+                run.Input("wait 0.2");
+                run.Input("click " + Alerts + "BackToLobbyAd(Clone) OnClickAd");
+                run.Input("wait 1");
+                MoneyNotEnoughAd_pre ad = GameObject.Find(Alerts + "MoneyNotEnoughAd(Clone)").GetComponent<MoneyNotEnoughAd_pre>();
+                Assert.True(ad.CollectMoney.activeSelf && ad.WaitAdmin.activeSelf);
+                Assert.False(ad.CollectSuccess.activeSelf);
+                Assert.Equal(coins, Me(run).Coins);
+
+                // the ad network's end-of-video message to the game's own callback, sent by the test
+                GameObject.Find("DataMgr").SendMessage("onAdEnd_CallBack");
+                run.Input("wait 0.5");
+                Assert.True(ad.CollectSuccess.activeSelf);
+                run.Input("click " + Alerts + "MoneyNotEnoughAd(Clone) OnClickCollect");
+                run.Input("wait 4.5");
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+                Assert.Equal(coins + 3000, Lv.V_GetNowPoint);
+                Assert.Equal(coins + 3000, Me(run).Coins);
+            }
+        }
+
+        [Fact]
+        public void Gifts_AFriendsGiftIsCollectedOnce_AndSendingKeepsToTheDaysLimit()
+        {
+            using (GameRun run = Lobby())
+            {
+                // a friend's phone logs in and sends this player the day's gift, twice
+                string friend = Post(run, "slot/loading2", new Dictionary<string, string> { { "uuid", "friend-phone" }, { "acc", "Ann" } }).Element("player").Attribute("id").Value;
+                Dictionary<string, string> gift = new Dictionary<string, string> { { "friend", Lv.V_UserId }, { "gid", "1" } };
+                Assert.Equal("1", Post(run, "p/" + friend + "/slot/getSendGift", gift).Element("result").Attribute("suc").Value);
+                Assert.Equal("0", Post(run, "p/" + friend + "/slot/getSendGift", gift).Element("result").Attribute("suc").Value);
+
+                long coins = Lv.V_GetNowPoint;
+                run.Input("click Camera/Center/TopBar/GoldGiftsFriendBox OnClickGiftsSystem");
+                const string card = Alerts + "GiftSystem(Clone)/BagListRoot/bag_0";
+                run.RunUntil(() => GameObject.Find(card) != null, 5);
+                Assert.Contains(card + "/NameLab: \"Ann\"", run.Screen());
+                run.Input("click " + card + " OnClickButton");
+                run.Input("wait 3");
+                Assert.Null(GameObject.Find(card));
+                Assert.Equal(coins + 1000, Lv.V_GetNowPoint);
+                Assert.Equal(coins + 1000, Me(run).Coins);
+                Bag.F_GetGiftById(1);                       // the same gift again
+                run.Input("wait 3");
+                Assert.Equal(coins + 1000, Lv.V_GetNowPoint);
+
+                // this player's friends and the day's gifts, through the bag's own posts
+                Bag.F_GetSendGiftsNew();
+                run.RunUntil(() => Bag.V_GiftsFriendsMsg.Count == 1, 5);
+                Assert.Equal(2, Bag.V_DayMaxSendGifts);
+                Bag.F_SendGiftsFriend(friend, Bag.V_GiftsMsg[0].GiftsOnlyID);
+                Bag.F_SendGiftsFriend(friend, Bag.V_GiftsMsg[0].GiftsOnlyID);
+                run.RunUntil(() => Me(run).GiftsSent.Count > 0, 5);
+                run.Input("wait 3");
+                Assert.Single(Me(run).GiftsSent);
+                Assert.Single(run.Server.FindPlayer(int.Parse(friend)).Bag);
+            }
+        }
+    }
+}
