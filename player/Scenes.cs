@@ -18,8 +18,9 @@ namespace HeadlessPlayer
             Engine.RegisterScene("Scence", BuildLobby);
             Engine.RegisterScene("test", BuildPackLoading);
             Engine.RegisterScene("Game", BuildGame);
-            // Placeholders: later issues fill the mini-game scenes.
-            foreach (string name in new[] { "Quit", "MiniGame", "SameDouble", "Redouble", "PicksDouble", "PicksMutli" })
+            Engine.RegisterScene("MiniGame", BuildMiniGame);
+            // Placeholders: nothing in src/ runs in the double-up scenes (README).
+            foreach (string name in new[] { "Quit", "SameDouble", "Redouble", "PicksDouble", "PicksMutli" })
                 Engine.RegisterScene(name, BuildPlaceholder);
             WirePopups();
         }

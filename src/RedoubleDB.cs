@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Xml;
 using UnityEngine;
 
 /// <summary>
@@ -74,5 +75,67 @@ public class RedoubleDB : DataBase
         V_GetGamePos = new GamePos();
         V_SelectReward = 0;
         V_GetAllReward = 0;
+    }
+
+    /// <summary>
+    /// Asks the server about the mini game of the machine being played. While the start panel's
+    /// layout is still empty it asks for the layout (stu 0; MiniPlayMgr passes the callback that
+    /// shows the start panel); afterwards it plays the game (stu 1, GameBaseStart_pre's start
+    /// button), whose reply holds the reward and the new balance and ends with miniGameEnd.
+    /// The action name "getMiniGameInfo" is named after this method: src shows none.
+    /// </summary>
+    public void F_GetMiniGameInfo(NetManager.RequestCallbackStringTable callBack = null)
+    {
+        m_InfoCallBack = callBack;
+        Hashtable hashtable = new Hashtable();
+        hashtable.Add("sid", m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.Id);
+        hashtable.Add("stu", V_NewMiniGameInfo.StartData.Count == 0 ? 0 : 1);
+        m_ControlMgr.m_WebHelper.F_PostInfoGetResult("getMiniGameInfo", hashtable, GetMiniGameInfo_CallBack);
+    }
+
+    private NetManager.RequestCallbackStringTable m_InfoCallBack;
+
+    public void GetMiniGameInfo_CallBack(string xml)
+    {
+        XmlDocument xmlDoc = new XmlDocument();
+        xmlDoc.LoadXml(xml);
+        ReadTable(xmlDoc.SelectSingleNode("root/start"), V_NewMiniGameInfo.StartData);
+        ReadTable(xmlDoc.SelectSingleNode("root/game"), V_NewMiniGameInfo.GameData);
+        ReadTable(xmlDoc.SelectSingleNode("root/end"), V_NewMiniGameInfo.EndData);
+
+        XmlNode result = xmlDoc.SelectSingleNode("root/result");
+        if (result != null)
+        {
+            // The reward is paid by the server; the machine shows it when the player is back
+            // (SlotsWinLineMgr pays V_GetAllReward, GameConsole_pre counts V_PlayMiniGameGet up).
+            V_SelectReward = int.Parse(result.Attributes["win"].Value);
+            V_GetAllReward = V_SelectReward;
+            V_PlayMiniGameGet = V_GetAllReward;
+            V_IsPlayedMiniGame = true;
+            m_ControlMgr.m_DBMgr.m_LvDB.F_SetPlayerPoint(long.Parse(result.Attributes["plg"].Value));
+        }
+
+        if (m_InfoCallBack != null)
+        {
+            NetManager.RequestCallbackStringTable callBack = m_InfoCallBack;
+            m_InfoCallBack = null;
+            callBack(xml);
+        }
+        if (result != null)
+        {
+            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.miniGameEnd);
+        }
+    }
+
+    private void ReadTable(XmlNode node, Hashtable table)
+    {
+        if (node == null)
+        {
+            return;
+        }
+        foreach (XmlAttribute attr in node.Attributes)
+        {
+            table[attr.Name] = attr.Value;
+        }
     }
 }

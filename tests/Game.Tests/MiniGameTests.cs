@@ -1,0 +1,64 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Issue 9: the mini-game scene "MiniGame" (the double-up scenes hold no logic in src/).</summary>
+    public class MiniGameTests
+    {
+        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
+
+        [Fact]
+        public void MiniGame_LaysOutFromTheServerPlaysPaysTheRewardAndGoesBackToTheMachine()
+        {
+            using (GameRun run = new GameRun())
+            {
+                run.RunUntil(() => Application.loadedLevelName == "Scence");
+                // the lobby's own replies first (its catalogue reply clears the machine being played)
+                run.Input("wait 2");
+                // the machine being played, set up the way the lobby's loading does
+                bool got = false;
+                Hashtable param = new Hashtable();
+                param.Add("box", "1");
+                GameRun.Mgr.m_WebHelper.F_PostInfoGetResult("getSlotDynamicInfo", param, xml =>
+                {
+                    Db.m_LvDB.Information_CallBack(xml);
+                    Db.m_MissionDB.SlotsInfo_CallBack(xml);
+                    got = true;
+                });
+                run.RunUntil(() => got);
+                Db.m_LvDB.m_Multiple = new List<long>(Db.m_LvDB.m_Multiple2);
+                Db.m_slotsDB.F_InitSlots(Db.m_MissionDB.F_GetChapterInfoByName("classic"));
+                // what SlotsWinLineMgr.CloseMiniGame calls for a machine of GameType 0
+                Db.m_RedoubleDB.F_InitMiniGame();
+                Db.F_ChangeScence("MiniGame");
+                run.RunUntil(() => Application.loadedLevelName == "MiniGame");
+
+                run.RunUntil(() => GameObject.Find("Camera/MiniPlayMgr/GameBaseStart") != null);
+                run.Input("wait 0.1");
+                Assert.Equal(-200f, GameObject.Find("Camera/MiniPlayMgr/GameBaseStart/StartBtn").transform.localPosition.y);
+                GameServer.Player p = run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId));
+                long before = p.Coins;
+                run.Input("click Camera/MiniPlayMgr/GameBaseStart OnClickStart");
+                run.RunUntil(() => GameObject.Find("Camera/MiniPlayMgr/OnlyEndResult") != null);
+                run.Input("wait 0.1");
+
+                long win = Db.m_RedoubleDB.V_GetAllReward;
+                Assert.True(win > 0);
+                Assert.Equal(before + win, p.Coins);
+                Assert.Equal(p.Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Equal(win, Db.m_RedoubleDB.V_PlayMiniGameGet);
+                string screen = run.Screen();
+                Assert.Contains("OnlyEndResult/Lab_Score: \"" + win.ToString("n0") + "\"", screen);
+                Assert.Contains("InfoGetScore/AllScoreLab: \"" + win.ToString("n0") + "\"", screen);
+                Assert.DoesNotContain("GameBaseStart", screen);
+
+                run.Input("click Camera/MiniPlayMgr/OnlyEndResult OnClickEnd");
+                // back to "Game": F_ChangeScence("Game", false, false, ...) goes through the pack-loading scene
+                run.RunUntil(() => Application.loadedLevelName == "test");
+            }
+        }
+    }
+}
