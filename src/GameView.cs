@@ -162,15 +162,15 @@ public class GameView : ViewBase, EventHandler
     }
     void DownLoadFinsh_CallBack(string xml)
     {
-        // A reply of 0 chains to the next level, and 1 stops the chain; a non-numeric reply
-        // throws.
+        // ResHelper answers 1 for a finished download, which chains to the next level, and 0 for a
+        // failed one, which stops the chain; a non-numeric reply throws.
         int result = int.Parse(xml);
         switch (result)
         {
-            case 0:
+            case 1:
                 DownLoadNextLevel();
                 break;
-            case 1:
+            case 0:
                 break;
         }
     }

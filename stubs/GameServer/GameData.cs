@@ -14,6 +14,7 @@ namespace GameServer
         public int Level;
         public int Lines;
         public long Jackpot;
+        public string Btc = "";   // the bet picker's buttons, "level-bet,..." (none: the machine opens at once)
         public List<int[]> Reels = new List<int[]>();
         // symbol -> pay (multiple of the line bet) for 3, 4 and 5 in a row: index 3..5
         public Dictionary<int, long[]> Pays = new Dictionary<int, long[]>();
@@ -62,7 +63,8 @@ namespace GameServer
                     Name = (string)m.Attribute("name"),
                     Level = (int)m.Attribute("level"),
                     Lines = (int)m.Attribute("lines"),
-                    Jackpot = (long)m.Attribute("jackpot")
+                    Jackpot = (long)m.Attribute("jackpot"),
+                    Btc = (string)m.Attribute("btc") ?? ""
                 };
                 foreach (XElement r in m.Elements("reel"))
                     machine.Reels.Add(Ints(r.Value));

@@ -24,6 +24,7 @@ namespace GameServer
 
         public DateTime LastClaim;
         public int ClaimCount;   // timed bonuses collected since the last daily wheel (four fill it)
+        public DateTime OfferDay;  // day of the last offer made with a timed bonus (one a day)
         public DateTime LastMallFreeCoins;
         public bool Rated;
         public long Piggy;

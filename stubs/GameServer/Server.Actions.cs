@@ -60,20 +60,46 @@ namespace GameServer
                 case "getPlayerRank": return VipXml(p);
                 case "getJackpot": return Root(m_Pools.Select(kv => Node("pool", A("id", kv.Key), A("value", kv.Value))));
                 case "getPlayerWins": return Wins(p);
+                case "ranking": return Ranking(p, Get(form, "type") ?? "0");
+                case "getActivities": return Root(m_Data.Shop.Elements("activity").Select(a => Hosted(a, "http://" + Address(null), "img", "btnbg", "closebg")));
                 case "getNews": return Root(m_Data.Shop.Elements("news"));
-                // Nothing of these exists on this server (no notices, activities, tournaments,
-                // ads or random activities); the last four have callbacks that read nothing.
-                case "getActivities":
+                case "getMiniGameInfo": return MiniGame(p, form);
+                case "getAds": return Root(VideoXml());
+                case "getAdBonus": return AdBonus(p, Get(form, "complete"));
+                case "getAdBonusBag": return Root();
+                case "friends":
+                case "isSendGift": return Friends(p);
+                case "getSendGift": return SendGift(p, Get(form, "friend") ?? "", (int)Num(form, "gid"));
+                case "getGiftList": return Root(p.Bag.Select(g => g.Xml()));
+                case "getCollectGift": return CollectGift(p, (int)Num(form, "bid"));
+                case "rAct": return Offer(p, Get(form, "type"));
+                // Nothing of these exists on this server (no notices or tournaments); the last
+                // four have callbacks that read nothing.
                 case "getNotice":
                 case "getTourNotice":
-                case "getAds":
-                case "rAct":
                 case "payTrack":
                 case "showIntestitial":
                 case "getWinMultiplyBonus":
                 case "getReviewBonus": return Root();
             }
             return Error(ErrRefused, "unknown action " + action);
+        }
+
+        // ---- getMiniGameInfo (the game's RedoubleDB.F_GetMiniGameInfo; src names no action): stu 0 answers
+        // the panels' layout ("x,y" positions), stu 1 plays: the machine's last bet times 2, 3 or 5, paid at
+        // once. This server's spins award no mini game, so it does not check that one was awarded. ----
+
+        XElement MiniGame(Player p, Dictionary<string, string> form)
+        {
+            Machine m = m_Data.MachineById((int)Num(form, "sid"));
+            if (m == null) return Error(ErrRefused, "no machine " + Get(form, "sid"));
+            if (Get(form, "stu") != "1")
+                return Root(Node("start", A("startBtn", "0,-200")), Node("game", A("ScoreLabPos", "0,150")),
+                    Node("end", A("startBtn", "0,-200"), A("scorePos", "0,0")));
+            long bet = p.LastBet.ContainsKey(m.Sid) ? p.LastBet[m.Sid] : m_Data.Bets[0].Key;
+            long win = bet * new[] { 2, 3, 5 }[m_Random.Next(3)];
+            p.Coins += win;
+            return Root(Node("result", A("win", win), A("plg", p.Coins)));
         }
 
         static string Get(Dictionary<string, string> form, string key)
@@ -154,13 +180,35 @@ namespace GameServer
                 ClaimXml(p, 0, false),
                 Node("pools", m_Pools.Select(kv => Node("pool", A("id", kv.Key), A("value", kv.Value)))),
                 TasksXml(p),
+                VideoXml(),
                 Node("base", A("rs", host + "/ms/"), A("is", host + "/icon/")),
                 Node("slots", A("type", "0"), m_Data.Machines.Select((m, i) => Node("s",
                     A("sid", m.Sid), A("n", m.Name), A("i", i), A("it", 1), A("r", m.Lines),
                     A("ic", string.Join(",", m.Symbols)), A("res", m.Name + ".assetbundle"), A("si", m.Name + ".png"),
                     A("d", p.LastBet.ContainsKey(m.Sid) ? p.LastBet[m.Sid] : m_Data.Bets[0].Key),
                     A("f", 0), A("fn", 0), A("fb", 0), A("g", 0),
-                    A("rq", 0), A("a", m.Level), A("io", p.Level >= m.Level ? 1 : 0), A("itm", 0), A("sv", 0)))));
+                    A("rq", 0), A("a", m.Level), A("io", p.Level >= m.Level ? 1 : 0), A("itm", 0), A("sv", 0),
+                    A("btc", m.Btc), A("jt", 1), A("pl", UnionJackpot(m))))),
+                Node("activities", m_Data.Shop.Elements("activity").Select(a => Hosted(a, host, "img", "btnbg", "closebg"))),
+                Node("propagandas", m_Data.Shop.Elements("propaganda").Select(a => Hosted(a, host, "image"))));
+        }
+
+        /// <summary>
+        /// The tile's four jackpots (play 22, "mini,minor,major,grand added _ per total bet"): parts of the
+        /// machine's pool, plus 1, 2, 5 and 10 times the total bet.
+        /// </summary>
+        string UnionJackpot(Machine m)
+        {
+            long pool = m_Pools[m.Sid];
+            return "22:" + (pool / 100) + "," + (pool / 20) + "," + (pool / 5) + "," + pool + "_1,2,5,10";
+        }
+
+        /// <summary>A data row with its image paths made into this server's addresses.</summary>
+        static XElement Hosted(XElement row, string host, params string[] images)
+        {
+            XElement copy = new XElement(row);
+            foreach (string name in images) copy.SetAttributeValue(name, host + "/" + (string)row.Attribute(name));
+            return copy;
         }
 
         // ---- spin: a grid drawn from the reel strips, the played lines paid from the pay table ----
@@ -199,7 +247,6 @@ namespace GameServer
             }
             p.Coins += win;
             p.Spins++;
-            p.Won += win;
             p.BiggestWin = Math.Max(p.BiggestWin, win);
             p.BestRatio = Math.Max(p.BestRatio, win / cost);
             m_Pools[m.Sid] += cost / 100;
@@ -274,27 +321,57 @@ namespace GameServer
 
         // ---- the timed bonus ----
 
+        /// <summary>
+        /// Every fifth ready bonus is the daily wheel: progress (collected / 5) reaches 0.8, the game's mark
+        /// for the wheel, and collecting then pays one of the wheel's prizes and starts over.
+        /// </summary>
         XElement Claim(Player p, bool collect)
         {
             int interval = (int)m_Data.ShopRow("claim").Attribute("seconds");
+            bool wheel = p.ClaimCount == 4;
             long bonus = 0;
             if (collect && (Now - p.LastClaim).TotalSeconds >= interval)
             {
-                bonus = (long)m_Data.ShopRow("claim").Attribute("gold");
+                long[] prizes = Array.ConvertAll(((string)m_Data.ShopRow("wheel").Attribute("prizes")).Split(','), long.Parse);
+                bonus = wheel ? prizes[m_Random.Next(prizes.Length)] : (long)m_Data.ShopRow("claim").Attribute("gold");
                 p.Coins += bonus;
                 p.LastClaim = Now;
+                p.ClaimCount = wheel ? 0 : p.ClaimCount + 1;
             }
-            return Root(ClaimXml(p, bonus, collect));
+            // the day's first plain bonus comes with an offer (ract: the game asks rAct for it)
+            XElement offer = null;
+            if (bonus > 0 && !wheel && p.OfferDay != Today)
+            {
+                p.OfferDay = Today;
+                offer = Node("ract", A("type", 2));
+            }
+            return Root(ClaimXml(p, bonus, collect, wheel), offer);
         }
 
-        XElement ClaimXml(Player p, long bonus, bool collect)
+        /// <summary>The offer of type 2, the piggy bank (value price_coins: what breaking it pays), in the data's ract picture.</summary>
+        XElement Offer(Player p, string type)
         {
-            XElement claim = m_Data.ShopRow("claim");
+            XElement piggy = m_Data.ShopRow("piggy");
+            if (type != "2") return Root();
+            XElement offer = new XElement("activity", Hosted(m_Data.ShopRow("ract"), "http://" + Address(null), "bg", "btn", "close").Attributes());
+            offer.Add(A("value", piggy.Attribute("price").Value + "_" + p.Piggy * (long)piggy.Attribute("multiply")));
+            return Root(offer);
+        }
+
+        /// <summary>While the wheel is due, or was just spun, the reply carries its prizes (megagold), the paid
+        /// wheel's (extragold) and its product (extraprice: pid_price_rate).</summary>
+        XElement ClaimXml(Player p, long bonus, bool collect, bool wheel = false)
+        {
+            XElement claim = m_Data.ShopRow("claim"), spin = m_Data.ShopRow("wheel");
             int interval = (int)claim.Attribute("seconds");
             int passed = (int)Math.Min(interval, (Now - p.LastClaim).TotalSeconds);
-            return Node("playerclaim", A("claimtime", interval), A("lasttime", passed), A("onetime", interval),
+            XElement reply = Node("playerclaim", A("claimtime", interval), A("lasttime", passed), A("onetime", interval),
                 A("claimgold", claim.Attribute("gold").Value), A("onegold", claim.Attribute("gold").Value),
-                A("bonus", bonus), A("stu", collect ? "1" : "0"), A("gold", p.Coins));
+                A("bonus", bonus), A("stu", collect ? "1" : "0"), A("gold", p.Coins), A("progress", p.ClaimCount / 5.0));
+            if (wheel || p.ClaimCount == 4)
+                reply.Add(A("megagold", spin.Attribute("prizes").Value), A("extragold", spin.Attribute("paid").Value),
+                    A("extraprice", spin.Attribute("pid").Value + "_" + spin.Attribute("price").Value + "_" + spin.Attribute("rate").Value));
+            return reply;
         }
 
         // ---- the shop ----
@@ -512,6 +589,20 @@ namespace GameServer
             return Node("player", A("highwin", p.BiggestWin), A("ration", p.BestRatio), A("freespin", 0), A("game", 0), A("t_win", 0),
                 A("expup", m_Data.LevelStart(p.Level + 1) - p.Exp), A("ntlvlbonus", m_Data.LevelBonus * (p.Level + 1)),
                 A("ntlvlbet", m_Data.BetsFor(p.Level + 1).Max()), A("t_history", ""));
+        }
+
+        // ---- the Top 100: every player known here by coins won; the asker's own row (myself) last ----
+
+        XElement Ranking(Player p, string type)
+        {
+            List<Player> top = m_Players.Values.OrderByDescending(x => x.Won).ThenBy(x => x.Id).Take(100).ToList();
+            int myRank = m_Players.Values.Count(x => x.Won > p.Won || x.Won == p.Won && x.Id < p.Id) + 1;
+            Func<Player, int, bool, XElement> row = (x, rank, mine) => Node("r", mine ? A("myself", "1") : null, A("rank", rank), A("fb", "0"),
+                A("score", x.Won), A("p_name", x.Name), A("avatar", x.Avatar), A("bonus", ""));
+            Func<string, int, XElement> list = (name, left) => Node(name, A("leftTime", left), A("type", type),
+                top.Select((x, i) => row(x, i + 1, false)), row(p, myRank, true));
+            DateTime weekEnd = Today.AddDays(7 - ((int)Today.DayOfWeek + 6) % 7), monthEnd = new DateTime(Today.Year, Today.Month, 1).AddMonths(1);
+            return Root(list("week", (int)(weekEnd - Now).TotalSeconds), list("month", (int)(monthEnd - Now).TotalSeconds), list("all", 0));
         }
     }
 }

@@ -21,7 +21,8 @@ namespace GameServer
     /// first post, loading2, goes to the address built into the game; its reply names this server
     /// as "127.0.0.1:&lt;port&gt;/p/&lt;player id&gt;", so every later post arrives at
     /// "/p/&lt;id&gt;/slot/&lt;action&gt;" and tells which player it is for. Mission packs are
-    /// served at ".../ms/&lt;name&gt;.assetbundle" as a ZIP of the files in packs/&lt;name&gt;/.
+    /// served at ".../ms/&lt;name&gt;.assetbundle" as a ZIP of the files in packs/&lt;name&gt;/, and any
+    /// ".png" picture as a blank one.
     /// The framework's own web server listens on 127.0.0.1 only and answers whatever host name
     /// the request carries.
     /// </summary>
@@ -96,6 +97,11 @@ namespace GameServer
                 if (zip == null) ctx.Response.StatusCode = 404;
                 else await Send(ctx, zip, "application/zip");
             }
+            else if (last.EndsWith(".png"))
+            {
+                // the game's pictures (machine icons, activity images): no art is kept, each is a blank 1x1 PNG
+                await Send(ctx, BlankPng, "image/png");
+            }
             else if (parts.Length >= 2 && parts[parts.Length - 2] == "slot")
             {
                 int id = 0;
@@ -117,6 +123,9 @@ namespace GameServer
                 ctx.Response.StatusCode = 404;
             }
         }
+
+        static readonly byte[] BlankPng = Convert.FromHexString("89504E470D0A1A0A0000000D49484452000000010000000108060000001F15C489" +
+            "0000000A49444154789C63000100000500010D0A2DB40000000049454E44AE426082");
 
         static Task Send(HttpContext ctx, byte[] bytes, string type)
         {

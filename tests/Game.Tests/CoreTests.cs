@@ -82,7 +82,7 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun())
             {
-                run.RunUntil(() => Application.loadedLevelName == "Scence");
+                run.Lobby();
                 List<string> got = new List<string>();
                 WebHelper web = GameRun.Mgr.m_WebHelper;
                 web.F_PostInfoGetResult("getVersion", null, xml => got.Add("first " + xml.Contains("version")));

@@ -16,15 +16,7 @@ namespace Game.Tests
 
         static GameRun Lobby()
         {
-            GameRun run = new GameRun();
-            run.RunUntil(() => Application.loadedLevelName == "Scence");
-            // the lobby's sync post (ScenceView.SyncMissionAndPay): profile and the video's bonus
-            GameRun.Mgr.m_WebHelper.F_PostInfoGetResult("getSlotDynamicInfo", null, xml => { Lv.Information_CallBack(xml); Lv.Video777_CallBack(xml); }, false);
-            run.RunUntil(() => Lv.V_AdCoins != "", 5);
-            // the new player's welcome bonuses close by themselves
-            run.RunUntil(() => GameObject.Find("Camera/alertCamera/WelcomeBonus3(Clone)") != null, 20);
-            run.Input("click Camera/alertCamera/WelcomeBonus3(Clone) OnClickClose");
-            return run;
+            return new GameRun().Lobby();
         }
 
         static GameServer.Player Me(GameRun run) { return run.Server.FindPlayer(int.Parse(Lv.V_UserId)); }

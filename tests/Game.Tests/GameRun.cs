@@ -39,6 +39,15 @@ namespace Game.Tests
             Assert.True(condition(), "not reached within " + seconds + " s of game time");
         }
 
+        /// <summary>A new guest's lobby, once the welcome pop-ups have closed by themselves and the coins counted up.</summary>
+        public GameRun Lobby()
+        {
+            RunUntil(() => GameObject.Find("Camera/alertCamera/WelcomeBonus3(Clone)") != null);
+            RunUntil(() => !Mgr.m_AlertMgr.F_IsHasAlert(), 10);
+            Input("wait 6");
+            return this;
+        }
+
         /// <summary>An input line of the start (click, key, wait...).</summary>
         public void Input(string line)
         {

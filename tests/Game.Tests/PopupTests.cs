@@ -16,16 +16,7 @@ namespace Game.Tests
 
         static GameRun Lobby()
         {
-            GameRun run = new GameRun();
-            run.RunUntil(() => Application.loadedLevelName == "Scence");
-            return run;
-        }
-
-        /// <summary>The lobby's sync post (ScenceView.SyncMissionAndPay) that fills the profile and the daily tasks.</summary>
-        static void LobbySync(GameRun run)
-        {
-            GameRun.Mgr.m_WebHelper.F_PostInfoGetResult("getSlotDynamicInfo", null, xml => { Lv.Information_CallBack(xml); Settings.DailyTasks_CallBack(xml); }, false);
-            run.RunUntil(() => Lv.InformationCoins != "", 5);
+            return new GameRun().Lobby();
         }
 
         static void Open(GameRun run, EM_AlertStyle style, string param = "")
@@ -114,7 +105,6 @@ namespace Game.Tests
         {
             using (GameRun run = Lobby())
             {
-                LobbySync(run);
                 Open(run, EM_AlertStyle.VipShowInfo);
                 const string page = Alerts + "VipShowInfo(Clone)";
                 string screen = run.Screen();

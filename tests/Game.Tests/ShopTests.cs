@@ -13,9 +13,7 @@ namespace Game.Tests
 
         static GameRun Lobby()
         {
-            GameRun run = new GameRun();
-            run.RunUntil(() => Application.loadedLevelName == "Scence");
-            return run;
+            return new GameRun().Lobby();
         }
 
         static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Lv.V_UserId)); }
