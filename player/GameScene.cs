@@ -1,13 +1,151 @@
 // The slot machine ("Game") scene builder.
+using System;
+using System.Reflection;
 using UnityEngine;
 
 namespace HeadlessPlayer
 {
     public static partial class Scenes
     {
+        /// <summary>
+        /// "Camera" (GameView) holding the reel frame "SlotsAndReward" with one reel machine per
+        /// EM_SlotPanelType (only the level's one is switched on, by SlotsAndRewardMgr.Awake), "RewardPanel",
+        /// "LinePanel" (under "LineFather"), the console and "RaceingPanel". The managers are made in
+        /// the order their Starts must run: SlotsAndRewardMgr, SlotsRewardMgr, SlotsWinLineMgr.
+        /// </summary>
         static void BuildGame()
         {
-            BuildPlaceholder();
+            WireNotEnoughCoinsBox();
+            GameObject camera = new GameObject("Camera");
+            GameView view = camera.AddComponent<GameView>();
+
+            // Prefabs the scene references: kept under a switched-off holder, so they never run and are
+            // copied switched on.
+            GameObject prefabs = Child(camera, "Prefabs");
+            prefabs.SetActive(false);
+            GameObject icon = Child(prefabs, "SlotsPic");
+            SlotsIcon_pre iconScr = icon.AddComponent<SlotsIcon_pre>();
+            iconScr.IconSprite = icon.AddComponent<UISprite>();
+            iconScr.IconAlpha = icon.AddComponent<TweenAlpha>();
+            iconScr.IconAlpha.enabled = false;
+            iconScr.IconAlpha.eventReceiver = icon;
+            iconScr.IconAlpha.callWhenFinished = "AlphaAnimEnd";
+            // the symbol atlases, shared by every copy
+            iconScr.IconAtlas = Child(prefabs, "IconAtlas").AddComponent<UIAtlas>();
+            iconScr.IconAtlas2 = Child(prefabs, "IconAtlas2").AddComponent<UIAtlas>();
+            iconScr.IconAtlas3 = Child(prefabs, "IconAtlas3").AddComponent<UIAtlas>();
+            iconScr.IconAtlas4 = Child(prefabs, "IconAtlas4").AddComponent<UIAtlas>();
+            iconScr.PropAtlas = Child(prefabs, "PropAtlas").AddComponent<UIAtlas>();
+            GameObject showReward = Child(prefabs, "ShowRewardRuleNew");
+            Wire(showReward.AddComponent<ShowRewardRuleNew_pre>());
+
+            SlotsAndRewardMgr frame = Child(camera, "SlotsAndReward").AddComponent<SlotsAndRewardMgr>();
+            string[] machines = { "Slots_5_3", "Slots_5_4", "Slots_3_4_5", "Slots_3_3_3" };
+            frame.ObjLists = new GameObject[machines.Length];
+            Slots_5_3Pre[] machineScr = new Slots_5_3Pre[machines.Length];
+            for (int m = 0; m < machines.Length; m++)
+            {
+                frame.ObjLists[m] = Child(frame.gameObject, machines[m]);
+                frame.ObjLists[m].SetActive(false);
+                machineScr[m] = frame.ObjLists[m].AddComponent<Slots_5_3Pre>();
+                // the columns: Row_N (placed side by side) -> the rolling strip carrying Slots_RowPre
+                for (int r = 0; r < 5; r++)
+                {
+                    GameObject rowTf = Child(frame.ObjLists[m], "Row_" + (r + 1));
+                    rowTf.transform.localPosition = new Vector3((r - 2) * 184, 0, 0);
+                    Slots_RowPre row = Child(rowTf, "Row").AddComponent<Slots_RowPre>();
+                    row.SlotsPic_pre = icon;
+                    row.recvObj = frame.ObjLists[m];
+                    Wire(row);
+                }
+            }
+
+            GameObject lineFather = Child(camera, "LineFather");
+            SlotsRewardMgr reward = Child(camera, "RewardPanel").AddComponent<SlotsRewardMgr>();
+            SlotsWinLineMgr lines = Child(lineFather, "LinePanel").AddComponent<SlotsWinLineMgr>();
+            GameConsole_pre console = Child(camera, "GameConsole").AddComponent<GameConsole_pre>();
+
+            int panel = (int)ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_SlotPanel;
+            frame.MySlotwin = lines;
+            Wire(frame, false, "BGDown", "BGUp", "slotsPlaneSprite", "slots3Atlas", "MovePanelTween", "MovePanelTween2",
+                "RewardFatherTf", "DiamondPlaneFather", "DiamondPlaneFatherFather", "DiamondPlane");
+            frame.BGDown.gameObject.AddComponent<UISprite>();
+            frame.BGUp.gameObject.AddComponent<UISprite>();
+
+            reward.SlotsAndReward = frame;
+            reward.Slot5_3Obj = machineScr[panel];
+            Wire(reward);
+
+            lines.MyGameConsole = console;
+            lines.SlotsReward = reward;
+            lines.showNewRewardPre = showReward;
+            lines.BigWinRandomAudio = new[] { new AudioClip { name = "BigWin" } };
+            lines.BigBigWinRandomAudio = new[] { new AudioClip { name = "BigBigWin" } };
+            WinNumFather_pre winNum = Child(lineFather, "WinNumFather").AddComponent<WinNumFather_pre>();
+            winNum.gameObject.AddComponent<TweenPosition>().enabled = false;
+            winNum.gameObject.AddComponent<TweenScale>().enabled = false;
+            Wire(winNum);
+            winNum.WinNumLable.gameObject.AddComponent<TweenColor>().enabled = false;
+            lines.WinNumFather = winNum.gameObject;
+            Wire(lines);
+
+            console.GameViewObj = view;
+            console.SlotsWinLineMgr = lines;
+            console.SlotsRewardMgr = reward;
+            console.Slots_5_3Pre = machineScr[(int)EM_SlotPanelType.FiveToThree];
+            console.Slots_5_4Pre = machineScr[(int)EM_SlotPanelType.FourToFive];
+            console.Slots_3_4_5Pre = machineScr[(int)EM_SlotPanelType.ThreeFourFiveFourThree];
+            console.Slots_3_3_3Pre = machineScr[(int)EM_SlotPanelType.ThreeThreeThree];
+            console.NoviceTipsActiveObj = Child(console.gameObject, "NoviceTipsActiveObj");
+            console.NoviceTipsActiveObj.SetActive(false);
+            console.NoviceTipsObj = console.NoviceTipScr = Child(console.NoviceTipsActiveObj, "NoviceTips").AddComponent<NoviceTipsGame_pre>();
+            Wire(console.NoviceTipsObj);
+            Wire(console, "AddCoinAnim");
+            view.GameConsoleTf = console.transform;
+            Wire(view);
+
+            Wire(Child(camera, "RaceingPanel").AddComponent<RaceingPanel_pre>(), "NoFBLogin", "StartRacePanel", "MorePanelControl");
+        }
+
+        /// <summary>
+        /// The not-enough-coins pop-up (AlertManager's "AllAlert/NotEnoughCoinsBox") carries
+        /// NotEnoughCoinBox_pre, a name the prefab maker cannot guess; its label lists hold the three packs.
+        /// </summary>
+        static void WireNotEnoughCoinsBox()
+        {
+            Engine.RegisterPrefab("AllAlert/NotEnoughCoinsBox", typeof(NotEnoughCoinBox_pre));
+            NotEnoughCoinBox_pre box = Popup<NotEnoughCoinBox_pre>("NotEnoughCoinsBox");
+            if (box.PointsList.Length > 0) return;
+            box.PointsList = Parts<UILabel>(box, "Points", 3);
+            box.CoinsList = Parts<UILabel>(box, "Coins", 3);
+            box.PricesList = Parts<UILabel>(box, "Prices", 3);
+        }
+
+        /// <summary>
+        /// The scene's wiring of a script's inspector fields: every field still empty that holds a
+        /// GameObject, an engine or NGUI component gets a blank child object of that name (carrying the
+        /// component), an AudioClip field a blank clip; a field holding one of the game's scripts only when
+        /// named, its own fields then wired the same way. With all false, only the named fields.
+        /// </summary>
+        static void Wire(Component c, params string[] scripts) { Wire(c, true, scripts); }
+
+        static void Wire(Component c, bool all, params string[] scripts)
+        {
+            for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    bool library = ft.Assembly == typeof(Component).Assembly || ft.Assembly == typeof(UISprite).Assembly;
+                    bool named = Array.IndexOf(scripts, f.Name) >= 0;
+                    if (f.GetValue(c) != null || f.IsDefined(typeof(HideInInspector), true) || !all && !named) continue;
+                    if (ft == typeof(AudioClip)) f.SetValue(c, new AudioClip { name = f.Name });
+                    if (ft != typeof(GameObject) && !(typeof(Component).IsAssignableFrom(ft) && (library || named))) continue;
+                    GameObject child = Child(c.gameObject, f.Name);
+                    if (ft == typeof(GameObject)) { f.SetValue(c, child); continue; }
+                    Component part = ft == typeof(Transform) ? child.transform : child.AddComponent(ft);
+                    f.SetValue(c, part);
+                    if (!library) Wire(part);
+                }
         }
     }
 }

@@ -5,7 +5,9 @@ using UnityEngine;
 /// The reel machine: holds the reel columns ("Row_1", "Row_2", ... below it, each carrying a
 /// Slots_RowPre one level further down), sets them up before their Start, rolls them on StartSpin,
 /// stops them one after the other on the server result (slotsResultOk) and sends SpinEnd once the
-/// last column has landed. The columns call its effect methods through transform.parent.parent.
+/// last column has landed, and once when the columns first stand at the start (SlotsWinLineMgr
+/// skips the win rule for that one, its start-up pass, and RaceingPanel_pre lets the player leave).
+/// The columns call its effect methods through transform.parent.parent.
 /// </summary>
 public class Slots_5_3Pre : ViewBase, EventHandler
 {
@@ -83,6 +85,7 @@ public class Slots_5_3Pre : ViewBase, EventHandler
         {
             BonusScatterEff.SetActive(false);
         }
+        m_NeedSendSpinEnd = true;
     }
 
     void Update()

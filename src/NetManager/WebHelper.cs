@@ -173,7 +173,8 @@ namespace NetManager
 			"getPiggyPay",
 			"tourSpinPay",
 			"getMegaSpinPay",
-			"getPayVerify"
+			"getPayVerify",
+			"spin"
 		};
 		bool enableIgnore;
         /// <summary>
@@ -183,8 +184,7 @@ namespace NetManager
         private IEnumerator PostInfo(string url, Hashtable Parameter, RequestCallbackStringTable callBackFun, bool NetLostAlert, int index=0)
         {
 			enableIgnore = false;
-			// The comparison is against the full url passed in, not just the action name.
-			if(Array.IndexOf(ignoreArray, url) >= 0) {
+			if(Array.IndexOf(ignoreArray, url.Substring(url.LastIndexOf('/') + 1)) >= 0) {
 				enableIgnore = true;
 			}
             WWWForm Form = new WWWForm();

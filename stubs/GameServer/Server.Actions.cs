@@ -73,6 +73,9 @@ namespace GameServer
                 case "getGiftList": return Root(p.Bag.Select(g => g.Xml()));
                 case "getCollectGift": return CollectGift(p, (int)Num(form, "bid"));
                 case "rAct": return Offer(p, Get(form, "type"));
+                case "coinsTracker": return CoinsTracker(p);
+                case "fb": return FbBonus(Get(form, "bid") ?? "");
+                case "getfb": return GetFbBonus(p, Get(form, "bid") ?? "");
                 // Nothing of these exists on this server (no notices or tournaments); the last
                 // four have callbacks that read nothing.
                 case "getNotice":

@@ -1,0 +1,189 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The slot machine: spin, bets, auto spin and fast mode, not enough coins, back to the lobby.</summary>
+    public class GameTests
+    {
+        // Grids for the server's debug override "icons", reel by reel from the bottom cell up (machine
+        // "classic", 9 lines): no line pays; lines 1, 2, 6 and 8 pay three 6s, 4 x the line bet each.
+        const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
+        const string Win = "5,6,6,4,6,6,5,6,6,3,2,1,2,3,1";
+
+        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
+
+        /// <summary>A new guest's lobby; the first machine's tile, its lowest bet in the bet picker, the pack download.</summary>
+        static GameRun EnterGame()
+        {
+            GameRun run = new GameRun().Lobby();
+            run.Input("click MissionBox_0");
+            run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
+            run.RunUntil(() => Application.loadedLevelName == "Game", 15);
+            run.Input("wait 1");
+            return run;
+        }
+
+        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
+
+        static string Label(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
+
+        /// <summary>The icons reel r shows in its window (the three cells around the reel's middle), bottom up.</summary>
+        static string Reel(int r)
+        {
+            Transform reel = GameObject.Find("Row_" + (r + 1)).transform;
+            float pitch = Db.m_slotsDB.V_RowPexW;
+            return string.Join(",", reel.GetComponentsInChildren<UISprite>()
+                .Select(s => new { s.spriteName, y = s.transform.position.y - reel.position.y })
+                .Where(s => System.Math.Abs(s.y) < pitch * 1.5f).OrderBy(s => s.y).Select(s => s.spriteName));
+        }
+
+        static string Sprite(string path) { return GameObject.Find(path).GetComponent<UISprite>().spriteName; }
+
+        /// <summary>Presses and lets go of the spin button (icons: the server's debug override), then waits
+        /// until the server has answered and the spin button is back.</summary>
+        static void Spin(GameRun run, string icons = null)
+        {
+            GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
+            long spins = Player(run).Spins;
+            run.Input("click Camera/GameConsole OnClickSpin");
+            run.Input("click Camera/GameConsole OnClickedSpinRelease");
+            run.RunUntil(() => Player(run).Spins > spins && Sprite("Camera/GameConsole/SpinBG") == "UISpin", 15);
+        }
+
+        [Fact]
+        public void Spin_ThatLosesTakesTheBetAndStopsEveryReelOnTheServersGrid()
+        {
+            using (GameRun run = EnterGame())
+            {
+                Spin(run, Lose);
+                Assert.Equal(99100, Player(run).Coins);
+                Assert.Equal(99100, Db.m_LvDB.V_GetNowPoint);
+                Assert.Contains("Camera/GameConsole/GoldNum: \"$99,100\"", run.Screen());
+                Assert.Equal(new[] { "1,2,3", "4,5,6", "1,2,3", "4,5,6", "1,2,3" }, Enumerable.Range(0, 5).Select(Reel));
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void Spin_ThatWinsShowsEachLineAndCountsTheLabelsToTheServersValues()
+        {
+            using (GameRun run = EnterGame())
+            {
+                Spin(run, Win);
+                Assert.Equal(new[] { 1, 2, 6, 8 }, Enumerable.Range(0, 4).Select(Db.m_slotsDB.F_GetLineIdByIndex));
+                Assert.All(Enumerable.Range(0, 4), i => Assert.Equal("400", Db.m_slotsDB.F_GetLineBonusByIndex(i)));
+                Assert.Equal(EM_RewardStyle.multiGoldReward, Db.m_slotsDB.V_RewardStyle);
+                Assert.Equal("5,6,6", Reel(0));
+                foreach (int line in new[] { 1, 2, 6, 8 })
+                    run.RunUntil(() => Label("Camera/LineFather/LinePanel/SlotLineIdLab") == "LINE " + line + " WIN 400", 10);
+                Assert.Equal(100700, Player(run).Coins);
+                Assert.Contains("Camera/GameConsole/GoldNum: \"$100,700\"", run.Screen());
+                Assert.Contains("Camera/GameConsole/WinNum: \"$1,600\"", run.Screen());
+                Assert.Contains("RewardFather/reward_3/LineBonusLab: \"400\"", run.Screen());
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void Bets_MoveWithinTheAllowedBetsAndTheNextSpinCostsThatBet()
+        {
+            using (GameRun run = EnterGame())
+            {
+                Assert.Equal(new[] { 100f, 200f }, new[] { Db.m_LvDB.V_MinBet, Db.m_LvDB.V_MaxBet });
+                run.Input("click Camera/GameConsole OnClickAdd");
+                Assert.Equal("200", Label("Camera/GameConsole/Bet"));
+                Assert.Equal("1,800", Label("Camera/GameConsole/TotalBet"));
+                Spin(run, Lose);
+                Assert.Equal(100000 - 1800, Player(run).Coins);
+                Assert.Equal(200, Player(run).LastBet[1]);
+
+                run.Input("click Camera/GameConsole OnClickMinus");
+                Assert.Equal("100", Label("Camera/GameConsole/Bet"));
+                run.Input("click Camera/GameConsole OnClickMinus");
+                Assert.Equal("200", Label("Camera/GameConsole/Bet"));
+                run.Input("click Camera/GameConsole OnClickAdd");
+                Assert.Equal("100", Label("Camera/GameConsole/Bet"));
+                run.Input("click Camera/GameConsole OnClickMaxBet");
+                Assert.Equal("200", Label("Camera/GameConsole/Bet"));
+                Assert.Equal(1800, Db.m_slotsDB.V_PlayCost);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void AutoSpin_ALongPressSpinsOnUntilStoppedAndFastModeShortensTheReels()
+        {
+            using (GameRun run = EnterGame())
+            {
+                int start = Engine.Frame;
+                Spin(run, Lose);
+                int normal = Engine.Frame - start;
+                run.Input("click Camera/GameConsole OnClickFast");
+                start = Engine.Frame;
+                Spin(run, Lose);
+                Assert.True(Engine.Frame - start < normal, "fast " + (Engine.Frame - start) + " normal " + normal);
+
+                run.Input("click Camera/GameConsole OnClickSpin");
+                run.Input("wait 2.5");
+                Assert.Equal("AutoStop", Sprite("Camera/GameConsole/SpinBG"));
+                run.Input("click Camera/GameConsole OnClickedSpinRelease");
+                run.RunUntil(() => Player(run).Spins == 4, 20);   // two spins on its own
+                run.Input("click Camera/GameConsole OnClickSpin");
+                run.Input("click Camera/GameConsole OnClickedSpinRelease");
+                run.Input("wait 5");
+                long spins = Player(run).Spins;
+                run.Input("wait 10");
+                Assert.Equal(spins, Player(run).Spins);
+                Assert.Equal("UISpin", Sprite("Camera/GameConsole/SpinBG"));
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void NotEnoughCoins_TheServerRefusesTheSpinAndTheNotEnoughCoinsBoxOpens()
+        {
+            using (GameRun run = EnterGame())
+            {
+                Player(run).Coins = 500;
+                GameRun.Mgr.m_PhoneHelper.AdminTestValue = Win;
+                run.Input("click Camera/GameConsole OnClickSpin");
+                run.Input("click Camera/GameConsole OnClickedSpinRelease");
+                run.Input("wait 10");
+                string screen = run.Screen();
+                Assert.Contains("NotEnoughCoinsBox(Clone)", screen);
+                Assert.Equal(500, Player(run).Coins);
+                Assert.Equal(0, Player(run).Spins);
+                Assert.Equal(500, Db.m_LvDB.V_GetNowPoint);
+                Assert.Contains("Camera/GameConsole/GoldNum: \"$500\"", screen);
+                Assert.True(Db.m_slotsDB.V_NotEnoughMoney);
+                Assert.Equal("UISpin", Sprite("Camera/GameConsole/SpinBG"));
+                run.Input("click Camera/alertCamera/NotEnoughCoinsBox(Clone) OnClickClose");
+                Assert.DoesNotContain("NotEnoughCoinsBox", run.Screen());
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void BackToLobby_TheHomeButtonReturnsToTheLobbyWithTheNewBalance()
+        {
+            using (GameRun run = EnterGame())
+            {
+                Spin(run, Win);
+                run.Input("key Escape");
+                Assert.Contains("alertCamera/BackToLobby(Clone): <BackToLobby_pre>", run.Screen());
+                run.Input("click Camera/alertCamera/BackToLobby(Clone) OnClickClose");
+                Assert.DoesNotContain("BackToLobby(Clone)", run.Screen());
+                Assert.Equal("Game", Application.loadedLevelName);
+
+                run.Input("click Camera/RaceingPanel OnClickBackHome");
+                run.RunUntil(() => Application.loadedLevelName == "Scence", 10);
+                run.RunUntil(() => run.Screen().Contains("TopBar/GoldGiftsFriendBox/GoldNum: \"$100,700\""), 20);
+                Assert.Equal(100700, Db.m_LvDB.V_GetNowPoint);
+                Assert.Equal(100700, Player(run).Coins);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+    }
+}
