@@ -15,7 +15,7 @@ namespace Game.Tests
         static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
 
         /// <summary>A new guest's lobby; the first machine's tile, its lowest bet in the bet picker, the pack download.</summary>
-        static GameRun EnterGame()
+        internal static GameRun EnterGame()
         {
             GameRun run = new GameRun().Lobby();
             run.Input("click MissionBox_0");

@@ -1,5 +1,3 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -13,24 +11,8 @@ namespace Game.Tests
         [Fact]
         public void MiniGame_LaysOutFromTheServerPlaysPaysTheRewardAndGoesBackToTheMachine()
         {
-            using (GameRun run = new GameRun())
+            using (GameRun run = GameTests.EnterGame())
             {
-                run.RunUntil(() => Application.loadedLevelName == "Scence");
-                // the lobby's own replies first (its catalogue reply clears the machine being played)
-                run.Input("wait 2");
-                // the machine being played, set up the way the lobby's loading does
-                bool got = false;
-                Hashtable param = new Hashtable();
-                param.Add("box", "1");
-                GameRun.Mgr.m_WebHelper.F_PostInfoGetResult("getSlotDynamicInfo", param, xml =>
-                {
-                    Db.m_LvDB.Information_CallBack(xml);
-                    Db.m_MissionDB.SlotsInfo_CallBack(xml);
-                    got = true;
-                });
-                run.RunUntil(() => got);
-                Db.m_LvDB.m_Multiple = new List<long>(Db.m_LvDB.m_Multiple2);
-                Db.m_slotsDB.F_InitSlots(Db.m_MissionDB.F_GetChapterInfoByName("classic"));
                 // what SlotsWinLineMgr.CloseMiniGame calls for a machine of GameType 0
                 Db.m_RedoubleDB.F_InitMiniGame();
                 Db.F_ChangeScence("MiniGame");
@@ -56,8 +38,8 @@ namespace Game.Tests
                 Assert.DoesNotContain("GameBaseStart", screen);
 
                 run.Input("click Camera/MiniPlayMgr/OnlyEndResult OnClickEnd");
-                // back to "Game": F_ChangeScence("Game", false, false, ...) goes through the pack-loading scene
-                run.RunUntil(() => Application.loadedLevelName == "test");
+                // back to "Game" through the pack-loading scene
+                run.RunUntil(() => Application.loadedLevelName == "Game", 15);
             }
         }
     }
