@@ -38,6 +38,7 @@ namespace HeadlessPlayer
             view.Center = Child(camera, "Center");
 
             BuildTopBar(Child(view.Center, "TopBar"));
+            BuildLobbyItems(view.Center);
 
             view.ScencePanelFather = Off(Child(view.Center, "ScencePanelFather"));
             GameObject panel = Child(view.ScencePanelFather, "ScencePanel");

@@ -92,5 +92,51 @@ namespace Game.Tests
                 Assert.Single(run.Server.FindPlayer(int.Parse(friend)).Bag);
             }
         }
+
+        [Fact]
+        public void LobbyItems_TheTimedBadgesShowTheirActivitysTimeLeft_AndTheTrackerItsTotals()
+        {
+            using (GameRun run = Lobby())
+            {
+                const string items = "Camera/Center/LobbyItems/";
+                run.Input("wait 11");                       // the badges look for their downloaded image every 10 s
+                foreach (string badge in new[] { "TruBo/Father", "WinDouble/Father", "DoubleVip/Father", "CollectFast/TruboIsOn", "CoolDownShopping/CollDownBg" })
+                    Assert.True(GameObject.Find(items + badge).activeInHierarchy, badge);
+                string left = GameObject.Find(items + "TruBo").GetComponent<TruBo_pre>().CoolDown.text;
+                Assert.Matches("^24:59:[0-5][0-9]$", left);  // 90000 s from the reply, counting down
+
+                run.Input("click " + items + "CoinsTrack OnClickTrack");
+                run.Input("wait 1");
+                Assert.Contains(items + "CoinsTrack/Father/Title1: \"Spin wins\"", run.Screen());
+                Assert.Contains(items + "CoinsTrack/Father/Value2: \"+0\"", run.Screen());
+            }
+        }
+
+        [Fact]
+        public void FacebookBonus_ALinksBonusIsPaidOnce()
+        {
+            using (GameRun run = Lobby())
+            {
+                long coins = Lv.V_GetNowPoint;
+                // the phone's message for an opened bonus link, sent by the test
+                GameObject.Find("DataMgr").SendMessage("FacebookBonus_CallBack", "link-1");
+                run.RunUntil(() => GameObject.Find(Alerts + "FaceBookBonus(Clone)") != null, 5);
+                run.Input("wait 1");
+                Assert.Contains(Alerts + "FaceBookBonus(Clone)/CoinsLab: \"8,000\"", run.Screen());
+                run.Input("click " + Alerts + "FaceBookBonus(Clone) OnClickCollect");
+                run.Input("wait 1");
+                Assert.Null(GameObject.Find(Alerts + "FaceBookBonus(Clone)"));
+                Assert.Equal(coins + 8000, Lv.V_GetNowPoint);
+                Assert.Equal(coins + 8000, Me(run).Coins);
+
+                GameObject.Find("DataMgr").SendMessage("FacebookBonus_CallBack", "link-1");   // the same link again
+                run.RunUntil(() => GameObject.Find(Alerts + "FaceBookBonus(Clone)") != null, 5);
+                run.Input("wait 1");
+                run.Input("click " + Alerts + "FaceBookBonus(Clone) OnClickCollect");
+                run.Input("wait 1");
+                Assert.Null(GameObject.Find(Alerts + "FaceBookBonus(Clone)"));
+                Assert.Equal(coins + 8000, Me(run).Coins);
+            }
+        }
     }
 }
