@@ -1,5 +1,6 @@
-// Stand-in for the game's server (not the real one): starts it on a loopback port until Ctrl+C.
+// Stand-in for the game's server (not the real one): starts it on a loopback port until Ctrl+C or SIGTERM.
 using System;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace GameServer
@@ -24,6 +25,7 @@ namespace GameServer
             Console.WriteLine("game server stand-in on http://127.0.0.1:" + server.Port + "/slot/loading2");
             ManualResetEvent done = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
+            using PosixSignalRegistration term = PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; done.Set(); });
             done.WaitOne();
             server.Stop();
             return 0;
