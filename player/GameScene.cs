@@ -16,6 +16,7 @@ namespace HeadlessPlayer
         static void BuildGame()
         {
             WireNotEnoughCoinsBox();
+            Engine.RegisterPrefab("AllAlert/UnLockNewMissionNew", typeof(UnLockNewMission_pre));
             GameObject camera = new GameObject("Camera");
             GameView view = camera.AddComponent<GameView>();
 
@@ -74,6 +75,7 @@ namespace HeadlessPlayer
 
             reward.SlotsAndReward = frame;
             reward.Slot5_3Obj = machineScr[panel];
+            WireEffects(reward, prefabs);
             Wire(reward);
 
             lines.MyGameConsole = console;
@@ -105,6 +107,22 @@ namespace HeadlessPlayer
             Wire(view);
 
             Wire(Child(camera, "RaceingPanel").AddComponent<RaceingPanel_pre>(), "NoFBLogin", "StartRacePanel", "MorePanelControl");
+        }
+
+        /// <summary>
+        /// The reward panel's trigger animations: each field "XxxMainPre" holds the prefab carrying the
+        /// script Xxx_pre (its parts wired), kept with the scene's other prefabs.
+        /// </summary>
+        static void WireEffects(SlotsRewardMgr reward, GameObject prefabs)
+        {
+            foreach (FieldInfo f in typeof(SlotsRewardMgr).GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                Type script = f.Name.EndsWith("MainPre") ? typeof(SlotsRewardMgr).Assembly.GetType(f.Name.Substring(0, f.Name.Length - 3) + "_pre") : null;
+                if (f.FieldType != typeof(GameObject) || script == null) continue;
+                GameObject prefab = Child(prefabs, f.Name);
+                Wire((Component)prefab.AddComponent(script));
+                f.SetValue(reward, prefab);
+            }
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace GameServer
             RollTasks(p);
             switch (action)
             {
-                case "getSlotDynamicInfo": return Lobby(p);
+                case "getSlotDynamicInfo": return FirstBuyOffer(p, Lobby(p));
                 case "spin": return Spin(p, form);
                 case "getSlotClaim": return Claim(p, Get(form, "stu") == "1");
                 case "getSlotLvlUp": return LevelUp(p);
@@ -57,6 +57,7 @@ namespace GameServer
                 case "updateAvatar": p.Avatar = Get(form, "avatar") ?? p.Avatar; return Root();
                 case "getPiggyInfo": return Root(PiggyXml(p));
                 case "getCard": return Card(p, Get(form, "action"), Num(form, "card"));
+                case "getFund": return Fund(p, Get(form, "action"), Num(form, "fund"));
                 case "getPlayerRank": return VipXml(p);
                 case "getJackpot": return Root(m_Pools.Select(kv => Node("pool", A("id", kv.Key), A("value", kv.Value))));
                 case "getPlayerWins": return Wins(p);
@@ -216,6 +217,15 @@ namespace GameServer
 
         // ---- spin: a grid drawn from the reel strips, the played lines paid from the pay table ----
 
+        // Three or more scatters (symbol 10, on the machines whose reels carry it) give FreeSpins free spins,
+        // played at the bet without taking it; more scatters during them add as many again.
+        const int ScatterSymbol = 10, FreeSpins = 5;
+
+        /// <summary>A running free-spin round: spins left, spins given in all, the round's win so far.</summary>
+        class FreeRound { public int Left, All; public long Win; }
+
+        readonly Dictionary<int, FreeRound> m_FreeRounds = new Dictionary<int, FreeRound>();   // player id -> round
+
         XElement Spin(Player p, Dictionary<string, string> form)
         {
             Machine m = m_Data.MachineById((int)Num(form, "sid"));
@@ -225,13 +235,15 @@ namespace GameServer
             if (!m_Data.BetsFor(p.Level).Contains(bet)) return Error(ErrBet, "bet " + bet + " not open");
             int lines = (int)Math.Max(1, Math.Min(m.Lines, Num(form, "line")));
             long cost = lines * bet;
+            FreeRound round;
+            bool free = m_FreeRounds.TryGetValue(p.Id, out round);
             // event flag 1: the game answers with its not-enough-coins box (0 would open the shop first)
-            if (p.Coins < cost)
+            if (!free && p.Coins < cost)
                 return Root(Node("error", A("id", ErrNotEnoughCoins), A("msg", p.Coins)), Node("event", A("flag", 1)),
                     m_Data.Products.Where(x => x.Kind == "coins").Select(x =>
                         Node("pay", A("pid", x.Pid), A("value", x.Row.Attribute("value").Value), A("price", x.Price), A("vippo", x.Vippo))));
 
-            p.Coins -= cost;
+            if (!free) p.Coins -= cost;
             p.LastBet[m.Sid] = bet;
             int[] icons = Grid(m, Get(form, "icons"));
             List<string> paid = new List<string>();
@@ -276,8 +288,20 @@ namespace GameServer
             }
             p.MostCoins = Math.Max(p.MostCoins, p.Coins);
             result.Add(A("plg", p.Coins));
+            // free: spins left (0 ends the round, with freerst: spins given, round's win); newfree: spins just given
+            if (free) { round.Left--; round.Win += win; }
+            if (icons.Count(i => i == ScatterSymbol) >= 3)
+            {
+                if (!free) m_FreeRounds[p.Id] = round = new FreeRound();
+                round.Left += FreeSpins;
+                round.All += FreeSpins;
+                result.Add(A("newfree", FreeSpins));
+            }
+            if (round != null) result.Add(A("free", round.Left), A("freerst", round.All + "," + round.Win));
+            if (round != null && round.Left == 0) m_FreeRounds.Remove(p.Id);
             if (levelUp) result.Add(A("isLvlUp", "1"));
             else result.Add(A("exp", p.Exp), A("cutexp", p.Exp - m_Data.LevelStart(p.Level)));
+            Features(p, m, bet, cost, icons, result);
             return Root(result, TasksXml(p));
         }
 

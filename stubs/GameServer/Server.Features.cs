@@ -1,0 +1,122 @@
+// Stand-in for the game's server (not the real one): the machines' own features in the spin reply (play, isJackpot), as the pack's SlotsSet turns them on.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace GameServer
+{
+    public partial class Server
+    {
+        // Feature symbols of this stand-in: three or more 9s start a respin (pack element Respin), three or
+        // more 7s win the machine's jackpot pool (pack element JackPot).
+        const int RespinSymbol = 9, JackpotSymbol = 7, RespinCount = 3;
+        // play type ids of the game's EM_NewPlayType
+        const int PlayRespin = 44;
+
+        /// <summary>A running respin: spins left, the round's total (respins + the trigger spin), locked cells, bet.</summary>
+        class Respin { public int Left, All; public long Bet; public SortedSet<int> Locked = new SortedSet<int>(); }
+
+        readonly Dictionary<int, Respin> m_Respins = new Dictionary<int, Respin>();   // player id -> running respin
+
+        /// <summary>The coins the last spin's feature paid (respin or jackpot), per player.</summary>
+        public readonly Dictionary<int, long> FeaturePaid = new Dictionary<int, long>();
+
+        /// <summary>The feature elements of the machine's pack (SlotsSet.xml's root children), by name.</summary>
+        HashSet<string> PackFeatures(Machine m)
+        {
+            string file = Path.Combine(m_PacksDir, m.Name, "SlotsSet.xml");
+            if (!File.Exists(file)) return new HashSet<string>();
+            return new HashSet<string>(XElement.Load(file).Elements().Select(e => e.Name.LocalName));
+        }
+
+        /// <summary>
+        /// Called by the spin handler once the plain reply is made: a running respin is free (the bet is
+        /// given back), keeps its locked 9s on the grid and locks new ones; its last spin pays each locked 9
+        /// the total bet. A jackpot pays the machine's pool and starts it again.
+        /// </summary>
+        void Features(Player p, Machine m, long bet, long cost, int[] icons, XElement result)
+        {
+            HashSet<string> on = PackFeatures(m);
+            FeaturePaid[p.Id] = 0;
+            Respin r;
+            if (on.Contains("Respin") && m_Respins.TryGetValue(p.Id, out r))
+            {
+                p.Coins += cost;
+                foreach (int pos in r.Locked) icons[pos] = RespinSymbol;
+                Repay(p, m, bet, icons, result);
+                r.Left--;
+                Lock(r, icons);
+                if (r.Left == 0)
+                {
+                    m_Respins.Remove(p.Id);
+                    Pay(p, result, r.Locked.Count * r.Bet * m.Lines);
+                }
+                AddPlay(result, PlayRespin + ":" + r.Left + "_" + r.All + "_" + RespinSymbol + "-" + string.Join(",", r.Locked));
+            }
+            else if (on.Contains("Respin") && icons.Count(i => i == RespinSymbol) >= 3)
+            {
+                r = new Respin { Left = RespinCount, All = RespinCount + 1, Bet = bet };
+                Lock(r, icons);
+                m_Respins[p.Id] = r;
+                AddPlay(result, PlayRespin + ":" + r.Left + "_" + r.All + "_" + RespinSymbol + "-" + string.Join(",", r.Locked));
+            }
+            if (on.Contains("JackPot"))
+            {
+                int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == JackpotSymbol).ToArray();
+                long pool = m_Pools[m.Sid];
+                if (at.Length >= 3)
+                {
+                    Pay(p, result, pool);
+                    m_Pools[m.Sid] = pool = m.Jackpot;
+                }
+                // positions won (none: empty) | id_progress_total_value_bonus
+                result.SetAttributeValue("isJackpot", (at.Length >= 3 ? string.Join(",", at) : "") + "|1_" + Math.Min(at.Length, 3) + "_3_" + pool + "_0");
+            }
+        }
+
+        static void Lock(Respin r, int[] icons)
+        {
+            for (int i = 0; i < icons.Length; i++)
+                if (icons[i] == RespinSymbol) r.Locked.Add(i);
+        }
+
+        static void AddPlay(XElement result, string play)
+        {
+            string old = (string)result.Attribute("play");
+            result.SetAttributeValue("play", string.IsNullOrEmpty(old) ? play : old + ";" + play);
+        }
+
+        void Pay(Player p, XElement result, long coins)
+        {
+            p.Coins += coins;
+            FeaturePaid[p.Id] += coins;
+            result.SetAttributeValue("win", (long)result.Attribute("win") + coins);
+            result.SetAttributeValue("plg", p.Coins);
+        }
+
+        /// <summary>The grid was changed after the lines were paid: the lines are paid again on the new grid.</summary>
+        void Repay(Player p, Machine m, long bet, int[] icons, XElement result)
+        {
+            p.Coins -= (long)result.Attribute("win");
+            List<string> paid = new List<string>();
+            long win = 0;
+            for (int id = 1; id <= m.Lines; id++)
+            {
+                int[] pos = m_Data.Lines[id];
+                int count = 1;
+                while (count < pos.Length && icons[pos[count]] == icons[pos[0]]) count++;
+                long[] pay;
+                if (count < 3 || !m.Pays.TryGetValue(icons[pos[0]], out pay) || pay[count] == 0) continue;
+                win += pay[count] * bet;
+                paid.Add(id + "," + icons[pos[0]] + "," + count + "," + pay[count] * bet);
+            }
+            p.Coins += win;
+            result.SetAttributeValue("icons", string.Join(",", icons));
+            result.SetAttributeValue("line", string.Join("|", paid));
+            result.SetAttributeValue("win", win);
+            result.SetAttributeValue("plg", p.Coins);
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The machines' own features, each on the catalogue machine whose pack turns it on, triggered by the server's reply.</summary>
+    public class FeatureTests
+    {
+        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
+
+        /// <summary>The lobby tile's machine at its lowest bet (tiles: 3 "respin", 4 "jackpot").</summary>
+        static GameRun EnterGame(int tile)
+        {
+            GameRun run = new GameRun().Lobby();
+            run.Input("click MissionBox_" + tile);
+            run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
+            run.RunUntil(() => Application.loadedLevelName == "Game", 15);
+            run.Input("wait 1");
+            return run;
+        }
+
+        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
+
+        static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
+
+        /// <summary>Presses spin (icons: the server's debug override) and waits until the server has answered spins more spins.</summary>
+        static void Spin(GameRun run, string icons, int spins = 1, float seconds = 20)
+        {
+            GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
+            long start = Player(run).Spins;
+            run.Input("click Camera/GameConsole OnClickSpin");
+            run.Input("click Camera/GameConsole OnClickedSpinRelease");
+            run.RunUntil(() => Player(run).Spins >= start + spins, seconds);
+        }
+
+        [Fact]
+        public void Respin_ThreeNinesLockAndRespinThreeTimesFreeThenEachLockedNinePaysTheTotalBet()
+        {
+            using (GameRun run = EnterGame(3))
+            {
+                Assert.Equal("respin", Db.m_slotsDB.V_NowMission.name);
+                Spin(run, "9,1,2,3,9,4,1,2,9,4,5,6,1,2,3");
+                run.RunUntil(() => Db.m_slotsDB.V_RespinNum == 3 && Db.m_slotsDB.V_RespinAll == 4, 5);
+                Assert.Equal(new[] { 0, 4, 8 }, Db.m_slotsDB.V_RespinAnim[9]);
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/wildAnim_4") != null, 10);
+                run.RunUntil(() => GameObject.Find("Camera/SlotsAndReward/DiamondPlane/RespinBar") != null, 10);
+                run.RunUntil(() => Player(run).Spins == 4, 60);
+                run.RunUntil(() => CanSpin() && Db.m_slotsDB.V_RespinNum == -1, 30);
+                long paid = run.Server.FeaturePaid[Player(run).Id];
+                Assert.True(paid >= 3 * 900, "paid " + paid);
+                Assert.Null(GameObject.Find("Camera/RewardPanel/wildAnim_4"));
+                Assert.Null(GameObject.Find("Camera/SlotsAndReward/DiamondPlane/RespinBar"));
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                run.Input("wait 3");
+                Assert.Equal(4, Player(run).Spins);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void Jackpot_ThreeSevensPlayTheJackpotAnimationAndPayThePool()
+        {
+            using (GameRun run = EnterGame(4))
+            {
+                Assert.Equal("jackpot", Db.m_slotsDB.V_NowMission.name);
+                long coins = Player(run).Coins;
+                Spin(run, "7,1,2,3,7,4,1,2,7,4,5,6,1,2,3");
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/JackPot") != null, 10);
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/JackPot") == null && CanSpin(), 20);
+                Assert.Equal(coins - 900 + 5000 + 9, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+    }
+}
