@@ -40,6 +40,18 @@ namespace HeadlessPlayer
             card.AfterBuy.SetActive(false);
             card.NotEnoughDiam.SetActive(false);
 
+            // the fund's views (its three days' coins), the first-purchase packs' labels
+            FundInfo_pre fund = Popup<FundInfo_pre>("FundInfo");
+            fund.DayCoins = Parts<UILabel>(fund, "DayCoins", 3);
+            foreach (GameObject part in new[] { fund.WaitAnim, fund.BeforeBuy, fund.AfterBuy, fund.NotEnoughDiam })
+                part.SetActive(false);
+            FirstPurch_pre firstPurch = Popup<FirstPurch_pre>("FirstPurch");
+            firstPurch.CoinsLabel = Parts<UILabel>(firstPurch, "CoinsLabel", 3);
+            firstPurch.PriceLabel = Parts<UILabel>(firstPurch, "PriceLabel", 3);
+
+            // the invite view's row template (a Facebook friend), copied into its list root
+            Popup<InviteSystem_pre>("InviteSystem").InviteInfoPre = Asset("InviteInfo", typeof(InviteInfo_pre));
+
             VipShowInfo_pre vip = Popup<VipShowInfo_pre>("VipShowInfo");
             vip.IconArr = Parts<UITexture>(vip, "Icon", 10);
 
@@ -61,6 +73,14 @@ namespace HeadlessPlayer
             gifts.ADBag = Asset("GiftBagAD", typeof(ADFriendInfo_pre));
             gifts.PayBag = Asset("GiftBagPay", typeof(PayFriendInfo_pre));
             gifts.PlayBag = Asset("GiftBagPlay", typeof(PlayFriendInfo_pre));
+
+            // the big win's four tiers (effect, sound) and the five icons of the line it shows; the effects before it
+            BigWinNew_pre bigWin = Popup<BigWinNew_pre>("BigWinNew");
+            bigWin.EffShow = System.Array.ConvertAll(Parts<Transform>(bigWin, "EffShow", 4), t => t.gameObject);
+            bigWin.BigWinSoundEff = new[] { new AudioClip(), new AudioClip(), new AudioClip(), new AudioClip() };
+            bigWin.IconSprite = Parts<UISprite>(bigWin, "IconSprite", 5);
+            BeforeBigWin_pre beforeBigWin = Popup<BeforeBigWin_pre>("BeforeBigWin");
+            beforeBigWin.EffList = System.Array.ConvertAll(Parts<Transform>(beforeBigWin, "Eff", 2), t => t.gameObject);
         }
 
         /// <summary>The prefab AlertManager loads for the style (the same cached asset).</summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// First-purchase deal (SettingDB.FirstBuy_*, from the lobby reply's "first" node): shows the pack and
-/// buys it through the store as a FIRST purchase; the store's answer (CheckPay) closes it.
+/// buys it through the store as a FIRST purchase; the payment receipt's close closes it.
 /// </summary>
 public class FirstBuy_pre : ViewBase, AlertHandler, EventHandler
 {
@@ -28,10 +28,22 @@ public class FirstBuy_pre : ViewBase, AlertHandler, EventHandler
 
     public void HandleEventMsg(EM_GAMEEVENT EventId, string Parameter1, string Parameter2)
     {
-        if (EventId == EM_GAMEEVENT.EscCloseAlert || EventId == EM_GAMEEVENT.CheckPay)
+        if (EventId == EM_GAMEEVENT.EscCloseAlert)
         {
             OnClickClose();
         }
+        else if (EventId == EM_GAMEEVENT.CheckPay && Parameter1 != "False")
+        {
+            // as the other offers do: any answer but "False" ends the first-purchase deal
+            m_ControlMgr.m_DBMgr.m_SettingDB.FiristBuy_pid = string.Empty;
+            m_ControlMgr.m_DBMgr.m_SettingDB.FirstBuy_remainder = 0;
+        }
+    }
+
+    // the payment receipt hides this view while it shows and hands back here when it closes
+    public override void OnClickDoSomeThings()
+    {
+        OnClickClose();
     }
 
     void OnClickBuy()

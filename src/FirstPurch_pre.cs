@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// First-purchase packs (SettingDB.V_PurchInfo, from the "firstPurchase" node): one coins and price label
-/// per pack; a pack is bought through the store as a FIRST purchase; the store's answer (CheckPay) closes it.
+/// per pack; a pack is bought through the store as a FIRST purchase; the payment receipt's close closes it.
 /// </summary>
 public class FirstPurch_pre : ViewBase, AlertHandler, EventHandler
 {
@@ -13,7 +13,6 @@ public class FirstPurch_pre : ViewBase, AlertHandler, EventHandler
     {
         safeUseDB();
         RegisterEventHandle(EM_GAMEEVENT.EscCloseAlert, this);
-        RegisterEventHandle(EM_GAMEEVENT.CheckPay, this);
         SettingDB.FirstPurchInfo info = m_ControlMgr.m_DBMgr.m_SettingDB.V_PurchInfo;
         for (int i = 0; i < info.Pid.Count && i < CoinsLabel.Length && i < PriceLabel.Length; i++)
         {
@@ -30,10 +29,16 @@ public class FirstPurch_pre : ViewBase, AlertHandler, EventHandler
 
     public void HandleEventMsg(EM_GAMEEVENT EventId, string Parameter1, string Parameter2)
     {
-        if (EventId == EM_GAMEEVENT.EscCloseAlert || EventId == EM_GAMEEVENT.CheckPay)
+        if (EventId == EM_GAMEEVENT.EscCloseAlert)
         {
             OnClickClose();
         }
+    }
+
+    // the payment receipt hides this view while it shows and hands back here when it closes
+    public override void OnClickDoSomeThings()
+    {
+        OnClickClose();
     }
 
     void OnClickBuy1() { Buy(0); }

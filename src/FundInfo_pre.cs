@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Fund pop-up, the card pop-up's pattern: F_GetFund(3) asks for the fund; GetFundResultt "3" shows the
-/// offer (bought with diamonds, action 0) or the bought fund's days with Collect (action 1). "1" (the
-/// rewards, credited by LevelDB) and "0" (refused) close it.
+/// Fund pop-up, the card pop-up's pattern: F_GetFund(3) asks for the fund (unless it is known bought);
+/// GetFundResultt "3" shows the offer (bought with diamonds, action 0) or the bought fund's days with
+/// Collect (action 1). "1" (the rewards, credited by LevelDB) and "0" (refused) close it.
 /// </summary>
 public class FundInfo_pre : ViewBase, AlertHandler, EventHandler
 {
@@ -20,6 +20,13 @@ public class FundInfo_pre : ViewBase, AlertHandler, EventHandler
         safeUseDB();
         RegisterEventHandle(EM_GAMEEVENT.EscCloseAlert, this);
         RegisterEventHandle(EM_GAMEEVENT.GetFundResultt, this);
+        // "1" (the lobby, on a bought fund it knows) and a fund bought already show it at once: the
+        // no-parameter reply on a bought fund raises no event.
+        if (Parameter == "1" || m_ControlMgr.m_DBMgr.m_LvDB.V_IfBufFund)
+        {
+            ShowFund();
+            return;
+        }
         WaitAnim.SetActive(true);
         m_ControlMgr.m_DBMgr.m_LvDB.F_GetFund(3);
     }

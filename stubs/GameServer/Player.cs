@@ -32,6 +32,10 @@ namespace GameServer
         public DateTime MonthlyCollected;    // day of the last collect
         public int Card, CardDaysLeft;
         public DateTime CardCollected;
+        public int Fund;                     // the fund bought with diamonds (0: none), on FundBought's day
+        public DateTime FundBought;
+        public HashSet<int> FundCollected = new HashSet<int>();   // its days collected
+        public bool FirstBuyOffer;           // the lobby offers the first-purchase deal (set by a test; the store stand-in never sells it)
 
         // daily tasks of TaskDay: progress by task index, collected flags, total collected, reset used
         public DateTime TaskDay;

@@ -65,6 +65,7 @@ namespace GameServer
                 case "getActivities": return Root(m_Data.Shop.Elements("activity").Select(a => Hosted(a, "http://" + Address(null), "img", "btnbg", "closebg")));
                 case "getNews": return Root(m_Data.Shop.Elements("news"));
                 case "getMiniGameInfo": return MiniGame(p, form);
+                case "speacial": return Speacial(p);
                 case "getAds": return Root(VideoXml());
                 case "getAdBonus": return AdBonus(p, Get(form, "complete"));
                 case "getAdBonusBag": return Root();

@@ -138,5 +138,17 @@ namespace Game.Tests
                 Assert.Equal(coins + 8000, Me(run).Coins);
             }
         }
+            [Fact]
+        public void InviteView_FromTheTopBar_ListsNoFriendsWithoutFacebook_AndInviteClosesIt()
+        {
+            using (GameRun run = Lobby())
+            {
+                run.Input("click Camera/Center/TopBar/GoldGiftsFriendBox OnClickFriend");
+                run.RunUntil(() => GameObject.Find(Alerts + "InviteSystem(Clone)") != null, 5);
+                Assert.DoesNotContain("Invite_0", run.Screen());
+                run.Input("click " + Alerts + "InviteSystem(Clone) OnClickInvite");
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+            }
+        }
     }
 }

@@ -179,5 +179,80 @@ namespace Game.Tests
                 Assert.Equal(coins + 2000, Lv.V_GetNowPoint);
             }
         }
+            [Fact]
+        public void Fund_IsBoughtWithDiamonds_ThenItsDayCollectsOnce()
+        {
+            using (GameRun run = Lobby())
+            {
+                const string fund = "Camera/alertCamera/FundInfo(Clone)";
+                // the login reply leaves the diamonds unread: the card pop-up's reply brings them
+                GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.CardInfo, "0", null, string.Empty, true);
+                run.RunUntil(() => Lv.V_GetNowDaim == 10, 5);
+                run.Input("click Camera/alertCamera/CardInfo(Clone) OnClickClose");
+                GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.FundInfo, "0", null, string.Empty, true);
+                FundInfo_pre view = null;
+                run.RunUntil(() => (view = GameObject.Find(fund)?.GetComponent<FundInfo_pre>()) != null && view.BeforeBuy.activeSelf, 5);
+                Assert.Contains(fund + "/FundDiam: \"10\"", run.Screen());
+                Assert.Contains(fund + "/DayCoins1: \"10,000\"", run.Screen());
+                run.Input("click " + fund + " OnClickBuy");
+                run.RunUntil(() => view.AfterBuy.activeSelf, 5);
+                Assert.Equal(0, Player(run).Diam);
+                Assert.True(view.CollectBox.enabled);
+                long coins = Lv.V_GetNowPoint;
+                run.Input("click " + fund + " OnClickCollect");
+                run.RunUntil(() => !GameRun.Mgr.m_AlertMgr.F_IsHasAlert(), 5);
+                Assert.Equal(coins + 10000, Lv.V_GetNowPoint);
+                Assert.Equal(Player(run).Coins, Lv.V_GetNowPoint);
+
+                GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.FundInfo, "1", null, string.Empty, true);
+                run.Input("wait 0.2");
+                Assert.False(GameObject.Find(fund).GetComponent<FundInfo_pre>().CollectBox.enabled);
+            }
+        }
+
+        /// <summary>A new player whom the server offers the first-purchase deal: the lobby's pop-up chain opens it.</summary>
+        static FirstBuy_pre FirstBuyOffered(GameRun run)
+        {
+            run.RunUntil(() => Lv.V_UserId != null && run.Server.FindPlayer(int.Parse(Lv.V_UserId)) != null, 10);
+            Player(run).FirstBuyOffer = true;
+            FirstBuy_pre view = null;
+            run.RunUntil(() => (view = GameObject.Find("Camera/alertCamera/FirstBuy(Clone)")?.GetComponent<FirstBuy_pre>()) != null, 30);
+            run.RunUntil(() => GameObject.Find("Camera/alertCamera/WelcomeBonus3(Clone)") == null, 10);
+            return view;
+        }
+
+        [Fact]
+        public void FirstBuy_UnpaidClosesItCreditingNothing_PaidCreditsThePack()
+        {
+            using (GameRun run = new GameRun())
+            {
+                FirstBuy_pre view = FirstBuyOffered(run);
+                Assert.Equal("20,000", view.CoinsLabel.text);
+                Assert.Equal("$0.99", view.PriceLabel.text);
+                long coins = Lv.V_GetNowPoint;
+                run.Input("click Camera/alertCamera/FirstBuy(Clone) OnClickBuy");
+                run.RunUntil(() => ReceiptView() != null, 5);
+                run.Input("wait 0.5");
+                Assert.Contains(AndroidJavaObject.Calls, c => c.EndsWith(".purchase(coins_1,10001,PRODUCT_SKU_AND_USER_ID_AND_DATE)"));
+                Assert.True(ReceiptView().FailsObj.activeSelf);
+                run.Input("click " + Receipt + " OnClickClose");
+                Assert.Null(GameObject.Find("Camera/alertCamera/FirstBuy(Clone)"));
+                Assert.Equal(coins, Lv.V_GetNowPoint);
+                Assert.Equal(coins, Player(run).Coins);
+            }
+            using (GameRun run = new GameRun())
+            {
+                FirstBuyOffered(run);
+                long coins = Player(run).Coins;
+                AndroidJavaObject.TestStorePaid = true;
+                run.Input("click Camera/alertCamera/FirstBuy(Clone) OnClickBuy");
+                run.RunUntil(() => ReceiptView() != null, 5);
+                run.Input("wait 0.5");
+                Assert.True(ReceiptView().SucessObj.activeSelf);
+                Assert.Equal(coins + 20000, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Lv.V_GetNowPoint);
+                Assert.Equal(string.Empty, GameRun.Mgr.m_DBMgr.m_SettingDB.FiristBuy_pid);
+            }
+        }
     }
 }
