@@ -47,9 +47,9 @@ namespace GameServer
                 case "getMonthlyCoins": return MonthlyCoins(p);
                 case "getPayVerify":
                 case "getPiggyPay":
-                case "getMegaSpinPay":
                 case "tourSpinPay":
                 case "winMultiplyPay": return PayVerify(p, form);
+                case "getMegaSpinPay": return MegaSpinPay(p, form);
                 case "taskList": return Root(TasksXml(p));
                 case "collectTaskBonus": return CollectTask(p, Num(form, "index"));
                 case "resetTaskList": return ResetTasks(p);
@@ -277,7 +277,7 @@ namespace GameServer
 
             XElement result = Node("result", A("icons", string.Join(",", icons)), A("line", string.Join("|", paid)),
                 A("special", ""), A("win", win));
-            p.Exp += cost;
+            if (!free) p.Exp += cost;
             bool levelUp = false;
             while (p.Exp >= m_Data.LevelStart(p.Level + 1))
             {

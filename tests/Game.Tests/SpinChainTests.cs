@@ -1,0 +1,179 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>What a spin can lead to: level up, big wins, free spins, the machine's start-up chain.</summary>
+    public class SpinChainTests
+    {
+        // machine "classic" (9 lines, bet 100): no line pays
+        const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
+
+        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
+
+        /// <summary>A new guest's lobby, the machine's tile, its lowest bet, the pack download.</summary>
+        static GameRun EnterGame(string machine = "classic")
+        {
+            GameRun run = new GameRun().Lobby();
+            int tile = 0;
+            while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != machine) tile++;
+            run.Input("click MissionBox_" + tile);
+            run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
+            run.RunUntil(() => Application.loadedLevelName == "Game", 15);
+            run.Input("wait 1");
+            return run;
+        }
+
+        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
+
+        static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
+
+        /// <summary>Presses spin and waits until the server has answered (and, with wait, the spin button is back).</summary>
+        static void Spin(GameRun run, string icons, bool wait = true)
+        {
+            GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
+            long spins = Player(run).Spins;
+            run.Input("click Camera/GameConsole OnClickSpin");
+            run.Input("click Camera/GameConsole OnClickedSpinRelease");
+            run.RunUntil(() => Player(run).Spins > spins && (!wait || CanSpin()), 20);
+        }
+
+        static string Alert(GameRun run, string name) { return "Camera/alertCamera/" + name + "(Clone)"; }
+
+        [Fact]
+        public void LevelUp_ShowsTheNewLevelAndBonusThenTheOpenedMachineThenSpinsOn()
+        {
+            using (GameRun run = EnterGame())
+            {
+                for (int i = 0; i < 5; i++) Spin(run, Lose);
+                Spin(run, Lose, false);   // the sixth bet passes level 1's 5,000 experience
+                string up = Alert(run, "PlayerLevelUpNew");
+                run.RunUntil(() => GameObject.Find(up) != null, 20);
+                Assert.Contains(up + "/LvNum2: \"2\"", run.Screen());
+                Assert.Contains(up + "/BonusNum2: \"4,000 COINS\"", run.Screen());
+                Assert.Contains(up + "/BetNUm2: \"MAX BET 500\"", run.Screen());
+                run.Input("click " + up + " OnClickShare");   // the sign-in stand-in refuses: nothing changes
+                Assert.False(Db.m_LvDB.V_IsFbLogin);
+                Assert.NotNull(GameObject.Find(up));
+                run.Input("click " + up + " OnClickclose");
+                Assert.Equal("fruits", Db.m_LvDB.V_LvUpOpenMission);
+                run.Input("click " + Alert(run, "UnLockNewMissionNew") + " OnClickClose");
+                run.RunUntil(CanSpin, 20);
+                Assert.Equal(2, Db.m_LvDB.V_Level);
+                Assert.Equal(100000 - 6 * 900 + 4000, Player(run).Coins);
+                run.RunUntil(() => run.Screen().Contains("GoldNum: \"$98,600\""), 10);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void BigWin_AtTenTimesTheBetCountsTheWinUpThenSpinsOn()
+        {
+            using (GameRun run = EnterGame())
+            {
+                Spin(run, "2,1,3,4,1,5,6,1,2,3,1,4,5,6,6", false);   // line 1: four 1s, 10,000 (11 x the bet)
+                string big = Alert(run, "BigWinNew");
+                run.RunUntil(() => GameObject.Find(big) != null, 20);
+                run.RunUntil(() => run.Screen().Contains(big + "/WinNum: \"$10,000\""), 15);
+                Assert.True(GameObject.Find(big).GetComponent<BigWinNew_pre>().EffShow[0].activeSelf);
+                Assert.Contains(big + "/LineBonus: \"10,000\"", run.Screen());
+                Assert.False(CanSpin());
+                run.Input("click " + big + " OnClickClose");
+                run.Input("click " + big + " OnClickClose");
+                run.RunUntil(CanSpin, 10);
+                Assert.Null(GameObject.Find(big));
+                Assert.Equal(109100, Player(run).Coins);
+                run.RunUntil(() => run.Screen().Contains("GoldNum: \"$109,100\""), 10);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void FiveOfAKind_ShowsFiveInARowBeforeTheBigWinsTier()
+        {
+            using (GameRun run = EnterGame())
+            {
+                Spin(run, "2,1,3,4,1,5,6,1,2,3,1,4,5,1,6", false);   // line 1: five 1s, 50,000 (55 x the bet)
+                run.RunUntil(() => GameObject.Find(Alert(run, "FiveInARow")) != null, 20);
+                Assert.Null(GameObject.Find(Alert(run, "BigWinNew")));
+                string big = Alert(run, "BigWinNew");
+                run.RunUntil(() => GameObject.Find(big) != null, 5);
+                Assert.True(GameObject.Find(big).GetComponent<BigWinNew_pre>().EffShow[2].activeSelf);
+                run.Input("click " + big + " OnClickClose");
+                run.Input("click " + big + " OnClickClose");
+                run.RunUntil(CanSpin, 10);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void SmallWin_FiveToTenTimesTheBetPlaysTheWinCounterOnly()
+        {
+            using (GameRun run = EnterGame())
+            {
+                Spin(run, "3,2,3,4,2,5,6,2,1,3,2,4,5,6,6", false);   // line 1: four 2s, 6,000
+                run.RunUntil(() => GameObject.Find("Camera/LineFather/WinNumFather").GetComponent<WinNumFather_pre>().EffObj.activeSelf, 20);
+                run.RunUntil(CanSpin, 10);
+                Assert.Null(GameObject.Find(Alert(run, "BigWinNew")));
+                Assert.Equal(99100 + 6000, Player(run).Coins);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        const string Scatters = "10,2,3,4,1,5,10,1,2,3,4,5,10,1,2";   // machine "free": three 10s, no line
+        const string FourLines = "5,6,6,4,6,6,5,6,6,3,2,1,2,3,1";        // lines 1, 2, 6, 8: 1,600
+
+        /// <summary>Runs until the condition holds, every spin meanwhile drawing the grid given.</summary>
+        static void RunSpinning(GameRun run, string icons, System.Func<bool> until, float seconds)
+        {
+            run.RunUntil(() => { GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons; return until(); }, seconds);
+        }
+
+        /// <summary>Enters "free", spins three scatters and starts the five free spins from their start pop-up.</summary>
+        static GameRun StartFreeSpins()
+        {
+            GameRun run = EnterGame("free");
+            Spin(run, Scatters, false);
+            run.RunUntil(() => GameObject.Find("Camera/alertCamera/FreeSpinStart") != null, 20);
+            Assert.Contains("FreeSpinStart/FreeMoreNum: \"5\"", run.Screen());
+            Assert.Equal(5, Db.m_slotsDB.V_FreeSpinNum);
+            run.Input("click Camera/alertCamera/FreeSpinStart OnClickStart");
+            return run;
+        }
+
+        [Fact]
+        public void FreeSpins_ThreeScattersStartFiveThatTakeNoBetAndTheEndShowsTheirTotal()
+        {
+            using (GameRun run = StartFreeSpins())
+            {
+                RunSpinning(run, FourLines, () => GameObject.Find(Alert(run, "FreeSpinEnd")) != null, 120);
+                Assert.Equal(6, Player(run).Spins);
+                Assert.Equal(99100 + 5 * 1600, Player(run).Coins);   // only the first spin's bet was taken
+                Assert.Contains("FreeSpinEnd(Clone)/FreeSpinNum: \"5\"", run.Screen());
+                Assert.Contains("FreeSpinEnd(Clone)/FreeSpinWin: \"8,000\"", run.Screen());
+                run.Input("click " + Alert(run, "FreeSpinEnd") + " OnClickCollect");
+                run.RunUntil(CanSpin, 20);
+                Assert.Equal(0, Db.m_slotsDB.V_FreeSpinNum);
+                Spin(run, Lose);
+                Assert.Equal(99100 + 8000 - 900, Player(run).Coins);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void FreeSpins_ScattersDuringThemAddFiveMore()
+        {
+            using (GameRun run = StartFreeSpins())
+            {
+                RunSpinning(run, Scatters, () => Player(run).Spins == 2, 20);
+                run.RunUntil(() => GameObject.Find("Camera/alertCamera/FreeSpinStart") != null, 20);
+                Assert.Equal(9, Db.m_slotsDB.V_FreeSpinNum);
+                run.Input("click Camera/alertCamera/FreeSpinStart OnClickStart");
+                RunSpinning(run, FourLines, () => GameObject.Find(Alert(run, "FreeSpinEnd")) != null, 200);
+                Assert.Equal(11, Player(run).Spins);
+                Assert.Contains("FreeSpinEnd(Clone)/FreeSpinNum: \"10\"", run.Screen());
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+    }
+}
