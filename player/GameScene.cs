@@ -72,6 +72,10 @@ namespace HeadlessPlayer
                 "RewardFatherTf", "DiamondPlaneFather", "DiamondPlaneFatherFather", "DiamondPlane");
             frame.BGDown.gameObject.AddComponent<UISprite>();
             frame.BGUp.gameObject.AddComponent<UISprite>();
+            frame.AlightPre = AlightBar(prefabs);
+            FreeSpinNumLable_pre freeLable = Child(camera, "FreeSpinNumLable").AddComponent<FreeSpinNumLable_pre>();
+            Wire(freeLable);
+            freeLable.TPMove.enabled = freeLable.TPScale.enabled = false;
 
             reward.SlotsAndReward = frame;
             reward.Slot5_3Obj = machineScr[panel];
@@ -89,6 +93,7 @@ namespace HeadlessPlayer
             Wire(winNum);
             winNum.WinNumLable.gameObject.AddComponent<TweenColor>().enabled = false;
             lines.WinNumFather = winNum.gameObject;
+            lines.DailyTaskMiniObj = Asset("DailyTaskMini", typeof(DailyTaskMini_pre));
             Wire(lines);
 
             console.GameViewObj = view;
@@ -123,6 +128,53 @@ namespace HeadlessPlayer
                 Wire((Component)prefab.AddComponent(script));
                 f.SetValue(reward, prefab);
             }
+        }
+
+        /// <summary>
+        /// The phoenix bar ("GameBarResources/Alight", with its wild animation): its spark (the free-spin one's
+        /// animation on its second look) and its egg-pick bonus are prefabs of their own,
+        /// and the bonus's egg too; each tween calls back the end its script waits for (TweenFinished, MoveEnd, TPend).
+        /// </summary>
+        static GameObject AlightBar(GameObject prefabs)
+        {
+            Alight_pre bar = Child(prefabs, "Alight").AddComponent<Alight_pre>();
+            bar.FlyEff = new[] { Child(bar.gameObject, "FlyEff") };
+            Wire(Child(bar.gameObject, "AlightWildAnim").AddComponent<AlightWildAnim_pre>());
+            AlightSpriteIcon_pre spark = Child(prefabs, "AlightSpriteIcon").AddComponent<AlightSpriteIcon_pre>();
+            bar.SlumpObj = spark.gameObject;
+            spark.EffLists = new[] { Child(spark.gameObject, "Eff0"), Child(spark.gameObject, "Eff1") };
+            spark.EffLists[0].AddComponent<UISpriteAnimation>();
+            foreach (GameObject look in spark.EffLists) look.SetActive(false);
+            Wire(spark.EffLists[1].AddComponent<AlightFreeSpinAddAnim_pre>());
+            spark.DiaPointAnim = Tween<TweenPosition>(spark.gameObject, spark.gameObject, "TweenFinished");
+            spark.DiaPoingScale = Tween<TweenScale>(spark.gameObject, null, null);
+            Wire(spark);
+            AlightBonus_pre bonus = Child(prefabs, "AlightBonus").AddComponent<AlightBonus_pre>();
+            bar.MiniGame = bonus.gameObject;
+            bonus.DoubleMoveTween = Tween<TweenPosition>(Child(bonus.gameObject, "DoubleObj"), bonus.gameObject, "MoveEnd");
+            bonus.DoubleObj = bonus.DoubleMoveTween.gameObject;
+            bonus.DoubleRotationTween = Tween<TweenRotation>(bonus.DoubleObj, null, null);
+            bonus.DoubleScaleTween = Tween<TweenScale>(bonus.DoubleObj, null, null);
+            FlyIcon_pre egg = Child(prefabs, "FlyIcon").AddComponent<FlyIcon_pre>();
+            bonus.FlyIcon = egg.gameObject;
+            egg.TP = Tween<TweenPosition>(egg.gameObject, egg.gameObject, "TPend");
+            Wire(egg);
+            egg.sprite.AddComponent<UISprite>();
+            Wire(bonus);
+            bonus.PlayMain.SetActive(false);
+            bonus.EndMain.SetActive(false);
+            bonus.LockUI.SetActive(false);
+            Wire(bar);
+            return bar.gameObject;
+        }
+
+        static T Tween<T>(GameObject on, GameObject receiver, string end) where T : UITweener
+        {
+            T tween = on.AddComponent<T>();
+            tween.enabled = false;
+            tween.eventReceiver = receiver;
+            tween.callWhenFinished = end;
+            return tween;
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the game's server (not the real one): the machines' own features in the spin reply (play, isJackpot), as the pack's SlotsSet turns them on.
+// Stand-in for the game's server (not the real one): the machines' own features in the spin reply (play, isJackpot, game), as the pack's SlotsSet turns them on.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,10 +10,13 @@ namespace GameServer
     public partial class Server
     {
         // Feature symbols of this stand-in: three or more 9s start a respin (pack element Respin), three or
-        // more 7s win the machine's jackpot pool (pack element JackPot).
-        const int RespinSymbol = 9, JackpotSymbol = 7, RespinCount = 3;
+        // more 7s win the machine's jackpot pool (pack element JackPot); each 8 lights a phoenix spark and three
+        // or more 8s award the egg-pick bonus (pack element Alight), played through "speacial".
+        const int RespinSymbol = 9, JackpotSymbol = 7, RespinCount = 3, PhoenixSymbol = 8, EggPicks = 3;
         // play type ids of the game's EM_NewPlayType
-        const int PlayRespin = 44;
+        const int PlayRespin = 44, PlayAlight = 3;
+
+        readonly Dictionary<int, long> m_EggBonus = new Dictionary<int, long>();   // player id -> the awarded egg pick's total bet
 
         /// <summary>A running respin: spins left, the round's total (respins + the trigger spin), locked cells, bet.</summary>
         class Respin { public int Left, All; public long Bet; public SortedSet<int> Locked = new SortedSet<int>(); }
@@ -74,6 +77,42 @@ namespace GameServer
                 // positions won (none: empty) | id_progress_total_value_bonus
                 result.SetAttributeValue("isJackpot", (at.Length >= 3 ? string.Join(",", at) : "") + "|1_" + Math.Min(at.Length, 3) + "_3_" + pool + "_0");
             }
+            int[] eggs = Enumerable.Range(0, icons.Length).Where(i => icons[i] == PhoenixSymbol).ToArray();
+            if (on.Contains("Alight") && eggs.Length > 0)
+            {
+                // sparks from these cells (none of the extra free-spin kind), and the bonus as a scatter win
+                AddPlay(result, PlayAlight + ":" + string.Join(",", eggs) + "_0");
+                if (eggs.Length >= 3)
+                {
+                    m_EggBonus[p.Id] = bet * m.Lines;
+                    result.SetAttributeValue("special", "0," + PhoenixSymbol + "," + string.Join("_", eggs));
+                    result.SetAttributeValue("game", 1);
+                }
+            }
+        }
+
+        /// <summary>
+        /// "speacial": the egg pick of an awarded phoenix bonus, played at once. num: each pick's result in
+        /// order (coins, M_n: the total times n, P_n: n more picks), numFlag: the picks, win: the total paid,
+        /// gold: the new balance. Without an awarded bonus it plays nothing.
+        /// </summary>
+        XElement Speacial(Player p)
+        {
+            long total;
+            if (!m_EggBonus.TryGetValue(p.Id, out total)) return Error(ErrRefused, "no bonus");
+            m_EggBonus.Remove(p.Id);
+            List<string> picks = new List<string>();
+            long sum = 0, mult = 1;
+            for (int left = EggPicks; left > 0; left--)
+            {
+                int draw = m_Random.Next(6);
+                if (draw == 0 && mult == 1) { mult = 2; picks.Add("M_2"); }
+                else if (draw == 1 && picks.Count < EggPicks + 2) { left += 1; picks.Add("P_1"); }
+                else { long c = total * (1 + m_Random.Next(5)); sum += c; picks.Add(c.ToString()); }
+            }
+            p.Coins += sum * mult;
+            FeaturePaid[p.Id] = sum * mult;
+            return Node("result", A("num", string.Join(",", picks)), A("numFlag", EggPicks), A("win", sum * mult), A("gold", p.Coins));
         }
 
         static void Lock(Respin r, int[] icons)

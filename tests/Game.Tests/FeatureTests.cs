@@ -9,7 +9,7 @@ namespace Game.Tests
     {
         static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
 
-        /// <summary>The lobby tile's machine at its lowest bet (tiles: 3 "respin", 4 "jackpot").</summary>
+        /// <summary>The lobby tile's machine at its lowest bet (tiles: 3 "respin", 4 "jackpot", 6 "phoenix").</summary>
         static GameRun EnterGame(int tile)
         {
             GameRun run = new GameRun().Lobby();
@@ -69,6 +69,37 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find("Camera/RewardPanel/JackPot") != null, 10);
                 run.RunUntil(() => GameObject.Find("Camera/RewardPanel/JackPot") == null && CanSpin(), 20);
                 Assert.Equal(coins - 900 + 5000 + 9, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void Phoenix_EggsSendSparksToTheBarAndThreeStartTheEggPickThatPaysItsTotal()
+        {
+            using (GameRun run = EnterGame(6))
+            {
+                const string bar = "Camera/SlotsAndReward/DiamondPlane/AlightBar";
+                Assert.Equal("phoenix", Db.m_slotsDB.V_NowMission.name);
+                long coins = Player(run).Coins;
+                Spin(run, "8,1,2,3,8,4,1,2,8,4,5,6,1,2,3");
+                // the three sparks fly from the eggs and land on the bar
+                run.RunUntil(() => GameObject.Find(bar).GetComponentsInChildren<AlightSpriteIcon_pre>().Count(s => s.transform.parent.name == "AlightBar") == 3, 15);
+                run.RunUntil(() => GameObject.Find(bar + "/AlightBonus") != null, 20);
+                run.Input("wait 3.5");
+                run.Input("click " + bar + "/AlightBonus StartMiniGame");
+                AlightBonus_pre bonus = GameObject.Find(bar + "/AlightBonus").GetComponent<AlightBonus_pre>();
+                for (int i = 0; i < 8 && !bonus.LockUI.activeSelf; i++)
+                {
+                    // an egg still falling is tapped
+                    run.RunUntil(() => bonus.GetComponentsInChildren<FlyIcon_pre>().Any(e => e.button.activeSelf), 5);
+                    bonus.GetComponentsInChildren<FlyIcon_pre>().First(e => e.button.activeSelf).SendMessage("ClickIcon");
+                    run.Input("wait 1.2");
+                }
+                run.RunUntil(() => GameObject.Find(bar + "/AlightBonus") == null && CanSpin(), 30);
+                long paid = run.Server.FeaturePaid[Player(run).Id];
+                Assert.True(paid >= 3 * 900, "paid " + paid);
+                Assert.Equal(coins - 900 + paid, Player(run).Coins);
                 Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
                 Assert.Empty(Engine.Exceptions);
             }
