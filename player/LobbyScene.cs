@@ -39,6 +39,17 @@ namespace HeadlessPlayer
 
             BuildTopBar(Child(view.Center, "TopBar"));
             BuildLobbyItems(view.Center);
+            // the daily tasks' badge, refreshed by name with every task reply: locked until tasks come, then the tasks left
+            DailyTaskTips_pre tasks = Part<DailyTaskTips_pre>(view.Center, "DailyTaskTips");
+            tasks.IdleSprite = Part<UISprite>(tasks.gameObject, "IdleSprite");
+            tasks.Working = Off(Child(tasks.gameObject, "Working"));
+            tasks.WorkingLable = Part<UILabel>(tasks.Working, "WorkingLable");
+            tasks.Finshed = Off(Child(tasks.gameObject, "Finshed"));
+            tasks.FinshedButNotCollect = Off(Child(tasks.gameObject, "FinshedButNotCollect"));
+            tasks.EffDailyTask = Off(Child(tasks.gameObject, "EffDailyTask"));
+            tasks.Locking = Child(tasks.gameObject, "Locking");
+            tasks.LockTips = Off(Child(tasks.gameObject, "LockTips"));
+            view.SettingPanel = SettingMenu(view.Center);
 
             view.ScencePanelFather = Off(Child(view.Center, "ScencePanelFather"));
             GameObject panel = Child(view.ScencePanelFather, "ScencePanel");
@@ -173,6 +184,34 @@ namespace HeadlessPlayer
         /// the code asks for as "DayBonusNew8", with its pages switched off; the bet picker's four bet
         /// buttons; the Top100 list's row.
         /// </summary>
+        /// <summary>
+        /// The settings drop-down (SettingSelPanel_pre, the view's "SettingPanel"): OnClickSet opens its menu
+        /// "TS", which scales up from nothing; a button's click scales it back, and at nothing TSPlayEnd hides it.
+        /// </summary>
+        static GameObject SettingMenu(GameObject center)
+        {
+            SettingSelPanel_pre panel = Part<SettingSelPanel_pre>(center, "SettingPanel");
+            GameObject menu = Off(Child(panel.gameObject, "TS"));
+            panel.TS = menu.AddComponent<TweenScale>();
+            panel.TS.from = Vector3.zero;
+            panel.TS.duration = 0.2f;
+            panel.TS.eventReceiver = panel.gameObject;
+            panel.TS.callWhenFinished = "TSPlayEnd";
+            panel.SettingEff = Off(Child(panel.gameObject, "SettingEff"));
+            panel.RateUsLab = Part<UILabel>(menu, "RateUsLab");
+            panel.SoundBG = Part<UISprite>(menu, "SoundBG");
+            panel.IsNewInBox = Part<UISprite>(menu, "IsNewInBox");
+            panel.InBoxSelPic = Part<UISprite>(menu, "InBoxSelPic");
+            panel.SettingPic = Part<UISprite>(menu, "SettingPic");
+            panel.RatePic = Part<UISprite>(menu, "RatePic");
+            panel.AboutPic = Part<UISprite>(menu, "AboutPic");
+            panel.QuitPic = Part<UISprite>(menu, "QuitPic");
+            panel.TrackPic = Part<UISprite>(menu, "TrackPic");
+            panel.BUYPic = Part<UISprite>(menu, "BUYPic");
+            panel.FANPic = Part<UISprite>(menu, "FANPic");
+            return panel.gameObject;
+        }
+
         static void WireLobbyPopups()
         {
             Engine.RegisterPrefab("AllAlert/DayBonusNew8", typeof(DayBonusNew_pre));

@@ -1,5 +1,6 @@
-// Stand-in for the game's server (not the real one): the fund bought with diamonds, and the first-purchase deal of the lobby reply.
+// Stand-in for the game's server (not the real one): the fund bought with diamonds, the first-purchase deal of the lobby reply, and the daily wheel's paid spin.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -48,6 +49,26 @@ namespace GameServer
             if (p.Fund == 0) return Node("fund", m_Data.Shop.Elements("fund").Select(item));
             return Node("fund", rewards, Node("info", A("max_collect", FundDay(p)), A("collects", string.Join(",", p.FundCollected.OrderBy(d => d)))),
                 item(m_Data.Shop.Elements("fund").First(f => (long)f.Attribute("id") == p.Fund)));
+        }
+
+        // ---- the daily wheel's paid spin (getMegaSpinPay): verified as every purchase; paid, it credits one of
+        // the paid wheel's prizes as gold, with vipbonus the multiplier the wheel divides gold by to find the
+        // prize it stops on (1: no VIP multiplier here). ----
+
+        XElement MegaSpinPay(Player p, Dictionary<string, string> form)
+        {
+            XElement wheel = m_Data.ShopRow("wheel");
+            string pid = Get(form, "pid");
+            if (Get(form, "status") != "0" || pid != (string)wheel.Attribute("pid")) return PayVerify(p, form);
+            string token = PaidToken(Get(form, "str1"), pid);
+            if (token == null) return Error(ErrRefused, "purchase of " + pid + " not paid");
+            if (!p.Purchases.Add(token))
+                return Root(VipXml(p), Node("result", A("repeat", "1"), A("isSuc", "1"), A("gold", 0), A("plg", p.Coins)));
+            long[] prizes = Array.ConvertAll(((string)wheel.Attribute("paid")).Split(','), long.Parse);
+            long gold = prizes[m_Random.Next(prizes.Length)];
+            p.Coins += gold;
+            return Root(VipXml(p), Node("result", A("isSuc", "0"), A("gold", gold), A("plg", p.Coins), A("vipbonus", 1),
+                A("isFirst", 0), A("price", wheel.Attribute("price").Value)));
         }
 
         // ---- the first-purchase deal: while offered, the lobby reply carries it (the first coin pack,

@@ -150,5 +150,48 @@ namespace Game.Tests
                 Assert.Equal(player.Coins, Lv.V_GetNowPoint);
             }
         }
+
+        [Fact]
+        public void DailyTaskTips_ShowsTheTasksLeft_AndEveryTaskReplyRefreshesIt()
+        {
+            using (GameRun run = Lobby())
+            {
+                Assert.Contains("Center/DailyTaskTips/Working/WorkingLable: \"3\"", run.Screen());
+                Assert.DoesNotContain("DailyTaskTips/Locking", run.Screen());
+                run.Server.FindPlayer(int.Parse(Lv.V_UserId)).TaskDone[1] = 20;
+                Open(run, EM_AlertStyle.DailyTasks);
+                run.Input("wait 0.5");
+                Assert.Contains("Center/DailyTaskTips/Working/WorkingLable: \"2\"", run.Screen());
+            }
+        }
+
+        [Fact]
+        public void SettingMenu_InTheLobbyOpensTheInboxSettingsAboutQuitAndRate()
+        {
+            using (GameRun run = Lobby())
+            {
+                const string menu = "Camera/Center/SettingPanel";
+                string[] buttons = { "OnClickInBox", "OnClickSetting", "OnClickAbout", "OnClickQuit" };
+                string[] opened = { "InBoxInfo", "SettingGame", "AboutUs", "QuitConfirm" };
+                for (int i = 0; i < buttons.Length; i++)
+                {
+                    run.Input("click " + menu + " OnClickSet");
+                    run.Input("wait 0.5");
+                    Assert.Contains(menu + "/TS/RateUsLab", run.Screen());
+                    run.Input("click " + menu + " " + buttons[i]);
+                    run.Input("wait 0.5");
+                    Assert.DoesNotContain(menu + "/TS", run.Screen());
+                    Assert.NotNull(GameObject.Find(Alerts + opened[i] + "(Clone)"));
+                    GameRun.Mgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel);
+                    run.Input("wait 0.5");
+                }
+                // rate: the login reply names no store page, so the button reads PIGGY and opens the piggy bank
+                run.Input("click " + menu + " OnClickSet");
+                Assert.Contains(menu + "/TS/RateUsLab: \"PIGGY\"", run.Screen());
+                run.Input("click " + menu + " OnClickRate");
+                run.Input("wait 0.5");
+                Assert.NotNull(GameObject.Find(Alerts + "PigCoins(Clone)"));
+            }
+        }
     }
 }

@@ -254,5 +254,55 @@ namespace Game.Tests
                 Assert.Equal(string.Empty, GameRun.Mgr.m_DBMgr.m_SettingDB.FiristBuy_pid);
             }
         }
+    
+        /// <summary>The daily wheel (every fifth timed bonus) spun and collected: its paid page follows.</summary>
+        static DayBonusNew_pre WheelPaidPage(GameRun run)
+        {
+            run.RunUntil(() => Lv.V_UserId != null && run.Server.FindPlayer(int.Parse(Lv.V_UserId)) != null, 10);
+            Player(run).ClaimCount = 4;
+            run.Lobby();
+            run.Input("click CollectBox");
+            const string wheel = "Camera/alertCamera/DayBonusNew8(Clone)";
+            run.RunUntil(() => GameObject.Find(wheel + "/First") != null, 5);
+            run.Input("click " + wheel + " OnClickSpin");
+            run.Input("wait 16");
+            run.Input("click " + wheel + " OnClickCollect");
+            run.Input("wait 4");
+            DayBonusNew_pre view = GameObject.Find(wheel).GetComponent<DayBonusNew_pre>();
+            Assert.True(view.Second.activeSelf);
+            return view;
+        }
+
+        [Fact]
+        public void WheelPaidPage_UnpaidClosesItCreditingNothing_PaidSpinsToTheCreditedPrize()
+        {
+            using (GameRun run = new GameRun())
+            {
+                DayBonusNew_pre view = WheelPaidPage(run);
+                long coins = Player(run).Coins;
+                run.Input("click Camera/alertCamera/DayBonusNew8(Clone) OnClick299");
+                run.Input("wait 1");
+                Assert.Contains(AndroidJavaObject.Calls, c => c.EndsWith(".purchase(megaspin,10001,PRODUCT_SKU_AND_USER_ID_AND_DATE)"));
+                Assert.Null(GameObject.Find("Camera/alertCamera/DayBonusNew8(Clone)"));
+                Assert.Equal(coins, Player(run).Coins);
+                Assert.Equal(coins, Lv.V_GetNowPoint);
+            }
+            using (GameRun run = new GameRun())
+            {
+                DayBonusNew_pre view = WheelPaidPage(run);
+                long coins = Player(run).Coins;
+                AndroidJavaObject.TestStorePaid = true;
+                run.Input("click Camera/alertCamera/DayBonusNew8(Clone) OnClick299");
+                run.RunUntil(() => Player(run).Coins > coins, 5);
+                run.Input("wait 16");
+                long prize = Player(run).Coins - coins;
+                Assert.Contains(prize.ToString(), Lv.V_PlayerDayPayBonus.dayBonus2);
+                Assert.Equal(prize.ToString("n0"), view.AllBonusText2.text);
+                Assert.Equal(coins + prize, Lv.V_GetNowPoint);
+                run.Input("click Camera/alertCamera/DayBonusNew8(Clone) OnClickCollect2");
+                Assert.Null(ReceiptView());
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+            }
+        }
     }
 }
