@@ -20,7 +20,10 @@ namespace HeadlessPlayer
             Engine.RegisterScene("Game", BuildGame);
             Engine.RegisterScene("MiniGame", BuildMiniGame);
             // Placeholders: nothing in src/ runs in the double-up scenes (README).
-            foreach (string name in new[] { "Quit", "SameDouble", "Redouble", "PicksDouble", "PicksMutli" })
+            // "Quit" is the scene the code loads to leave the game (the lobby's quit button, GameSysErr): no
+            // script of src/ belongs to it, and loading it ends the program.
+            Engine.RegisterScene("Quit", Application.Quit);
+            foreach (string name in new[] { "SameDouble", "Redouble", "PicksDouble", "PicksMutli" })
                 Engine.RegisterScene(name, BuildPlaceholder);
             WirePopups();
         }

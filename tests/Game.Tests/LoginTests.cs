@@ -96,6 +96,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LobbyQuit_LoadsTheQuitSceneThatEndsTheProgram()
+        {
+            using (GameRun run = new GameRun().Lobby())
+            {
+                run.Input("click Camera OnClickQuit");
+                run.RunUntil(() => Engine.QuitRequested, 5);
+            }
+        }
+
+        [Fact]
         public void NoServer_ShowsTheConnectionLostError()
         {
             using (GameRun run = new GameRun(startServer: false))
