@@ -73,6 +73,7 @@ namespace HeadlessPlayer
             frame.BGDown.gameObject.AddComponent<UISprite>();
             frame.BGUp.gameObject.AddComponent<UISprite>();
             frame.AlightPre = AlightBar(prefabs);
+            frame.OneJackPotPre = OneJackPotBar(prefabs);
             FreeSpinNumLable_pre freeLable = Child(camera, "FreeSpinNumLable").AddComponent<FreeSpinNumLable_pre>();
             Wire(freeLable);
             freeLable.TPMove.enabled = freeLable.TPScale.enabled = false;
@@ -164,6 +165,27 @@ namespace HeadlessPlayer
             bonus.PlayMain.SetActive(false);
             bonus.EndMain.SetActive(false);
             bonus.LockUI.SetActive(false);
+            Wire(bar);
+            return bar.gameObject;
+        }
+
+        /// <summary>
+        /// The one-jackpot bar ("GameBarResources/OneJackPotBar"): its title effects (one per bar type), and the
+        /// prefabs it copies: the jackpot symbol's light-up (Icon_16Anim_pre) and the point that flies to the bar
+        /// (OneJackPotPoint_pre).
+        /// </summary>
+        static GameObject OneJackPotBar(GameObject prefabs)
+        {
+            OneJackPotBar_pre bar = Child(prefabs, "OneJackPotBar").AddComponent<OneJackPotBar_pre>();
+            bar.EffList = new[] { Child(bar.gameObject, "Eff0"), Child(bar.gameObject, "Eff1") };
+            foreach (GameObject eff in bar.EffList) eff.SetActive(false);
+            Icon_16Anim_pre light = Child(prefabs, "Icon_16").AddComponent<Icon_16Anim_pre>();
+            Wire(light);
+            light.AnimObj.SetActive(false);
+            bar.Icon_16Pre = light.gameObject;
+            OneJackPotPoint_pre point = Child(prefabs, "OneJackPotPoint").AddComponent<OneJackPotPoint_pre>();
+            Wire(point);
+            bar.OneJackPotPointPre = point.gameObject;
             Wire(bar);
             return bar.gameObject;
         }

@@ -81,6 +81,34 @@ namespace HeadlessPlayer
             bigWin.IconSprite = Parts<UISprite>(bigWin, "IconSprite", 5);
             BeforeBigWin_pre beforeBigWin = Popup<BeforeBigWin_pre>("BeforeBigWin");
             beforeBigWin.EffList = System.Array.ConvertAll(Parts<Transform>(beforeBigWin, "Eff", 2), t => t.gameObject);
+
+            // the one-jackpot pick: three boxes; each box's label fades in when shown and tells the pop-up LabEnd;
+            // the win's three looks (minor, major, grand) and its collect button
+            OneJackPotBonus_pre oneJackPot = Popup<OneJackPotBonus_pre>("OneJackPotBonus");
+            oneJackPot.ClickBox = Parts<BoxCollider>(oneJackPot, "ClickBox", 3);
+            oneJackPot.ClickScale = Parts<TweenScale>(oneJackPot, "ClickScale", 3);
+            oneJackPot.ClickSprite = Parts<UISprite>(oneJackPot, "ClickSprite", 3);
+            oneJackPot.ClickLab = Parts<UILabel>(oneJackPot, "ClickLab", 3);
+            foreach (UILabel lab in oneJackPot.ClickLab)
+            {
+                TweenAlpha fade = lab.gameObject.AddComponent<TweenAlpha>();
+                fade.eventReceiver = oneJackPot.gameObject;
+                fade.callWhenFinished = "LabEnd";
+                lab.gameObject.SetActive(false);
+            }
+            oneJackPot.ClickEff = System.Array.ConvertAll(Parts<Transform>(oneJackPot, "ClickEff", 3), t => t.gameObject);
+            oneJackPot.WinAni_RewardObj = System.Array.ConvertAll(Parts<Transform>(oneJackPot, "WinAni_RewardObj", 3), t => t.gameObject);
+            foreach (GameObject part in oneJackPot.WinAni_RewardObj) part.SetActive(false);
+            oneJackPot.WinSoundEff = new[] { new AudioClip() };
+            oneJackPot.WinCollectGo.AddComponent<BoxCollider>();
+            foreach (GameObject part in new[] { oneJackPot.SecondObj, oneJackPot.YanHuaObj, oneJackPot.WinCollectGo }) part.SetActive(false);
+
+            // the one-time jackpot's three banners (minor, major, grand) and its win sound
+            OnceJackPotBonus_pre onceJackPot = Popup<OnceJackPotBonus_pre>("OnceJackPotBonus");
+            onceJackPot.winJackPotAlert = System.Array.ConvertAll(Parts<Transform>(onceJackPot, "winJackPotAlert", 3), t => t.gameObject);
+            foreach (GameObject part in onceJackPot.winJackPotAlert) part.SetActive(false);
+            onceJackPot.winEff.SetActive(false);
+            onceJackPot.WinSoundEff = new[] { new AudioClip() };
         }
 
         /// <summary>The prefab AlertManager loads for the style (the same cached asset).</summary>

@@ -14,7 +14,12 @@ namespace GameServer
         // or more 8s award the egg-pick bonus (pack element Alight), played through "speacial".
         const int RespinSymbol = 9, JackpotSymbol = 7, RespinCount = 3, PhoenixSymbol = 8, EggPicks = 3;
         // play type ids of the game's EM_NewPlayType
-        const int PlayRespin = 44, PlayAlight = 3;
+        const int PlayRespin = 44, PlayAlight = 3, PlayOneJackPot = 37, PlayOnceJackPot = 36;
+        // pack element OneJackPot: each 7 adds a point to the bar; a full bar (OneJackPotAll points) wins a tier of
+        // the three (minor, major, grand: 3, 4, 5 or more 7s on the spin that fills it), picked in its pop-up.
+        const int OneJackPotAll = 3;
+
+        readonly Dictionary<int, int> m_OneJackPotGo = new Dictionary<int, int>();   // player id -> points on the bar
 
         readonly Dictionary<int, long> m_EggBonus = new Dictionary<int, long>();   // player id -> the awarded egg pick's total bet
 
@@ -77,6 +82,8 @@ namespace GameServer
                 // positions won (none: empty) | id_progress_total_value_bonus
                 result.SetAttributeValue("isJackpot", (at.Length >= 3 ? string.Join(",", at) : "") + "|1_" + Math.Min(at.Length, 3) + "_3_" + pool + "_0");
             }
+            if (on.Contains("OneJackPot")) OneJackPot(p, m, bet, icons, result);
+            if (on.Contains("OnceJackPotBar")) OnceJackPot(p, m, bet, icons, result);
             int[] eggs = Enumerable.Range(0, icons.Length).Where(i => icons[i] == PhoenixSymbol).ToArray();
             if (on.Contains("Alight") && eggs.Length > 0)
             {
@@ -115,6 +122,54 @@ namespace GameServer
             return Node("result", A("num", string.Join(",", picks)), A("numFlag", EggPicks), A("win", sum * mult), A("gold", p.Coins));
         }
 
+        /// <summary>
+        /// The one-jackpot bar: play 37 "go_all_minor,major,grand[_cell-points,...[_tier_value]]": the points on
+        /// the bar, the bar's size, the three prizes (the total bet times 10, 20, 50), the cells whose 7 adds a
+        /// point, and the tier won when the bar is full (the bar then starts again). The prize is paid to the
+        /// balance; the pop-up counts it into the coins shown.
+        /// </summary>
+        void OneJackPot(Player p, Machine m, long bet, int[] icons, XElement result)
+        {
+            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == JackpotSymbol).ToArray();
+            long total = bet * m.Lines;
+            long[] tiers = { total * 10, total * 20, total * 50 };
+            int go;
+            m_OneJackPotGo.TryGetValue(p.Id, out go);
+            go += at.Length;
+            string play = PlayOneJackPot + ":" + Math.Min(go, OneJackPotAll) + "_" + OneJackPotAll + "_" + string.Join(",", tiers);
+            if (at.Length > 0) play += "_" + string.Join(",", at.Select(i => i + "-1"));
+            if (go >= OneJackPotAll)
+            {
+                int tier = Math.Max(1, Math.Min(3, at.Length - 2));
+                Pay(p, result, tiers[tier - 1], false);
+                play += "_" + tier + "_" + tiers[tier - 1];
+                go = 0;
+            }
+            m_OneJackPotGo[p.Id] = go;
+            AddPlay(result, play);
+        }
+
+        /// <summary>
+        /// The one-time jackpot bar (pack element OnceJackPotBar): play 36 "minor,major,grand[_cells[_prize]]": the
+        /// three prizes (the total bet times 10, 20, 50), the cells whose 7 lights a mark, and, with 3, 4, 5 or more
+        /// 7s, the prize won (minor, major, grand), paid to the balance; its pop-up counts it into the coins shown.
+        /// </summary>
+        void OnceJackPot(Player p, Machine m, long bet, int[] icons, XElement result)
+        {
+            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == JackpotSymbol).ToArray();
+            long total = bet * m.Lines;
+            long[] tiers = { total * 10, total * 20, total * 50 };
+            string play = PlayOnceJackPot + ":" + string.Join(",", tiers);
+            if (at.Length > 0) play += "_" + string.Join(",", at);
+            if (at.Length >= 3)
+            {
+                long prize = tiers[Math.Min(3, at.Length - 2) - 1];
+                Pay(p, result, prize, false);
+                play += "_" + prize;
+            }
+            AddPlay(result, play);
+        }
+
         static void Lock(Respin r, int[] icons)
         {
             for (int i = 0; i < icons.Length; i++)
@@ -127,11 +182,12 @@ namespace GameServer
             result.SetAttributeValue("play", string.IsNullOrEmpty(old) ? play : old + ";" + play);
         }
 
-        void Pay(Player p, XElement result, long coins)
+        /// <summary>coins to the balance (plg); with win, also to the spin's win (a prize its pop-up shows is not).</summary>
+        void Pay(Player p, XElement result, long coins, bool win = true)
         {
             p.Coins += coins;
             FeaturePaid[p.Id] += coins;
-            result.SetAttributeValue("win", (long)result.Attribute("win") + coins);
+            if (win) result.SetAttributeValue("win", (long)result.Attribute("win") + coins);
             result.SetAttributeValue("plg", p.Coins);
         }
 

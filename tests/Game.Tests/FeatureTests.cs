@@ -9,7 +9,7 @@ namespace Game.Tests
     {
         static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
 
-        /// <summary>The lobby tile's machine at its lowest bet (tiles: 3 "respin", 4 "jackpot", 6 "phoenix").</summary>
+        /// <summary>The lobby tile's machine at its lowest bet (tiles: 3 "respin", 4 "jackpot", 6 "phoenix", 7 "onejackpot", 9 "oncejackpot").</summary>
         static GameRun EnterGame(int tile)
         {
             GameRun run = new GameRun().Lobby();
@@ -100,6 +100,52 @@ namespace Game.Tests
                 long paid = run.Server.FeaturePaid[Player(run).Id];
                 Assert.True(paid >= 3 * 900, "paid " + paid);
                 Assert.Equal(coins - 900 + paid, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void OneJackPot_SevensFillTheBarAndThePickPaysTheMinorPrize()
+        {
+            using (GameRun run = EnterGame(7))
+            {
+                const string pick = "Camera/alertCamera/OneJackPotBonus(Clone)";
+                Assert.Equal("onejackpot", Db.m_slotsDB.V_NowMission.name);
+                long coins = Player(run).Coins;
+                Spin(run, "7,1,2,3,7,4,1,2,7,4,5,6,1,2,3");
+                // the three 7s light up, send their points to the bar, and the full bar opens the pick
+                run.RunUntil(() => GameObject.Find("Camera/SlotsAndReward/DiamondPlane/OneJackPot").GetComponentsInChildren<OneJackPotPoint_pre>().Length == 3, 15);
+                run.RunUntil(() => GameObject.Find(pick) != null, 15);
+                run.Input("wait 1");
+                run.Input("click " + pick + " OnClick1");
+                run.RunUntil(() => GameObject.Find(pick).GetComponent<OneJackPotBonus_pre>().SecondObj.activeSelf, 10);
+                Assert.Equal("MINOR", GameObject.Find(pick).GetComponent<OneJackPotBonus_pre>().ClickLab[1].text);
+                run.Input("click " + pick + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(pick) == null && CanSpin(), 20);
+                Assert.Equal(10 * 900, run.Server.FeaturePaid[Player(run).Id]);
+                Assert.Equal(coins - 900 + 10 * 900, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void OnceJackPot_ThreeSevensLightTheBarAndTheirPopupPaysTheMinorPrize()
+        {
+            using (GameRun run = EnterGame(9))
+            {
+                const string popup = "Camera/alertCamera/OnceJackPotBonus(Clone)";
+                Assert.Equal("oncejackpot", Db.m_slotsDB.V_NowMission.name);
+                long coins = Player(run).Coins;
+                Spin(run, "7,1,2,3,7,4,1,2,7,4,5,6,1,2,3");
+                run.RunUntil(() => GameObject.Find(popup) != null, 15);
+                Assert.True(GameObject.Find(popup).GetComponent<OnceJackPotBonus_pre>().winJackPotAlert[0].activeSelf);
+                run.Input("wait 1");
+                run.Input("click " + popup + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(popup) == null && CanSpin(), 20);
+                Assert.Equal(10 * 900, run.Server.FeaturePaid[Player(run).Id]);
+                Assert.Equal(coins - 900 + 10 * 900, Player(run).Coins);
                 Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
                 Assert.Empty(Engine.Exceptions);
             }
