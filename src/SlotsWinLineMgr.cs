@@ -3217,7 +3217,7 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
     {
         if (ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_SpecShowImg != "")
         {
-            if (ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_NewNoviceTips == 1 || ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_NewIfNoviceTips_11 == 1)
+            if ((ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_NewNoviceTips == 1 || ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_NewIfNoviceTips_11 == 1) && m_NoSpecShowOnece)
             {
                 if (m_NoSpecShowOnece)
                 {

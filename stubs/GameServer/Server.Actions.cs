@@ -141,7 +141,7 @@ namespace GameServer
             p.Version = Get(form, "v") ?? p.Version;
             RollTasks(p);
             XElement reply = Root(
-                Node("game", A("version", p.Version), A("server", Address(p)), A("fbapp", ""), A("fbfans", ""), A("guide", "0")),
+                Node("game", A("version", p.Version), A("server", Address(p)), A("fbapp", ""), A("fbfans", ""), Guide ? A("guide", "0") : null),
                 Node("player", A("id", p.Id), A("gold", p.Coins), A("isRate", p.Rated ? "1" : "0"), A("lv", p.Level),
                     A("cutexp", p.Exp - m_Data.LevelStart(p.Level)), A("exp", p.Exp),
                     A("expup", m_Data.LevelStart(p.Level + 1)), A("cutexpup", m_Data.LevelExp * p.Level),
@@ -193,7 +193,7 @@ namespace GameServer
                     A("d", p.LastBet.ContainsKey(m.Sid) ? p.LastBet[m.Sid] : m_Data.Bets[0].Key),
                     A("f", 0), A("fn", 0), A("fb", 0), A("g", 0),
                     A("rq", 0), A("a", m.Level), A("io", p.Level >= m.Level ? 1 : 0), A("itm", 0), A("sv", 0),
-                    A("btc", m.Btc), A("jt", 1), A("pl", UnionJackpot(m))))),
+                    A("btc", m.Btc), A("jt", 1), A("pl", UnionJackpot(m) + TilePlays(m)), TileExtras(m)))),
                 Node("activities", m_Data.Shop.Elements("activity").Select(a => Hosted(a, host, "img", "btnbg", "closebg"))),
                 Node("propagandas", m_Data.Shop.Elements("propaganda").Select(a => Hosted(a, host, "image"))));
         }

@@ -175,5 +175,64 @@ namespace Game.Tests
                 Assert.Empty(Engine.Exceptions);
             }
         }
+
+        [Fact]
+        public void StartUpChain_ShowsTheRuleThenTheJackpotBetsThenTheJackpotChoiceThenSpins()
+        {
+            using (GameRun run = EnterGame("chain"))
+            {
+                string rule = Alert(run, "ShowSpecRule"), bets = Alert(run, "JackPotBet"), pick = Alert(run, "DoubleJackPot");
+                run.RunUntil(() => GameObject.Find(rule) != null, 10);
+                run.Input("click " + rule + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(bets) != null, 10);
+                Assert.Contains(bets + "/BetLab: \"500, 1,000\"", run.Screen());
+                Assert.Contains(1000L, Db.m_LvDB.m_Multiple);
+                run.Input("click " + bets + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(pick) != null, 10);
+                run.Input("click " + pick + " OnClickSelect1");
+                Assert.Equal(1, Db.m_slotsDB.V_SelectedDoubleJackPot);
+                run.Input("wait 2");
+                Assert.Null(GameObject.Find(rule));   // shown once: its close does not show it again
+                Spin(run, Lose);
+                Assert.Equal(-1, Db.m_slotsDB.V_SelectedDoubleJackPot);   // sent with the spin as selJackpot
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void Tutorial_WithoutTheServersGuideANewPlayerSpinsTheFixedResultThenRaisesAndLowersTheBet()
+        {
+            GameRun run = new GameRun();
+            run.Server.Guide = false;   // loading2 without `guide`: the new install keeps its tutorial
+            using (run.Lobby())
+            {
+                Assert.Equal(0, Db.m_SettingDB.V_NoviceTips);
+                int tile = 0;
+                while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != "classic") tile++;
+                run.Input("click MissionBox_" + tile);
+                run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
+                run.RunUntil(() => Application.loadedLevelName == "Game", 15);
+                run.Input("wait 1");
+                NoviceTipsGame_pre tips = GameObject.Find("Camera/GameConsole").GetComponent<GameConsole_pre>().NoviceTipScr;
+                Assert.True(tips.SpinTips.activeInHierarchy);
+                long coins = Player(run).Coins;
+                run.Input("click Camera/GameConsole OnClickSpin");
+                run.Input("click Camera/GameConsole OnClickedSpinRelease");
+                Assert.False(tips.SpinTips.activeSelf);
+                run.RunUntil(() => tips.AddTips.activeInHierarchy, 20);
+                Assert.Equal("5,2,3", Db.m_slotsDB.F_GetSlotsRowInfo(0));   // the fixed grid "5,2,3,4,5,1,..."
+                Assert.Equal(0, Player(run).Spins);   // the fixed result: nothing was asked of the server
+                run.Input("click Camera/GameConsole OnClickAdd");
+                Assert.True(tips.MinusTips.activeSelf);
+                run.Input("click Camera/GameConsole OnClickMinus");
+                Assert.Equal(1, Db.m_SettingDB.V_NoviceTips);
+                Assert.False(tips.gameObject.activeInHierarchy);
+                run.RunUntil(CanSpin, 20);
+                Spin(run, Lose);
+                Assert.Equal(1, Player(run).Spins);
+                Assert.Equal(coins - 900, Player(run).Coins);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
     }
 }
