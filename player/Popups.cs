@@ -109,6 +109,27 @@ namespace HeadlessPlayer
             foreach (GameObject part in onceJackPot.winJackPotAlert) part.SetActive(false);
             onceJackPot.winEff.SetActive(false);
             onceJackPot.WinSoundEff = new[] { new AudioClip() };
+
+            // the three-pool jackpot: its two views (the gem pick, the prize) switched on by its start, the prize's
+            // three looks, and the gem and pool-row prefabs it copies (a row's three marks)
+            AllJackPotReward_pre allJackPot = Popup<AllJackPotReward_pre>("AllJackPotReward");
+            allJackPot.AllJackPotReward1.SetActive(false);
+            allJackPot.AllJackPotReward2.SetActive(false);
+            allJackPot.WinAni_RewardObj = System.Array.ConvertAll(Parts<Transform>(allJackPot, "WinAni_RewardObj", 3), t => t.gameObject);
+            foreach (GameObject part in allJackPot.WinAni_RewardObj) part.SetActive(false);
+            allJackPot.WinSoundEff = new[] { new AudioClip() };
+            allJackPot.AllJackpotDia = Asset("AllJackPotDiamond", typeof(AllJackPotDiamond_pre));
+            allJackPot.AllJackpotDia.GetComponent<AllJackPotDiamond_pre>().ValueObj.SetActive(false);
+            allJackPot.AllJackpotDia.GetComponent<AllJackPotDiamond_pre>().NotPickObj.SetActive(false);
+            allJackPot.AllJackpotValue = Asset("AllJackPotValue", typeof(AllJackPotValue_pre));
+            AllJackPotValue_pre poolRow = allJackPot.AllJackpotValue.GetComponent<AllJackPotValue_pre>();
+            poolRow.ValueMark = System.Array.ConvertAll(Parts<Transform>(poolRow, "ValueMark", 3), t => t.gameObject);
+            foreach (GameObject part in poolRow.ValueMark) part.SetActive(false);
+
+            // the collect bar's bonus: its titles, one per bar look
+            DiamondBonus_Pre diamondBonus = Popup<DiamondBonus_Pre>("DiamondBonus");
+            diamondBonus.TitleEff = System.Array.ConvertAll(Parts<Transform>(diamondBonus, "TitleEff", 8), t => t.gameObject);
+            foreach (GameObject part in diamondBonus.TitleEff) part.SetActive(false);
         }
 
         /// <summary>The prefab AlertManager loads for the style (the same cached asset).</summary>

@@ -14,10 +14,13 @@ namespace GameServer
         // or more 8s award the egg-pick bonus (pack element Alight), played through "speacial".
         const int RespinSymbol = 9, JackpotSymbol = 7, RespinCount = 3, PhoenixSymbol = 8, EggPicks = 3;
         // play type ids of the game's EM_NewPlayType
-        const int PlayRespin = 44, PlayAlight = 3, PlayOneJackPot = 37, PlayOnceJackPot = 36;
+        const int PlayRespin = 44, PlayAlight = 3, PlayOneJackPot = 37, PlayOnceJackPot = 36, PlayAllJackPot = 28, PlayAllJackPotDia = 4;
         // pack element OneJackPot: each 7 adds a point to the bar; a full bar (OneJackPotAll points) wins a tier of
         // the three (minor, major, grand: 3, 4, 5 or more 7s on the spin that fills it), picked in its pop-up.
         const int OneJackPotAll = 3;
+
+        const int DiamondSymbol = 16, DiamondsFull = 3;
+        readonly Dictionary<int, int> m_Diamonds = new Dictionary<int, int>();   // player id -> diamonds on the collect bar
 
         readonly Dictionary<int, int> m_OneJackPotGo = new Dictionary<int, int>();   // player id -> points on the bar
 
@@ -84,6 +87,8 @@ namespace GameServer
             }
             if (on.Contains("OneJackPot")) OneJackPot(p, m, bet, icons, result);
             if (on.Contains("OnceJackPotBar")) OnceJackPot(p, m, bet, icons, result);
+            if (on.Contains("ALLJackPot")) AllJackPot(p, m, icons, result);
+            if (on.Contains("Diamonds")) Diamonds(p, m, bet, icons, result);
             int[] eggs = Enumerable.Range(0, icons.Length).Where(i => icons[i] == PhoenixSymbol).ToArray();
             if (on.Contains("Alight") && eggs.Length > 0)
             {
@@ -168,6 +173,64 @@ namespace GameServer
                 play += "_" + prize;
             }
             AddPlay(result, play);
+        }
+
+        /// <summary>The machine's three jackpot pools (pack element ALLJackPot): its pool, a quarter and a tenth of it.</summary>
+        static long[] AllJackPools(Machine m) { return new[] { m.Jackpot, m.Jackpot / 4, m.Jackpot / 10 }; }
+
+        /// <summary>
+        /// The tile's extra plays after its jackpots: with the pack element ALLJackPot, play 28
+        /// "pool id_value,value,value" (the pool id is kept apart from the getJackpot pools).
+        /// </summary>
+        string TilePlays(Machine m)
+        {
+            return PackFeatures(m).Contains("ALLJackPot") ? ";" + PlayAllJackPot + ":" + (100 + m.Sid) + "_" + string.Join(",", AllJackPools(m)) : "";
+        }
+
+        /// <summary>
+        /// The three-pool jackpot: play 28 "values[_type_prize]": 3, 4, 5 or more 7s win pool 3, 2, 1 (type), paid to
+        /// the balance (its pop-up counts it into the coins shown); with the win, play 4 gives the 16 gems of its
+        /// pick in the order they are picked: the won type comes up a third time on the seventh pick, the others twice.
+        /// </summary>
+        void AllJackPot(Player p, Machine m, int[] icons, XElement result)
+        {
+            int count = icons.Count(i => i == JackpotSymbol);
+            long[] pools = AllJackPools(m);
+            string play = PlayAllJackPot + ":" + string.Join(",", pools);
+            if (count >= 3)
+            {
+                int type = Math.Max(1, 6 - count);
+                Pay(p, result, pools[type - 1], false);
+                play += "_" + type + "_" + pools[type - 1];
+                int a = type % 3 + 1, b = a % 3 + 1;
+                int[] gems = { a, type, b, a, type, b, type, a, b, a, b, a, b, a, b, type };
+                AddPlay(result, PlayAllJackPotDia + ":" + string.Join(",", gems));
+            }
+            AddPlay(result, play);
+        }
+
+        /// <summary>
+        /// The collect bar (pack element Diamonds): each diamond (symbol 16) on the grid adds one to the bar
+        /// (ic_num: the count, ic_nums: the count that fills it); the spin that fills it pays the total bet
+        /// times 5 (ic_coll, paid to the balance; the bonus pop-up counts it into the coins shown), and the bar
+        /// starts again.
+        /// </summary>
+        void Diamonds(Player p, Machine m, long bet, int[] icons, XElement result)
+        {
+            int now;
+            m_Diamonds.TryGetValue(p.Id, out now);
+            now += icons.Count(i => i == DiamondSymbol);
+            long coll = 0;
+            if (now >= DiamondsFull)
+            {
+                coll = bet * m.Lines * 5;
+                Pay(p, result, coll, false);
+                now = 0;
+            }
+            m_Diamonds[p.Id] = now;
+            result.SetAttributeValue("ic_nums", DiamondsFull);
+            result.SetAttributeValue("ic_coll", coll);
+            result.SetAttributeValue("ic_num", now);
         }
 
         static void Lock(Respin r, int[] icons)

@@ -9,7 +9,7 @@ namespace Game.Tests
     {
         static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
 
-        /// <summary>The lobby tile's machine at its lowest bet (tiles: 3 "respin", 4 "jackpot", 6 "phoenix", 7 "onejackpot", 9 "oncejackpot").</summary>
+        /// <summary>The lobby tile's machine at its lowest bet (tiles: 3 "respin", 4 "jackpot", 6 "phoenix", 7 "onejackpot", 9 "oncejackpot", 10 "alljackpot", 11 "diamond").</summary>
         static GameRun EnterGame(int tile)
         {
             GameRun run = new GameRun().Lobby();
@@ -146,6 +146,58 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find(popup) == null && CanSpin(), 20);
                 Assert.Equal(10 * 900, run.Server.FeaturePaid[Player(run).Id]);
                 Assert.Equal(coins - 900 + 10 * 900, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void AllJackPot_ThreeSevensOpenTheGemPickThenThePrizeOfTheThirdPool()
+        {
+            using (GameRun run = EnterGame(10))
+            {
+                const string popup = "Camera/alertCamera/AllJackPotReward(Clone)";
+                Assert.Equal("alljackpot", Db.m_slotsDB.V_NowMission.name);
+                Assert.NotNull(GameObject.Find("Camera/SlotsAndReward/DiamondPlane/AllJackPot"));
+                long coins = Player(run).Coins;
+                Spin(run, "7,1,2,3,7,4,1,2,7,4,5,6,1,2,3");
+                run.RunUntil(() => GameObject.Find(popup) != null && GameObject.Find(popup).GetComponent<AllJackPotReward_pre>().AllJackPotReward2.activeSelf, 15);
+                // the seventh gem is the third of the won pool (the third): the pick ends, then the prize shows
+                AllJackPotDiamond_pre[] gems = GameObject.Find(popup).GetComponentsInChildren<AllJackPotDiamond_pre>();
+                Assert.Equal(16, gems.Length);
+                for (int i = 0; i < 7; i++) gems[i].SendMessage("OnClick");
+                Assert.True(GameObject.Find(popup).GetComponentsInChildren<AllJackPotValue_pre>()[0].ValueMark[2].activeSelf);
+                run.RunUntil(() => GameObject.Find(popup) != null && GameObject.Find(popup).GetComponent<AllJackPotReward_pre>().AllJackPotReward1.activeSelf, 15);
+                Assert.True(GameObject.Find(popup).GetComponent<AllJackPotReward_pre>().WinAni_RewardObj[2].activeSelf);
+                run.Input("wait 1.5");
+                run.Input("click " + popup + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(popup) == null && CanSpin(), 20);
+                Assert.Equal(20000, run.Server.FeaturePaid[Player(run).Id]);
+                Assert.Equal(coins - 900 + 20000, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void DiamondBar_ThreeDiamondsFillTheBarAndItsBonusPaysFiveTotalBets()
+        {
+            using (GameRun run = EnterGame(11))
+            {
+                const string popup = "Camera/alertCamera/DiamondBonus(Clone)";
+                Assert.Equal("diamond", Db.m_slotsDB.V_NowMission.name);
+                long coins = Player(run).Coins;
+                Spin(run, "16,1,2,3,16,4,1,2,5,4,5,6,1,2,3");
+                run.RunUntil(() => CanSpin(), 20);
+                Assert.Equal("2", GameObject.Find("Camera/SlotsAndReward/DiamondPlane/DiamondBar").GetComponent<DiamondBar_pre>().NowNumLab.text);
+                Spin(run, "16,1,2,3,5,4,1,2,5,4,5,6,1,2,3");
+                run.RunUntil(() => GameObject.Find(popup) != null, 15);
+                Assert.Equal("4,500", GameObject.Find(popup).GetComponent<DiamondBonus_Pre>().BonusLab.text);
+                run.Input("wait 1");
+                run.Input("click " + popup + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(popup) == null && CanSpin(), 20);
+                Assert.Equal(5 * 900, run.Server.FeaturePaid[Player(run).Id]);
+                Assert.Equal(coins - 2 * 900 + 5 * 900, Player(run).Coins);
                 Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
                 Assert.Empty(Engine.Exceptions);
             }
