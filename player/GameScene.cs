@@ -40,6 +40,7 @@ namespace HeadlessPlayer
             GameObject showReward = Child(prefabs, "ShowRewardRuleNew");
             Wire(showReward.AddComponent<ShowRewardRuleNew_pre>());
 
+            GameObject respinLable = ReSpinIconLable(prefabs);
             SlotsAndRewardMgr frame = Child(camera, "SlotsAndReward").AddComponent<SlotsAndRewardMgr>();
             string[] machines = { "Slots_5_3", "Slots_5_4", "Slots_3_4_5", "Slots_3_3_3" };
             frame.ObjLists = new GameObject[machines.Length];
@@ -57,6 +58,7 @@ namespace HeadlessPlayer
                     Slots_RowPre row = Child(rowTf, "Row").AddComponent<Slots_RowPre>();
                     row.SlotsPic_pre = icon;
                     row.recvObj = frame.ObjLists[m];
+                    row.ReSpinIconLable = respinLable;
                     Wire(row);
                 }
             }
@@ -74,6 +76,14 @@ namespace HeadlessPlayer
             frame.BGUp.gameObject.AddComponent<UISprite>();
             frame.AlightPre = AlightBar(prefabs);
             frame.OneJackPotPre = OneJackPotBar(prefabs);
+            frame.TimeBarPre = TimeBar(prefabs);
+            // the hot symbol sign beside the reels, shown by the first HotSymbol event
+            frame.SymbolScr = Child(frame.gameObject, "SymbolObj").AddComponent<HotSymbol_pre>();
+            frame.SymbolObj = frame.SymbolScr.gameObject;
+            Wire(frame.SymbolScr);
+            frame.SymbolScr.ShowTween.enabled = false;
+            frame.SymbolObj.SetActive(false);
+            frame.ReSpinNewPre = ReSpinNewBar(prefabs);
             FreeSpinNumLable_pre freeLable = Child(camera, "FreeSpinNumLable").AddComponent<FreeSpinNumLable_pre>();
             Wire(freeLable);
             freeLable.TPMove.enabled = freeLable.TPScale.enabled = false;
@@ -81,6 +91,7 @@ namespace HeadlessPlayer
             reward.SlotsAndReward = frame;
             reward.Slot5_3Obj = machineScr[panel];
             WireEffects(reward, prefabs);
+            WireIconEffects(reward, prefabs);
             Wire(reward);
 
             lines.MyGameConsole = console;
@@ -113,6 +124,11 @@ namespace HeadlessPlayer
             Wire(view);
 
             Wire(Child(camera, "RaceingPanel").AddComponent<RaceingPanel_pre>(), "NoFBLogin", "StartRacePanel", "MorePanelControl");
+            // the spin mission's bar: shown once a spin reply carries its target; its bonus panel opens by tween
+            SpinMission_pre mission = Child(camera, "SpinMission").AddComponent<SpinMission_pre>();
+            Wire(mission);
+            mission.FatherObj.SetActive(false);
+            mission.bonusMainTs.enabled = false;
         }
 
         /// <summary>
@@ -129,6 +145,27 @@ namespace HeadlessPlayer
                 Wire((Component)prefab.AddComponent(script));
                 f.SetValue(reward, prefab);
             }
+        }
+
+        /// <summary>
+        /// The reward panel's symbol effects, each a prefab field "Xxx_pre" named after the script it carries
+        /// (StandIconAnim_pre carries RewardAnim256_pre, CombBoxAnim_pre CombBlockAnim_pre, ShootingAnim_pre
+        /// ShootWild_pre), its parts wired.
+        /// </summary>
+        static void WireIconEffects(SlotsRewardMgr reward, GameObject prefabs)
+        {
+            reward.LockIcon_pre = IconEffect<LockIcon_pre>(prefabs, "LockIcon_pre");
+            reward.BigIconAnim_pre = IconEffect<BigIconAnim_pre>(prefabs, "BigIconAnim_pre");
+            reward.CombBoxAnim_pre = IconEffect<CombBlockAnim_pre>(prefabs, "CombBoxAnim_pre");
+            reward.ShootingAnim_pre = IconEffect<ShootWild_pre>(prefabs, "ShootingAnim_pre");
+            reward.StandIconAnim_pre = IconEffect<RewardAnim256_pre>(prefabs, "StandIconAnim_pre");
+        }
+
+        static GameObject IconEffect<T>(GameObject prefabs, string name) where T : Component
+        {
+            GameObject prefab = Child(prefabs, name);
+            Wire(prefab.AddComponent<T>());
+            return prefab;
         }
 
         /// <summary>
@@ -187,6 +224,49 @@ namespace HeadlessPlayer
             Wire(point);
             bar.OneJackPotPointPre = point.gameObject;
             Wire(bar);
+            return bar.gameObject;
+        }
+
+        /// <summary>The hold-and-respin coin's prize label (a row's ReSpinIconLable): its grow tween has no end call.</summary>
+        static GameObject ReSpinIconLable(GameObject prefabs)
+        {
+            ReSpinIconLable_pre lable = Child(prefabs, "ReSpinIconLable").AddComponent<ReSpinIconLable_pre>();
+            lable.LableTween = Tween<TweenScale>(Child(lable.gameObject, "LableTween"), null, null);
+            Wire(lable);
+            return lable.gameObject;
+        }
+
+        /// <summary>
+        /// The hold-and-respin bar ("GameBarResources/ReSpinNew"): the jackpot and respin bars slide by tween (the
+        /// respin bar's place is y 325), with one title effect per bar type.
+        /// </summary>
+        static GameObject ReSpinNewBar(GameObject prefabs)
+        {
+            ReSpinNew_pre bar = Child(prefabs, "ReSpinNew").AddComponent<ReSpinNew_pre>();
+            bar.JackPotEff = new[] { Child(bar.gameObject, "JackPotEff0") };
+            bar.JackPotTP = Tween<TweenPosition>(Child(bar.gameObject, "JackPotTP"), null, null);
+            bar.RespinTP = Tween<TweenPosition>(Child(bar.gameObject, "RespinTP"), null, null);
+            bar.RespinTP.to = new Vector3(0, 325, 0);
+            Wire(bar);
+            bar.ReSpinBigAnim.SetActive(false);
+            bar.freespinEff.SetActive(false);
+            foreach (GameObject eff in bar.JackPotEff) eff.SetActive(false);
+            return bar.gameObject;
+        }
+
+        /// <summary>
+        /// The time bar ("GameBarResources/TimeBar"): its two pairs of clock marks (running, run out), the
+        /// symbol atlases of its icon title; its panel (MainObj) opens with the first result.
+        /// </summary>
+        static GameObject TimeBar(GameObject prefabs)
+        {
+            TimeBar_pre bar = Child(prefabs, "TimeBar").AddComponent<TimeBar_pre>();
+            bar.TimeTrue = new[] { Child(bar.gameObject, "TimeTrue1"), Child(bar.gameObject, "TimeTrue2") };
+            bar.TimeFalse = new[] { Child(bar.gameObject, "TimeFalse1"), Child(bar.gameObject, "TimeFalse2") };
+            bar.slotsAtlas = Array.ConvertAll(new[] { "Atlas1", "Atlas2", "Atlas3" }, n => Child(bar.gameObject, n).AddComponent<UIAtlas>());
+            Wire(bar);
+            bar.TweenPositionAnim.enabled = false;
+            bar.MainObj.SetActive(false);
             return bar.gameObject;
         }
 

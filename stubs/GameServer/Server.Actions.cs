@@ -41,6 +41,8 @@ namespace GameServer
                 case "getSlotDynamicInfo": return FirstBuyOffer(p, Lobby(p));
                 case "spin": return Spin(p, form);
                 case "getSlotClaim": return Claim(p, Get(form, "stu") == "1");
+                case "getTargetBonus": return TargetBonus(p, form);
+                case "timeBar": return TimeBarNow(p, form);
                 case "getSlotLvlUp": return LevelUp(p);
                 case "mall": return Mall(p);
                 case "getMallFreeCoins": return MallFreeCoins(p);
@@ -303,7 +305,7 @@ namespace GameServer
             if (levelUp) result.Add(A("isLvlUp", "1"));
             else result.Add(A("exp", p.Exp), A("cutexp", p.Exp - m_Data.LevelStart(p.Level)));
             Features(p, m, bet, cost, icons, result);
-            return Root(result, TasksXml(p));
+            return Root(result, TasksXml(p), Chain(p, m, win, result));
         }
 
         /// <summary>

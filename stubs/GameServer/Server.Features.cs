@@ -89,6 +89,8 @@ namespace GameServer
             if (on.Contains("OnceJackPotBar")) OnceJackPot(p, m, bet, icons, result);
             if (on.Contains("ALLJackPot")) AllJackPot(p, m, icons, result);
             if (on.Contains("Diamonds")) Diamonds(p, m, bet, icons, result);
+            Features2(p, m, bet, cost, icons, result);
+            Features3(p, m, bet, icons, result);
             int[] eggs = Enumerable.Range(0, icons.Length).Where(i => icons[i] == PhoenixSymbol).ToArray();
             if (on.Contains("Alight") && eggs.Length > 0)
             {

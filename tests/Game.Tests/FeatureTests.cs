@@ -9,10 +9,23 @@ namespace Game.Tests
     {
         static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
 
-        /// <summary>The lobby tile's machine at its lowest bet (tiles: 3 "respin", 4 "jackpot", 6 "phoenix", 7 "onejackpot", 9 "oncejackpot", 10 "alljackpot", 11 "diamond").</summary>
+        /// <summary>The lobby tile's machine at its lowest bet (tiles: 3 "respin", 4 "jackpot", 6 "phoenix", 7 "onejackpot", 9 "oncejackpot", 10 "alljackpot", 11 "diamond", 14 "hotsymbol").</summary>
         static GameRun EnterGame(int tile)
         {
             GameRun run = new GameRun().Lobby();
+            run.Input("click MissionBox_" + tile);
+            run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
+            run.RunUntil(() => Application.loadedLevelName == "Game", 15);
+            run.Input("wait 1");
+            return run;
+        }
+
+        /// <summary>The machine's lobby tile, found by its pack name.</summary>
+        static GameRun EnterGame(string name)
+        {
+            GameRun run = new GameRun().Lobby();
+            int tile = 0;
+            while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != name) tile++;
             run.Input("click MissionBox_" + tile);
             run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
             run.RunUntil(() => Application.loadedLevelName == "Game", 15);
@@ -199,6 +212,57 @@ namespace Game.Tests
                 Assert.Equal(5 * 900, run.Server.FeaturePaid[Player(run).Id]);
                 Assert.Equal(coins - 2 * 900 + 5 * 900, Player(run).Coins);
                 Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void HotSymbolAndCompassWild_TheCompassTurnsItsNeighboursThenThreeHotFivesPayTheirBonus()
+        {
+            using (GameRun run = EnterGame(14))
+            {
+                Assert.Equal("hotsymbol", Db.m_slotsDB.V_NowMission.name);
+                long coins = Player(run).Coins;
+                Spin(run, "5,3,2,4,6,5,2,3,4,4,6,1,2,6,5");
+                // the hot symbol's sign shows 5; the hot and the compass animations play in turn on the reward panel
+                run.RunUntil(() => GameObject.Find("Camera/SlotsAndReward/SymbolObj") != null, 10);
+                Assert.Equal("5", GameObject.Find("Camera/SlotsAndReward/SymbolObj").GetComponent<HotSymbol_pre>().IconSprite.spriteName);
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/HotSymbol") != null, 10);
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/CompassWild") != null, 10);
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/CompassWild") == null && CanSpin(), 30);
+                Assert.Equal(3 * 900, run.Server.FeaturePaid[Player(run).Id]);
+                // line 1 starts with four 3s after the compass: 40 times the line bet
+                Assert.Equal(coins - 900 + 40 * 100 + 3 * 900, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void ReSpinNew_ThreeCoinsHoldTheirPrizesThroughThreeFreeRespinsThenPayTheirSum()
+        {
+            using (GameRun run = EnterGame("respinnew"))
+            {
+                Assert.NotNull(GameObject.Find("Camera/SlotsAndReward/DiamondPlane/ReSpinNewBar"));
+                Spin(run, "20,1,2,3,4,5,20,2,1,4,5,6,1,2,20");
+                run.RunUntil(() => Db.m_slotsDB.V_NowMission.RespinLockPosList.Count == 3, 10);
+                Assert.StartsWith("$", Db.m_slotsDB.V_NowMission.RespinLockPosList[0].GetComponent<ReSpinIconLable_pre>().ReSpinLable.text);
+                // the respins go on by themselves (a new coin sets them back to three) until the held prizes are paid;
+                // their experience may pass a level, whose pop-ups are closed
+                const string up = "Camera/alertCamera/PlayerLevelUpNew(Clone)";
+                while (run.Server.FeaturePaid[Player(run).Id] == 0)
+                {
+                    run.RunUntil(() => run.Server.FeaturePaid[Player(run).Id] > 0 || GameObject.Find(up) != null, 120);
+                    if (GameObject.Find(up) == null) continue;
+                    run.Input("click " + up + " OnClickclose");
+                    run.Input("click Camera/alertCamera/UnLockNewMissionNew(Clone) OnClickClose");
+                }
+                run.RunUntil(() => CanSpin() && Db.m_slotsDB.V_NowMission.RespinBonus == 0, 30);
+                long paid = run.Server.FeaturePaid[Player(run).Id], spins = Player(run).Spins;
+                Assert.True(paid >= 3 * 900, "paid " + paid);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                run.Input("wait 3");
+                Assert.Equal(spins, Player(run).Spins);
                 Assert.Empty(Engine.Exceptions);
             }
         }

@@ -234,5 +234,29 @@ namespace Game.Tests
                 Assert.Empty(Engine.Exceptions);
             }
         }
+
+        [Fact]
+        public void SpinMission_ThreeSpinsMakeItsBonusCollectableAndCollectingPaysItAndStartsTheNext()
+        {
+            using (GameRun run = EnterGame("mission"))
+            {
+                SpinMission_pre mission = GameObject.Find("Camera/SpinMission").GetComponent<SpinMission_pre>();
+                Spin(run, Lose);
+                Assert.True(mission.FatherObj.activeSelf);
+                Assert.Equal("1/3", mission.targetCount1.text);
+                Assert.Equal("Win another 10,000 to add 5,000 to your prize", mission.Details.text);
+                Spin(run, Lose);
+                Spin(run, Lose);
+                Assert.True(mission.bonusCollect.activeSelf);
+                Assert.Equal("5,000", mission.bonus.text);
+                run.Input("click Camera/SpinMission OnClickBonus");
+                run.RunUntil(() => mission.targetCount1.text == "0/3", 10);
+                Assert.Equal(100000 - 3 * 900 + 5000, Player(run).Coins);
+                Assert.Equal(100000 - 3 * 900 + 5000, Db.m_LvDB.V_GetNowPoint);
+                Spin(run, Lose);
+                Assert.Equal("1/3", mission.targetCount1.text);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
     }
 }
