@@ -9,30 +9,6 @@ namespace Game.Tests
     {
         static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
 
-        /// <summary>The lobby tile's machine at its lowest bet (tiles: 3 "respin", 4 "jackpot", 6 "phoenix", 7 "onejackpot", 9 "oncejackpot", 10 "alljackpot", 11 "diamond", 14 "hotsymbol").</summary>
-        static GameRun EnterGame(int tile)
-        {
-            GameRun run = new GameRun().Lobby();
-            run.Input("click MissionBox_" + tile);
-            run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
-            run.RunUntil(() => Application.loadedLevelName == "Game", 15);
-            run.Input("wait 1");
-            return run;
-        }
-
-        /// <summary>The machine's lobby tile, found by its pack name.</summary>
-        static GameRun EnterGame(string name)
-        {
-            GameRun run = new GameRun().Lobby();
-            int tile = 0;
-            while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != name) tile++;
-            run.Input("click MissionBox_" + tile);
-            run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
-            run.RunUntil(() => Application.loadedLevelName == "Game", 15);
-            run.Input("wait 1");
-            return run;
-        }
-
         static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
 
         static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
@@ -50,7 +26,7 @@ namespace Game.Tests
         [Fact]
         public void Respin_ThreeNinesLockAndRespinThreeTimesFreeThenEachLockedNinePaysTheTotalBet()
         {
-            using (GameRun run = EnterGame(3))
+            using (GameRun run = GameTests.EnterGame("respin"))
             {
                 Assert.Equal("respin", Db.m_slotsDB.V_NowMission.name);
                 Spin(run, "9,1,2,3,9,4,1,2,9,4,5,6,1,2,3");
@@ -74,7 +50,7 @@ namespace Game.Tests
         [Fact]
         public void Jackpot_ThreeSevensPlayTheJackpotAnimationAndPayThePool()
         {
-            using (GameRun run = EnterGame(4))
+            using (GameRun run = GameTests.EnterGame("jackpot"))
             {
                 Assert.Equal("jackpot", Db.m_slotsDB.V_NowMission.name);
                 long coins = Player(run).Coins;
@@ -90,7 +66,7 @@ namespace Game.Tests
         [Fact]
         public void Phoenix_EggsSendSparksToTheBarAndThreeStartTheEggPickThatPaysItsTotal()
         {
-            using (GameRun run = EnterGame(6))
+            using (GameRun run = GameTests.EnterGame("phoenix"))
             {
                 const string bar = "Camera/SlotsAndReward/DiamondPlane/AlightBar";
                 Assert.Equal("phoenix", Db.m_slotsDB.V_NowMission.name);
@@ -121,7 +97,7 @@ namespace Game.Tests
         [Fact]
         public void OneJackPot_SevensFillTheBarAndThePickPaysTheMinorPrize()
         {
-            using (GameRun run = EnterGame(7))
+            using (GameRun run = GameTests.EnterGame("onejackpot"))
             {
                 const string pick = "Camera/alertCamera/OneJackPotBonus(Clone)";
                 Assert.Equal("onejackpot", Db.m_slotsDB.V_NowMission.name);
@@ -146,7 +122,7 @@ namespace Game.Tests
         [Fact]
         public void OnceJackPot_ThreeSevensLightTheBarAndTheirPopupPaysTheMinorPrize()
         {
-            using (GameRun run = EnterGame(9))
+            using (GameRun run = GameTests.EnterGame("oncejackpot"))
             {
                 const string popup = "Camera/alertCamera/OnceJackPotBonus(Clone)";
                 Assert.Equal("oncejackpot", Db.m_slotsDB.V_NowMission.name);
@@ -167,7 +143,7 @@ namespace Game.Tests
         [Fact]
         public void AllJackPot_ThreeSevensOpenTheGemPickThenThePrizeOfTheThirdPool()
         {
-            using (GameRun run = EnterGame(10))
+            using (GameRun run = GameTests.EnterGame("alljackpot"))
             {
                 const string popup = "Camera/alertCamera/AllJackPotReward(Clone)";
                 Assert.Equal("alljackpot", Db.m_slotsDB.V_NowMission.name);
@@ -195,7 +171,7 @@ namespace Game.Tests
         [Fact]
         public void DiamondBar_ThreeDiamondsFillTheBarAndItsBonusPaysFiveTotalBets()
         {
-            using (GameRun run = EnterGame(11))
+            using (GameRun run = GameTests.EnterGame("diamond"))
             {
                 const string popup = "Camera/alertCamera/DiamondBonus(Clone)";
                 Assert.Equal("diamond", Db.m_slotsDB.V_NowMission.name);
@@ -219,7 +195,7 @@ namespace Game.Tests
         [Fact]
         public void HotSymbolAndCompassWild_TheCompassTurnsItsNeighboursThenThreeHotFivesPayTheirBonus()
         {
-            using (GameRun run = EnterGame(14))
+            using (GameRun run = GameTests.EnterGame("hotsymbol"))
             {
                 Assert.Equal("hotsymbol", Db.m_slotsDB.V_NowMission.name);
                 long coins = Player(run).Coins;
@@ -241,7 +217,7 @@ namespace Game.Tests
         [Fact]
         public void ReSpinNew_ThreeCoinsHoldTheirPrizesThroughThreeFreeRespinsThenPayTheirSum()
         {
-            using (GameRun run = EnterGame("respinnew"))
+            using (GameRun run = GameTests.EnterGame("respinnew"))
             {
                 Assert.NotNull(GameObject.Find("Camera/SlotsAndReward/DiamondPlane/ReSpinNewBar"));
                 Spin(run, "20,1,2,3,4,5,20,2,1,4,5,6,1,2,20");

@@ -14,11 +14,14 @@ namespace Game.Tests
 
         static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
 
-        /// <summary>A new guest's lobby; the first machine's tile, its lowest bet in the bet picker, the pack download.</summary>
-        internal static GameRun EnterGame()
+        /// <summary>A new guest's lobby; the machine's tile, found by its pack name, its lowest bet in the bet
+        /// picker, the pack download.</summary>
+        internal static GameRun EnterGame(string machine = "classic")
         {
             GameRun run = new GameRun().Lobby();
-            run.Input("click MissionBox_0");
+            int tile = 0;
+            while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != machine) tile++;
+            run.Input("click MissionBox_" + tile);
             run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
             run.RunUntil(() => Application.loadedLevelName == "Game", 15);
             run.Input("wait 1");

@@ -11,19 +11,6 @@ namespace Game.Tests
 
         static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
 
-        /// <summary>A new guest's lobby, the machine's tile, its lowest bet, the pack download.</summary>
-        static GameRun EnterGame(string machine = "classic")
-        {
-            GameRun run = new GameRun().Lobby();
-            int tile = 0;
-            while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != machine) tile++;
-            run.Input("click MissionBox_" + tile);
-            run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
-            run.RunUntil(() => Application.loadedLevelName == "Game", 15);
-            run.Input("wait 1");
-            return run;
-        }
-
         static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
 
         static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
@@ -43,7 +30,7 @@ namespace Game.Tests
         [Fact]
         public void LevelUp_ShowsTheNewLevelAndBonusThenTheOpenedMachineThenSpinsOn()
         {
-            using (GameRun run = EnterGame())
+            using (GameRun run = GameTests.EnterGame())
             {
                 for (int i = 0; i < 5; i++) Spin(run, Lose);
                 Spin(run, Lose, false);   // the sixth bet passes level 1's 5,000 experience
@@ -69,7 +56,7 @@ namespace Game.Tests
         [Fact]
         public void BigWin_AtTenTimesTheBetCountsTheWinUpThenSpinsOn()
         {
-            using (GameRun run = EnterGame())
+            using (GameRun run = GameTests.EnterGame())
             {
                 Spin(run, "2,1,3,4,1,5,6,1,2,3,1,4,5,6,6", false);   // line 1: four 1s, 10,000 (11 x the bet)
                 string big = Alert(run, "BigWinNew");
@@ -91,7 +78,7 @@ namespace Game.Tests
         [Fact]
         public void FiveOfAKind_ShowsFiveInARowBeforeTheBigWinsTier()
         {
-            using (GameRun run = EnterGame())
+            using (GameRun run = GameTests.EnterGame())
             {
                 Spin(run, "2,1,3,4,1,5,6,1,2,3,1,4,5,1,6", false);   // line 1: five 1s, 50,000 (55 x the bet)
                 run.RunUntil(() => GameObject.Find(Alert(run, "FiveInARow")) != null, 20);
@@ -109,7 +96,7 @@ namespace Game.Tests
         [Fact]
         public void SmallWin_FiveToTenTimesTheBetPlaysTheWinCounterOnly()
         {
-            using (GameRun run = EnterGame())
+            using (GameRun run = GameTests.EnterGame())
             {
                 Spin(run, "3,2,3,4,2,5,6,2,1,3,2,4,5,6,6", false);   // line 1: four 2s, 6,000
                 run.RunUntil(() => GameObject.Find("Camera/LineFather/WinNumFather").GetComponent<WinNumFather_pre>().EffObj.activeSelf, 20);
@@ -132,7 +119,7 @@ namespace Game.Tests
         /// <summary>Enters "free", spins three scatters and starts the five free spins from their start pop-up.</summary>
         static GameRun StartFreeSpins()
         {
-            GameRun run = EnterGame("free");
+            GameRun run = GameTests.EnterGame("free");
             Spin(run, Scatters, false);
             run.RunUntil(() => GameObject.Find("Camera/alertCamera/FreeSpinStart") != null, 20);
             Assert.Contains("FreeSpinStart/FreeMoreNum: \"5\"", run.Screen());
@@ -179,7 +166,7 @@ namespace Game.Tests
         [Fact]
         public void StartUpChain_ShowsTheRuleThenTheJackpotBetsThenTheJackpotChoiceThenSpins()
         {
-            using (GameRun run = EnterGame("chain"))
+            using (GameRun run = GameTests.EnterGame("chain"))
             {
                 string rule = Alert(run, "ShowSpecRule"), bets = Alert(run, "JackPotBet"), pick = Alert(run, "DoubleJackPot");
                 run.RunUntil(() => GameObject.Find(rule) != null, 10);
@@ -238,7 +225,7 @@ namespace Game.Tests
         [Fact]
         public void SpinMission_ThreeSpinsMakeItsBonusCollectableAndCollectingPaysItAndStartsTheNext()
         {
-            using (GameRun run = EnterGame("mission"))
+            using (GameRun run = GameTests.EnterGame("mission"))
             {
                 SpinMission_pre mission = GameObject.Find("Camera/SpinMission").GetComponent<SpinMission_pre>();
                 Spin(run, Lose);
