@@ -77,6 +77,7 @@ namespace HeadlessPlayer
             frame.AlightPre = AlightBar(prefabs);
             frame.OneJackPotPre = OneJackPotBar(prefabs);
             frame.TimeBarPre = TimeBar(prefabs);
+            frame.CollectIconJackPotBar = CollectIconJackPotBar(prefabs);
             // the hot symbol sign beside the reels, shown by the first HotSymbol event
             frame.SymbolScr = Child(frame.gameObject, "SymbolObj").AddComponent<HotSymbol_pre>();
             frame.SymbolObj = frame.SymbolScr.gameObject;
@@ -84,6 +85,7 @@ namespace HeadlessPlayer
             frame.SymbolScr.ShowTween.enabled = false;
             frame.SymbolObj.SetActive(false);
             frame.ReSpinNewPre = ReSpinNewBar(prefabs);
+            frame.CuddlyPlay = CuddlyPlayBar(prefabs);
             FreeSpinNumLable_pre freeLable = Child(camera, "FreeSpinNumLable").AddComponent<FreeSpinNumLable_pre>();
             Wire(freeLable);
             freeLable.TPMove.enabled = freeLable.TPScale.enabled = false;
@@ -267,6 +269,56 @@ namespace HeadlessPlayer
             Wire(bar);
             bar.TweenPositionAnim.enabled = false;
             bar.MainObj.SetActive(false);
+            return bar.gameObject;
+        }
+
+        /// <summary>
+        /// The collect-icon jackpot bar ("GameBarResources/CollectIconJackPotBar"): six prizes, each with its icons,
+        /// count, value label and win light.
+        /// </summary>
+        static GameObject CollectIconJackPotBar(GameObject prefabs)
+        {
+            CollectIconJackPotBar_pre bar = Child(prefabs, "CollectIconJackPotBar").AddComponent<CollectIconJackPotBar_pre>();
+            bar.CollectIcon = new UISprite[6];
+            bar.CollectIconTwo = new UISprite[6];
+            bar.CollectNum = new UILabel[6];
+            bar.BonusValue = new UILabel[6];
+            bar.BonusAm = new GameObject[6];
+            for (int i = 0; i < 6; i++)
+            {
+                bar.CollectIcon[i] = Child(bar.gameObject, "CollectIcon" + i).AddComponent<UISprite>();
+                bar.CollectIconTwo[i] = Child(bar.gameObject, "CollectIconTwo" + i).AddComponent<UISprite>();
+                bar.CollectNum[i] = Child(bar.gameObject, "CollectNum" + i).AddComponent<UILabel>();
+                bar.BonusValue[i] = Child(bar.gameObject, "BonusValue" + i).AddComponent<UILabel>();
+                bar.BonusAm[i] = Child(bar.gameObject, "BonusAm" + i);
+                bar.BonusAm[i].SetActive(false);
+            }
+            Wire(bar);
+            return bar.gameObject;
+        }
+
+        /// <summary>
+        /// The cuddly wheel bar ("GameBarResources/CuddlyPlay"): per wheel level its wheel prefab (the animated
+        /// "donghua" inside), the wheel's place, its idle look and its level mark; one prefab per multiplier (2, 3, 5, 8, 20).
+        /// </summary>
+        static GameObject CuddlyPlayBar(GameObject prefabs)
+        {
+            CuddlyPlay_pre bar = Child(prefabs, "CuddlyPlay").AddComponent<CuddlyPlay_pre>();
+            bar.TurntableAnimatorArr = new GameObject[3];
+            bar.TurntableFather = new Transform[3];
+            bar.TurntableAnimatorIdel = new GameObject[3];
+            bar.NowBonus = new GameObject[3];
+            for (int i = 0; i < 3; i++)
+            {
+                bar.TurntableAnimatorArr[i] = Child(bar.gameObject, "Turntable" + i);
+                Child(bar.TurntableAnimatorArr[i], "donghua").AddComponent<Animator>();
+                bar.TurntableFather[i] = Child(bar.gameObject, "TurntableFather" + i).transform;
+                bar.TurntableAnimatorIdel[i] = Child(bar.gameObject, "TurntableIdel" + i);
+                bar.NowBonus[i] = Child(bar.gameObject, "NowBonus" + i);
+            }
+            bar.MutilPre = Array.ConvertAll(new[] { "2", "3", "5", "8", "20" }, n => Child(bar.gameObject, "Mutil" + n));
+            Wire(bar);
+            bar.MultObj.SetActive(false);
             return bar.gameObject;
         }
 

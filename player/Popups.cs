@@ -81,6 +81,8 @@ namespace HeadlessPlayer
             bigWin.IconSprite = Parts<UISprite>(bigWin, "IconSprite", 5);
             BeforeBigWin_pre beforeBigWin = Popup<BeforeBigWin_pre>("BeforeBigWin");
             beforeBigWin.EffList = System.Array.ConvertAll(Parts<Transform>(beforeBigWin, "Eff", 2), t => t.gameObject);
+            // the high-roller notice's "don't show again" tick starts unticked
+            Popup<HighRoller_pre>("HighRoller").WildYes.enabled = false;
 
             // the one-jackpot pick: three boxes; each box's label fades in when shown and tells the pop-up LabEnd;
             // the win's three looks (minor, major, grand) and its collect button
@@ -110,6 +112,12 @@ namespace HeadlessPlayer
             onceJackPot.winEff.SetActive(false);
             onceJackPot.WinSoundEff = new[] { new AudioClip() };
 
+            // the wheels' jackpot win: its four banners (minor, major, grand, super) and its win sound
+            WildRoseJackPotBonus_pre wheelJackPot = Popup<WildRoseJackPotBonus_pre>("WildRoseJackPotBonus");
+            wheelJackPot.winJackPotAlert = System.Array.ConvertAll(Parts<Transform>(wheelJackPot, "winJackPotAlert", 4), t => t.gameObject);
+            foreach (GameObject part in wheelJackPot.winJackPotAlert) part.SetActive(false);
+            wheelJackPot.WinSoundEff = new[] { new AudioClip() };
+
             // the three-pool jackpot: its two views (the gem pick, the prize) switched on by its start, the prize's
             // three looks, and the gem and pool-row prefabs it copies (a row's three marks)
             AllJackPotReward_pre allJackPot = Popup<AllJackPotReward_pre>("AllJackPotReward");
@@ -130,6 +138,9 @@ namespace HeadlessPlayer
             DiamondBonus_Pre diamondBonus = Popup<DiamondBonus_Pre>("DiamondBonus");
             diamondBonus.TitleEff = System.Array.ConvertAll(Parts<Transform>(diamondBonus, "TitleEff", 8), t => t.gameObject);
             foreach (GameObject part in diamondBonus.TitleEff) part.SetActive(false);
+
+            // the collect-icon jackpot pop-up's default win sound
+            Popup<CollectIconJackPotBonus_pre>("CollectIconJackPotBonus").WinSoundEff = new[] { new AudioClip { name = "JackPotSelect" } };
         }
 
         /// <summary>The prefab AlertManager loads for the style (the same cached asset).</summary>

@@ -91,6 +91,8 @@ namespace GameServer
             if (on.Contains("Diamonds")) Diamonds(p, m, bet, icons, result);
             Features2(p, m, bet, cost, icons, result);
             Features3(p, m, bet, icons, result);
+            Features5(p, m, bet, icons, result);
+            Features4(p, m, bet, icons, result);
             int[] eggs = Enumerable.Range(0, icons.Length).Where(i => icons[i] == PhoenixSymbol).ToArray();
             if (on.Contains("Alight") && eggs.Length > 0)
             {
@@ -186,7 +188,7 @@ namespace GameServer
         /// </summary>
         string TilePlays(Machine m)
         {
-            return PackFeatures(m).Contains("ALLJackPot") ? ";" + PlayAllJackPot + ":" + (100 + m.Sid) + "_" + string.Join(",", AllJackPools(m)) : "";
+            return (PackFeatures(m).Contains("ALLJackPot") ? ";" + PlayAllJackPot + ":" + (100 + m.Sid) + "_" + string.Join(",", AllJackPools(m)) : "") + TilePlays4(m);
         }
 
         /// <summary>

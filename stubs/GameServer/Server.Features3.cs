@@ -1,4 +1,4 @@
-// Stand-in for the game's server (not the real one): the wild and icon effects of the spin reply (hot symbol, compass wild), as the pack's SlotsSet turns them on.
+// Stand-in for the game's server (not the real one): the wild and icon effects of the spin reply (hot symbol, compass wild, reveal, N-to-N wild, position bonus, big reel wild), as the pack's SlotsSet turns them on.
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -22,6 +22,72 @@ namespace GameServer
             HashSet<string> on = PackFeatures(m);
             if (on.Contains("CompassWild")) CompassWild(p, m, bet, icons, result);
             if (on.Contains("HotSymbol")) HotSymbol(p, m, bet, icons, result);
+            if (on.Contains("Reveal")) Reveal(p, m, bet, icons, result);
+            if (on.Contains("NtoNWild")) NtoNWild(p, m, bet, icons, result);
+            if (on.Contains("PositionBonus")) PositionBonus(p, m, bet, icons, result);
+            if (on.Contains("BigRankWild")) BigRankWild(p, m, bet, icons, result);
+        }
+
+        // Big reel wild (pack element BigRankWild): a 1 on the middle reel fills that whole reel with 1s.
+        const int BigRankSymbol = 1, PlayBigRankWild = 6;
+        static readonly int[] BigRankReel = { 6, 7, 8 };
+
+        /// <summary>play 6 "cells_symbol" when the middle reel holds a 1 (empty otherwise); the lines are paid on the new grid.</summary>
+        void BigRankWild(Player p, Machine m, long bet, int[] icons, XElement result)
+        {
+            if (!BigRankReel.Any(i => icons[i] == BigRankSymbol))
+            {
+                AddPlay(result, PlayBigRankWild + ":");
+                return;
+            }
+            foreach (int pos in BigRankReel) icons[pos] = BigRankSymbol;
+            Repay(p, m, bet, icons, result);
+            AddPlay(result, PlayBigRankWild + ":" + string.Join(",", BigRankReel) + "_" + BigRankSymbol);
+        }
+
+        // Reveal (pack element Reveal): the mystery symbol's cells all show one symbol, the grid's first other one.
+        // N-to-N wild (pack element NtoNWild): each 2 in the first column turns the cell of its row in the last
+        // column into a 2. Position bonus (pack element PositionBonus): three or more 4s pay each the total bet.
+        const int MysterySymbol = 10, NtoNSymbol = 2, PositionSymbol = 4, PlayNtoNWild = 35, PlayPositionBonus = 41;
+
+        /// <summary>isReveal "cells_symbol" when the grid holds the mystery symbol; the lines are paid on the revealed grid.</summary>
+        void Reveal(Player p, Machine m, long bet, int[] icons, XElement result)
+        {
+            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == MysterySymbol).ToArray();
+            if (at.Length == 0) return;
+            int symbol = icons.Where(i => i != MysterySymbol).DefaultIfEmpty(1).First();
+            foreach (int pos in at) icons[pos] = symbol;
+            Repay(p, m, bet, icons, result);
+            result.SetAttributeValue("isReveal", string.Join(",", at) + "_" + symbol);
+        }
+
+        /// <summary>play 35 "starts_ends" (empty without a 2 in the first column); the lines are paid on the new grid.</summary>
+        void NtoNWild(Player p, Machine m, long bet, int[] icons, XElement result)
+        {
+            int[] starts = Enumerable.Range(0, 3).Where(i => icons[i] == NtoNSymbol).ToArray();
+            if (starts.Length == 0)
+            {
+                AddPlay(result, PlayNtoNWild + ":");
+                return;
+            }
+            int[] ends = starts.Select(i => icons.Length - 3 + i).ToArray();
+            foreach (int pos in ends) icons[pos] = NtoNSymbol;
+            Repay(p, m, bet, icons, result);
+            AddPlay(result, PlayNtoNWild + ":" + string.Join(",", starts) + "_" + string.Join(",", ends));
+        }
+
+        /// <summary>play 41 "cells_bonus" with three or more 4s (the bonus paid to the balance and the spin's win), empty otherwise.</summary>
+        void PositionBonus(Player p, Machine m, long bet, int[] icons, XElement result)
+        {
+            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == PositionSymbol).ToArray();
+            if (at.Length < 3)
+            {
+                AddPlay(result, PlayPositionBonus + ":");
+                return;
+            }
+            long bonus = at.Length * bet * m.Lines;
+            Pay(p, result, bonus);
+            AddPlay(result, PlayPositionBonus + ":" + string.Join(",", at) + "_" + bonus);
         }
 
         /// <summary>play 15 "start_dir_cells" when the middle cell holds a 3 (empty otherwise).</summary>

@@ -242,5 +242,99 @@ namespace Game.Tests
                 Assert.Empty(Engine.Exceptions);
             }
         }
+
+        [Fact]
+        public void WildEffects_TheTensRevealAsTwosTheTwosCopyToTheLastReelThenThreeFoursPayTheirBonus()
+        {
+            using (GameRun run = GameTests.EnterGame("wildfx"))
+            {
+                long coins = Player(run).Coins;
+                Spin(run, "2,10,1,3,4,5,6,10,4,5,1,4,6,5,3");
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/NtoNWild") != null, 10);
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/Reveal") != null, 10);
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/PositionBonus") != null, 10);
+                Assert.Equal(new[] { 4, 8, 11 }, Db.m_slotsDB.V_PositionBonusPos);
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/PositionBonus") == null && CanSpin(), 30);
+                Assert.Equal(3 * 900, run.Server.FeaturePaid[Player(run).Id]);
+                Assert.Equal(coins - 900 + 3 * 900, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void CollectIcon_FourSevensLightTheBarsSecondPrizeAndItsPopupPaysIt()
+        {
+            using (GameRun run = GameTests.EnterGame("collecticon"))
+            {
+                const string popup = "Camera/alertCamera/CollectIconJackPotBonus(Clone)";
+                long coins = Player(run).Coins;
+                run.RunUntil(() => GameObject.Find("Camera/SlotsAndReward/DiamondPlane/CollectIconJackPotBarObj/BonusValue0").GetComponent<UILabel>().text == "$1,000", 10);
+                Spin(run, "7,1,2,3,7,4,1,2,7,4,5,6,1,2,7");
+                run.RunUntil(() => GameObject.Find("Camera/SlotsAndReward/DiamondPlane/CollectIconJackPotBarObj/BonusAm1") != null, 15);
+                run.RunUntil(() => GameObject.Find(popup) != null, 15);
+                run.Input("wait 1");
+                run.Input("click " + popup + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(popup) == null && CanSpin(), 20);
+                Assert.Equal(2000, run.Server.FeaturePaid[Player(run).Id]);
+                Assert.Equal(coins - 900 + 2000, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void Cuddly_FourTwelvesTurnTheWheelOntoTheMinorJackpotWhosePopUpPaysIt()
+        {
+            using (GameRun run = GameTests.EnterGame("cuddly"))
+            {
+                const string win = "Camera/alertCamera/WildRoseJackPotBonus(Clone)";
+                Assert.Equal("cuddly", Db.m_slotsDB.V_NowMission.name);
+                long coins = Player(run).Coins;
+                Spin(run, "12,1,2,3,12,4,1,2,12,4,5,6,12,2,3");
+                run.RunUntil(() => GameObject.Find("Camera/SlotsAndReward/DiamondPlane/CuddlyPlay/TurntableFather0/Turntable0(Clone)") != null, 15);
+                run.RunUntil(() => GameObject.Find(win) != null, 10);
+                Assert.True(GameObject.Find(win).GetComponent<WildRoseJackPotBonus_pre>().winJackPotAlert[0].activeSelf);
+                run.Input("wait 1");
+                run.Input("click " + win + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(win) == null && CanSpin(), 20);
+                Assert.Equal(10 * 900, run.Server.FeaturePaid[Player(run).Id]);
+                Assert.Equal(coins - 900 + 10 * 900, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void Cuddly_ThreeTwelvesTurnTheWheelOntoTheMultiplierOfTheTotalBet()
+        {
+            using (GameRun run = GameTests.EnterGame("cuddly"))
+            {
+                long coins = Player(run).Coins;
+                Spin(run, "12,1,2,3,12,4,1,2,12,4,5,6,1,2,3");
+                run.RunUntil(() => GameObject.Find("Camera/SlotsAndReward/DiamondPlane/CuddlyPlay/Mutil3(Clone)") != null, 15);
+                run.RunUntil(() => CanSpin(), 20);
+                Assert.Equal(3 * 900, run.Server.FeaturePaid[Player(run).Id]);
+                Assert.Equal(coins - 900 + 3 * 900, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void BigRankWild_AOneOnTheMiddleReelFillsItAndTheLinesPayOnTheNewGrid()
+        {
+            using (GameRun run = GameTests.EnterGame("wildfx"))
+            {
+                long coins = Player(run).Coins;
+                Spin(run, "1,4,3,1,5,6,3,5,1,2,3,5,6,2,3");
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/BigRankWild") != null, 10);
+                run.RunUntil(() => CanSpin(), 30);
+                // lines 3 (0,3,6,...) and 7 (0,3,7,...) now start with three 1s: 20 times the line bet each
+                Assert.Equal(coins - 900 + 2 * 20 * 100, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
     }
 }

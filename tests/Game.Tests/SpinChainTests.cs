@@ -245,5 +245,63 @@ namespace Game.Tests
                 Assert.Empty(Engine.Exceptions);
             }
         }
+
+        [Fact]
+        public void TimeBar_ThreeSpinsFillItAndItsPopupPaysTheBonusThenSpinsOn()
+        {
+            using (GameRun run = GameTests.EnterGame("timebar"))
+            {
+                Assert.Equal(600, Db.m_slotsDB.V_TimeBarTime);   // the server's bar, asked for on entering
+                Spin(run, Lose);
+                Spin(run, Lose);
+                Assert.Equal(2, Db.m_slotsDB.V_TimeBarGo);
+                Spin(run, Lose, false);
+                string bonus = Alert(run, "TimeBarBonus");
+                run.RunUntil(() => GameObject.Find(bonus) != null, 20);
+                run.RunUntil(() => run.Screen().Contains(bonus + "/TimeBarT: \"$5,000\""), 5);
+                run.Input("click " + bonus + " OnClickClose");
+                run.RunUntil(CanSpin, 10);
+                Assert.Equal(0, Db.m_slotsDB.V_TimeBarBonusAll);
+                Assert.Equal(100000 - 3 * 900 + 5000, Player(run).Coins);
+                run.RunUntil(() => run.Screen().Contains("GoldNum: \"$102,300\""), 10);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void BeforeBigWin_ItsEffectPlaysFirstThenTheBigWinCountsUpThenSpinsOn()
+        {
+            using (GameRun run = GameTests.EnterGame("beforebig"))
+            {
+                Spin(run, "2,1,3,4,1,5,6,1,2,3,1,4,5,6,6", false);   // line 1: four 1s, 10,000 (11 x the bet)
+                string before = Alert(run, "BeforeBigWin"), big = Alert(run, "BigWinNew");
+                run.RunUntil(() => GameObject.Find(before) != null, 20);
+                Assert.True(GameObject.Find(before).GetComponent<BeforeBigWin_pre>().EffList[0].activeSelf);
+                Assert.Null(GameObject.Find(big));
+                run.RunUntil(() => GameObject.Find(big) != null, 10);   // it closes itself after its effect
+                Assert.True(GameObject.Find(big).GetComponent<BigWinNew_pre>().EffShow[0].activeSelf);
+                run.Input("click " + big + " OnClickClose");
+                run.Input("click " + big + " OnClickClose");
+                run.RunUntil(CanSpin, 10);
+                Assert.Equal(109100, Player(run).Coins);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void HighRoller_TheRoomsNoticeOpensTheStartUpChainThenCanSpin()
+        {
+            using (GameRun run = GameTests.EnterGame("highroller"))
+            {
+                string high = Alert(run, "HighRoller");
+                run.RunUntil(() => GameObject.Find(high) != null, 10);
+                run.Input("click " + high + " OnClickShow");
+                run.Input("click " + high + " OnClickClose");
+                Assert.True(Db.m_slotsDB.HighRollerOnce);
+                run.RunUntil(CanSpin, 10);
+                Assert.Null(GameObject.Find(high));
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
     }
 }

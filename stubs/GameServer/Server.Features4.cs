@@ -1,0 +1,66 @@
+// Stand-in for the game's server (not the real one): the big-icon and collect features of the spin reply, as the pack's SlotsSet turns them on.
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace GameServer
+{
+    public partial class Server
+    {
+        // Collect-icon jackpot bar (pack element ALLTopCollect allTopCollect="CollectIconJackPot"): six prizes, one
+        // per count of 7s (3 to 8); three or more 7s on the grid win the prize of their count.
+        const int PlayCollectIconJackPot = 10, CollectIconSymbol = 7, CollectIconFirst = 3, CollectIconPrizes = 6;
+
+        /// <summary>The pack's top collect bar (ALLTopCollect's allTopCollect), or "".</summary>
+        string TopCollect(Machine m)
+        {
+            string file = Path.Combine(m_PacksDir, m.Name, "SlotsSet.xml");
+            XElement e = File.Exists(file) ? XElement.Load(file).Element("ALLTopCollect") : null;
+            return e == null ? "" : (string)e.Attribute("allTopCollect") ?? "";
+        }
+
+        /// <summary>The bar's six prizes: the machine's jackpot / 200 doubled for each further count.</summary>
+        static long[] CollectIconBonus(Machine m)
+        {
+            return Enumerable.Range(0, CollectIconPrizes).Select(i => (m.Jackpot / 200) << i).ToArray();
+        }
+
+        /// <summary>play 10 "count*symbol|..._prizes" (what the bar shows), on the lobby tile and each spin.</summary>
+        static string CollectIconPlay(Machine m)
+        {
+            return PlayCollectIconJackPot + ":" + string.Join("|", Enumerable.Range(0, CollectIconPrizes).Select(i => (CollectIconFirst + i) + "*" + CollectIconSymbol))
+                + "_" + string.Join(",", CollectIconBonus(m));
+        }
+
+        /// <summary>The tile's extra plays of these features (after TilePlays).</summary>
+        string TilePlays4(Machine m)
+        {
+            return TopCollect(m) == "CollectIconJackPot" ? ";" + CollectIconPlay(m) : "";
+        }
+
+        /// <summary>Called by Features after the others.</summary>
+        void Features4(Player p, Machine m, long bet, int[] icons, XElement result)
+        {
+            if (TopCollect(m) == "CollectIconJackPot") CollectIconJackPot(p, m, icons, result);
+        }
+
+        /// <summary>
+        /// play 10 "bar[_prize_pos_cells]": with three or more 7s the prize of their count (pos 0..5) is paid to the
+        /// balance (its pop-up counts it into the coins shown), and the 7s' cells light up.
+        /// </summary>
+        void CollectIconJackPot(Player p, Machine m, int[] icons, XElement result)
+        {
+            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == CollectIconSymbol).ToArray();
+            string play = CollectIconPlay(m);
+            if (at.Length >= CollectIconFirst)
+            {
+                int pos = Math.Min(at.Length - CollectIconFirst, CollectIconPrizes - 1);
+                long prize = CollectIconBonus(m)[pos];
+                Pay(p, result, prize, false);
+                play += "_" + prize + "_" + pos + "_" + string.Join(",", at);
+            }
+            AddPlay(result, play);
+        }
+    }
+}
