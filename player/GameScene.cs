@@ -78,6 +78,7 @@ namespace HeadlessPlayer
             frame.OneJackPotPre = OneJackPotBar(prefabs);
             frame.TimeBarPre = TimeBar(prefabs);
             frame.CollectIconJackPotBar = CollectIconJackPotBar(prefabs);
+            frame.TwoWildPre = CollectWildTwoBar(prefabs);
             // the hot symbol sign beside the reels, shown by the first HotSymbol event
             frame.SymbolScr = Child(frame.gameObject, "SymbolObj").AddComponent<HotSymbol_pre>();
             frame.SymbolObj = frame.SymbolScr.gameObject;
@@ -86,6 +87,7 @@ namespace HeadlessPlayer
             frame.SymbolObj.SetActive(false);
             frame.ReSpinNewPre = ReSpinNewBar(prefabs);
             frame.CuddlyPlay = CuddlyPlayBar(prefabs);
+            frame.WildRosePre = WildRoseBar(prefabs);
             FreeSpinNumLable_pre freeLable = Child(camera, "FreeSpinNumLable").AddComponent<FreeSpinNumLable_pre>();
             Wire(freeLable);
             freeLable.TPMove.enabled = freeLable.TPScale.enabled = false;
@@ -298,6 +300,31 @@ namespace HeadlessPlayer
         }
 
         /// <summary>
+        /// The two-wild collect bar ("GameBarResources/CollectWildTwoBar"): two slots per reel, each reel's ready light,
+        /// and the flying point (CollectSpriteIcon_pre).
+        /// </summary>
+        static GameObject CollectWildTwoBar(GameObject prefabs)
+        {
+            CollectWildTwoBar_pre bar = Child(prefabs, "CollectWildTwoBar").AddComponent<CollectWildTwoBar_pre>();
+            bar.SpriteCollects = new GameObject[10];
+            bar.ReadyChangeEff = new GameObject[5];
+            for (int i = 0; i < 10; i++)
+            {
+                bar.SpriteCollects[i] = Child(bar.gameObject, "SpriteCollect" + i);
+                bar.SpriteCollects[i].SetActive(false);
+            }
+            for (int i = 0; i < 5; i++)
+            {
+                bar.ReadyChangeEff[i] = Child(bar.gameObject, "ReadyChangeEff" + i);
+                bar.ReadyChangeEff[i].SetActive(false);
+            }
+            bar.CollectSpriteIcon = Child(prefabs, "CollectSpriteIcon");
+            bar.CollectSpriteIcon.AddComponent<CollectSpriteIcon_pre>();
+            Wire(bar);
+            return bar.gameObject;
+        }
+
+        /// <summary>
         /// The cuddly wheel bar ("GameBarResources/CuddlyPlay"): per wheel level its wheel prefab (the animated
         /// "donghua" inside), the wheel's place, its idle look and its level mark; one prefab per multiplier (2, 3, 5, 8, 20).
         /// </summary>
@@ -319,6 +346,16 @@ namespace HeadlessPlayer
             bar.MutilPre = Array.ConvertAll(new[] { "2", "3", "5", "8", "20" }, n => Child(bar.gameObject, "Mutil" + n));
             Wire(bar);
             bar.MultObj.SetActive(false);
+            return bar.gameObject;
+        }
+
+        /// <summary>The wild rose jackpot bar ("GameBarResources/WildRosePlayer"): one collect effect per reel group (0-2, 1-3, 2-4, 0-3, 1-4, 0-4).</summary>
+        static GameObject WildRoseBar(GameObject prefabs)
+        {
+            WildRosePlayer_pre bar = Child(prefabs, "WildRosePlayer").AddComponent<WildRosePlayer_pre>();
+            bar.CollectEffObj = Array.ConvertAll(new[] { 0, 1, 2, 3, 4, 5 }, i => Child(bar.gameObject, "CollectEff" + i));
+            Wire(bar);
+            foreach (GameObject eff in bar.CollectEffObj) eff.SetActive(false);
             return bar.gameObject;
         }
 

@@ -139,6 +139,29 @@ namespace HeadlessPlayer
             diamondBonus.TitleEff = System.Array.ConvertAll(Parts<Transform>(diamondBonus, "TitleEff", 8), t => t.gameObject);
             foreach (GameObject part in diamondBonus.TitleEff) part.SetActive(false);
 
+            // Poseidon's pick: its twelve cells (each button beside its "Sprite"), the tier bars with their effects, the
+            // tier labels, the two looks (backgrounds, cell covers) and the bonus view its end switches on
+            PoseidonMiniGame_pre poseidon = Popup<PoseidonMiniGame_pre>("PoseidonMiniGame");
+            Transform[] cells = Parts<Transform>(poseidon, "Cell", 12);
+            poseidon.buttonC = new GameObject[12];
+            for (int i = 0; i < 12; i++)
+            {
+                Part<UISprite>(cells[i].gameObject, "Sprite").enabled = false;
+                poseidon.buttonC[i] = Child(cells[i].gameObject, "buttonC");
+                poseidon.buttonC[i].AddComponent<BoxCollider>();
+            }
+            poseidon.buttonL = Parts<UILabel>(poseidon, "buttonL", 12);
+            poseidon.sliderObj = Parts<UISlider>(poseidon, "sliderObj", 4);
+            poseidon.sliderEff = System.Array.ConvertAll(Parts<Transform>(poseidon, "sliderEff", 3), t => Off(t.gameObject));
+            poseidon.sliderHei = System.Array.ConvertAll(Parts<Transform>(poseidon, "sliderHei", 3), t => t.gameObject);
+            poseidon.Levels = Parts<UILabel>(poseidon, "Levels", 3);
+            poseidon.Mults = Parts<UILabel>(poseidon, "Mults", 3);
+            poseidon.Picks = Parts<UILabel>(poseidon, "Picks", 3);
+            poseidon.GameBgEff = System.Array.ConvertAll(Parts<Transform>(poseidon, "GameBgEff", 2), t => Off(t.gameObject));
+            poseidon.buttonGObj = System.Array.ConvertAll(Parts<Transform>(poseidon, "buttonGObj", 2), t => t.gameObject);
+            poseidon.buttonKObj = System.Array.ConvertAll(Parts<Transform>(poseidon, "buttonKObj", 2), t => t.gameObject);
+            foreach (GameObject part in new[] { poseidon.BonusObj, poseidon.BonusEff1, poseidon.BonusEff2, poseidon.BonusEff3 }) part.SetActive(false);
+
             // the collect-icon jackpot pop-up's default win sound
             Popup<CollectIconJackPotBonus_pre>("CollectIconJackPotBonus").WinSoundEff = new[] { new AudioClip { name = "JackPotSelect" } };
         }

@@ -625,7 +625,7 @@ public class RaceDB:DataBase
             }
 
         }
-        _tmpNode = m_xmlDoc.SelectSingleNode("win");
+        _tmpNode = m_xmlDoc.SelectSingleNode("root/win");
         if (_tmpNode != null)
         {
             RaceEndInfo _NewEndInfo = new RaceEndInfo();

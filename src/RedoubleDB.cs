@@ -112,6 +112,11 @@ public class RedoubleDB : DataBase
             V_GetAllReward = V_SelectReward;
             V_PlayMiniGameGet = V_GetAllReward;
             V_IsPlayedMiniGame = true;
+            // the machine's mini game is played: back in the machine it is no longer left to play
+            // (SlotsWinLineMgr.CheckIsFinshLastMiniGame skips its left-over check once for V_PlayMiniGameGetSpc)
+            m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.MiniGame = 0;
+            m_ControlMgr.m_DBMgr.m_slotsDB.RestAllFalgValue();
+            V_PlayMiniGameGetSpc = 1;
             m_ControlMgr.m_DBMgr.m_LvDB.F_SetPlayerPoint(long.Parse(result.Attributes["plg"].Value));
         }
 

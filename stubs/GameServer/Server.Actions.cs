@@ -40,6 +40,7 @@ namespace GameServer
             {
                 case "getSlotDynamicInfo": return FirstBuyOffer(p, Lobby(p));
                 case "spin": return Spin(p, form);
+                case "spinr": return SpinR(p, form);
                 case "getSlotClaim": return Claim(p, Get(form, "stu") == "1");
                 case "getTargetBonus": return TargetBonus(p, form);
                 case "timeBar": return TimeBarNow(p, form);
@@ -94,7 +95,7 @@ namespace GameServer
 
         // ---- getMiniGameInfo (the game's RedoubleDB.F_GetMiniGameInfo; src names no action): stu 0 answers
         // the panels' layout ("x,y" positions), stu 1 plays: the machine's last bet times 2, 3 or 5, paid at
-        // once. This server's spins award no mini game, so it does not check that one was awarded. ----
+        // once. It does not check that a spin awarded one (Server.MiniGame.cs). ----
 
         XElement MiniGame(Player p, Dictionary<string, string> form)
         {
@@ -153,8 +154,8 @@ namespace GameServer
                 VipXml(p),
                 // the inbox's news (SettingDB reads them from this reply, then asks getNews every 30 min)
                 m_Data.Shop.Elements("news"),
-                // feature switch 6 (tournaments) is off: this server runs none
-                Node("ctrls", A("detail", "6:0_0")));
+                // feature switch 6 (tournaments): on when a test sets Race (Server.Race.cs)
+                Node("ctrls", A("detail", Race ? "6:1_0" : "6:0_0")));
             p.IsNew = false;
             return reply;
         }

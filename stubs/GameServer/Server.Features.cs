@@ -93,6 +93,8 @@ namespace GameServer
             Features3(p, m, bet, icons, result);
             Features5(p, m, bet, icons, result);
             Features4(p, m, bet, icons, result);
+            Features6(p, m, bet, icons, result);
+            BonusGame(m, icons, result);
             int[] eggs = Enumerable.Range(0, icons.Length).Where(i => icons[i] == PhoenixSymbol).ToArray();
             if (on.Contains("Alight") && eggs.Length > 0)
             {

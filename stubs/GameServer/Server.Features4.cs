@@ -36,13 +36,16 @@ namespace GameServer
         /// <summary>The tile's extra plays of these features (after TilePlays).</summary>
         string TilePlays4(Machine m)
         {
-            return TopCollect(m) == "CollectIconJackPot" ? ";" + CollectIconPlay(m) : "";
+            string top = TopCollect(m);
+            if (top == "CollectWildTwo") return ";" + PlayCollectWildTwo + ":0,0,0,0,0_0,0,0,0,0";
+            return top == "CollectIconJackPot" ? ";" + CollectIconPlay(m) : "";
         }
 
         /// <summary>Called by Features after the others.</summary>
         void Features4(Player p, Machine m, long bet, int[] icons, XElement result)
         {
             if (TopCollect(m) == "CollectIconJackPot") CollectIconJackPot(p, m, icons, result);
+            if (TopCollect(m) == "CollectWildTwo") CollectWildTwo(p, m, bet, icons, result);
         }
 
         /// <summary>
@@ -61,6 +64,22 @@ namespace GameServer
                 play += "_" + prize + "_" + pos + "_" + string.Join(",", at);
             }
             AddPlay(result, play);
+        }
+    
+        // Two-wild collect bar (pack element ALLTopCollect allTopCollect="CollectWildTwo"): each 1 flies to its
+        // reel's slots; one 1 on a reel lights its first slot, two or more light both, which locks the reel's big
+        // wild and pays the total bet. The tile's play 14 starts the bar empty.
+        const int PlayCollectWildTwo = 14, CollectWildSymbol = 1;
+
+        /// <summary>c62 "levels_cells_levels": each reel's level (0..2), the 1s' cells, and the reels kept (the same levels).</summary>
+        void CollectWildTwo(Player p, Machine m, long bet, int[] icons, XElement result)
+        {
+            int rows = icons.Length / 5;
+            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == CollectWildSymbol).ToArray();
+            string levels = string.Join(",", Enumerable.Range(0, 5).Select(r => Math.Min(at.Count(i => i / rows == r), 2)));
+            foreach (string level in levels.Split(','))
+                if (level == "2") Pay(p, result, bet * m.Lines);
+            result.SetAttributeValue("c62", levels + "_" + string.Join(",", at) + "_" + levels);
         }
     }
 }

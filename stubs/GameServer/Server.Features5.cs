@@ -1,4 +1,4 @@
-// Stand-in for the game's server (not the real one): the wheels and pickers of the spin reply (cuddly wheel), as the pack's SlotsSet turns them on.
+// Stand-in for the game's server (not the real one): the wheels and pickers of the spin reply (cuddly wheel, wild rose jackpot bar), as the pack's SlotsSet turns them on.
 using System;
 using System.Linq;
 using System.Xml.Linq;
@@ -17,6 +17,7 @@ namespace GameServer
         void Features5(Player p, Machine m, long bet, int[] icons, XElement result)
         {
             if (PackAttribute(m, "ALLTopCollect", "allTopCollect") == "CuddlyPlay") Cuddly(p, m, bet, icons, result);
+            if (PackAttribute(m, "ALLTopCollect", "allTopCollect") == "WildRose") WildRose(p, m, bet, icons, result);
         }
 
         /// <summary>
@@ -39,6 +40,29 @@ namespace GameServer
             long paid = tier < 0 ? total * CuddlyMult : tiers[tier];
             Pay(p, result, paid, tier < 0);
             AddPlay(result, play + "1_" + CuddlyMults + "_" + (tier < 0 ? CuddlyMult : -1) + "_" + tier + "_" + paid);
+        }
+
+        // Wild rose jackpot bar (pack element ALLTopCollect allTopCollect="WildRose"): a 12 on each of the first three,
+        // four or five reels wins the minor, major or grand jackpot (the total bet times 10, 20, 50), paid to the
+        // balance; its pop-up counts it into the coins shown.
+        const int WildRoseSymbol = 12, PlayWildRose = 61;   // EM_NewPlayType.WildRosePlayer
+
+        /// <summary>play 61 "minor,major,grand[_reels_tier]": the three jackpots, and for a win the reels it lit ("0,1,2") and its tier.</summary>
+        void WildRose(Player p, Machine m, long bet, int[] icons, XElement result)
+        {
+            long total = bet * m.Lines;
+            long[] tiers = { total * 10, total * 20, total * 50 };
+            int reels = 0;
+            while (reels < m.Reels.Count && icons.Skip(reels * 3).Take(3).Contains(WildRoseSymbol)) reels++;
+            string play = PlayWildRose + ":" + string.Join(",", tiers);
+            if (reels < 3)
+            {
+                AddPlay(result, play);
+                return;
+            }
+            int tier = Math.Min(reels - 3, 2);
+            Pay(p, result, tiers[tier], false);
+            AddPlay(result, play + "_" + string.Join(",", Enumerable.Range(0, reels)) + "_" + tier);
         }
     }
 }

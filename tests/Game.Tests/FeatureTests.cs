@@ -284,6 +284,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void CollectWildTwo_OnesFlyToTheirReelsSlotsAndTwoOnAReelPayTheTotalBet()
+        {
+            using (GameRun run = GameTests.EnterGame("collectwild"))
+            {
+                const string bar = "Camera/SlotsAndReward/DiamondPlane/CollectWildTwoBar";
+                long coins = Player(run).Coins;
+                Spin(run, "1,1,2,3,4,5,1,6,2,3,4,5,6,2,3");
+                run.RunUntil(() => GameObject.Find(bar + "/CollectSpriteIcon") != null, 15);
+                run.RunUntil(() => GameObject.Find(bar).GetComponent<CollectWildTwoBar_pre>().SpriteCollects[4].activeSelf, 10);
+                Assert.Equal(new[] { true, true, false, false, true, false }, GameObject.Find(bar).GetComponent<CollectWildTwoBar_pre>().SpriteCollects.Take(6).Select(o => o.activeSelf));
+                run.RunUntil(CanSpin, 20);
+                Assert.Equal(900, run.Server.FeaturePaid[Player(run).Id]);
+                Assert.Equal(coins - 900 + 900, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
         public void Cuddly_FourTwelvesTurnTheWheelOntoTheMinorJackpotWhosePopUpPaysIt()
         {
             using (GameRun run = GameTests.EnterGame("cuddly"))
@@ -332,6 +351,52 @@ namespace Game.Tests
                 run.RunUntil(() => CanSpin(), 30);
                 // lines 3 (0,3,6,...) and 7 (0,3,7,...) now start with three 1s: 20 times the line bet each
                 Assert.Equal(coins - 900 + 2 * 20 * 100, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+        [Fact]
+        public void WildRose_TwelvesOnTheFirstThreeReelsLightTheBarAndItsPopUpPaysTheMinorJackpot()
+        {
+            using (GameRun run = GameTests.EnterGame("wildrose"))
+            {
+                const string win = "Camera/alertCamera/WildRoseJackPotBonus(Clone)";
+                Assert.Equal("wildrose", Db.m_slotsDB.V_NowMission.name);
+                long coins = Player(run).Coins;
+                Spin(run, "12,1,2,3,12,4,1,2,12,4,5,6,1,2,3");
+                run.RunUntil(() => GameObject.Find("Camera/SlotsAndReward/DiamondPlane/WildRosePlayerObj/CollectEff0") != null, 15);
+                run.RunUntil(() => GameObject.Find(win) != null, 10);
+                Assert.True(GameObject.Find(win).GetComponent<WildRoseJackPotBonus_pre>().winJackPotAlert[0].activeSelf);
+                run.Input("wait 1");
+                run.Input("click " + win + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(win) == null && CanSpin(), 20);
+                Assert.Equal(10 * 900, run.Server.FeaturePaid[Player(run).Id]);
+                Assert.Equal(coins - 900 + 10 * 900, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void Poseidon_ThreeElevensOpenThePickWhoseCloseAddsItsTotalAndLetsThePlayerSpin()
+        {
+            using (GameRun run = GameTests.EnterGame("poseidon"))
+            {
+                const string game = "Camera/alertCamera/PoseidonMiniGame(Clone)";
+                long coins = Player(run).Coins;
+                Spin(run, "1,11,2,1,11,4,1,2,11,4,5,6,1,2,3");
+                run.RunUntil(() => GameObject.Find(game) != null, 15);
+                run.Input("wait 3.1");
+                for (int cell = 0; cell < 12 && !GameObject.Find(game).GetComponent<PoseidonMiniGame_pre>().BonusObj.activeSelf; cell++)
+                {
+                    run.Input("click " + game + " ClickMiniGameButton" + cell);
+                    run.Input("wait 2.1");
+                }
+                long paid = run.Server.FeaturePaid[Player(run).Id];
+                Assert.Equal("$" + paid.ToString("n0"), GameObject.Find(game).GetComponent<PoseidonMiniGame_pre>().AllWin.text);
+                run.Input("click " + game + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(game) == null && CanSpin(), 20);
+                Assert.Equal(coins - 900 + 20 * 100 + paid, Player(run).Coins);
                 Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
                 Assert.Empty(Engine.Exceptions);
             }

@@ -11,12 +11,14 @@ namespace Game.Tests
         [Fact]
         public void MiniGame_LaysOutFromTheServerPlaysPaysTheRewardAndGoesBackToTheMachine()
         {
-            using (GameRun run = GameTests.EnterGame())
+            using (GameRun run = GameTests.EnterGame("minigame"))
             {
-                // what SlotsWinLineMgr.CloseMiniGame calls for a machine of GameType 0
-                Db.m_RedoubleDB.F_InitMiniGame();
-                Db.F_ChangeScence("MiniGame");
-                run.RunUntil(() => Application.loadedLevelName == "MiniGame");
+                // three 11s: the spin reply awards the mini game; SlotsWinLineMgr shows the win and then
+                // CloseMiniGame loads "MiniGame" (the machine's GameType is 0)
+                GameRun.Mgr.m_PhoneHelper.AdminTestValue = "11,1,2,3,11,4,1,2,11,4,5,6,1,2,3";
+                run.Input("click Camera/GameConsole OnClickSpin");
+                run.Input("click Camera/GameConsole OnClickedSpinRelease");
+                run.RunUntil(() => Application.loadedLevelName == "MiniGame", 30);
 
                 run.RunUntil(() => GameObject.Find("Camera/MiniPlayMgr/GameBaseStart") != null);
                 run.Input("wait 0.1");
@@ -40,6 +42,10 @@ namespace Game.Tests
                 run.Input("click Camera/MiniPlayMgr/OnlyEndResult OnClickEnd");
                 // back to "Game" through the pack-loading scene
                 run.RunUntil(() => Application.loadedLevelName == "Game", 15);
+                run.RunUntil(() => GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin", 30);
+                Assert.Equal(p.Coins, Db.m_LvDB.V_GetNowPoint);
+                Assert.Equal(0, Db.m_slotsDB.V_NowMission.MiniGame);
+                Assert.Empty(Engine.Exceptions);
             }
         }
     }
