@@ -6,8 +6,8 @@ namespace GameServer
 {
     public partial class Server
     {
-        // three or more 11s award the mini game: a scatter special win of those cells, and game="1"
-        const int BonusGameSymbol = 11;
+        // three or more 13s award the mini game: a scatter special win of those cells, and game="1"
+        const int BonusGameSymbol = 13;
 
         /// <summary>Called by Features: awards the mini game, which getMiniGameInfo then plays.</summary>
         void BonusGame(Machine m, int[] icons, XElement result)

@@ -13,9 +13,9 @@ namespace Game.Tests
         {
             using (GameRun run = GameTests.EnterGame("minigame"))
             {
-                // three 11s: the spin reply awards the mini game; SlotsWinLineMgr shows the win and then
+                // three 13s: the spin reply awards the mini game; SlotsWinLineMgr shows the win and then
                 // CloseMiniGame loads "MiniGame" (the machine's GameType is 0)
-                GameRun.Mgr.m_PhoneHelper.AdminTestValue = "11,1,2,3,11,4,1,2,11,4,5,6,1,2,3";
+                GameRun.Mgr.m_PhoneHelper.AdminTestValue = "13,1,2,3,13,4,1,2,13,4,5,6,1,2,3";
                 run.Input("click Camera/GameConsole OnClickSpin");
                 run.Input("click Camera/GameConsole OnClickedSpinRelease");
                 run.RunUntil(() => Application.loadedLevelName == "MiniGame", 30);
