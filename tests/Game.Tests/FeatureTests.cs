@@ -11,6 +11,15 @@ namespace Game.Tests
 
         static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
 
+        /// <summary>The server paid the feature and nothing else beyond the 900 spin; the game shows the server's coins; nothing threw.</summary>
+        static void AssertFeaturePaid(GameRun run, long coins, long paid)
+        {
+            Assert.Equal(paid, run.Server.FeaturePaid[Player(run).Id]);
+            Assert.Equal(coins - 900 + paid, Player(run).Coins);
+            Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
+            Assert.Empty(Engine.Exceptions);
+        }
+
         static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
 
         /// <summary>Presses spin (icons: the server's debug override) and waits until the server has answered spins more spins.</summary>
@@ -112,10 +121,7 @@ namespace Game.Tests
                 Assert.Equal("MINOR", GameObject.Find(pick).GetComponent<OneJackPotBonus_pre>().ClickLab[1].text);
                 run.Input("click " + pick + " OnClickClose");
                 run.RunUntil(() => GameObject.Find(pick) == null && CanSpin(), 20);
-                Assert.Equal(10 * 900, run.Server.FeaturePaid[Player(run).Id]);
-                Assert.Equal(coins - 900 + 10 * 900, Player(run).Coins);
-                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Assert.Empty(Engine.Exceptions);
+                AssertFeaturePaid(run, coins, 10 * 900);
             }
         }
 
@@ -133,10 +139,7 @@ namespace Game.Tests
                 run.Input("wait 1");
                 run.Input("click " + popup + " OnClickClose");
                 run.RunUntil(() => GameObject.Find(popup) == null && CanSpin(), 20);
-                Assert.Equal(10 * 900, run.Server.FeaturePaid[Player(run).Id]);
-                Assert.Equal(coins - 900 + 10 * 900, Player(run).Coins);
-                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Assert.Empty(Engine.Exceptions);
+                AssertFeaturePaid(run, coins, 10 * 900);
             }
         }
 
@@ -161,10 +164,7 @@ namespace Game.Tests
                 run.Input("wait 1.5");
                 run.Input("click " + popup + " OnClickClose");
                 run.RunUntil(() => GameObject.Find(popup) == null && CanSpin(), 20);
-                Assert.Equal(20000, run.Server.FeaturePaid[Player(run).Id]);
-                Assert.Equal(coins - 900 + 20000, Player(run).Coins);
-                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Assert.Empty(Engine.Exceptions);
+                AssertFeaturePaid(run, coins, 20000);
             }
         }
 
@@ -255,10 +255,7 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find("Camera/RewardPanel/PositionBonus") != null, 10);
                 Assert.Equal(new[] { 4, 8, 11 }, Db.m_slotsDB.V_PositionBonusPos);
                 run.RunUntil(() => GameObject.Find("Camera/RewardPanel/PositionBonus") == null && CanSpin(), 30);
-                Assert.Equal(3 * 900, run.Server.FeaturePaid[Player(run).Id]);
-                Assert.Equal(coins - 900 + 3 * 900, Player(run).Coins);
-                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Assert.Empty(Engine.Exceptions);
+                AssertFeaturePaid(run, coins, 3 * 900);
             }
         }
 
@@ -276,10 +273,7 @@ namespace Game.Tests
                 run.Input("wait 1");
                 run.Input("click " + popup + " OnClickClose");
                 run.RunUntil(() => GameObject.Find(popup) == null && CanSpin(), 20);
-                Assert.Equal(2000, run.Server.FeaturePaid[Player(run).Id]);
-                Assert.Equal(coins - 900 + 2000, Player(run).Coins);
-                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Assert.Empty(Engine.Exceptions);
+                AssertFeaturePaid(run, coins, 2000);
             }
         }
 
@@ -295,10 +289,7 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find(bar).GetComponent<CollectWildTwoBar_pre>().SpriteCollects[4].activeSelf, 10);
                 Assert.Equal(new[] { true, true, false, false, true, false }, GameObject.Find(bar).GetComponent<CollectWildTwoBar_pre>().SpriteCollects.Take(6).Select(o => o.activeSelf));
                 run.RunUntil(CanSpin, 20);
-                Assert.Equal(900, run.Server.FeaturePaid[Player(run).Id]);
-                Assert.Equal(coins - 900 + 900, Player(run).Coins);
-                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Assert.Empty(Engine.Exceptions);
+                AssertFeaturePaid(run, coins, 900);
             }
         }
 
@@ -317,10 +308,7 @@ namespace Game.Tests
                 run.Input("wait 1");
                 run.Input("click " + win + " OnClickClose");
                 run.RunUntil(() => GameObject.Find(win) == null && CanSpin(), 20);
-                Assert.Equal(10 * 900, run.Server.FeaturePaid[Player(run).Id]);
-                Assert.Equal(coins - 900 + 10 * 900, Player(run).Coins);
-                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Assert.Empty(Engine.Exceptions);
+                AssertFeaturePaid(run, coins, 10 * 900);
             }
         }
 
@@ -333,10 +321,7 @@ namespace Game.Tests
                 Spin(run, "12,1,2,3,12,4,1,2,12,4,5,6,1,2,3");
                 run.RunUntil(() => GameObject.Find("Camera/SlotsAndReward/DiamondPlane/CuddlyPlay/Mutil3(Clone)") != null, 15);
                 run.RunUntil(() => CanSpin(), 20);
-                Assert.Equal(3 * 900, run.Server.FeaturePaid[Player(run).Id]);
-                Assert.Equal(coins - 900 + 3 * 900, Player(run).Coins);
-                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Assert.Empty(Engine.Exceptions);
+                AssertFeaturePaid(run, coins, 3 * 900);
             }
         }
 
@@ -370,10 +355,7 @@ namespace Game.Tests
                 run.Input("wait 1");
                 run.Input("click " + win + " OnClickClose");
                 run.RunUntil(() => GameObject.Find(win) == null && CanSpin(), 20);
-                Assert.Equal(10 * 900, run.Server.FeaturePaid[Player(run).Id]);
-                Assert.Equal(coins - 900 + 10 * 900, Player(run).Coins);
-                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Assert.Empty(Engine.Exceptions);
+                AssertFeaturePaid(run, coins, 10 * 900);
             }
         }
 
