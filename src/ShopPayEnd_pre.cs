@@ -70,10 +70,10 @@ public class ShopPayEnd_pre : ViewBase, EventHandler {
     {
         if (Parameter == "false")
             IfFlase = true;
-        // The caller's view is hidden here and must be given back in OnClickClose, which
-        // re-enables it and hands control back to it.
+        // The caller's view (none when it has already closed) is hidden here and given back in
+        // OnClickClose, which re-enables it and hands control back to it.
         father = tmpFather;
-        father.SetActive(false);
+        if (father != null) father.SetActive(false);
         F_ShowAlertLate();
     }
     /// <summary>
@@ -111,8 +111,11 @@ public class ShopPayEnd_pre : ViewBase, EventHandler {
         {
             m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.VipShowInfo, "1");
         }
-        father.SetActive(true);
-        father.GetComponent<ViewBase>().OnClickDoSomeThings();
+        if (father != null)
+        {
+            father.SetActive(true);
+            father.GetComponent<ViewBase>().OnClickDoSomeThings();
+        }
         Destroy(this.gameObject);
     }
     void OnClickContactUs()

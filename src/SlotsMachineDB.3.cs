@@ -357,6 +357,13 @@ public partial class SlotsMachineDB : DataBase
                 m_ControlMgr.m_PhoneHelper.AllSpinWin += m_lastWin;
             }
 
+            // The server's free coins for a player who cannot pay the bet: "gift,number,of a day", shown by SendCoins.
+            if (xmlResult.Attributes["sendCoin"] != null)
+            {
+                m_ControlMgr.m_WebHelper.V_SendCoinStr = xmlResult.Attributes["sendCoin"].Value;
+                m_SendCoinWithoutBuy = true;
+            }
+
             if (xmlResult.Attributes["props"] != null)
             {
                 m_IfWildProp = false;

@@ -50,5 +50,10 @@ namespace GameServer
 
         // purchase tokens already credited
         public HashSet<string> Purchases = new HashSet<string>();
+
+        // free coins given on SendCoinDay (SendCoins of them), and whether one is offered and not collected
+        public DateTime SendCoinDay;
+        public int SendCoins;
+        public bool SendCoinOffered;
     }
 }

@@ -79,6 +79,7 @@ namespace GameServer
                 case "getCollectGift": return CollectGift(p, (int)Num(form, "bid"));
                 case "rAct": return Offer(p, Get(form, "type"));
                 case "coinsTracker": return CoinsTracker(p);
+                case "sendCoin": return SendCoin(p);
                 case "fb": return FbBonus(Get(form, "bid") ?? "");
                 case "getfb": return GetFbBonus(p, Get(form, "bid") ?? "");
                 // Nothing of these exists on this server (no notices or tournaments); the last
@@ -306,6 +307,7 @@ namespace GameServer
             if (levelUp) result.Add(A("isLvlUp", "1"));
             else result.Add(A("exp", p.Exp), A("cutexp", p.Exp - m_Data.LevelStart(p.Level)));
             Features(p, m, bet, cost, icons, result);
+            SendCoinOffer(p, cost, result);
             return Root(result, TasksXml(p), Chain(p, m, win, result));
         }
 

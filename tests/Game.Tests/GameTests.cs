@@ -169,6 +169,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SendCoins_ASpinLeavingTooFewCoinsOffersTheFreeCoinsAndCollectPaysThem()
+        {
+            using (GameRun run = EnterGame())
+            {
+                Player(run).Coins = 1000;
+                GameRun.Mgr.m_PhoneHelper.AdminTestValue = Lose;
+                run.Input("click Camera/GameConsole OnClickSpin");
+                run.Input("click Camera/GameConsole OnClickedSpinRelease");
+                const string gift = "Camera/alertCamera/SendCoins(Clone)";
+                run.RunUntil(() => GameObject.Find(gift) != null, 10);
+                run.Input("wait 0.5");
+                Assert.Equal("Gifts today: 1/3", Label(gift + "/InfoLab3"));
+                run.Input("click " + gift + " OnClickCollect");
+                run.RunUntil(() => Db.m_LvDB.V_GetNowPoint == 10100 && Sprite("Camera/GameConsole/SpinBG") == "UISpin", 10);
+                Assert.Equal(10100, Player(run).Coins);
+                Assert.Null(GameObject.Find(gift));
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
         public void BackToLobby_TheHomeButtonReturnsToTheLobbyWithTheNewBalance()
         {
             using (GameRun run = EnterGame())

@@ -286,6 +286,8 @@ namespace Game.Tests
                 Assert.Null(GameObject.Find("Camera/alertCamera/DayBonusNew8(Clone)"));
                 Assert.Equal(coins, Player(run).Coins);
                 Assert.Equal(coins, Lv.V_GetNowPoint);
+                run.Input("wait 1");
+                Assert.Empty(Engine.Exceptions);
             }
             using (GameRun run = new GameRun())
             {
