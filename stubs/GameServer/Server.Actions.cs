@@ -153,6 +153,7 @@ namespace GameServer
                     A("bet", string.Join(",", m_Data.BetsFor(p.Level)))),
                 DiamsXml(),
                 VipXml(p),
+                FirstPurchXml(p),
                 // the inbox's news (SettingDB reads them from this reply, then asks getNews every 30 min)
                 m_Data.Shop.Elements("news"),
                 // feature switch 6 (tournaments): on when a test sets Race (Server.Race.cs)
@@ -199,7 +200,8 @@ namespace GameServer
                     A("rq", 0), A("a", m.Level), A("io", p.Level >= m.Level ? 1 : 0), A("itm", 0), A("sv", 0),
                     A("btc", m.Btc), A("jt", 1), A("pl", UnionJackpot(m) + TilePlays(m)), TileExtras(m)))),
                 Node("activities", m_Data.Shop.Elements("activity").Select(a => Hosted(a, host, "img", "btnbg", "closebg"))),
-                Node("propagandas", m_Data.Shop.Elements("propaganda").Select(a => Hosted(a, host, "image"))));
+                Node("propagandas", m_Data.Shop.Elements("propaganda").Where(a => (string)a.Attribute("type") != "4" || p.Purchases.Count == 0)
+                    .Select(a => Hosted(a, host, "image"))));
         }
 
         /// <summary>

@@ -71,6 +71,17 @@ namespace GameServer
                 A("isFirst", 0), A("price", wheel.Attribute("price").Value)));
         }
 
+        // ---- the first-purchase packs (FirstPurch, opened by the lobby's banner of type 4): the coin packs, offered in
+        // the login reply to a player who has never bought, bought as any pack. ----
+
+        XElement[] FirstPurchXml(Player p)
+        {
+            if (p.Purchases.Count > 0) return new XElement[0];
+            return new[] { Node("firstPurchase", A("id", 1), A("firstBg", "")) }.Concat(m_Data.Products.Where(x => x.Kind == "coins")
+                .Select(x => Node("firstPay", A("pid", x.Pid), A("value", x.Row.Attribute("pvalue").Value), A("price", x.Price),
+                    A("vippo", x.Vippo)))).ToArray();
+        }
+
         // ---- the first-purchase deal: while offered, the lobby reply carries it (the first coin pack,
         // bought as a FIRST purchase), with the seconds left today. ----
 

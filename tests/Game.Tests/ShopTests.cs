@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -255,6 +256,32 @@ namespace Game.Tests
             }
         }
     
+        [Fact]
+        public void FirstPurch_TheBannerOpensTheLoginReplysPacksAndAnUnpaidBuyClosesItCreditingNothing()
+        {
+            using (GameRun run = new GameRun().Lobby())
+            {
+                const string view = "Camera/alertCamera/FirstPurch(Clone)";
+                long coins = Player(run).Coins;
+                run.Input("click Activity_2");
+                run.RunUntil(() => GameObject.Find(view) != null, 5);
+                run.Input("wait 0.5");
+                FirstPurch_pre purch = GameObject.Find(view).GetComponent<FirstPurch_pre>();
+                Assert.Equal(new[] { "20,000", "130,000", "330,000" }, purch.CoinsLabel.Select(l => l.text));
+                Assert.Equal("$4.99", purch.PriceLabel[1].text);
+                run.Input("click " + view + " OnClickBuy2");
+                run.RunUntil(() => ReceiptView() != null, 5);
+                run.Input("wait 0.5");
+                Assert.Contains(AndroidJavaObject.Calls, c => c.EndsWith(".purchase(coins_2,10001,PRODUCT_SKU_AND_USER_ID_AND_DATE)"));
+                Assert.True(ReceiptView().FailsObj.activeSelf);
+                run.Input("click " + Receipt + " OnClickClose");
+                Assert.Null(GameObject.Find(view));
+                Assert.Equal(coins, Player(run).Coins);
+                Assert.Equal(coins, Lv.V_GetNowPoint);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
         /// <summary>The daily wheel (every fifth timed bonus) spun and collected: its paid page follows.</summary>
         static DayBonusNew_pre WheelPaidPage(GameRun run)
         {
