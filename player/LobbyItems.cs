@@ -9,7 +9,8 @@ namespace HeadlessPlayer
         /// <summary>
         /// Under "Center/LobbyItems": the coins tracker (CoinsTrack_pre: a button, its panel "Father" with
         /// three title and value rows) and the badges of the timed activities (CollectFast_pre,
-        /// CoolDownShopping_pre, DoubleVip_pre, TruBo_pre, WinDouble_pre), each hidden until its activity runs.
+        /// CoolDownShopping_pre, DoubleVip_pre, TruBo_pre, WinDouble_pre), each hidden until its activity runs, and
+        /// the video button (VideoCoins_pre).
         /// </summary>
         static void BuildLobbyItems(GameObject center)
         {
@@ -53,6 +54,9 @@ namespace HeadlessPlayer
             win.Title = Part<UILabel>(win.Father, "Title");
             win.CoolDown = Part<UILabel>(win.Father, "CoolDown");
             win.Eff = Off(Child(win.gameObject, "Eff"));
+
+            // the video button (GiftSystem_pre finds it by name), a plain ad button: no timed box is wired
+            Part<VideoCoins_pre>(items, "VideoCoins");
         }
     }
 }

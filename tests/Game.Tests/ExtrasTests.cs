@@ -34,10 +34,12 @@ namespace Game.Tests
             using (GameRun run = Lobby())
             {
                 long coins = Lv.V_GetNowPoint;
-                GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.BackToLobbyAd, "", null, string.Empty, true);
-                run.Input("wait 0.2");
-                run.Input("click " + Alerts + "BackToLobbyAd(Clone) OnClickAd");
+                // the gift bag's video button presses the lobby's video button
+                run.Input("click Camera/Center/TopBar/GoldGiftsFriendBox OnClickGiftsSystem");
                 run.Input("wait 1");
+                run.Input("click " + Alerts + "GiftSystem(Clone) OnClickAD");
+                run.Input("wait 1");
+                Assert.Null(GameObject.Find(Alerts + "GiftSystem(Clone)"));
                 MoneyNotEnoughAd_pre ad = GameObject.Find(Alerts + "MoneyNotEnoughAd(Clone)").GetComponent<MoneyNotEnoughAd_pre>();
                 Assert.True(ad.CollectMoney.activeSelf && ad.WaitAdmin.activeSelf);
                 Assert.False(ad.CollectSuccess.activeSelf);
