@@ -88,6 +88,13 @@ namespace HeadlessPlayer
             frame.ReSpinNewPre = ReSpinNewBar(prefabs);
             frame.CuddlyPlay = CuddlyPlayBar(prefabs);
             frame.WildRosePre = WildRoseBar(prefabs);
+            frame.DragonsPre = DragonsBar(prefabs);
+            frame.TwoBirdWildPre = TwoBirdWildBar(prefabs);
+            frame.MinersGoldTurntable = MinersGoldBar(prefabs);
+            frame.SoaringEaglePre = SoaringEagleBar(prefabs);
+            frame.BigIconFlyPre = BigIconFlyBar(prefabs);
+            frame.SpriteBarPre = SpriteBar(prefabs);
+            frame.OnlyTwoWildPre = OnlyWildTwoBar(prefabs);
             FreeSpinNumLable_pre freeLable = Child(camera, "FreeSpinNumLable").AddComponent<FreeSpinNumLable_pre>();
             Wire(freeLable);
             freeLable.TPMove.enabled = freeLable.TPScale.enabled = false;
@@ -96,6 +103,12 @@ namespace HeadlessPlayer
             reward.Slot5_3Obj = machineScr[panel];
             WireEffects(reward, prefabs);
             WireIconEffects(reward, prefabs);
+            WireWildEffects(reward, frame, prefabs);
+            // the change wilds' collect effects (CollectEffNum 1 to 12; an empty one is loaded by its number), the doubled
+            // wilds, and the camera's punch as each doubled wild lands
+            reward.CollectEffs = new GameObject[12];
+            reward.ChWildDouble_pre = ChWildDouble(prefabs);
+            Tween<TweenScale>(camera, null, null);
             Wire(reward);
 
             lines.MyGameConsole = console;
@@ -127,7 +140,7 @@ namespace HeadlessPlayer
             view.GameConsoleTf = console.transform;
             Wire(view);
 
-            Wire(Child(camera, "RaceingPanel").AddComponent<RaceingPanel_pre>(), "NoFBLogin", "StartRacePanel", "MorePanelControl");
+            RaceingPanel(camera);
             // the spin mission's bar: shown once a spin reply carries its target; its bonus panel opens by tween
             SpinMission_pre mission = Child(camera, "SpinMission").AddComponent<SpinMission_pre>();
             Wire(mission);

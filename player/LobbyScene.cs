@@ -38,6 +38,7 @@ namespace HeadlessPlayer
             view.Center = Child(camera, "Center");
 
             BuildTopBar(Child(view.Center, "TopBar"));
+            LobbyRace(view.Center);
             BuildLobbyItems(view.Center);
             // the daily tasks' badge, refreshed by name with every task reply: locked until tasks come, then the tasks left
             DailyTaskTips_pre tasks = Part<DailyTaskTips_pre>(view.Center, "DailyTaskTips");

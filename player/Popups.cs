@@ -164,6 +164,11 @@ namespace HeadlessPlayer
 
             // the collect-icon jackpot pop-up's default win sound
             Popup<CollectIconJackPotBonus_pre>("CollectIconJackPotBonus").WinSoundEff = new[] { new AudioClip { name = "JackPotSelect" } };
+            WireWheelPopups();
+            WireBonusGames();
+            WirePropPopups();
+            WireSpinBonusPopups();
+            WireFreeSpinStartPopups();
         }
 
         /// <summary>The prefab AlertManager loads for the style (the same cached asset).</summary>

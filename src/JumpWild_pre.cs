@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The jump wild bar above the reels. On hasJumpWild it plays the jump effect for m_JumpTime
-/// seconds and then hands back to the win display (SlotsWinLineMgr.JumpWildOK on "LinePanel").
+/// seconds, holding the reels' stop as long (SlotsMachineDB.StopSpinTime, as the phoenix bar
+/// does), and then hands back to the win display (SlotsWinLineMgr.JumpWildOK on "LinePanel").
 /// </summary>
 public class JumpWild_pre : ViewBase, EventHandler
 {
@@ -23,6 +24,7 @@ public class JumpWild_pre : ViewBase, EventHandler
         if (EventId == EM_GAMEEVENT.hasJumpWild)
         {
             JumpEff.SetActive(true);
+            m_ControlMgr.m_DBMgr.m_slotsDB.StopSpinTime = m_JumpTime;
             m_JumpTimeGo = 0;
             m_IfJump = true;
         }
@@ -37,6 +39,7 @@ public class JumpWild_pre : ViewBase, EventHandler
             {
                 m_IfJump = false;
                 JumpEff.SetActive(false);
+                m_ControlMgr.m_DBMgr.m_slotsDB.StopSpinTime = 0f;
                 GameObject.Find("LinePanel").GetComponent<SlotsWinLineMgr>().JumpWildOK();
             }
         }

@@ -22,6 +22,8 @@ public class LvExpShow_pre : ViewBase , EventHandler
     double m_nowExp;
     double m_Speed;
 
+    // the race history list the history button shows (the self log's t_history)
+    public RaceScenceHistory_pre History;
     bool m_IfShowHistory;//是否显示和返回按钮
     bool m_IfHistoryCloseCall;
     bool m_CloseAfterHistory;
@@ -237,6 +239,7 @@ public class LvExpShow_pre : ViewBase , EventHandler
         {
             m_IfShowHistory = true;
             m_IfHistoryCloseCall = false;
+            History.F_InitAllHistory();
         }
     }
 

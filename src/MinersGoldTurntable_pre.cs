@@ -439,6 +439,8 @@ public class MinersGoldTurntable_pre : ViewBase,EventHandler
 	/// </summary>
 	private void ResetLate()
 	{
+		// The wheel's spin set the counter that holds back CanSpin; the wheel ends here.
+		m_ControlMgr.m_DBMgr.m_slotsDB.StartRewardTopCollectNum=0;
 		m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CanSpin,null,null);
 		BonusWin.text=string.Empty;
 		BonusWinAll.text=string.Empty;

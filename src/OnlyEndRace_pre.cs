@@ -32,7 +32,7 @@ public class OnlyEndRace_pre : ViewBase, AlertHandler,EventHandler {
 		}
 	}
 	
-	void UpDate(){
+	void Update(){
 
 		//-超时自动退出
 		if(m_IfDestory){

@@ -709,6 +709,8 @@ public class RaceDB:DataBase
                 else if (_NewEndInfo.m_isHaveRankBonus == false && !m_IfSendMeResule)
                 {
                     _NewEndInfo.m_isOnlyRank = false;
+                    // no prize and no results asked for: the race's end is told alone (OnlyEndRace_pre), where they can be asked for
+                    m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.RaceEndOnly);
                     return;
                 }
                 else

@@ -125,6 +125,8 @@ public class ScenceView : ViewBase, EventHandler
         ViewBase.m_ControlMgr.m_PhoneHelper.HasCheckMission = false;
         ViewBase.m_ControlMgr.m_PhoneHelper.HasCheckActivity = false;
         SyncMissionAndPay();
+        // the tournaments' notices (MissionDB.Race_CallBack), shown by the lobby's ticker
+        ViewBase.m_ControlMgr.m_DBMgr.m_MissionDB.F_GetRaceInfo();
 
         // Clears the slot atlas textures left from a game scene so their memory is freed while in
         // the lobby.

@@ -61,6 +61,8 @@ public partial class SlotsMachineDB : DataBase
         m_speLine.Clear();
         m_spePoint.Clear();
         m_spePos.Clear();
+        m_ChangeWildIndex.Clear();
+        m_ChangeWildRow.Clear();
         // The reward style starts at noReward. Later sections raise it to gold, special or both,
         // depending on what they find.
         m_SlotsResult = EM_RewardStyle.noReward;
@@ -882,8 +884,8 @@ public partial class SlotsMachineDB : DataBase
                 // Format "positions" or "positions_rows". The indexes are sorted in both forms.
                 string[] allPosAndRow = xmlResult.Attributes["isWildCh"].Value.Split('_');
                 string[] indexs = allPosAndRow[0].Split(',');
-                // These index lists are not cleared here, so positions from earlier results add up
-                // until cleared elsewhere.
+                // These index lists were emptied with the win lists above, so they hold this
+                // result's positions only.
                 if (allPosAndRow.Length > 1)
                 {
                     string[] rows = allPosAndRow[1].Split(',');

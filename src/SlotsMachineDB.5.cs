@@ -230,6 +230,9 @@ public partial class SlotsMachineDB : DataBase {
         get {
             return m_FreeBet;
         }
+        set {
+            m_FreeBet = value;
+        }
     }
 
     public List<int> V_FreeSpinAddList {
@@ -400,6 +403,24 @@ public partial class SlotsMachineDB : DataBase {
         }
         set {
             m_IfFreeSpinTurn = value;
+        }
+    }
+
+    public int V_FreeSpinTurnTime {
+        get {
+            return m_FreeSpinTurnTime;
+        }
+    }
+
+    public List<int> V_FreeSpinTurnTimes {
+        get {
+            return m_FreeSpinTurnTimes;
+        }
+    }
+
+    public List<int> V_FreeSpinTurnReSult {
+        get {
+            return m_FreeSpinTurnReSult;
         }
     }
 

@@ -555,6 +555,18 @@ public class SlotsRewardMgr : ViewBase, EventHandler
             }
         }
 
+        // F_StartMoviePlay's wait: the movie alert opens m_WaitMax seconds later.
+        if (m_IsWaitPlay)
+        {
+            m_WaitCount += Time.deltaTime;
+            if (m_WaitCount > m_WaitMax)
+            {
+                m_WaitCount = 0f;
+                m_IsWaitPlay = false;
+                CheckPlayMovieInfo();
+            }
+        }
+
         CheckChangeWildAnim();
         CheckShootWildAnim();
     }

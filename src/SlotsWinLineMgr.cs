@@ -3277,6 +3277,7 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
         {
             m_OnceHigh = false;
             ViewBase.m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.HighRoller, "", gameObject, "CheckSpecInStart", true);
+            m_NoSpecShow = false;
             return false;
         }
         return true;
@@ -4153,11 +4154,17 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
     }
     
     /// <summary>
-    /// The full daily-tasks alert has priority. Otherwise each task marked to pop gets a small card
-    /// and is marked as shown, and the chain goes on without waiting.
+    /// A filled daily bar's bonus alert comes first (it clears the bonus when it closes). Then the
+    /// full daily-tasks alert. Otherwise each task marked to pop gets a small card and is marked as
+    /// shown, and the chain goes on without waiting.
     /// </summary>
     bool CheckDailyBarBonus()
     {
+        if (ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_DailyBarBonusAll != 0)
+        {
+            ViewBase.m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.DailyBarBonus, "", gameObject, "SpinEndShowWinRule", true);
+            return true;
+        }
         if (ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.pop == "true")
         {
             ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.pop = "false";

@@ -28,6 +28,16 @@ public class Slots_5_3Pre : ViewBase, EventHandler
     /// </summary>
     public AudioClip[] NewSpeedSoundEff;
 
+    /// <summary>
+    /// With the pack's SpeedUp: the waiting column's speed-up effect (SpeedUpAnim_pre), and the
+    /// highlight of each symbol it waits after (firstSpeedUpAnim_pre, with firstSpeedUp).
+    /// </summary>
+    public GameObject SpeedUpAnimPre;
+    public GameObject FirstSpeedUpAnimPre;
+
+    // The speed-up effects shown while a column waits.
+    private List<GameObject> m_SpeedUpObjs = new List<GameObject>();
+
     // The columns, in the order Row_1, Row_2, ...
     private List<Slots_RowPre> m_RowList = new List<Slots_RowPre>();
 
@@ -81,6 +91,7 @@ public class Slots_5_3Pre : ViewBase, EventHandler
     {
         RegisterEventHandle(EM_GAMEEVENT.slotsResultOk, this);
         RegisterEventHandle(EM_GAMEEVENT.SpinStop, this);
+        RegisterEventHandle(EM_GAMEEVENT.PropWildAnim, this);
         if (BonusScatterEff != null)
         {
             BonusScatterEff.SetActive(false);
@@ -159,6 +170,14 @@ public class Slots_5_3Pre : ViewBase, EventHandler
                 m_IsStopAsk = true;
             }
         }
+        else if (EventId == EM_GAMEEVENT.PropWildAnim && Parameter1 != "0")
+        {
+            // A round of the wild prop (WildPropMain_pre) on one cell: its symbol plays it and
+            // answers "0" when done.
+            int cell = int.Parse(Parameter2);
+            int row = m_ControlMgr.m_DBMgr.m_slotsDB.F_GetRowNum(cell);
+            m_RowList[row].F_StartPropWildAnim(cell - m_ControlMgr.m_DBMgr.m_slotsDB.V_AddIconEachRow[row], int.Parse(Parameter1));
+        }
     }
 
     /// <summary>
@@ -176,6 +195,8 @@ public class Slots_5_3Pre : ViewBase, EventHandler
         bool isFree = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinNum > 0;
         for (int i = 0; i < m_RowList.Count; ++i)
         {
+            // the last wild prop's wilds go back to their symbols
+            m_RowList[i].F_ShowHideIcon();
             m_RowList[i].F_RunOut(isFree);
         }
     }
@@ -260,8 +281,19 @@ public class Slots_5_3Pre : ViewBase, EventHandler
         {
             m_IsSpinning = false;
             StopBonusScatterEff();
+            if (m_ControlMgr.m_DBMgr.m_slotsDB.V_MiddleBigIcon != string.Empty && m_ControlMgr.m_DBMgr.m_slotsDB.V_IfMiddleBigIcon)
+            {
+                // The middle big icon grows first; SpinEnd follows its end.
+                GameObject.Find("RewardPanel").GetComponent<SlotsRewardMgr>().F_PlayMiddleBigIcon(gameObject, "MiddleBigIconEnd");
+                return;
+            }
             m_NeedSendSpinEnd = true;
         }
+    }
+
+    void MiddleBigIconEnd()
+    {
+        m_NeedSendSpinEnd = true;
     }
 
     /// <summary>
@@ -291,6 +323,36 @@ public class Slots_5_3Pre : ViewBase, EventHandler
         {
             m_BonusScatterSource = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(BonusScatterSoundEff, true);
         }
+        SlotsMachineDB db = m_ControlMgr.m_DBMgr.m_slotsDB;
+        if (m_BonusScatterRow >= 0 && (db.V_SpeedUpAnimName != string.Empty || db.V_SpeedUpType != string.Empty))
+        {
+            SpeedUpAnim_pre speedUp = AddSpeedUp(SpeedUpAnimPre).GetComponent<SpeedUpAnim_pre>();
+            speedUp.F_Init(m_BonusScatterRow);
+            speedUp.F_StartAnim();
+        }
+        if (m_BonusScatterRow >= 0 && db.V_FirstSpeedUpAnimName != string.Empty)
+        {
+            // the bonus (12, 17) and scatter (13) symbols of the earlier columns; type 2 is the free-spin look
+            for (int cell = 0; cell < db.V_AddIconEachRow[m_BonusScatterRow]; ++cell)
+            {
+                int icon = db.F_GetIconIntByIndex(cell);
+                if (icon == 12 || icon == 13 || icon == 17)
+                {
+                    firstSpeedUpAnim_pre first = AddSpeedUp(FirstSpeedUpAnimPre).GetComponent<firstSpeedUpAnim_pre>();
+                    first.F_Init(db.V_FreeSpinNum > 0 ? 2 : 0);
+                    first.StartAnim(cell);
+                }
+            }
+        }
+    }
+
+    private GameObject AddSpeedUp(GameObject prefab)
+    {
+        GameObject obj = (GameObject)Instantiate(prefab);
+        obj.transform.parent = transform;
+        obj.transform.localPosition = Vector3.zero;
+        m_SpeedUpObjs.Add(obj);
+        return obj;
     }
 
     public void StopBonusScatterEff()
@@ -305,6 +367,11 @@ public class Slots_5_3Pre : ViewBase, EventHandler
             m_BonusScatterSource.Stop();
         }
         m_BonusScatterSource = null;
+        for (int i = 0; i < m_SpeedUpObjs.Count; ++i)
+        {
+            Destroy(m_SpeedUpObjs[i]);
+        }
+        m_SpeedUpObjs.Clear();
     }
 
     public void PlayNewSpeedEff(int type)

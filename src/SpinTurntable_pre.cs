@@ -348,10 +348,12 @@ public class SpinTurntable_pre : ViewBase,AlertHandler,EventHandler
 		Out.SetActive(false);
 		Buy.SetActive(false);
 		// A multiplier of "1" means nothing was won, so the server payout and coin event are
-		// skipped. Otherwise the close waits 5 seconds for the coin animation.
+		// skipped. Otherwise the balance takes the win the server pays (its reply is not read)
+		// and the close waits 5 seconds for the coin animation.
 		if(m_ControlMgr.m_DBMgr.m_SettingDB.SpinTurntable_m!="1")
 		{
 			m_ControlMgr.m_WebHelper.F_PostInfoGetResult("getWinMultiplyBonus", null,null,false);
+			m_ControlMgr.m_DBMgr.m_LvDB.F_ChangePlayerPointOnly(allWin);
 			m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, allWin.ToString(),"true");
 			Invoke("OnClickCloseLate",5f);
 		}

@@ -45,7 +45,8 @@ public class UnicornMagicTurntableBonus_pre : ViewBase, AlertHandler
 
     public void OnClickClose()
     {
-
+        // The wheel's spin set the counter that holds back CanSpin; the wheel ends here.
+        m_ControlMgr.m_DBMgr.m_slotsDB.StartRewardTopCollectNum = 0;
         if (xiaoyouxi.activeSelf)
         {
             // The mini-game screen is requested before this pop-up reports its close.

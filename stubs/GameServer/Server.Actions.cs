@@ -41,6 +41,7 @@ namespace GameServer
                 case "getSlotDynamicInfo": return FirstBuyOffer(p, Lobby(p));
                 case "spin": return Spin(p, form);
                 case "spinr": return SpinR(p, form);
+                case "getTourNotice": return Root(m_TourNotices);
                 case "getSlotClaim": return Claim(p, Get(form, "stu") == "1");
                 case "getTargetBonus": return TargetBonus(p, form);
                 case "timeBar": return TimeBarNow(p, form);
@@ -50,8 +51,10 @@ namespace GameServer
                 case "getMonthlyCoins": return MonthlyCoins(p);
                 case "getPayVerify":
                 case "getPiggyPay":
-                case "tourSpinPay":
-                case "winMultiplyPay": return PayVerify(p, form);
+                case "tourSpinPay": return PayVerify(p, form);
+                case "winMultiplyPay": return WinMultiplyPay(p, form);
+                case "winMultiplySpin": return WinMultiplySpin(p, form);
+                case "getWinMultiplyBonus": return WinMultiplyBonus(p);
                 case "getMegaSpinPay": return MegaSpinPay(p, form);
                 case "taskList": return Root(TasksXml(p));
                 case "collectTaskBonus": return CollectTask(p, Num(form, "index"));
@@ -69,6 +72,7 @@ namespace GameServer
                 case "getNews": return Root(m_Data.Shop.Elements("news"));
                 case "getMiniGameInfo": return MiniGame(p, form);
                 case "speacial": return Speacial(p);
+                case "doubleGame": return DoubleGameDraw(p, (int)Num(form, "color"));
                 case "getAds": return Root(VideoXml());
                 case "getAdBonus": return AdBonus(p, Get(form, "complete"));
                 case "getAdBonusBag": return Root();
@@ -82,13 +86,11 @@ namespace GameServer
                 case "sendCoin": return SendCoin(p);
                 case "fb": return FbBonus(Get(form, "bid") ?? "");
                 case "getfb": return GetFbBonus(p, Get(form, "bid") ?? "");
-                // Nothing of these exists on this server (no notices or tournaments); the last
-                // four have callbacks that read nothing.
+                // Nothing of these exists on this server (no game notice); the last
+                // three have callbacks that read nothing.
                 case "getNotice":
-                case "getTourNotice":
                 case "payTrack":
                 case "showIntestitial":
-                case "getWinMultiplyBonus":
                 case "getReviewBonus": return Root();
             }
             return Error(ErrRefused, "unknown action " + action);
@@ -189,6 +191,7 @@ namespace GameServer
                 Node("hasMallFreeCoins", A("value", MallFreeReady(p) ? "true" : "false")),
                 ClaimXml(p, 0, false),
                 Node("pools", m_Pools.Select(kv => Node("pool", A("id", kv.Key), A("value", kv.Value)))),
+                m_JackpotNotices,
                 TasksXml(p),
                 VideoXml(),
                 Node("base", A("rs", host + "/ms/"), A("is", host + "/icon/")),
@@ -198,7 +201,7 @@ namespace GameServer
                     A("d", p.LastBet.ContainsKey(m.Sid) ? p.LastBet[m.Sid] : m_Data.Bets[0].Key),
                     A("f", 0), A("fn", 0), A("fb", 0), A("g", 0),
                     A("rq", 0), A("a", m.Level), A("io", p.Level >= m.Level ? 1 : 0), A("itm", 0), A("sv", 0),
-                    A("btc", m.Btc), A("jt", 1), A("pl", UnionJackpot(m) + TilePlays(m)), TileExtras(m)))),
+                    A("btc", m.Btc), A("jt", 1), A("pl", UnionJackpot(m) + TilePlays(m) + TileDragons(p, m)), TileExtras(m), TileFreeSpinOffer(p, m)))),
                 Node("activities", m_Data.Shop.Elements("activity").Select(a => Hosted(a, host, "img", "btnbg", "closebg"))),
                 Node("propagandas", m_Data.Shop.Elements("propaganda").Where(a => (string)a.Attribute("type") != "4" || p.Purchases.Count == 0)
                     .Select(a => Hosted(a, host, "image"))));
@@ -242,6 +245,7 @@ namespace GameServer
             if (!m_Data.BetsFor(p.Level).Contains(bet)) return Error(ErrBet, "bet " + bet + " not open");
             int lines = (int)Math.Max(1, Math.Min(m.Lines, Num(form, "line")));
             long cost = lines * bet;
+            ChooseFreeSpins(p, m, form);
             FreeRound round;
             bool free = m_FreeRounds.TryGetValue(p.Id, out round);
             // event flag 1: the game answers with its not-enough-coins box (0 would open the shop first)
@@ -310,7 +314,7 @@ namespace GameServer
             else result.Add(A("exp", p.Exp), A("cutexp", p.Exp - m_Data.LevelStart(p.Level)));
             Features(p, m, bet, cost, icons, result);
             SendCoinOffer(p, cost, result);
-            return Root(result, TasksXml(p), Chain(p, m, win, result));
+            return Root(result, TasksXml(p), Chain(p, m, win, result), WinMultiplyXml(p));
         }
 
         /// <summary>
@@ -621,9 +625,9 @@ namespace GameServer
 
         XElement Wins(Player p)
         {
-            return Node("player", A("highwin", p.BiggestWin), A("ration", p.BestRatio), A("freespin", 0), A("game", 0), A("t_win", 0),
+            return Node("player", A("highwin", p.BiggestWin), A("ration", p.BestRatio), A("freespin", 0), A("game", 0), A("t_win", RaceBestWin(p)),
                 A("expup", m_Data.LevelStart(p.Level + 1) - p.Exp), A("ntlvlbonus", m_Data.LevelBonus * (p.Level + 1)),
-                A("ntlvlbet", m_Data.BetsFor(p.Level + 1).Max()), A("t_history", ""));
+                A("ntlvlbet", m_Data.BetsFor(p.Level + 1).Max()), A("t_history", RaceHistory(p)));
         }
 
         // ---- the Top 100: every player known here by coins won; the asker's own row (myself) last ----

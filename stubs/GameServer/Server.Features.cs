@@ -80,6 +80,7 @@ namespace GameServer
                 if (at.Length >= 3)
                 {
                     Pay(p, result, pool);
+                    JackpotNotice(p, m, pool);
                     m_Pools[m.Sid] = pool = m.Jackpot;
                 }
                 // positions won (none: empty) | id_progress_total_value_bonus
@@ -94,6 +95,14 @@ namespace GameServer
             Features5(p, m, bet, icons, result);
             Features4(p, m, bet, icons, result);
             Features6(p, m, bet, icons, result);
+            SpinBonusFeatures(p, m, bet, icons, result);
+            BonusGames(p, m, bet, icons, result);
+            Wheels(p, m, bet, icons, result);
+            DragonsBirds(p, m, bet, icons, result);
+            FeaturesCollect(p, m, bet, icons, result);
+            PropFeatures(p, m, bet, icons, result);
+            WildEffects(p, m, bet, cost, icons, result);
+            FreeSpinStarts(p, m, icons, result);
             BonusGame(m, icons, result);
             int[] eggs = Enumerable.Range(0, icons.Length).Where(i => icons[i] == PhoenixSymbol).ToArray();
             if (on.Contains("Alight") && eggs.Length > 0)
@@ -190,7 +199,7 @@ namespace GameServer
         /// </summary>
         string TilePlays(Machine m)
         {
-            return (PackFeatures(m).Contains("ALLJackPot") ? ";" + PlayAllJackPot + ":" + (100 + m.Sid) + "_" + string.Join(",", AllJackPools(m)) : "") + TilePlays4(m);
+            return (PackFeatures(m).Contains("ALLJackPot") ? ";" + PlayAllJackPot + ":" + (100 + m.Sid) + "_" + string.Join(",", AllJackPools(m)) : "") + TilePlays4(m) + TileWheels(m) + TileCollect(m);
         }
 
         /// <summary>

@@ -17,7 +17,12 @@ namespace GameServer
         /// <summary>Called by Features after the others.</summary>
         void Features6(Player p, Machine m, long bet, int[] icons, XElement result)
         {
-            if (PackFeatures(m).Contains("PoseidonMiniGame") && icons.Count(i => i == PoseidonSymbol) >= 3) Poseidon(p, m, bet, result);
+            if (PackFeatures(m).Contains("PoseidonMiniGame") && icons.Count(i => i == PoseidonSymbol) >= 3)
+            {
+                // a scatter special win of those cells: without it a spin with no line win never opens the pop-up
+                result.SetAttributeValue("special", "0," + PoseidonSymbol + "," + string.Join("_", Enumerable.Range(0, icons.Length).Where(i => icons[i] == PoseidonSymbol)));
+                Poseidon(p, m, bet, result);
+            }
         }
 
         /// <summary>

@@ -7,12 +7,12 @@ namespace Game.Tests
     /// <summary>The machines' own features, each on the catalogue machine whose pack turns it on, triggered by the server's reply.</summary>
     public class FeatureTests
     {
-        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
+        internal static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
 
-        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
+        internal static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
 
         /// <summary>The server paid the feature and nothing else beyond the 900 spin; the game shows the server's coins; nothing threw.</summary>
-        static void AssertFeaturePaid(GameRun run, long coins, long paid)
+        internal static void AssertFeaturePaid(GameRun run, long coins, long paid)
         {
             Assert.Equal(paid, run.Server.FeaturePaid[Player(run).Id]);
             Assert.Equal(coins - 900 + paid, Player(run).Coins);
@@ -20,10 +20,10 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
-        static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
+        internal static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
 
         /// <summary>Presses spin (icons: the server's debug override) and waits until the server has answered spins more spins.</summary>
-        static void Spin(GameRun run, string icons, int spins = 1, float seconds = 20)
+        internal static void Spin(GameRun run, string icons, int spins = 1, float seconds = 20)
         {
             GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
             long start = Player(run).Spins;
@@ -366,7 +366,7 @@ namespace Game.Tests
             {
                 const string game = "Camera/alertCamera/PoseidonMiniGame(Clone)";
                 long coins = Player(run).Coins;
-                Spin(run, "1,11,2,1,11,4,1,2,11,4,5,6,1,2,3");
+                Spin(run, "11,1,2,3,11,4,5,2,11,4,5,6,1,2,3");
                 run.RunUntil(() => GameObject.Find(game) != null, 15);
                 run.Input("wait 3.1");
                 for (int cell = 0; cell < 12 && !GameObject.Find(game).GetComponent<PoseidonMiniGame_pre>().BonusObj.activeSelf; cell++)
@@ -378,7 +378,7 @@ namespace Game.Tests
                 Assert.Equal("$" + paid.ToString("n0"), GameObject.Find(game).GetComponent<PoseidonMiniGame_pre>().AllWin.text);
                 run.Input("click " + game + " OnClickClose");
                 run.RunUntil(() => GameObject.Find(game) == null && CanSpin(), 20);
-                Assert.Equal(coins - 900 + 20 * 100 + paid, Player(run).Coins);
+                Assert.Equal(coins - 900 + paid, Player(run).Coins);
                 Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
                 Assert.Empty(Engine.Exceptions);
             }

@@ -303,32 +303,5 @@ namespace Game.Tests
                 Assert.Empty(Engine.Exceptions);
             }
         }
-
-        [Fact]
-        public void Race_SpinrShowsTheRaceThenItsEndPaysThePrizeAndSpinsOn()
-        {
-            GameRun run = new GameRun();
-            run.Server.Race = true;   // loading2's ctrls switch tournaments on
-            using (run.Lobby())
-            {
-                int tile = 0;
-                while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != "classic") tile++;
-                run.Input("click MissionBox_" + tile);
-                run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
-                run.RunUntil(() => Db.m_RaceDB.V_IsOpenRace, 20);
-                Assert.True(GameObject.Find("Camera/RaceingPanel").GetComponent<RaceingPanel_pre>().StartRacePanel.gameObject.activeSelf);
-                Spin(run, Lose);
-                run.Server.RaceOver = true;
-                run.RunUntil(() => Db.m_RaceDB.V_HasRankBonus(), 70);   // spinr is asked again each minute
-                Assert.False(Db.m_RaceDB.V_IsOpenRace);
-                Spin(run, Lose, false);
-                string end = Alert(run, "EndHasBonus");
-                run.RunUntil(() => GameObject.Find(end) != null, 20);
-                run.Input("click " + end + " OnClickClose2");
-                run.RunUntil(CanSpin, 20);
-                Assert.Equal(100000 - 2 * 900 + 50000, Player(run).Coins);
-                Assert.Empty(Engine.Exceptions);
-            }
-        }
     }
 }

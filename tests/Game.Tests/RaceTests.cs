@@ -1,0 +1,192 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The tournament (race): its panel in the machine, its end, leaving it, the lobby's notices and history.</summary>
+    public class RaceTests
+    {
+        // machine "classic" (9 lines, bet 100): no line pays
+        const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
+        const string Panel = "Camera/RaceingPanel";
+
+        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
+
+        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
+
+        static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
+
+        static string Alert(string name) { return "Camera/alertCamera/" + name + "(Clone)"; }
+
+        static string Label(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
+
+        /// <summary>Waits until the pop-up is shown and has started.</summary>
+        static void Shown(GameRun run, string name, float seconds = 20)
+        {
+            run.RunUntil(() => GameObject.Find(Alert(name)) != null, seconds);
+            run.Input("wait 0.1");
+        }
+
+        static void Spin(GameRun run, bool wait = true, string icons = Lose)
+        {
+            GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
+            long spins = Player(run).Spins;
+            run.Input("click Camera/GameConsole OnClickSpin");
+            run.Input("click Camera/GameConsole OnClickedSpinRelease");
+            run.RunUntil(() => Player(run).Spins > spins && (!wait || CanSpin()), 20);
+        }
+
+        /// <summary>The machine "classic" with tournaments switched on (loading2's ctrls), its race shown.</summary>
+        static GameRun RaceGame(params string[] rivals)
+        {
+            GameRun run = new GameRun();
+            run.Server.Race = true;
+            for (int i = 0; i < rivals.Length; i++) run.Server.RaceRivals[rivals[i]] = 5 - i;
+            Enter(run.Lobby(), "classic");
+            run.RunUntil(() => Db.m_RaceDB.V_IsOpenRace, 20);
+            return run;
+        }
+
+        static void Enter(GameRun run, string machine)
+        {
+            // the lobby's checks done (their panel hides the tiles until then), no pop-up open
+            run.RunUntil(() => GameObject.Find("Camera/CheckMisInfoBg") == null && !GameRun.Mgr.m_AlertMgr.F_IsHasAlert(), 20);
+            int tile = 0;
+            while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != machine) tile++;
+            run.Input("click MissionBox_" + tile);
+            run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
+            run.RunUntil(() => Application.loadedLevelName == "Game", 15);
+        }
+
+        /// <summary>The race's end with a prize: the result pop-up after the next spin, closed; then the lobby.</summary>
+        static void WinAndGoHome(GameRun run)
+        {
+            EndRace(run, () => Db.m_RaceDB.V_HasRankBonus());
+            Spin(run, false);
+            Shown(run, "EndHasBonus");
+            run.Input("click " + Alert("EndHasBonus") + " OnClickClose2");
+            run.RunUntil(CanSpin, 20);
+            run.Input("click " + Panel + " OnClickBackHome");
+            run.RunUntil(() => Application.loadedLevelName == "Scence", 10);
+        }
+
+        /// <summary>Ends the race; the next `spinr` (asked each minute) tells it.</summary>
+        static void EndRace(GameRun run, System.Func<bool> told)
+        {
+            run.Server.RaceOver = true;
+            run.RunUntil(told, 70);
+            Assert.False(Db.m_RaceDB.V_IsOpenRace);
+        }
+
+        [Fact]
+        public void Race_SpinrShowsTheRaceThenItsEndPaysThePrizeAndSpinsOn()
+        {
+            using (GameRun run = RaceGame())
+            {
+                Assert.True(GameObject.Find(Panel).GetComponent<RaceingPanel_pre>().StartRacePanel.gameObject.activeSelf);
+                Spin(run);
+                run.Input("wait 61");
+                Assert.Equal("1", Label(Panel + "/StartRacePanel/Player1/PtsLab"));
+                run.Input("click " + Panel + " OnClickMore");
+                Assert.Equal("25K", Label(Panel + "/MorePanelControl/RaceReward/ListRoot/RewardBox_0/RewardLab"));
+                run.Input("click " + Panel + "/MorePanelControl/RaceEndMove OnClickSend");
+                Assert.True(Db.m_RaceDB.V_IfSendMeResule);
+                EndRace(run, () => Db.m_RaceDB.V_HasRankBonus());
+                Spin(run, false);
+                Shown(run, "EndHasBonus");
+                Assert.Equal("25K", Label(Alert("EndHasBonus") + "/ListRootBonus/RankBox_0/RewardLab"));
+                run.Input("click " + Alert("EndHasBonus") + " OnClickClose2");
+                run.RunUntil(CanSpin, 20);
+                Assert.Equal(100000 - 2 * 900 + 25000, Player(run).Coins);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void RaceEndOnly_OutOfThePrizesTheEndIsToldAlone_AskingForResultsShowsTheNextEndsRanking()
+        {
+            using (GameRun run = RaceGame("Ann", "Bob", "Cid"))
+            {
+                Spin(run);
+                EndRace(run, () => GameObject.Find(Alert("RaceEndOnly")) != null);
+                run.Input("wait 0.1");
+                Assert.False(Db.m_RaceDB.V_HasRankBonus());
+                run.Input("click " + Alert("RaceEndOnly") + " OnClickSend");
+                run.RunUntil(() => GameObject.Find(Alert("RaceEndOnly")) == null, 5);   // it closes by itself
+                Assert.True(Db.m_RaceDB.V_IfSendMeResule);
+
+                run.Server.Race = true;   // the next race, again fourth
+                run.RunUntil(() => Db.m_RaceDB.V_IsOpenRace, 70);
+                Spin(run);
+                EndRace(run, () => Db.m_RaceDB.V_isOnlyRank);
+                Spin(run, false);
+                Shown(run, "EndHasBonus");
+                Assert.Equal("4", Label(Alert("EndHasBonus") + "/ListRoot/RankBox_3/RankLab"));
+                run.Input("click " + Alert("EndHasBonus") + " OnClickRankClose");
+                run.RunUntil(CanSpin, 20);
+                Assert.Equal(100000 - 3 * 900, Player(run).Coins);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void GoOutRank_LeavingInAPaidPlaceWarnsOfThePrize_PlayStaysAndLeaveGoesToTheLobby()
+        {
+            using (GameRun run = RaceGame())
+            {
+                Spin(run);
+                string warn = Alert("GoOutRank");
+                run.Input("click " + Panel + " OnClickBackHome");
+                Shown(run, "GoOutRank", 5);
+                Assert.Equal("1", Label(warn + "/rankNum"));
+                Assert.Equal("25,000", Label(warn + "/winNum"));
+                run.Input("click " + warn + " OnClickPlay");
+                run.RunUntil(() => GameObject.Find(warn) == null, 5);
+                run.Input("click " + Panel + " OnClickBackHome");
+                Shown(run, "GoOutRank", 5);
+                Assert.Equal("Game", Application.loadedLevelName);
+                run.Input("click " + warn + " OnClickLeave");
+                run.RunUntil(() => Application.loadedLevelName == "Scence", 10);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void Race_TheLobbysTickerTellsTheWinnerAndTheLevelBarsHistoryListsTheRacesWon()
+        {
+            using (GameRun run = RaceGame())
+            {
+                Spin(run);
+                WinAndGoHome(run);
+                string name = Player(run).Name;
+                run.RunUntil(() => Label("Camera/Center/RaceMove/JackPotStr") == name + " had a big win in classic!", 20);
+                Assert.Equal("25,000 COINS", Label("Camera/Center/RaceMove/JackPotBonus"));
+                const string bar = "Camera/Center/TopBar/LvExpShow";
+                run.Input("click " + bar);
+                run.RunUntil(() => GameObject.Find(bar + "/CountLevel") != null, 10);
+                run.Input("click " + bar + " OnClickHistory");
+                run.Input("wait 0.1");
+                Assert.Equal("RANK 1", Label(bar + "/History/ListRoot/HistoryBox_0/RankNum"));
+                Assert.Equal("REWARD 25000", Label(bar + "/History/ListRoot/HistoryBox_0/RewardNum"));
+                Assert.Equal("classic", Label(bar + "/History/ListRoot/HistoryBox_0/MissionName"));
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void JackPotMove_AJackpotWonIsNoticedInTheSlotRoomAfterTheLobby()
+        {
+            using (GameRun run = GameTests.EnterGame("jackpot"))
+            {
+                Spin(run, true, "7,1,2,3,7,4,1,2,7,4,5,6,1,2,3");
+                run.Input("click " + Panel + " OnClickBackHome");
+                run.RunUntil(() => Application.loadedLevelName == "Scence", 10);
+                Enter(run, "classic");
+                string name = Player(run).Name;
+                run.RunUntil(() => Label("Camera/JackPotMove/JackPotStr") == name + " won the jackpot in jackpot!", 20);
+                Assert.Equal("5,009 COINS", Label("Camera/JackPotMove/JackPotBonus"));
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+    }
+}
