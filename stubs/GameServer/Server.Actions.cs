@@ -299,7 +299,7 @@ namespace GameServer
             }
             p.MostCoins = Math.Max(p.MostCoins, p.Coins);
             result.Add(A("plg", p.Coins));
-            // free: spins left (0 ends the round, with freerst: spins given, round's win); newfree: spins just given
+            // free: spins left (with freerst: spins given, round's win); newfree: spins just given
             if (free) { round.Left--; round.Win += win; }
             if (icons.Count(i => i == ScatterSymbol) >= 3)
             {
@@ -314,6 +314,8 @@ namespace GameServer
             else result.Add(A("exp", p.Exp), A("cutexp", p.Exp - m_Data.LevelStart(p.Level)));
             Features(p, m, bet, cost, icons, result);
             SendCoinOffer(p, cost, result);
+            // the round's last spin carries no free count (none left): the game ends the round there (EndFreeSpin)
+            if ((string)result.Attribute("free") == "0") result.Attribute("free").Remove();
             return Root(result, TasksXml(p), Chain(p, m, win, result), WinMultiplyXml(p));
         }
 

@@ -66,13 +66,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// collect54 "count_cells" on a free spin (not the one that starts the round): the sprites on the bar and the
+        /// collect54 "count_cells" on a free spin (not the one that starts the round nor its last): the sprites on the bar and the
         /// cells of this spin's 15s. A pay is added to the spin's win and the round's.
         /// </summary>
         void SpriteBar(Player p, Machine m, long bet, int[] icons, XElement result)
         {
             string[] round = ((string)result.Attribute("freerst") ?? "").Split(',');
             if (round.Length < 2 || (int)result.Attribute("free") >= int.Parse(round[0])) return;
+            // the round's last spin collects none: the game takes the bar down as that reply arrives (EndFreeSpin)
+            if ((int)result.Attribute("free") == 0) { m_Sprites.Remove(p.Id); return; }
             int title = int.Parse(PackAttribute(m, "CollectChangeWild", "CollectTitleNum"));
             int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == SpriteSymbol).ToArray();
             int had;
@@ -86,7 +88,7 @@ namespace GameServer
                 if (m_FreeRounds.TryGetValue(p.Id, out free)) free.Win += coins;
                 result.SetAttributeValue("freerst", round[0] + "," + (long.Parse(round[1]) + coins));
             }
-            m_Sprites[p.Id] = (int)result.Attribute("free") == 0 ? 0 : now;
+            m_Sprites[p.Id] = now;
             result.SetAttributeValue("collect54", now + "_" + string.Join(",", at));
         }
 

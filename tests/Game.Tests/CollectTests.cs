@@ -119,6 +119,7 @@ namespace Game.Tests
                 Assert.Contains("FreeSpinEnd(Clone)/FreeSpinWin: \"4,500\"", run.Screen());
                 run.Input("click " + end + " OnClickCollect");
                 run.RunUntil(CanSpin, 20);
+                Assert.Null(GameObject.Find(bar));   // gone with the round (EndFreeSpin)
                 AssertPaid(run, coins - 900, 5 * 900);
             }
         }
