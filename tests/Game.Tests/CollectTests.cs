@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
@@ -8,22 +9,6 @@ namespace Game.Tests
     public class CollectTests
     {
         const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
-
-        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
-
-        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
-
-        static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
-
-        /// <summary>Presses spin (icons: the server's debug override) and waits until the server has answered.</summary>
-        static void Spin(GameRun run, string icons)
-        {
-            GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
-            long start = Player(run).Spins;
-            run.Input("click Camera/GameConsole OnClickSpin");
-            run.Input("click Camera/GameConsole OnClickedSpinRelease");
-            run.RunUntil(() => Player(run).Spins > start, 20);
-        }
 
         /// <summary>The game shows the server's coins, which are the start less the bets plus the feature's pay; nothing threw.</summary>
         static void AssertPaid(GameRun run, long coins, long paid)

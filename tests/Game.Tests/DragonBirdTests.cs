@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
@@ -9,23 +10,7 @@ namespace Game.Tests
     {
         const string Bar = "Camera/SlotsAndReward/DiamondPlane/DragonsBar";
 
-        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
-
-        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
-
-        static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
-
         static DragonsBar_pre DragonsBar() { return GameObject.Find(Bar).GetComponent<DragonsBar_pre>(); }
-
-        /// <summary>Presses spin (icons: the server's debug override) and waits until the server has answered.</summary>
-        static void Spin(GameRun run, string icons)
-        {
-            GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
-            long start = Player(run).Spins;
-            run.Input("click Camera/GameConsole OnClickSpin");
-            run.Input("click Camera/GameConsole OnClickedSpinRelease");
-            run.RunUntil(() => Player(run).Spins > start, 20);
-        }
 
         [Fact]
         public void Dragons_ThreeEightsFillTheFirstCounterWhichPaysTwiceTheTotalBet()

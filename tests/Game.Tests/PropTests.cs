@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
@@ -7,21 +8,6 @@ namespace Game.Tests
     /// 3x3 block's movie and the double game.</summary>
     public class PropTests
     {
-        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
-
-        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
-
-        static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
-
-        /// <summary>Presses spin with the server's debug grid and waits until the server has answered it.</summary>
-        static void Spin(GameRun run, string icons)
-        {
-            GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
-            long start = Player(run).Spins;
-            run.Input("click Camera/GameConsole OnClickSpin");
-            run.Input("click Camera/GameConsole OnClickedSpinRelease");
-            run.RunUntil(() => Player(run).Spins > start, 20);
-        }
 
         static GameObject DoubleButton() { return GameObject.Find("Camera/GameConsole").GetComponent<GameConsole_pre>().BtnDouble; }
 

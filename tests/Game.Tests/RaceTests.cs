@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
@@ -9,12 +10,6 @@ namespace Game.Tests
         // machine "classic" (9 lines, bet 100): no line pays
         const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
         const string Panel = "Camera/RaceingPanel";
-
-        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
-
-        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
-
-        static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
 
         static string Alert(string name) { return "Camera/alertCamera/" + name + "(Clone)"; }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
@@ -8,12 +9,6 @@ namespace Game.Tests
     {
         const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
         const string FourLines = "5,6,6,4,6,6,5,6,6,3,2,1,2,3,1";   // lines 1, 2, 6, 8: 1,600
-
-        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
-
-        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
-
-        static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
 
         static string Alert(string name) { return "Camera/alertCamera/" + name + "(Clone)"; }
 

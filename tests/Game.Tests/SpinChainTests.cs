@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
@@ -8,12 +9,6 @@ namespace Game.Tests
     {
         // machine "classic" (9 lines, bet 100): no line pays
         const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
-
-        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
-
-        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
-
-        static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
 
         /// <summary>Presses spin and waits until the server has answered (and, with wait, the spin button is back).</summary>
         static void Spin(GameRun run, string icons, bool wait = true)
