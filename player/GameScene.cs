@@ -38,7 +38,9 @@ namespace HeadlessPlayer
             iconScr.IconAtlas4 = Child(prefabs, "IconAtlas4").AddComponent<UIAtlas>();
             iconScr.PropAtlas = Child(prefabs, "PropAtlas").AddComponent<UIAtlas>();
             GameObject showReward = Child(prefabs, "ShowRewardRuleNew");
-            Wire(showReward.AddComponent<ShowRewardRuleNew_pre>());
+            ShowRewardRuleNew_pre showRewardScr = showReward.AddComponent<ShowRewardRuleNew_pre>();
+            showRewardScr.RewardBoxPre = RewardBox(prefabs);
+            Wire(showRewardScr);
 
             GameObject respinLable = ReSpinIconLable(prefabs);
             SlotsAndRewardMgr frame = Child(camera, "SlotsAndReward").AddComponent<SlotsAndRewardMgr>();
