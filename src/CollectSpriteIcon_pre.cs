@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// A collected symbol flying into its collect bar (SpriteBar_pre, CollectWildTwoBar_pre). It
 /// moves from the start to the end point in its parent's space, then tells the parent
-/// EndWalletPoint and removes itself.
+/// EndWalletPoint and removes itself. OneJackPotPoint_pre and ShootWild_pre fly the same way.
 /// </summary>
 public class CollectSpriteIcon_pre : MonoBehaviour
 {
@@ -11,7 +11,7 @@ public class CollectSpriteIcon_pre : MonoBehaviour
     private Vector3 m_EndPos;
     private bool m_IfFly = false;
     private float m_FlyTimeGo = 0;
-    private float m_FlyTime = 0.8f;
+    protected float m_FlyTime = 0.8f;
 
     public void F_Init(float fromX, float fromY, float toX, float toY)
     {
@@ -31,13 +31,18 @@ public class CollectSpriteIcon_pre : MonoBehaviour
             {
                 m_IfFly = false;
                 transform.localPosition = m_EndPos;
-                transform.parent.gameObject.SendMessage("EndWalletPoint");
-                Destroy(gameObject);
+                F_FlyEnd();
             }
             else
             {
                 transform.localPosition = Vector3.Lerp(m_StartPos, m_EndPos, m_FlyTimeGo / m_FlyTime);
             }
         }
+    }
+
+    protected virtual void F_FlyEnd()
+    {
+        transform.parent.gameObject.SendMessage("EndWalletPoint");
+        Destroy(gameObject);
     }
 }

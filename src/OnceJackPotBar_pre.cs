@@ -6,6 +6,7 @@ using UnityEngine;
 /// OnceJackPotBarOpen) the marks light and, one second later, a won jackpot opens OnceJackPotBonus
 /// (which pays it and lets the player spin again); with none, the win display goes on
 /// (DiamondPointEnd). GameConsole_pre clears the marks between auto spins (CleanCollectSprite).
+/// VampireMoneyPlayer_pre shows the same jackpots.
 /// </summary>
 public class OnceJackPotBar_pre : ViewBase, EventHandler
 {
@@ -14,22 +15,24 @@ public class OnceJackPotBar_pre : ViewBase, EventHandler
     public UILabel MajorValue;
     public UILabel GrandValue;
 
-    private MissionDB.MissionInfo m_myMission;
-    private long MinorBonus;
-    private long MajorBonus;
-    private long GrandBonus;
+    protected MissionDB.MissionInfo m_myMission;
+    protected long MinorBonus;
+    protected long MajorBonus;
+    protected long GrandBonus;
+
+    protected virtual EM_GAMEEVENT V_OpenEvent { get { return EM_GAMEEVENT.CollectSprite; } }
 
     public void InitScr(GameObject father)
     {
         safeUseDB();
         m_myMission = m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission;
-        RegisterEventHandle(EM_GAMEEVENT.CollectSprite, this);
+        RegisterEventHandle(V_OpenEvent, this);
         RegisterEventHandle(EM_GAMEEVENT.slotsResultOk, this);
         RegisterEventHandle(EM_GAMEEVENT.slotsInfoChange, this);
         ShowBonus();
     }
 
-    public void HandleEventMsg(EM_GAMEEVENT EventId, string Parameter1, string Parameter2)
+    public virtual void HandleEventMsg(EM_GAMEEVENT EventId, string Parameter1, string Parameter2)
     {
         if (EventId == EM_GAMEEVENT.CollectSprite && Parameter1 == m_ControlMgr.m_DBMgr.m_slotsDB.OnceJackPotBarOpen.ToString())
         {
@@ -66,25 +69,30 @@ public class OnceJackPotBar_pre : ViewBase, EventHandler
     {
         if (m_myMission.OnceRewardNum > 0)
         {
-            string bonusType = string.Empty;
-            if (m_myMission.OnceRewardNum == MinorBonus)
-            {
-                bonusType = "Minor";
-            }
-            else if (m_myMission.OnceRewardNum == MajorBonus)
-            {
-                bonusType = "Major";
-            }
-            else if (m_myMission.OnceRewardNum == GrandBonus)
-            {
-                bonusType = "Grand";
-            }
-            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.OnceJackPotBonus, bonusType, null, string.Empty, true);
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.OnceJackPotBonus, RewardBonusType(), null, string.Empty, true);
         }
         else
         {
             m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.DiamondPointEnd, null, null);
         }
+    }
+
+    protected string RewardBonusType()
+    {
+        string bonusType = string.Empty;
+        if (m_myMission.OnceRewardNum == MinorBonus)
+        {
+            bonusType = "Minor";
+        }
+        else if (m_myMission.OnceRewardNum == MajorBonus)
+        {
+            bonusType = "Major";
+        }
+        else if (m_myMission.OnceRewardNum == GrandBonus)
+        {
+            bonusType = "Grand";
+        }
+        return bonusType;
     }
 
     public void CleanCollectSprite()
