@@ -1,5 +1,4 @@
 // Stand-in for the game's server (not the real one): the catalogue, shop and tasks it reads from data/*.xml.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

@@ -258,19 +258,7 @@ namespace GameServer
             p.LastBet[m.Sid] = bet;
             int[] icons = Grid(m, Get(form, "icons"));
             List<string> paid = new List<string>();
-            long win = 0;
-            for (int id = 1; id <= lines; id++)
-            {
-                int[] pos = m_Data.Lines[id];
-                int symbol = icons[pos[0]];
-                int count = 1;
-                while (count < pos.Length && icons[pos[count]] == symbol) count++;
-                long[] pay;
-                if (count < 3 || !m.Pays.TryGetValue(symbol, out pay) || pay[count] == 0) continue;
-                long lineWin = pay[count] * bet;
-                win += lineWin;
-                paid.Add(id + "," + symbol + "," + count + "," + lineWin);
-            }
+            long win = LineWins(m, bet, lines, icons, paid);
             p.Coins += win;
             p.Spins++;
             p.BiggestWin = Math.Max(p.BiggestWin, win);

@@ -38,7 +38,7 @@ namespace GameServer
         {
             string[] four = UnionJackpot(m).Split(':')[1].Split('_');
             long[] adds = four[0].Split(',').Select(long.Parse).ToArray(), bases = four[1].Split(',').Select(long.Parse).ToArray();
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == GlorySymbol).ToArray();
+            int[] at = Cells(icons, GlorySymbol);
             if (at.Length < 3)
             {
                 AddPlay(result, PlayGlorious + ":" + four[0] + "_");
@@ -80,7 +80,7 @@ namespace GameServer
         /// </summary>
         void MoveBar(Player p, Machine m, long bet, int[] icons, XElement result)
         {
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == MoveSymbol).ToArray();
+            int[] at = Cells(icons, MoveSymbol);
             int now;
             m_MoveBar.TryGetValue(p.Id, out now);
             now += at.Length;

@@ -1,7 +1,6 @@
 // Stand-in for the game's server (not the real one): what the machine's start-up chain and the tutorial need from the lobby and login replies.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -22,28 +21,20 @@ namespace GameServer
         /// </summary>
         IEnumerable<XAttribute> TileExtras(Machine m)
         {
-            string file = Path.Combine(m_PacksDir, m.Name, "SlotsSet.xml");
-            if (!File.Exists(file)) return Enumerable.Empty<XAttribute>();
-            XElement tile = XElement.Load(file).Element("Tile");
+            XElement tile = PackElement(m, "Tile");
             return tile == null ? Enumerable.Empty<XAttribute>() : tile.Attributes().Select(a => new XAttribute(a)).ToList();
         }
 
-        /// <summary>A spin mission: spins and coins won on its machine; its bonus is collectable after targetCount spins.</summary>
+        /// <summary>A spin mission (pack element SpinMission: targetCount, targetWin, bonus): spins and coins won on its
+        /// machine; its bonus is collectable after targetCount spins.</summary>
         class SpinTarget { public int Sid, Spins; public long Win; }
 
         readonly Dictionary<int, SpinTarget> m_Targets = new Dictionary<int, SpinTarget>();   // player id -> mission
 
-        /// <summary>The machine's spin mission (pack element SpinMission: targetCount, targetWin, bonus), or null.</summary>
-        XElement MissionSet(Machine m)
-        {
-            string file = Path.Combine(m_PacksDir, m.Name, "SlotsSet.xml");
-            return File.Exists(file) ? XElement.Load(file).Element("SpinMission") : null;
-        }
-
         /// <summary>The spin reply's `target` on a machine with a spin mission: the spin and its win counted.</summary>
         XElement SpinMissionXml(Player p, Machine m, long win)
         {
-            XElement set = MissionSet(m);
+            XElement set = PackElement(m, "SpinMission");
             if (set == null) return null;
             SpinTarget t;
             if (!m_Targets.TryGetValue(p.Id, out t) || t.Sid != m.Sid) m_Targets[p.Id] = t = new SpinTarget { Sid = m.Sid };
@@ -65,8 +56,7 @@ namespace GameServer
         /// </summary>
         XElement Chain(Player p, Machine m, long win, XElement result)
         {
-            string file = Path.Combine(m_PacksDir, m.Name, "SlotsSet.xml");
-            XElement bar = File.Exists(file) ? XElement.Load(file).Element("TimeBar") : null;
+            XElement bar = PackElement(m, "TimeBar");
             if (bar != null)
             {
                 TimeBar t = Bar(p, m, bar);
@@ -109,8 +99,7 @@ namespace GameServer
         XElement TimeBarNow(Player p, Dictionary<string, string> form)
         {
             Machine m = m_Data.MachineById((int)Num(form, "sid"));
-            string file = m == null ? null : Path.Combine(m_PacksDir, m.Name, "SlotsSet.xml");
-            XElement bar = file != null && File.Exists(file) ? XElement.Load(file).Element("TimeBar") : null;
+            XElement bar = m == null ? null : PackElement(m, "TimeBar");
             if (bar == null) return Root();
             return Root(Node("result", A("timeBar", TimeBarText(Bar(p, m, bar), bar))));
         }
@@ -119,7 +108,7 @@ namespace GameServer
         XElement TargetBonus(Player p, Dictionary<string, string> form)
         {
             Machine m = m_Data.MachineById((int)Num(form, "sid"));
-            XElement set = m == null ? null : MissionSet(m);
+            XElement set = m == null ? null : PackElement(m, "SpinMission");
             SpinTarget t;
             if (set == null || !m_Targets.TryGetValue(p.Id, out t) || t.Sid != m.Sid || t.Spins < (int)set.Attribute("targetCount"))
                 return Error(ErrRefused, "no finished spin mission");

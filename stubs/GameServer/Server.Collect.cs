@@ -33,13 +33,13 @@ namespace GameServer
             if (on.Contains("BigIcon")) BigIcon(p, m, bet, icons, result);
             if (on.Contains("ChangeWild")) ChangeWild(p, m, bet, icons, result);
             if (on.Contains("CollectChangeWild")) SpriteBar(p, m, bet, icons, result);
-            if (PackAttribute(m, "ALLTopCollect", "allTopCollect") == "OnlyWildTwo") OnlyWildTwo(p, m, bet, icons, result);
+            if (TopCollect(m) == "OnlyWildTwo") OnlyWildTwo(p, m, bet, icons, result);
         }
 
         /// <summary>The tile's extra plays of these features: play 13 "reels held_their bets" starts the lit reels empty.</summary>
         string TileCollect(Machine m)
         {
-            return PackAttribute(m, "ALLTopCollect", "allTopCollect") == "OnlyWildTwo" ? ";" + PlayCollectWildSame + ":0,0,0,0,0_0,0,0,0,0" : "";
+            return TopCollect(m) == "OnlyWildTwo" ? ";" + PlayCollectWildSame + ":0,0,0,0,0_0,0,0,0,0" : "";
         }
 
         /// <summary>chunkIconChange "11_2*2-cells" when a 14 grows into its block.</summary>
@@ -56,7 +56,7 @@ namespace GameServer
         /// <summary>isWildCh "cells" and wildMul67 "cells_multiplier" when the grid holds a 15.</summary>
         void ChangeWild(Player p, Machine m, long bet, int[] icons, XElement result)
         {
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == ChWildSymbol).ToArray();
+            int[] at = Cells(icons, ChWildSymbol);
             if (at.Length == 0) return;
             int mult = ChWildMults[Math.Min(at.Length, ChWildMults.Length) - 1];
             foreach (int i in at) icons[i] = WildSymbol;
@@ -76,7 +76,7 @@ namespace GameServer
             // the round's last spin collects none: the game takes the bar down as that reply arrives (EndFreeSpin)
             if ((int)result.Attribute("free") == 0) { m_Sprites.Remove(p.Id); return; }
             int title = int.Parse(PackAttribute(m, "CollectChangeWild", "CollectTitleNum"));
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == SpriteSymbol).ToArray();
+            int[] at = Cells(icons, SpriteSymbol);
             int had;
             m_Sprites.TryGetValue(p.Id, out had);
             int now = Math.Min(had + at.Length, title);
@@ -114,26 +114,7 @@ namespace GameServer
         /// </summary>
         void RepayWild(Player p, Machine m, long bet, int[] icons, XElement result, int mult)
         {
-            long before = (long)result.Attribute("win"), win = 0;
-            List<string> paid = new List<string>();
-            for (int id = 1; id <= m.Lines; id++)
-            {
-                int[] pos = m_Data.Lines[id];
-                int symbol = pos.Select(i => icons[i]).FirstOrDefault(s => s != WildSymbol);
-                int count = 0;
-                while (count < pos.Length && (icons[pos[count]] == symbol || icons[pos[count]] == WildSymbol)) count++;
-                long[] pay;
-                if (count < 3 || !m.Pays.TryGetValue(symbol, out pay) || pay[count] == 0) continue;
-                long line = pay[count] * bet * (pos.Take(count).Any(i => icons[i] == WildSymbol) ? mult : 1);
-                win += line;
-                paid.Add(id + "," + symbol + "," + count + "," + line);
-            }
-            p.Coins += win - before;
-            FeaturePaid[p.Id] += win - before;
-            result.SetAttributeValue("icons", string.Join(",", icons));
-            result.SetAttributeValue("line", string.Join("|", paid));
-            result.SetAttributeValue("win", win);
-            result.SetAttributeValue("plg", p.Coins);
+            FeaturePaid[p.Id] += Repay(p, m, bet, icons, result, WildSymbol, mult);
         }
     }
 }

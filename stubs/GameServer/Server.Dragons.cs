@@ -68,7 +68,7 @@ namespace GameServer
         /// <summary>play 27 "reel,reel_wild" (empty: no birds); the lines are paid on the new grid.</summary>
         void TwoBird(Player p, Machine m, long bet, int[] icons, XElement result)
         {
-            int[] reels = Enumerable.Range(0, icons.Length).Where(c => icons[c] == BirdSymbol).Select(c => c / 3).Distinct().Take(2).ToArray();
+            int[] reels = Cells(icons, BirdSymbol).Select(c => c / 3).Distinct().Take(2).ToArray();
             if (reels.Length < 2)
             {
                 AddPlay(result, PlayTwoBird + ":");

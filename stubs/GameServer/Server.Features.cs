@@ -34,12 +34,45 @@ namespace GameServer
         /// <summary>The coins the last spin's feature paid (respin or jackpot), per player.</summary>
         public readonly Dictionary<int, long> FeaturePaid = new Dictionary<int, long>();
 
+        readonly Dictionary<string, XElement> m_PackSets = new Dictionary<string, XElement>();   // machine name -> its SlotsSet (null: none)
+
+        /// <summary>The root of the machine's pack's SlotsSet.xml (null: none), read from disk once.</summary>
+        XElement PackSet(Machine m)
+        {
+            XElement set;
+            if (!m_PackSets.TryGetValue(m.Name, out set))
+            {
+                string file = Path.Combine(m_PacksDir, m.Name, "SlotsSet.xml");
+                m_PackSets[m.Name] = set = File.Exists(file) ? XElement.Load(file) : null;
+            }
+            return set;
+        }
+
         /// <summary>The feature elements of the machine's pack (SlotsSet.xml's root children), by name.</summary>
         HashSet<string> PackFeatures(Machine m)
         {
-            string file = Path.Combine(m_PacksDir, m.Name, "SlotsSet.xml");
-            if (!File.Exists(file)) return new HashSet<string>();
-            return new HashSet<string>(XElement.Load(file).Elements().Select(e => e.Name.LocalName));
+            XElement set = PackSet(m);
+            return set == null ? new HashSet<string>() : new HashSet<string>(set.Elements().Select(e => e.Name.LocalName));
+        }
+
+        /// <summary>The first element of that name in the machine's pack (null: none).</summary>
+        XElement PackElement(Machine m, string name)
+        {
+            XElement set = PackSet(m);
+            return set == null ? null : set.Element(name);
+        }
+
+        /// <summary>An attribute of the first element of that name in the machine's pack (null: none).</summary>
+        string PackAttribute(Machine m, string element, string attribute)
+        {
+            XElement e = PackElement(m, element);
+            return e == null ? null : (string)e.Attribute(attribute);
+        }
+
+        /// <summary>The pack's top collect bar (ALLTopCollect's allTopCollect), or "".</summary>
+        string TopCollect(Machine m)
+        {
+            return PackAttribute(m, "ALLTopCollect", "allTopCollect") ?? "";
         }
 
         /// <summary>
@@ -51,7 +84,7 @@ namespace GameServer
         {
             HashSet<string> on = PackFeatures(m);
             FeaturePaid[p.Id] = 0;
-            Respin r;
+            Respin r = null;
             if (on.Contains("Respin") && m_Respins.TryGetValue(p.Id, out r))
             {
                 p.Coins += cost;
@@ -64,18 +97,17 @@ namespace GameServer
                     m_Respins.Remove(p.Id);
                     Pay(p, result, r.Locked.Count * r.Bet * m.Lines);
                 }
-                AddPlay(result, PlayRespin + ":" + r.Left + "_" + r.All + "_" + RespinSymbol + "-" + string.Join(",", r.Locked));
             }
             else if (on.Contains("Respin") && icons.Count(i => i == RespinSymbol) >= 3)
             {
                 r = new Respin { Left = RespinCount, All = RespinCount + 1, Bet = bet };
                 Lock(r, icons);
                 m_Respins[p.Id] = r;
-                AddPlay(result, PlayRespin + ":" + r.Left + "_" + r.All + "_" + RespinSymbol + "-" + string.Join(",", r.Locked));
             }
+            if (r != null) AddPlay(result, PlayRespin + ":" + r.Left + "_" + r.All + "_" + RespinSymbol + "-" + string.Join(",", r.Locked));
             if (on.Contains("JackPot"))
             {
-                int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == JackpotSymbol).ToArray();
+                int[] at = Cells(icons, JackpotSymbol);
                 long pool = m_Pools[m.Sid];
                 if (at.Length >= 3)
                 {
@@ -100,11 +132,11 @@ namespace GameServer
             Wheels(p, m, bet, icons, result);
             DragonsBirds(p, m, bet, icons, result);
             FeaturesCollect(p, m, bet, icons, result);
-            PropFeatures(p, m, bet, icons, result);
+            PropFeatures(p, m, icons, result);
             WildEffects(p, m, bet, cost, icons, result);
             FreeSpinStarts(p, m, icons, result);
             BonusGame(m, icons, result);
-            int[] eggs = Enumerable.Range(0, icons.Length).Where(i => icons[i] == PhoenixSymbol).ToArray();
+            int[] eggs = Cells(icons, PhoenixSymbol);
             if (on.Contains("Alight") && eggs.Length > 0)
             {
                 // sparks from these cells (none of the extra free-spin kind), and the bonus as a scatter win
@@ -150,9 +182,9 @@ namespace GameServer
         /// </summary>
         void OneJackPot(Player p, Machine m, long bet, int[] icons, XElement result)
         {
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == JackpotSymbol).ToArray();
+            int[] at = Cells(icons, JackpotSymbol);
             long total = bet * m.Lines;
-            long[] tiers = { total * 10, total * 20, total * 50 };
+            long[] tiers = JackpotTiers(total);
             int go;
             m_OneJackPotGo.TryGetValue(p.Id, out go);
             go += at.Length;
@@ -176,9 +208,9 @@ namespace GameServer
         /// </summary>
         void OnceJackPot(Player p, Machine m, long bet, int[] icons, XElement result)
         {
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == JackpotSymbol).ToArray();
+            int[] at = Cells(icons, JackpotSymbol);
             long total = bet * m.Lines;
-            long[] tiers = { total * 10, total * 20, total * 50 };
+            long[] tiers = JackpotTiers(total);
             string play = PlayOnceJackPot + ":" + string.Join(",", tiers);
             if (at.Length > 0) play += "_" + string.Join(",", at);
             if (at.Length >= 3)
@@ -254,6 +286,18 @@ namespace GameServer
                 if (icons[i] == RespinSymbol) r.Locked.Add(i);
         }
 
+        /// <summary>The cells of the grid showing that symbol.</summary>
+        static int[] Cells(int[] icons, int symbol)
+        {
+            return Enumerable.Range(0, icons.Length).Where(i => icons[i] == symbol).ToArray();
+        }
+
+        /// <summary>The minor, major and grand prizes of the jackpot bars and wheels: the total bet times 10, 20, 50.</summary>
+        static long[] JackpotTiers(long total)
+        {
+            return new[] { total * 10, total * 20, total * 50 };
+        }
+
         static void AddPlay(XElement result, string play)
         {
             string old = (string)result.Attribute("play");
@@ -269,27 +313,43 @@ namespace GameServer
             result.SetAttributeValue("plg", p.Coins);
         }
 
-        /// <summary>The grid was changed after the lines were paid: the lines are paid again on the new grid.</summary>
-        void Repay(Player p, Machine m, long bet, int[] icons, XElement result)
+        /// <summary>
+        /// The wins of the first lines lines on the grid, each paid one "id,symbol,count,coins" into paid: a run of three or
+        /// more from the line's first cell pays its multiple of the bet; a wild (none: -1) stands for the line's first
+        /// other symbol, and a run holding one pays mult times.
+        /// </summary>
+        long LineWins(Machine m, long bet, int lines, int[] icons, List<string> paid, int wild = -1, int mult = 1)
         {
-            p.Coins -= (long)result.Attribute("win");
-            List<string> paid = new List<string>();
             long win = 0;
-            for (int id = 1; id <= m.Lines; id++)
+            for (int id = 1; id <= lines; id++)
             {
                 int[] pos = m_Data.Lines[id];
-                int count = 1;
-                while (count < pos.Length && icons[pos[count]] == icons[pos[0]]) count++;
+                int symbol = pos.Select(i => icons[i]).FirstOrDefault(s => s != wild);
+                int count = 0;
+                while (count < pos.Length && (icons[pos[count]] == symbol || icons[pos[count]] == wild)) count++;
                 long[] pay;
-                if (count < 3 || !m.Pays.TryGetValue(icons[pos[0]], out pay) || pay[count] == 0) continue;
-                win += pay[count] * bet;
-                paid.Add(id + "," + icons[pos[0]] + "," + count + "," + pay[count] * bet);
+                if (count < 3 || !m.Pays.TryGetValue(symbol, out pay) || pay[count] == 0) continue;
+                long line = pay[count] * bet * (pos.Take(count).Any(i => icons[i] == wild) ? mult : 1);
+                win += line;
+                paid.Add(id + "," + symbol + "," + count + "," + line);
             }
-            p.Coins += win;
+            return win;
+        }
+
+        /// <summary>
+        /// The grid was changed after the lines were paid: the lines are paid again on the new grid (a wild as LineWins
+        /// says); returns the difference, added to the balance.
+        /// </summary>
+        long Repay(Player p, Machine m, long bet, int[] icons, XElement result, int wild = -1, int mult = 1)
+        {
+            List<string> paid = new List<string>();
+            long win = LineWins(m, bet, m.Lines, icons, paid, wild, mult), more = win - (long)result.Attribute("win");
+            p.Coins += more;
             result.SetAttributeValue("icons", string.Join(",", icons));
             result.SetAttributeValue("line", string.Join("|", paid));
             result.SetAttributeValue("win", win);
             result.SetAttributeValue("plg", p.Coins);
+            return more;
         }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for the game's server (not the real one): more of the machines' own features in the spin reply, as the pack's SlotsSet turns them on.
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -19,19 +18,10 @@ namespace GameServer
 
         readonly Dictionary<int, HoldRespin> m_HoldRespins = new Dictionary<int, HoldRespin>();   // player id -> running round
 
-        /// <summary>An attribute of the first element of that name in the machine's pack (null: none).</summary>
-        string PackAttribute(Machine m, string element, string attribute)
-        {
-            string file = Path.Combine(m_PacksDir, m.Name, "SlotsSet.xml");
-            if (!File.Exists(file)) return null;
-            XElement e = XElement.Load(file).Element(element);
-            return e == null ? null : (string)e.Attribute(attribute);
-        }
-
         /// <summary>Called by Features once the others are in the reply.</summary>
         void Features2(Player p, Machine m, long bet, long cost, int[] icons, XElement result)
         {
-            if (PackAttribute(m, "ALLTopCollect", "allTopCollect") == "ReSpinNew") ReSpinNew(p, m, bet, cost, icons, result);
+            if (TopCollect(m) == "ReSpinNew") ReSpinNew(p, m, bet, cost, icons, result);
         }
 
         /// <summary>
@@ -42,7 +32,7 @@ namespace GameServer
         void ReSpinNew(Player p, Machine m, long bet, long cost, int[] icons, XElement result)
         {
             long total = bet * m.Lines;
-            string play = PlayReSpinNew + ":" + total * 10 + "," + total * 20 + "," + total * 50;
+            string play = PlayReSpinNew + ":" + string.Join(",", JackpotTiers(total));
             HoldRespin h;
             if (m_HoldRespins.TryGetValue(p.Id, out h))
             {

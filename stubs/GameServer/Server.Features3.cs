@@ -53,7 +53,7 @@ namespace GameServer
         /// <summary>isReveal "cells_symbol" when the grid holds the mystery symbol; the lines are paid on the revealed grid.</summary>
         void Reveal(Player p, Machine m, long bet, int[] icons, XElement result)
         {
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == MysterySymbol).ToArray();
+            int[] at = Cells(icons, MysterySymbol);
             if (at.Length == 0) return;
             int symbol = icons.Where(i => i != MysterySymbol).DefaultIfEmpty(1).First();
             foreach (int pos in at) icons[pos] = symbol;
@@ -79,7 +79,7 @@ namespace GameServer
         /// <summary>play 41 "cells_bonus" with three or more 4s (the bonus paid to the balance and the spin's win), empty otherwise.</summary>
         void PositionBonus(Player p, Machine m, long bet, int[] icons, XElement result)
         {
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == PositionSymbol).ToArray();
+            int[] at = Cells(icons, PositionSymbol);
             if (at.Length < 3)
             {
                 AddPlay(result, PlayPositionBonus + ":");
@@ -112,7 +112,7 @@ namespace GameServer
             int left;
             if (!m_HotLeft.TryGetValue(p.Id, out left) || left <= 0) left = HotSpins;
             m_HotLeft[p.Id] = left - 1;
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == HotSymbolIcon).ToArray();
+            int[] at = Cells(icons, HotSymbolIcon);
             string play = PlayHotSymbol + ":" + left + "_" + HotSymbolIcon + "_" + HotPer + "_";
             if (at.Length >= 3)
             {

@@ -1,6 +1,5 @@
 // Stand-in for the game's server (not the real one): the big-icon and collect features of the spin reply, as the pack's SlotsSet turns them on.
 using System;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -11,14 +10,6 @@ namespace GameServer
         // Collect-icon jackpot bar (pack element ALLTopCollect allTopCollect="CollectIconJackPot"): six prizes, one
         // per count of 7s (3 to 8); three or more 7s on the grid win the prize of their count.
         const int PlayCollectIconJackPot = 10, CollectIconSymbol = 7, CollectIconFirst = 3, CollectIconPrizes = 6;
-
-        /// <summary>The pack's top collect bar (ALLTopCollect's allTopCollect), or "".</summary>
-        string TopCollect(Machine m)
-        {
-            string file = Path.Combine(m_PacksDir, m.Name, "SlotsSet.xml");
-            XElement e = File.Exists(file) ? XElement.Load(file).Element("ALLTopCollect") : null;
-            return e == null ? "" : (string)e.Attribute("allTopCollect") ?? "";
-        }
 
         /// <summary>The bar's six prizes: the machine's jackpot / 200 doubled for each further count.</summary>
         static long[] CollectIconBonus(Machine m)
@@ -54,7 +45,7 @@ namespace GameServer
         /// </summary>
         void CollectIconJackPot(Player p, Machine m, int[] icons, XElement result)
         {
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == CollectIconSymbol).ToArray();
+            int[] at = Cells(icons, CollectIconSymbol);
             string play = CollectIconPlay(m);
             if (at.Length >= CollectIconFirst)
             {
@@ -75,7 +66,7 @@ namespace GameServer
         void CollectWildTwo(Player p, Machine m, long bet, int[] icons, XElement result)
         {
             int rows = icons.Length / 5;
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == CollectWildSymbol).ToArray();
+            int[] at = Cells(icons, CollectWildSymbol);
             string levels = string.Join(",", Enumerable.Range(0, 5).Select(r => Math.Min(at.Count(i => i / rows == r), 2)));
             foreach (string level in levels.Split(','))
                 if (level == "2") Pay(p, result, bet * m.Lines);

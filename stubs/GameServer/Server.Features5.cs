@@ -16,8 +16,8 @@ namespace GameServer
         /// <summary>Called by Features after the others.</summary>
         void Features5(Player p, Machine m, long bet, int[] icons, XElement result)
         {
-            if (PackAttribute(m, "ALLTopCollect", "allTopCollect") == "CuddlyPlay") Cuddly(p, m, bet, icons, result);
-            if (PackAttribute(m, "ALLTopCollect", "allTopCollect") == "WildRose") WildRose(p, m, bet, icons, result);
+            if (TopCollect(m) == "CuddlyPlay") Cuddly(p, m, bet, icons, result);
+            if (TopCollect(m) == "WildRose") WildRose(p, m, bet, icons, result);
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace GameServer
         void Cuddly(Player p, Machine m, long bet, int[] icons, XElement result)
         {
             long total = bet * m.Lines;
-            long[] tiers = { total * 10, total * 20, total * 50 };
+            long[] tiers = JackpotTiers(total);
             int count = icons.Count(i => i == CuddlySymbol);
             string play = PlayCuddly + ":" + string.Join(",", tiers) + "_0,0,0_";
             if (count < 3)
@@ -51,7 +51,7 @@ namespace GameServer
         void WildRose(Player p, Machine m, long bet, int[] icons, XElement result)
         {
             long total = bet * m.Lines;
-            long[] tiers = { total * 10, total * 20, total * 50 };
+            long[] tiers = JackpotTiers(total);
             int reels = 0;
             while (reels < m.Reels.Count && icons.Skip(reels * 3).Take(3).Contains(WildRoseSymbol)) reels++;
             string play = PlayWildRose + ":" + string.Join(",", tiers);

@@ -20,7 +20,7 @@ namespace GameServer
             if (PackFeatures(m).Contains("PoseidonMiniGame") && icons.Count(i => i == PoseidonSymbol) >= 3)
             {
                 // a scatter special win of those cells: without it a spin with no line win never opens the pop-up
-                result.SetAttributeValue("special", "0," + PoseidonSymbol + "," + string.Join("_", Enumerable.Range(0, icons.Length).Where(i => icons[i] == PoseidonSymbol)));
+                result.SetAttributeValue("special", "0," + PoseidonSymbol + "," + string.Join("_", Cells(icons, PoseidonSymbol)));
                 Poseidon(p, m, bet, result);
             }
         }

@@ -52,8 +52,8 @@ namespace GameServer
         {
             if (result.Attribute("free") != null) return;
             string spins = PackAttribute(m, "FreeSpinSelect", "spins");
-            int[] select = Enumerable.Range(0, icons.Length).Where(i => icons[i] == SelectSymbol).ToArray();
-            int[] wheel = Enumerable.Range(0, icons.Length).Where(i => icons[i] == TurntableSymbol).ToArray();
+            int[] select = Cells(icons, SelectSymbol);
+            int[] wheel = Cells(icons, TurntableSymbol);
             if (spins != null && select.Length >= 3)
             {
                 m_FreeSpinOffers[p.Id] = new FreeSpinOffer { Sid = m.Sid, Spins = GameData.Ints(spins) };

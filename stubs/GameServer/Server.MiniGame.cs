@@ -1,5 +1,4 @@
 // Stand-in for the game's server (not the real one): the spin reply's mini-game award ("game"), on machines whose pack has a MiniGameType element.
-using System.Linq;
 using System.Xml.Linq;
 
 namespace GameServer
@@ -12,7 +11,7 @@ namespace GameServer
         /// <summary>Called by Features: awards the mini game, which getMiniGameInfo then plays.</summary>
         void BonusGame(Machine m, int[] icons, XElement result)
         {
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == BonusGameSymbol).ToArray();
+            int[] at = Cells(icons, BonusGameSymbol);
             if (at.Length < 3 || !PackFeatures(m).Contains("MiniGameType")) return;
             result.SetAttributeValue("special", "0," + BonusGameSymbol + "," + string.Join("_", at));
             result.SetAttributeValue("game", 1);

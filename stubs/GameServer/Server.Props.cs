@@ -15,7 +15,7 @@ namespace GameServer
         readonly Dictionary<int, long> m_DoubleOffer = new Dictionary<int, long>();   // player id -> the win the double game may stake
 
         /// <summary>Called by Features after the others.</summary>
-        void PropFeatures(Player p, Machine m, long bet, int[] icons, XElement result)
+        void PropFeatures(Player p, Machine m, int[] icons, XElement result)
         {
             HashSet<string> on = PackFeatures(m);
             // pack element FreeSpinEff freeSpinEff="2" (the panda): the spin that gives free spins shows its scatters as a special win

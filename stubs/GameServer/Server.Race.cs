@@ -1,6 +1,5 @@
 // Stand-in for the game's server (not the real one): the tournament (race) the game asks about with `spinr`, its end
 // paying the places, the players' race history (`getPlayerWins`) and the notices of races and jackpots won.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;

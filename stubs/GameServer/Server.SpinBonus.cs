@@ -1,7 +1,6 @@
 // Stand-in for the game's server (not the real one): the spin's small bonuses (free bet, two-scatter pick, spin bonus, daily bar) and the win multiplier wheel, as the pack's SlotsSet turns them on.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -31,13 +30,6 @@ namespace GameServer
         /// <summary>The pick's and the wheel's draws, apart from the other features' so that their run is their own.</summary>
         readonly Random m_BonusRandom = new Random(1);
 
-        /// <summary>The first element of that name in the machine's pack (null: none).</summary>
-        XElement PackElement(Machine m, string name)
-        {
-            string file = Path.Combine(m_PacksDir, m.Name, "SlotsSet.xml");
-            return File.Exists(file) ? XElement.Load(file).Element(name) : null;
-        }
-
         /// <summary>Called by Features after the others.</summary>
         void SpinBonusFeatures(Player p, Machine m, long bet, int[] icons, XElement result)
         {
@@ -57,15 +49,9 @@ namespace GameServer
             {
                 List<string> pick = new[] { "13", "5", "6" }.OrderBy(i => m_BonusRandom.Next()).ToList();
                 AddPlay(result, PlayTwoScatterSelect + ":" + string.Join(",", pick));
-                if (pick[0] == "13")
-                {
-                    m_FreeRounds[p.Id] = new FreeRound { Left = FreeSpins, All = FreeSpins };
-                    result.SetAttributeValue("newfree", FreeSpins);
-                    result.SetAttributeValue("free", FreeSpins);
-                    result.SetAttributeValue("freerst", FreeSpins + ",0");
-                }
+                if (pick[0] == "13") GiveFreeSpins(p, FreeSpins, result);
             }
-            int[] bonus = Enumerable.Range(0, icons.Length).Where(i => icons[i] == SpinBonusSymbol).ToArray();
+            int[] bonus = Cells(icons, SpinBonusSymbol);
             if (on.Contains("SpinBonus") && bonus.Length >= 3)
             {
                 long prize = total * SpinBonusTimes * bonus.Length;

@@ -28,7 +28,7 @@ namespace GameServer
         /// <summary>Called by Features after the others: the TNT first (it changes the grid), then the features on the grid it leaves.</summary>
         void Wheels(Player p, Machine m, long bet, int[] icons, XElement result)
         {
-            string top = PackAttribute(m, "ALLTopCollect", "allTopCollect");
+            string top = TopCollect(m);
             if (top == "MinersGoldGame") Miners(p, m, bet, icons, result);
             if (top == "UnicornMagic") Unicorn(p, m, bet, icons, result);
             if (top == "SoaringEagle") Eagle(p, icons, result);
@@ -37,7 +37,7 @@ namespace GameServer
         /// <summary>The tile's extra plays of these features (after TilePlays4): a new mine, play 34 "fixed_per total bet_covers_broken_mine".</summary>
         string TileWheels(Machine m)
         {
-            if (PackAttribute(m, "ALLTopCollect", "allTopCollect") != "MinersGoldGame") return "";
+            if (TopCollect(m) != "MinersGoldGame") return "";
             return ";" + PlayMinersWheel + ":0,0,0_" + string.Join(",", MinersJackpots) + "__0_0";
         }
 

@@ -31,7 +31,7 @@ namespace GameServer
         void WildEffects(Player p, Machine m, long bet, long cost, int[] icons, XElement result)
         {
             HashSet<string> on = PackFeatures(m);
-            if (PackAttribute(m, "ALLTopCollect", "allTopCollect") == "MedusaRespinGame") MedusaRespin(p, m, bet, cost, icons, result);
+            if (TopCollect(m) == "MedusaRespinGame") MedusaRespin(p, m, bet, cost, icons, result);
             int[] drawn = icons.ToArray();
             int rows = icons.Length / 5;
             bool middle = on.Contains("MiddleBigIcon") && Enumerable.Range(rows * 2, rows).Any(i => icons[i] == MiddleSymbol);
@@ -54,7 +54,7 @@ namespace GameServer
             if (on.Contains("IconWild"))
             {
                 // play 25 "cells_icon": the 14s and the wild they turn into
-                int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == IconWildSymbol).ToArray();
+                int[] at = Cells(icons, IconWildSymbol);
                 foreach (int pos in at) icons[pos] = WildSymbol;
                 AddPlay(result, PlayIconWild + ":" + (at.Length > 0 ? string.Join(",", at) + "_" + WildSymbol : ""));
             }
@@ -130,10 +130,8 @@ namespace GameServer
                 held.Clear();
                 return;
             }
-            long before = (long)result.Attribute("win");
             foreach (int pos in held) icons[pos] = LockSymbol;
-            Repay(p, m, bet, icons, result);
-            long more = (long)result.Attribute("win") - before;
+            long more = Repay(p, m, bet, icons, result);
             FeaturePaid[p.Id] += more;
             FreeRound round;
             if (m_FreeRounds.TryGetValue(p.Id, out round)) round.Win += more;
@@ -148,7 +146,7 @@ namespace GameServer
         void ScattarExtra(Player p, Machine m, long bet, int[] icons, XElement result)
         {
             int rows = icons.Length / 5;
-            int[] at = Enumerable.Range(0, icons.Length).Where(i => icons[i] == ExtraSymbol).ToArray();
+            int[] at = Cells(icons, ExtraSymbol);
             long[] prizes = at.Select(i => bet * m.Lines * (i / rows + 1)).ToArray();
             AddPlay(result, PlayScattarExtra + ":" + (at.Length > 0 ? string.Join(",", at) + "_" + string.Join(",", prizes) : ""));
             if (at.Length >= 3) Pay(p, result, prizes.Sum());
