@@ -1,5 +1,4 @@
 // The bonus games shown as pop-ups (the glorious pick, the move bar's pick) and their bars: the parts their prefabs hold in lists.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,13 +22,13 @@ namespace HeadlessPlayer
 
             GloriousPlayMiniGame_pre glory = Popup<GloriousPlayMiniGame_pre>("GloriousPlayMiniGame");
             glory.ChooseLable = new List<UILabel>(Parts<UILabel>(glory, "ChooseLable", 3));
-            glory.ChooseLableHei = new List<GameObject>(Array.ConvertAll(Parts<Transform>(glory, "ChooseLableHei", 3), t => t.gameObject));
-            glory.ChooseLableHeiDi = new List<GameObject>(Array.ConvertAll(Parts<Transform>(glory, "ChooseLableHeiDi", 3), t => Off(t.gameObject)));
-            glory.ChooseButtonObj = Array.ConvertAll(Parts<BoxCollider>(glory, "ChooseButtonObj", 3), c => c.gameObject);
+            glory.ChooseLableHei = new List<GameObject>(Objects(Parts<Transform>(glory, "ChooseLableHei", 3)));
+            glory.ChooseLableHeiDi = new List<GameObject>(Off(Objects(Parts<Transform>(glory, "ChooseLableHeiDi", 3))));
+            glory.ChooseButtonObj = Objects(Parts<BoxCollider>(glory, "ChooseButtonObj", 3));
             glory.ChooseAnim = Parts<Animator>(glory, "ChooseAnim", 3);
             foreach (Animator flip in glory.ChooseAnim) flip.enabled = false;
-            glory.MainButtonEffArr = Array.ConvertAll(Parts<Transform>(glory, "MainButtonEff", 2), t => t.gameObject);
-            glory.MainButtonObj = Array.ConvertAll(Parts<BoxCollider>(glory, "MainButtonObj", 18), c => c.gameObject);
+            glory.MainButtonEffArr = Objects(Parts<Transform>(glory, "MainButtonEff", 2));
+            glory.MainButtonObj = Objects(Parts<BoxCollider>(glory, "MainButtonObj", 18));
             foreach (GameObject tile in glory.MainButtonObj)
             {
                 Child(tile, "Close").AddComponent<UISprite>();
@@ -46,11 +45,11 @@ namespace HeadlessPlayer
             glory.EndObj.SetActive(false);
 
             MoveBar_pre moveBar = ((GameObject)Resources.Load("GameBarResources/MoveBar")).GetComponent<MoveBar_pre>();
-            moveBar.SpriteCollects = Array.ConvertAll(Parts<Transform>(moveBar, "SpriteCollect", 5), t => Off(t.gameObject));
+            moveBar.SpriteCollects = Off(Objects(Parts<Transform>(moveBar, "SpriteCollect", 5)));
 
             Engine.RegisterPrefab("AllAlert/MoveBarMiniGame", typeof(MoveBarMniGame_pre));
             MoveBarMniGame_pre move = Popup<MoveBarMniGame_pre>("MoveBarMiniGame");
-            move.Main = Array.ConvertAll(Parts<UISprite>(move, "Icon", 12), s => s.gameObject);
+            move.Main = Objects(Parts<UISprite>(move, "Icon", 12));
             foreach (GameObject tile in move.Main)
             {
                 tile.AddComponent<BoxCollider>();
@@ -59,8 +58,8 @@ namespace HeadlessPlayer
                 press.target = move.gameObject;
                 press.functionName = "OnClickGoto";
             }
-            move.Multiple = Array.ConvertAll(Parts<UISprite>(move, "Multiple", 12), s => Off(s.gameObject));
-            move.Title = Array.ConvertAll(Parts<Transform>(move, "Title", 3), t => t.gameObject);
+            move.Multiple = Off(Objects(Parts<UISprite>(move, "Multiple", 12)));
+            move.Title = Objects(Parts<Transform>(move, "Title", 3));
             foreach (GameObject title in move.Title)
                 for (int i = 1; i <= 3; i++) Off(Child(title, i.ToString()));
             move.gameObject.AddComponent<TweenScale>().enabled = false;

@@ -13,7 +13,7 @@ namespace HeadlessPlayer
         static GameObject BigIconFlyBar(GameObject prefabs)
         {
             BigIconFly_pre bar = Child(prefabs, "BigIconFly").AddComponent<BigIconFly_pre>();
-            bar.FlyEff = Array.ConvertAll(new[] { 0, 1 }, i => Child(prefabs, "BigIconFlyEff" + i));
+            bar.FlyEff = Children(prefabs, "BigIconFlyEff", 2);
             bar.BigIconFather = Child(prefabs, "BigIconFather");
             bar.BigIconXArr = Array.ConvertAll(new[] { "1x1", "1x3", "2x2", "3x3" }, n =>
             {
@@ -35,19 +35,9 @@ namespace HeadlessPlayer
         static GameObject SpriteBar(GameObject prefabs)
         {
             SpriteBar_pre bar = Child(prefabs, "SpriteBar").AddComponent<SpriteBar_pre>();
-            Func<string, int, GameObject[]> slots = (name, n) =>
-            {
-                GameObject[] list = new GameObject[n];
-                for (int i = 0; i < n; i++)
-                {
-                    list[i] = Child(bar.gameObject, name + "_" + i);
-                    list[i].SetActive(false);
-                }
-                return list;
-            };
-            bar.SpriteCollects9 = slots("SpriteCollect9", 9);
-            bar.SpriteCollects12_1 = slots("SpriteCollect12_1", 12);
-            bar.SpriteCollects12_2 = slots("SpriteCollect12_2", 12);
+            bar.SpriteCollects9 = Off(Children(bar.gameObject, "SpriteCollect9_", 9));
+            bar.SpriteCollects12_1 = Off(Children(bar.gameObject, "SpriteCollect12_1_", 12));
+            bar.SpriteCollects12_2 = Off(Children(bar.gameObject, "SpriteCollect12_2_", 12));
             bar.CollectSpriteIcon = Child(prefabs, "SpriteBarIcon");
             bar.CollectSpriteIcon.AddComponent<CollectSpriteIcon_pre>();
             Tween<TweenPosition>(bar.gameObject, null, null);
@@ -59,10 +49,8 @@ namespace HeadlessPlayer
         static GameObject OnlyWildTwoBar(GameObject prefabs)
         {
             OnlyWildTwoBar_pre bar = Child(prefabs, "OnlyWildTwoBar").AddComponent<OnlyWildTwoBar_pre>();
-            bar.chWildFristEff1 = Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i => Child(bar.gameObject, "chWildFristEff1_" + i));
-            bar.chWildFristEff2 = Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i => Child(bar.gameObject, "chWildFristEff2_" + i));
-            foreach (GameObject eff in bar.chWildFristEff1) eff.SetActive(false);
-            foreach (GameObject eff in bar.chWildFristEff2) eff.SetActive(false);
+            bar.chWildFristEff1 = Off(Children(bar.gameObject, "chWildFristEff1_", 5));
+            bar.chWildFristEff2 = Off(Children(bar.gameObject, "chWildFristEff2_", 5));
             bar.WildMultLong = Array.ConvertAll(new[] { 1, 2, 3, 4, 5 }, i => Child(prefabs, "WildMultLong" + i));
             Wire(bar);
             return bar.gameObject;

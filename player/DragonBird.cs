@@ -25,8 +25,7 @@ namespace HeadlessPlayer
         {
             TwoBirdWild_pre bar = Child(prefabs, "TwoBirdWild").AddComponent<TwoBirdWild_pre>();
             TwoBirdFly_pre bird = Child(prefabs, "TwoBirdFly").AddComponent<TwoBirdFly_pre>();
-            bird.BirdObj = new[] { Child(bird.gameObject, "Bird0"), Child(bird.gameObject, "Bird1") };
-            foreach (GameObject look in bird.BirdObj) look.SetActive(false);
+            bird.BirdObj = Off(Children(bird.gameObject, "Bird", 2));
             bar.TwoBirdFlyPre = bird.gameObject;
             Wire(bar);
             return bar.gameObject;

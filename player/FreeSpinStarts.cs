@@ -13,8 +13,7 @@ namespace HeadlessPlayer
         {
             FreeSpinSelect_pre select = Popup<FreeSpinSelect_pre>("FreeSpinSelect");
             select.EffFreeSpinWild = new GameObject[10];
-            foreach (GameObject panel in new[] { select.FreeSpinWildObj, select.FreeSpinPandasObj, select.EffPandaFreeSpin, select.FreeSpinWildOnceObj })
-                panel.SetActive(false);
+            Off(select.FreeSpinWildObj, select.FreeSpinPandasObj, select.EffPandaFreeSpin, select.FreeSpinWildOnceObj);
             FreeSpinTurn_pre turn = Popup<FreeSpinTurn_pre>("FreeSpinTurn");
             turn.TimesLab = Parts<UILabel>(turn, "TimesLab", 3);
         }

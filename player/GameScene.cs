@@ -15,7 +15,6 @@ namespace HeadlessPlayer
         /// </summary>
         static void BuildGame()
         {
-            WireNotEnoughCoinsBox();
             Engine.RegisterPrefab("AllAlert/UnLockNewMissionNew", typeof(UnLockNewMission_pre));
             GameObject camera = new GameObject("Camera");
             GameView view = camera.AddComponent<GameView>();
@@ -27,10 +26,7 @@ namespace HeadlessPlayer
             GameObject icon = Child(prefabs, "SlotsPic");
             SlotsIcon_pre iconScr = icon.AddComponent<SlotsIcon_pre>();
             iconScr.IconSprite = icon.AddComponent<UISprite>();
-            iconScr.IconAlpha = icon.AddComponent<TweenAlpha>();
-            iconScr.IconAlpha.enabled = false;
-            iconScr.IconAlpha.eventReceiver = icon;
-            iconScr.IconAlpha.callWhenFinished = "AlphaAnimEnd";
+            iconScr.IconAlpha = Tween<TweenAlpha>(icon, icon, "AlphaAnimEnd");
             // the symbol atlases, shared by every copy
             iconScr.IconAtlas = Child(prefabs, "IconAtlas").AddComponent<UIAtlas>();
             iconScr.IconAtlas2 = Child(prefabs, "IconAtlas2").AddComponent<UIAtlas>();
@@ -199,9 +195,8 @@ namespace HeadlessPlayer
             Wire(Child(bar.gameObject, "AlightWildAnim").AddComponent<AlightWildAnim_pre>());
             AlightSpriteIcon_pre spark = Child(prefabs, "AlightSpriteIcon").AddComponent<AlightSpriteIcon_pre>();
             bar.SlumpObj = spark.gameObject;
-            spark.EffLists = new[] { Child(spark.gameObject, "Eff0"), Child(spark.gameObject, "Eff1") };
+            spark.EffLists = Off(Children(spark.gameObject, "Eff", 2));
             spark.EffLists[0].AddComponent<UISpriteAnimation>();
-            foreach (GameObject look in spark.EffLists) look.SetActive(false);
             Wire(spark.EffLists[1].AddComponent<AlightFreeSpinAddAnim_pre>());
             spark.DiaPointAnim = Tween<TweenPosition>(spark.gameObject, spark.gameObject, "TweenFinished");
             spark.DiaPoingScale = Tween<TweenScale>(spark.gameObject, null, null);
@@ -233,8 +228,7 @@ namespace HeadlessPlayer
         static GameObject OneJackPotBar(GameObject prefabs)
         {
             OneJackPotBar_pre bar = Child(prefabs, "OneJackPotBar").AddComponent<OneJackPotBar_pre>();
-            bar.EffList = new[] { Child(bar.gameObject, "Eff0"), Child(bar.gameObject, "Eff1") };
-            foreach (GameObject eff in bar.EffList) eff.SetActive(false);
+            bar.EffList = Off(Children(bar.gameObject, "Eff", 2));
             Icon_16Anim_pre light = Child(prefabs, "Icon_16").AddComponent<Icon_16Anim_pre>();
             Wire(light);
             light.AnimObj.SetActive(false);
@@ -262,14 +256,12 @@ namespace HeadlessPlayer
         static GameObject ReSpinNewBar(GameObject prefabs)
         {
             ReSpinNew_pre bar = Child(prefabs, "ReSpinNew").AddComponent<ReSpinNew_pre>();
-            bar.JackPotEff = new[] { Child(bar.gameObject, "JackPotEff0") };
+            bar.JackPotEff = Off(Children(bar.gameObject, "JackPotEff", 1));
             bar.JackPotTP = Tween<TweenPosition>(Child(bar.gameObject, "JackPotTP"), null, null);
             bar.RespinTP = Tween<TweenPosition>(Child(bar.gameObject, "RespinTP"), null, null);
             bar.RespinTP.to = new Vector3(0, 325, 0);
             Wire(bar);
-            bar.ReSpinBigAnim.SetActive(false);
-            bar.freespinEff.SetActive(false);
-            foreach (GameObject eff in bar.JackPotEff) eff.SetActive(false);
+            Off(bar.ReSpinBigAnim, bar.freespinEff);
             return bar.gameObject;
         }
 
@@ -321,18 +313,8 @@ namespace HeadlessPlayer
         static GameObject CollectWildTwoBar(GameObject prefabs)
         {
             CollectWildTwoBar_pre bar = Child(prefabs, "CollectWildTwoBar").AddComponent<CollectWildTwoBar_pre>();
-            bar.SpriteCollects = new GameObject[10];
-            bar.ReadyChangeEff = new GameObject[5];
-            for (int i = 0; i < 10; i++)
-            {
-                bar.SpriteCollects[i] = Child(bar.gameObject, "SpriteCollect" + i);
-                bar.SpriteCollects[i].SetActive(false);
-            }
-            for (int i = 0; i < 5; i++)
-            {
-                bar.ReadyChangeEff[i] = Child(bar.gameObject, "ReadyChangeEff" + i);
-                bar.ReadyChangeEff[i].SetActive(false);
-            }
+            bar.SpriteCollects = Off(Children(bar.gameObject, "SpriteCollect", 10));
+            bar.ReadyChangeEff = Off(Children(bar.gameObject, "ReadyChangeEff", 5));
             bar.CollectSpriteIcon = Child(prefabs, "CollectSpriteIcon");
             bar.CollectSpriteIcon.AddComponent<CollectSpriteIcon_pre>();
             Wire(bar);
@@ -368,9 +350,8 @@ namespace HeadlessPlayer
         static GameObject WildRoseBar(GameObject prefabs)
         {
             WildRosePlayer_pre bar = Child(prefabs, "WildRosePlayer").AddComponent<WildRosePlayer_pre>();
-            bar.CollectEffObj = Array.ConvertAll(new[] { 0, 1, 2, 3, 4, 5 }, i => Child(bar.gameObject, "CollectEff" + i));
+            bar.CollectEffObj = Off(Children(bar.gameObject, "CollectEff", 6));
             Wire(bar);
-            foreach (GameObject eff in bar.CollectEffObj) eff.SetActive(false);
             return bar.gameObject;
         }
 
@@ -391,7 +372,6 @@ namespace HeadlessPlayer
         {
             Engine.RegisterPrefab("AllAlert/NotEnoughCoinsBox", typeof(NotEnoughCoinBox_pre));
             NotEnoughCoinBox_pre box = Popup<NotEnoughCoinBox_pre>("NotEnoughCoinsBox");
-            if (box.PointsList.Length > 0) return;
             box.PointsList = Parts<UILabel>(box, "Points", 3);
             box.CoinsList = Parts<UILabel>(box, "Coins", 3);
             box.PricesList = Parts<UILabel>(box, "Prices", 3);

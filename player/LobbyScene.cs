@@ -14,7 +14,6 @@ namespace HeadlessPlayer
         /// </summary>
         static void BuildLobby()
         {
-            WireLobbyPopups();
             GameObject camera = new GameObject("Camera");
             ScenceView view = camera.AddComponent<ScenceView>();
             view.CheckMisInfoBg = Child(camera, "CheckMisInfoBg");
@@ -101,12 +100,8 @@ namespace HeadlessPlayer
             // the "+N" that rises and fades over the count
             coins.Father = Off(Child(coins.gameObject, "Father"));
             coins.MoveGoldNum = Part<UILabel>(coins.Father, "MoveGoldNum");
-            coins.EffPreAlpha = coins.MoveGoldNum.gameObject.AddComponent<TweenAlpha>();
-            coins.EffPreAlpha.enabled = false;
-            coins.EffPreAlpha.eventReceiver = coins.gameObject;
-            coins.EffPreAlpha.callWhenFinished = "AlphaEnd";
-            coins.EffPreScale = coins.MoveGoldNum.gameObject.AddComponent<TweenScale>();
-            coins.EffPreScale.enabled = false;
+            coins.EffPreAlpha = Tween<TweenAlpha>(coins.MoveGoldNum.gameObject, coins.gameObject, "AlphaEnd");
+            coins.EffPreScale = Tween<TweenScale>(coins.MoveGoldNum.gameObject, null, null);
 
             LvExpShow_pre level = Part<LvExpShow_pre>(bar, "LvExpShow");
             level.LvNum = Part<UILabel>(level.gameObject, "LvNum");
@@ -181,11 +176,6 @@ namespace HeadlessPlayer
         }
 
         /// <summary>
-        /// The lobby's pop-ups whose prefab the engine stand-in cannot make alone: the daily wheel, which
-        /// the code asks for as "DayBonusNew8", with its pages switched off; the bet picker's four bet
-        /// buttons; the Top100 list's row.
-        /// </summary>
-        /// <summary>
         /// The settings drop-down (SettingSelPanel_pre, the view's "SettingPanel"): OnClickSet opens its menu
         /// "TS", which scales up from nothing; a button's click scales it back, and at nothing TSPlayEnd hides it.
         /// </summary>
@@ -213,35 +203,36 @@ namespace HeadlessPlayer
             return panel.gameObject;
         }
 
+        /// <summary>
+        /// The lobby's pop-ups whose prefab the engine stand-in cannot make alone: the daily wheel, which
+        /// the code asks for as "DayBonusNew8", with its pages switched off; the bet picker's four bet
+        /// buttons; the Top100 list's row.
+        /// </summary>
         static void WireLobbyPopups()
         {
             Engine.RegisterPrefab("AllAlert/DayBonusNew8", typeof(DayBonusNew_pre));
             DayBonusNew_pre wheel = Popup<DayBonusNew_pre>("DayBonusNew8");
-            foreach (GameObject page in new[] { wheel.First, wheel.Second, wheel.Third, wheel.amin }) page.SetActive(false);
+            Off(wheel.First, wheel.Second, wheel.Third, wheel.amin);
             wheel.EndTween.enabled = wheel.EndTween2.enabled = false;
 
             NewLoadingResBag_pre bets = Popup<NewLoadingResBag_pre>("NewLoadingResBag");
-            if (bets.ClickBetLable.Length == 0)
+            bets.gameObject.AddComponent<TweenScale>().enabled = false;
+            bets.ClickBetLable = Parts<UILabel>(bets, "ClickBetLable", 4);
+            bets.LockLable = Parts<UILabel>(bets, "LockLable", 4);
+            bets.UnlockLable = Parts<UILabel>(bets, "UnlockLable", 4);
+            bets.ClickBetDisable = Objects(Parts<Transform>(bets, "ClickBetDisable", 4));
+            bets.Lock = Objects(Parts<Transform>(bets, "Lock", 4));
+            bets.JackPotBet = Off(Objects(Parts<Transform>(bets, "JackPotBet", 3)));
+            // a button's lock (its level, and the hint shown on a tap) is shown only while locked
+            for (int i = 0; i < 4; i++)
             {
-                bets.gameObject.AddComponent<TweenScale>().enabled = false;
-                bets.ClickBetLable = Parts<UILabel>(bets, "ClickBetLable", 4);
-                bets.LockLable = Parts<UILabel>(bets, "LockLable", 4);
-                bets.UnlockLable = Parts<UILabel>(bets, "UnlockLable", 4);
-                bets.ClickBetDisable = Objects(Parts<Transform>(bets, "ClickBetDisable", 4));
-                bets.Lock = Objects(Parts<Transform>(bets, "Lock", 4));
-                bets.JackPotBet = Objects(Parts<Transform>(bets, "JackPotBet", 3));
-                // a button's lock (its level, and the hint shown on a tap) is shown only while locked
-                for (int i = 0; i < 4; i++)
-                {
-                    Under(bets.Lock[i], bets.LockLable[i]);
-                    Under(bets.Lock[i], bets.UnlockLable[i]);
-                    bets.UnlockLable[i].enabled = false;
-                    bets.Lock[i].SetActive(false);
-                    bets.ClickBetDisable[i].SetActive(false);
-                }
-                foreach (GameObject marker in bets.JackPotBet) marker.SetActive(false);
-                bets.LockAll.SetActive(false);
+                Under(bets.Lock[i], bets.LockLable[i]);
+                Under(bets.Lock[i], bets.UnlockLable[i]);
+                bets.UnlockLable[i].enabled = false;
+                bets.Lock[i].SetActive(false);
+                bets.ClickBetDisable[i].SetActive(false);
             }
+            bets.LockAll.SetActive(false);
 
             Top100_pre top = Popup<Top100_pre>("Top100");
             top.TopInfoObj = Asset("TopInfo", typeof(TopInfo_pre));
@@ -270,6 +261,12 @@ namespace HeadlessPlayer
             return go;
         }
 
+        static GameObject[] Off(params GameObject[] parts)
+        {
+            foreach (GameObject part in parts) part.SetActive(false);
+            return parts;
+        }
+
         static void Under(GameObject parent, Component part)
         {
             part.transform.SetParent(parent.transform, false);
@@ -280,7 +277,7 @@ namespace HeadlessPlayer
             part.transform.SetParent(parent.transform, false);
         }
 
-        static GameObject[] Objects(Transform[] parts)
+        static GameObject[] Objects<T>(T[] parts) where T : Component
         {
             GameObject[] objects = new GameObject[parts.Length];
             for (int i = 0; i < parts.Length; i++) objects[i] = parts[i].gameObject;

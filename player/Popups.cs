@@ -43,8 +43,7 @@ namespace HeadlessPlayer
             // the fund's views (its three days' coins), the first-purchase packs' labels
             FundInfo_pre fund = Popup<FundInfo_pre>("FundInfo");
             fund.DayCoins = Parts<UILabel>(fund, "DayCoins", 3);
-            foreach (GameObject part in new[] { fund.WaitAnim, fund.BeforeBuy, fund.AfterBuy, fund.NotEnoughDiam })
-                part.SetActive(false);
+            Off(fund.WaitAnim, fund.BeforeBuy, fund.AfterBuy, fund.NotEnoughDiam);
             FirstPurch_pre firstPurch = Popup<FirstPurch_pre>("FirstPurch");
             firstPurch.CoinsLabel = Parts<UILabel>(firstPurch, "CoinsLabel", 3);
             firstPurch.PriceLabel = Parts<UILabel>(firstPurch, "PriceLabel", 3);
@@ -57,9 +56,8 @@ namespace HeadlessPlayer
 
             // the rewarded video's panels, switched on by the ad's answers
             MoneyNotEnoughAd_pre ad = Popup<MoneyNotEnoughAd_pre>("MoneyNotEnoughAd");
-            foreach (GameObject panel in new[] { ad.WaitAdmin, ad.MoneyNotEnough, ad.MoneyNotEnoughMain, ad.MoneyNotEnoughNoOffer, ad.MoneyNotEnoughNoError,
-                ad.MoneyNotEnoughSuccess, ad.CollectMoney, ad.CollectMoneyMain, ad.CollectNoOffer, ad.CollectNoError, ad.CollectSuccess, ad.DailyAllChange, ad.StartFather })
-                panel.SetActive(false);
+            Off(ad.WaitAdmin, ad.MoneyNotEnough, ad.MoneyNotEnoughMain, ad.MoneyNotEnoughNoOffer, ad.MoneyNotEnoughNoError, ad.MoneyNotEnoughSuccess,
+                ad.CollectMoney, ad.CollectMoneyMain, ad.CollectNoOffer, ad.CollectNoError, ad.CollectSuccess, ad.DailyAllChange, ad.StartFather);
 
             // the gift bag: its list panel and the card templates it copies (a received gift's card, the fixed offer cards)
             GiftSystem_pre gifts = Popup<GiftSystem_pre>("GiftSystem");
@@ -76,11 +74,11 @@ namespace HeadlessPlayer
 
             // the big win's four tiers (effect, sound) and the five icons of the line it shows; the effects before it
             BigWinNew_pre bigWin = Popup<BigWinNew_pre>("BigWinNew");
-            bigWin.EffShow = System.Array.ConvertAll(Parts<Transform>(bigWin, "EffShow", 4), t => t.gameObject);
+            bigWin.EffShow = Objects(Parts<Transform>(bigWin, "EffShow", 4));
             bigWin.BigWinSoundEff = new[] { new AudioClip(), new AudioClip(), new AudioClip(), new AudioClip() };
             bigWin.IconSprite = Parts<UISprite>(bigWin, "IconSprite", 5);
             BeforeBigWin_pre beforeBigWin = Popup<BeforeBigWin_pre>("BeforeBigWin");
-            beforeBigWin.EffList = System.Array.ConvertAll(Parts<Transform>(beforeBigWin, "Eff", 2), t => t.gameObject);
+            beforeBigWin.EffList = Objects(Parts<Transform>(beforeBigWin, "Eff", 2));
             // the high-roller notice's "don't show again" tick starts unticked
             Popup<HighRoller_pre>("HighRoller").WildYes.enabled = false;
 
@@ -98,24 +96,21 @@ namespace HeadlessPlayer
                 fade.callWhenFinished = "LabEnd";
                 lab.gameObject.SetActive(false);
             }
-            oneJackPot.ClickEff = System.Array.ConvertAll(Parts<Transform>(oneJackPot, "ClickEff", 3), t => t.gameObject);
-            oneJackPot.WinAni_RewardObj = System.Array.ConvertAll(Parts<Transform>(oneJackPot, "WinAni_RewardObj", 3), t => t.gameObject);
-            foreach (GameObject part in oneJackPot.WinAni_RewardObj) part.SetActive(false);
+            oneJackPot.ClickEff = Objects(Parts<Transform>(oneJackPot, "ClickEff", 3));
+            oneJackPot.WinAni_RewardObj = Off(Objects(Parts<Transform>(oneJackPot, "WinAni_RewardObj", 3)));
             oneJackPot.WinSoundEff = new[] { new AudioClip() };
             oneJackPot.WinCollectGo.AddComponent<BoxCollider>();
-            foreach (GameObject part in new[] { oneJackPot.SecondObj, oneJackPot.YanHuaObj, oneJackPot.WinCollectGo }) part.SetActive(false);
+            Off(oneJackPot.SecondObj, oneJackPot.YanHuaObj, oneJackPot.WinCollectGo);
 
             // the one-time jackpot's three banners (minor, major, grand) and its win sound
             OnceJackPotBonus_pre onceJackPot = Popup<OnceJackPotBonus_pre>("OnceJackPotBonus");
-            onceJackPot.winJackPotAlert = System.Array.ConvertAll(Parts<Transform>(onceJackPot, "winJackPotAlert", 3), t => t.gameObject);
-            foreach (GameObject part in onceJackPot.winJackPotAlert) part.SetActive(false);
+            onceJackPot.winJackPotAlert = Off(Objects(Parts<Transform>(onceJackPot, "winJackPotAlert", 3)));
             onceJackPot.winEff.SetActive(false);
             onceJackPot.WinSoundEff = new[] { new AudioClip() };
 
             // the wheels' jackpot win: its four banners (minor, major, grand, super) and its win sound
             WildRoseJackPotBonus_pre wheelJackPot = Popup<WildRoseJackPotBonus_pre>("WildRoseJackPotBonus");
-            wheelJackPot.winJackPotAlert = System.Array.ConvertAll(Parts<Transform>(wheelJackPot, "winJackPotAlert", 4), t => t.gameObject);
-            foreach (GameObject part in wheelJackPot.winJackPotAlert) part.SetActive(false);
+            wheelJackPot.winJackPotAlert = Off(Objects(Parts<Transform>(wheelJackPot, "winJackPotAlert", 4)));
             wheelJackPot.WinSoundEff = new[] { new AudioClip() };
 
             // the three-pool jackpot: its two views (the gem pick, the prize) switched on by its start, the prize's
@@ -123,21 +118,18 @@ namespace HeadlessPlayer
             AllJackPotReward_pre allJackPot = Popup<AllJackPotReward_pre>("AllJackPotReward");
             allJackPot.AllJackPotReward1.SetActive(false);
             allJackPot.AllJackPotReward2.SetActive(false);
-            allJackPot.WinAni_RewardObj = System.Array.ConvertAll(Parts<Transform>(allJackPot, "WinAni_RewardObj", 3), t => t.gameObject);
-            foreach (GameObject part in allJackPot.WinAni_RewardObj) part.SetActive(false);
+            allJackPot.WinAni_RewardObj = Off(Objects(Parts<Transform>(allJackPot, "WinAni_RewardObj", 3)));
             allJackPot.WinSoundEff = new[] { new AudioClip() };
             allJackPot.AllJackpotDia = Asset("AllJackPotDiamond", typeof(AllJackPotDiamond_pre));
             allJackPot.AllJackpotDia.GetComponent<AllJackPotDiamond_pre>().ValueObj.SetActive(false);
             allJackPot.AllJackpotDia.GetComponent<AllJackPotDiamond_pre>().NotPickObj.SetActive(false);
             allJackPot.AllJackpotValue = Asset("AllJackPotValue", typeof(AllJackPotValue_pre));
             AllJackPotValue_pre poolRow = allJackPot.AllJackpotValue.GetComponent<AllJackPotValue_pre>();
-            poolRow.ValueMark = System.Array.ConvertAll(Parts<Transform>(poolRow, "ValueMark", 3), t => t.gameObject);
-            foreach (GameObject part in poolRow.ValueMark) part.SetActive(false);
+            poolRow.ValueMark = Off(Objects(Parts<Transform>(poolRow, "ValueMark", 3)));
 
             // the collect bar's bonus: its titles, one per bar look
             DiamondBonus_Pre diamondBonus = Popup<DiamondBonus_Pre>("DiamondBonus");
-            diamondBonus.TitleEff = System.Array.ConvertAll(Parts<Transform>(diamondBonus, "TitleEff", 8), t => t.gameObject);
-            foreach (GameObject part in diamondBonus.TitleEff) part.SetActive(false);
+            diamondBonus.TitleEff = Off(Objects(Parts<Transform>(diamondBonus, "TitleEff", 8)));
 
             // Poseidon's pick: its twelve cells (each button beside its "Sprite"), the tier bars with their effects, the
             // tier labels, the two looks (backgrounds, cell covers) and the bonus view its end switches on
@@ -152,18 +144,20 @@ namespace HeadlessPlayer
             }
             poseidon.buttonL = Parts<UILabel>(poseidon, "buttonL", 12);
             poseidon.sliderObj = Parts<UISlider>(poseidon, "sliderObj", 4);
-            poseidon.sliderEff = System.Array.ConvertAll(Parts<Transform>(poseidon, "sliderEff", 3), t => Off(t.gameObject));
-            poseidon.sliderHei = System.Array.ConvertAll(Parts<Transform>(poseidon, "sliderHei", 3), t => t.gameObject);
+            poseidon.sliderEff = Off(Objects(Parts<Transform>(poseidon, "sliderEff", 3)));
+            poseidon.sliderHei = Objects(Parts<Transform>(poseidon, "sliderHei", 3));
             poseidon.Levels = Parts<UILabel>(poseidon, "Levels", 3);
             poseidon.Mults = Parts<UILabel>(poseidon, "Mults", 3);
             poseidon.Picks = Parts<UILabel>(poseidon, "Picks", 3);
-            poseidon.GameBgEff = System.Array.ConvertAll(Parts<Transform>(poseidon, "GameBgEff", 2), t => Off(t.gameObject));
-            poseidon.buttonGObj = System.Array.ConvertAll(Parts<Transform>(poseidon, "buttonGObj", 2), t => t.gameObject);
-            poseidon.buttonKObj = System.Array.ConvertAll(Parts<Transform>(poseidon, "buttonKObj", 2), t => t.gameObject);
-            foreach (GameObject part in new[] { poseidon.BonusObj, poseidon.BonusEff1, poseidon.BonusEff2, poseidon.BonusEff3 }) part.SetActive(false);
+            poseidon.GameBgEff = Off(Objects(Parts<Transform>(poseidon, "GameBgEff", 2)));
+            poseidon.buttonGObj = Objects(Parts<Transform>(poseidon, "buttonGObj", 2));
+            poseidon.buttonKObj = Objects(Parts<Transform>(poseidon, "buttonKObj", 2));
+            Off(poseidon.BonusObj, poseidon.BonusEff1, poseidon.BonusEff2, poseidon.BonusEff3);
 
             // the collect-icon jackpot pop-up's default win sound
             Popup<CollectIconJackPotBonus_pre>("CollectIconJackPotBonus").WinSoundEff = new[] { new AudioClip { name = "JackPotSelect" } };
+            WireNotEnoughCoinsBox();
+            WireLobbyPopups();
             WireWheelPopups();
             WireBonusGames();
             WirePropPopups();

@@ -124,6 +124,14 @@ namespace HeadlessPlayer
             return go;
         }
 
+        /// <summary>count blank children named name0..name(N-1).</summary>
+        static GameObject[] Children(GameObject parent, string name, int count)
+        {
+            GameObject[] children = new GameObject[count];
+            for (int i = 0; i < count; i++) children[i] = Child(parent, name + i);
+            return children;
+        }
+
         /// <summary>A prefab asset referenced from the scene (outside the scene, never awake), made by the engine
         /// stand-in's prefab maker: the script on the root, its inspector fields filled with placeholders.</summary>
         static GameObject Asset(string name, Type script)

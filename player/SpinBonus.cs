@@ -16,16 +16,15 @@ namespace HeadlessPlayer
         static void WireSpinBonusPopups()
         {
             SpinTurntable_pre wheel = Popup<SpinTurntable_pre>("SpinTurntable");
-            wheel.TurntableObj = Array.ConvertAll(Parts<Transform>(wheel, "TurntableObj", 2), t => t.gameObject);
+            wheel.TurntableObj = Objects(Parts<Transform>(wheel, "TurntableObj", 2));
             wheel.Turntable_value = Parts<UILabel>(wheel, "Turntable_value", 8);
             wheel.Turntable_goldValue = Parts<UILabel>(wheel, "Turntable_goldValue", 8);
             wheel.SetAngles = new float[8];
             for (int i = 0; i < 8; i++) wheel.SetAngles[i] = i * 45f + 22.5f;
-            wheel.BuyTurntable = Array.ConvertAll(Parts<Transform>(wheel, "BuyTurntable", 10), t => Off(t.gameObject));
-            wheel.MiniGoldTurntable = Array.ConvertAll(Parts<Transform>(wheel, "MiniGoldTurntable", 5), t => Off(t.gameObject));
+            wheel.BuyTurntable = Off(Objects(Parts<Transform>(wheel, "BuyTurntable", 10)));
+            wheel.MiniGoldTurntable = Off(Objects(Parts<Transform>(wheel, "MiniGoldTurntable", 5)));
             wheel.MiniGoldTurntableLable = Parts<UILabel>(wheel, "MiniGoldTurntableLable", 5);
-            foreach (GameObject part in new[] { wheel.GoldTurntable, wheel.Out, wheel.Buy, wheel.HasSpinGold, wheel.LoadingAdmin, wheel.LockButton })
-                part.SetActive(false);
+            Off(wheel.GoldTurntable, wheel.Out, wheel.Buy, wheel.HasSpinGold, wheel.LoadingAdmin, wheel.LockButton);
 
             TwoScatterSelect_pre pick = Popup<TwoScatterSelect_pre>("TwoScatterSelect");
             pick.SelectBox = Array.ConvertAll(Parts<TweenScale>(pick, "SelectBox", 3), box =>

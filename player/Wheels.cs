@@ -31,8 +31,8 @@ namespace HeadlessPlayer
                 bar.SetAngles[i] = i * 45f;
                 bar.TurntableLable[i] = Child(bar.gameObject, "TurntableLable" + i);
             }
-            bar.TurntableBg = Array.ConvertAll(new[] { 0, 1, 2 }, i => Child(bar.gameObject, "TurntableBg" + i));
-            bar.TurntableLablePre = Array.ConvertAll(new[] { 0, 1, 2, 3 }, i => Child(prefabs, "MinersLable" + i));
+            bar.TurntableBg = Children(bar.gameObject, "TurntableBg", 3);
+            bar.TurntableLablePre = Children(prefabs, "MinersLable", 4);
             foreach (GameObject lable in bar.TurntableLablePre)
             {
                 Child(lable, "Sprite").AddComponent<UISprite>();
@@ -40,9 +40,7 @@ namespace HeadlessPlayer
             }
             Wire(bar);
             bar.BonusMult.text = "1";
-            foreach (GameObject part in new[] { bar.FingerEff, bar.FingerEff1, bar.FingerEff2, bar.MinersCarEff, bar.MiniTurntableEff,
-                bar.TurntableAll, bar.SpinObj, bar.BonusCollect.gameObject })
-                part.SetActive(false);
+            Off(bar.FingerEff, bar.FingerEff1, bar.FingerEff2, bar.MinersCarEff, bar.MiniTurntableEff, bar.TurntableAll, bar.SpinObj, bar.BonusCollect.gameObject);
             return bar.gameObject;
         }
 
@@ -64,11 +62,11 @@ namespace HeadlessPlayer
         static void WireWheelPopups()
         {
             UnicornMagicTurntableBonus_pre wheel = Popup<UnicornMagicTurntableBonus_pre>("UnicornMagicTurntableBonus");
-            foreach (GameObject look in new[] { wheel.Wild, wheel.Gril, wheel.Man, wheel.xiaoyouxi }) look.SetActive(false);
+            Off(wheel.Wild, wheel.Gril, wheel.Man, wheel.xiaoyouxi);
             wheel.STARTCollider.enabled = false;
 
             UnicornMagicMiniGame_pre pick = Popup<UnicornMagicMiniGame_pre>("UnicornMagicMiniGame");
-            pick.Unicorn = Array.ConvertAll(Parts<BoxCollider>(pick, "Unicorn", 14), c => c.gameObject);
+            pick.Unicorn = Objects(Parts<BoxCollider>(pick, "Unicorn", 14));
             foreach (GameObject horse in pick.Unicorn)
             {
                 Child(horse, "Sprite").AddComponent<UISprite>();
@@ -76,19 +74,19 @@ namespace HeadlessPlayer
                 Child(horse, "Label").AddComponent<UILabel>();
                 Off(Child(horse, "jiantou"));
             }
-            pick.jiantou = Array.ConvertAll(Parts<Transform>(pick, "jiantou", 4), t => Off(t.gameObject));
-            pick.jihuo = Array.ConvertAll(Parts<Transform>(pick, "jihuo", 3), t => Off(t.gameObject));
-            pick.BonusFeiEff = Array.ConvertAll(Parts<Transform>(pick, "BonusFeiEff", 3), t => Off(t.gameObject));
+            pick.jiantou = Off(Objects(Parts<Transform>(pick, "jiantou", 4)));
+            pick.jihuo = Off(Objects(Parts<Transform>(pick, "jihuo", 3)));
+            pick.BonusFeiEff = Off(Objects(Parts<Transform>(pick, "BonusFeiEff", 3)));
             pick.MultTitle = Parts<UILabel>(pick, "MultTitle", 3);
             pick.MultTitle2 = Parts<UILabel>(pick, "MultTitle2", 3);
-            foreach (GameObject part in new[] { pick.BonusFei, pick.CollectEff1, pick.CollectEff2, pick.CollectEff3 }) part.SetActive(false);
+            Off(pick.BonusFei, pick.CollectEff1, pick.CollectEff2, pick.CollectEff3);
             pick.CollectAnim.enabled = false;
 
             const string blast = "AllEff/ChangingCollectEff/7_ChangingCollectEffPrefab";
             Engine.RegisterPrefab(blast, typeof(Changing8_pre));
             Changing8_pre blasts = ((GameObject)Resources.Load(blast)).GetComponent<Changing8_pre>();
-            blasts.BoomUI = Array.ConvertAll(Parts<Transform>(blasts, "BoomUI", 15), t => Off(t.gameObject));
-            blasts.BigBoomUI = Array.ConvertAll(Parts<Transform>(blasts, "BigBoomUI", 15), t => Off(t.gameObject));
+            blasts.BoomUI = Off(Objects(Parts<Transform>(blasts, "BoomUI", 15)));
+            blasts.BigBoomUI = Off(Objects(Parts<Transform>(blasts, "BigBoomUI", 15)));
         }
     }
 }

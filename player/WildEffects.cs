@@ -1,5 +1,4 @@
 // The slot machine's wild and icon effects (standing wild, the wild of a change, wild prop, middle big icon, jump wild bar, scatter prizes, reel speed-up, Medusa respin bar): the parts their prefabs hold in lists or start switched off.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -22,7 +21,7 @@ namespace HeadlessPlayer
             Off(stand.EffMutil3);
             reward.StandWildAnim_pre = stand.gameObject;
             RewardAnim_pre wild = IconEffect<RewardAnim_pre>(prefabs, "RewardAnim_pre").GetComponent<RewardAnim_pre>();
-            wild.OnlyFristEff = Array.ConvertAll(new[] { 0, 1, 2 }, i => Off(Child(wild.gameObject, "OnlyFristEff" + i)));
+            wild.OnlyFristEff = Off(Children(wild.gameObject, "OnlyFristEff", 3));
             Off(wild.Boom);
             Off(wild.changeWild);
             reward.RewardAnim_pre = wild.gameObject;
@@ -44,7 +43,7 @@ namespace HeadlessPlayer
             Off(jump.JumpEff);
             frame.JumpWild = jump.gameObject;
             MedusaRespinGame_pre medusa = Child(prefabs, "MedusaRespinGame").AddComponent<MedusaRespinGame_pre>();
-            medusa.LongIconObj = Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i => Off(Child(medusa.gameObject, "LongIcon" + i)));
+            medusa.LongIconObj = Off(Children(medusa.gameObject, "LongIcon", 5));
             Wire(medusa);
             Off(medusa.JihuoEff);
             frame.MedusaRespinPre = medusa.gameObject;

@@ -1,4 +1,4 @@
-// Stand-in for HOTween (Holoville.HOTween): tweens a named member of a target over game time and calls its step-complete callback.
+// Stand-in for HOTween (Holoville.HOTween): tweens a named property of a target over game time and calls its step-complete callback.
 using System.Reflection;
 using Holoville.HOTween.Plugins;
 
@@ -21,7 +21,6 @@ namespace Holoville.HOTween
         readonly float m_Duration;
         readonly TweenParms m_Parms;
         readonly PropertyInfo m_Property;
-        readonly FieldInfo m_Field;
         float m_Elapsed;
 
         internal Tweener(object target, float duration, TweenParms parms)
@@ -29,9 +28,7 @@ namespace Holoville.HOTween
             m_Target = target;
             m_Duration = duration;
             m_Parms = parms;
-            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-            m_Property = target.GetType().GetProperty(parms.m_PropName, flags);
-            if (m_Property == null) m_Field = target.GetType().GetField(parms.m_PropName, flags);
+            m_Property = target.GetType().GetProperty(parms.m_PropName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         }
 
         internal bool Step(float dt)
@@ -42,7 +39,6 @@ namespace Holoville.HOTween
             if (t > 1f) t = 1f;
             object value = m_Parms.m_Plugin.Evaluate(Easing.Apply(m_Parms.m_Ease, t));
             if (m_Property != null) m_Property.SetValue(m_Target, value);
-            else if (m_Field != null) m_Field.SetValue(m_Target, value);
             if (t < 1f) return true;
             if (m_Parms.m_OnStepComplete != null) m_Parms.m_OnStepComplete();
             return false;

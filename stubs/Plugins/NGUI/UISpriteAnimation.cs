@@ -1,16 +1,14 @@
-// Stand-in for NGUI's UISpriteAnimation: steps its UISprite through the atlas sprites named namePrefix* at framesPerSecond of game time.
+// Stand-in for NGUI's UISpriteAnimation: steps its UISprite through its atlas's sprites (in name order) at framesPerSecond of game time.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UISpriteAnimation : MonoBehaviour
 {
     public int framesPerSecond = 30;
-    public string namePrefix = "";
     public bool loop = true;
 
     UISprite m_Sprite;
     UIAtlas m_NamesAtlas;
-    string m_NamesPrefix;
     readonly List<string> m_Names = new List<string>();
     float m_Delta;
     int m_Index;
@@ -42,18 +40,16 @@ public class UISpriteAnimation : MonoBehaviour
         if (Frames()) m_Sprite.spriteName = m_Names[0];
     }
 
-    // The frame names of the sprite's current atlas, rebuilt when the atlas or prefix changes.
+    // The frame names of the sprite's current atlas, rebuilt when the atlas changes.
     bool Frames()
     {
         if (m_Sprite == null) m_Sprite = GetComponent<UISprite>();
         if (m_Sprite == null || m_Sprite.atlas == null) return false;
-        if (m_NamesAtlas != m_Sprite.atlas || m_NamesPrefix != namePrefix)
+        if (m_NamesAtlas != m_Sprite.atlas)
         {
             m_NamesAtlas = m_Sprite.atlas;
-            m_NamesPrefix = namePrefix;
             m_Names.Clear();
-            foreach (string n in m_NamesAtlas.GetListOfSprites())
-                if (n.StartsWith(namePrefix ?? "")) m_Names.Add(n);
+            m_Names.AddRange(m_NamesAtlas.GetListOfSprites());
             m_Names.Sort(System.StringComparer.Ordinal);
             if (m_Index >= m_Names.Count) m_Index = 0;
         }

@@ -3,17 +3,11 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
-
-    public delegate void OnFinished(UITweener tween);
-
-    public Style style = Style.Once;
     public float duration = 1f;
     public float delay;
     // The finish target as the prefab wires it: callWhenFinished is sent to eventReceiver.
     public GameObject eventReceiver;
     public string callWhenFinished;
-    public OnFinished onFinished;
 
     float m_Factor;
     float m_Direction = 1f;
@@ -37,23 +31,11 @@ public abstract class UITweener : MonoBehaviour
 
         m_Factor += (duration > 0f ? dt / duration : 1f) * m_Direction;
 
-        if (style == Style.Loop)
-        {
-            if (m_Factor > 1f) m_Factor -= Mathf.Floor(m_Factor);
-            else if (m_Factor < 0f) m_Factor += Mathf.Ceil(-m_Factor);
-        }
-        else if (style == Style.PingPong)
-        {
-            if (m_Factor > 1f) { m_Factor = 2f - m_Factor; m_Direction = -1f; }
-            else if (m_Factor < 0f) { m_Factor = -m_Factor; m_Direction = 1f; }
-        }
-
-        if (style == Style.Once && (m_Factor >= 1f || m_Factor <= 0f))
+        if (m_Factor >= 1f || m_Factor <= 0f)
         {
             m_Factor = Mathf.Clamp01(m_Factor);
             Sample(m_Factor);
             enabled = false;
-            if (onFinished != null) onFinished(this);
             if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
                 eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
         }
