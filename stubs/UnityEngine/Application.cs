@@ -5,8 +5,7 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5,
-        WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
+        OSXEditor = 0, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11
     }
 
     public static class Application
@@ -23,7 +22,6 @@ namespace UnityEngine
         public static void OpenURL(string url) { Engine.OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
         public static void Quit() { Engine.QuitRequested = true; }
 
-        public static int loadedLevel { get { return Engine.s_LoadedLevel; } }
         public static string loadedLevelName { get { return Engine.s_LoadedLevelName; } }
         public static void LoadLevel(string name) { Engine.RequestLoad(name); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoadAsync(name); }
@@ -39,6 +37,5 @@ namespace UnityEngine
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Progress; } }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 }

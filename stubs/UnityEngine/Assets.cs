@@ -4,7 +4,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, ETC_RGB4 = 34, ETC2_RGB = 45, ETC2_RGBA1 = 46, ETC2_RGBA8 = 47 }
+    public enum TextureFormat { ARGB32 = 5, ETC2_RGBA8 = 47 }
 
     public class Texture : Object
     {
@@ -16,9 +16,8 @@ namespace UnityEngine
     /// <summary>A picture: only its size is kept (read from a PNG header when bytes are loaded).</summary>
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { m_Width = width; m_Height = height; format = TextureFormat.ARGB32; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) { m_Width = width; m_Height = height; this.format = format; }
-        public TextureFormat format { get; private set; }
+        public Texture2D(int width, int height) { m_Width = width; m_Height = height; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
         public bool LoadImage(byte[] data)
         {
             // PNG: 8-byte signature, IHDR chunk with big-endian width and height at offsets 16 and 20
@@ -64,9 +63,6 @@ namespace UnityEngine
             BigEndian(c, 0, (int)~crc);
             s.Write(c, 0, 4);
         }
-        public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
     }
 
     public class Shader : Object
@@ -76,29 +72,24 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
-        public Shader shader { get; set; }
+        public Material(Shader shader) { name = shader != null ? shader.name : ""; }
         public Texture mainTexture { get; set; }
-        readonly System.Collections.Generic.Dictionary<string, Texture> m_Textures = new System.Collections.Generic.Dictionary<string, Texture>();
         public void SetTexture(string propertyName, Texture texture)
         {
-            if (propertyName == "_MainTex") mainTexture = texture; else m_Textures[propertyName] = texture;
+            if (propertyName == "_MainTex") mainTexture = texture;
         }
     }
 
     public class TextAsset : Object
     {
         internal byte[] m_Bytes = new byte[0];
-        public TextAsset() { }
         internal TextAsset(string name, byte[] bytes) { this.name = name; m_Bytes = bytes; }
-        public byte[] bytes { get { return m_Bytes; } }
-        public string text
+        public string text { get { return Decode(m_Bytes); } }
+        /// <summary>UTF-8 text, a leading byte order mark skipped.</summary>
+        internal static string Decode(byte[] b)
         {
-            get
-            {
-                int skip = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
-                return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
-            }
+            int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0;
+            return Encoding.UTF8.GetString(b, skip, b.Length - skip);
         }
         public override string ToString() { return text; }
     }

@@ -1,12 +1,8 @@
 // Stand-in for the engine's built-in components used here: Camera, Collider, BoxCollider, AudioSource, Animator.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float orthographicSize { get; set; } = 1f;
-
         /// <summary>The first enabled active camera tagged "MainCamera".</summary>
         public static Camera main
         {
@@ -21,11 +17,11 @@ namespace UnityEngine
                 return null;
             }
         }
-        /// <summary>Orthographic projection: screen pixels to world units around the camera's position.</summary>
+        /// <summary>Orthographic projection (size 1): screen pixels to world units around the camera's position.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             float half = Screen.height / 2f;
-            Vector3 local = new Vector3((p.x - Screen.width / 2f) / half * orthographicSize, (p.y - half) / half * orthographicSize, p.z);
+            Vector3 local = new Vector3((p.x - Screen.width / 2f) / half, (p.y - half) / half, p.z);
             return transform.position + transform.rotation * local;
         }
     }
@@ -37,7 +33,6 @@ namespace UnityEngine
     }
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
     }
 
@@ -57,7 +52,6 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
-        public void SetBool(string name, bool value) { m_Params[name] = value; }
+        public void SetBool(string name, bool value) { }
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+    public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
     public static class Debug
     {
@@ -21,11 +21,7 @@ namespace UnityEngine
         {
             string text = message == null ? "Null" : message.ToString();
             string line = (type == LogType.Log ? "" : type + ": ") + text;
-            lock (Engine.Log)
-            {
-                Engine.Log.Add(line);
-                if (Engine.LogToConsole) Console.WriteLine(type == LogType.Exception && stack != null ? line + "\n" + stack : line);
-            }
+            if (Engine.LogToConsole) Console.WriteLine(type == LogType.Exception && stack != null ? line + "\n" + stack : line);
             Application.LogCallback cb = Application.s_LogCallback;
             // like the engine's RegisterLogCallback, only lines logged on the main (frame) thread reach the callback
             if (cb == null || s_InCallback || Engine.s_MainThread != 0 && System.Threading.Thread.CurrentThread.ManagedThreadId != Engine.s_MainThread) return;

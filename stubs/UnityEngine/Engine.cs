@@ -19,15 +19,13 @@
 //                                (Texture2D, AudioClip...) makes a blank asset of that type.
 //   LoadScene(name)              load the first scene now (no OnLevelWasLoaded, as at player start); later
 //                                loads go through Application.LoadLevel*, at the end of the frame.
-//   Batch(build)                 run build() with Awake/OnEnable held back until it returns (wire fields first).
-//   Step() / RunFrames(n) / RunSeconds(s)   advance the 50 fps clock: Start, Update, Invoke, coroutines,
-//                                LateUpdate, end-of-frame coroutines, due Destroy calls, then a requested level load.
-//   PressKey(KeyCode)            the key is down during the next frame (Input.GetKeyDown/GetKey).
-//   MousePosition                the pointer position Input.mousePosition reports.
+//   Step()                       advance the 50 fps clock: Start, Update, Invoke, coroutines,
+//                                LateUpdate, due Destroy calls, then a requested level load.
+//   PressKey(KeyCode)            the key is down during the next frame (Input.GetKeyDown).
 //   Reset()                      destroy everything and clear the engine state, scenes and prefab mappings
 //                                included (settings are kept) (tests).
 //   Frame, Exceptions (exceptions the engine caught from scripts, also logged), OpenedUrls, QuitRequested,
-//   LogToConsole (Debug output to standard output, default true), Log (every Debug line, for tests).
+//   LogToConsole (Debug output to standard output, default true).
 // Java side (AndroidJava.cs): AndroidJavaObject.Calls records every call; the store answers unpaid through
 //   BuyItemInfo_CallBack of the object the billing helper was made with ("DataMgr") unless a test's own code sets AndroidJavaObject.TestStorePaid = true.
 using System;
@@ -61,7 +59,6 @@ namespace UnityEngine
         public static string DeviceId = "headless-device-0001";
 
         public static readonly List<Exception> Exceptions = new List<Exception>();
-        public static readonly List<string> Log = new List<string>();
         public static readonly List<string> OpenedUrls = new List<string>();
         public static bool QuitRequested;
         public static int Frame { get { return Time.s_FrameCount; } }
@@ -80,26 +77,14 @@ namespace UnityEngine
             s_Prefabs.Add(new KeyValuePair<string, Type>(path, type));
         }
         internal static int SceneIndex(string name) { return s_Scenes.FindIndex(kv => kv.Key == name); }
-        internal static string SceneName(int index) { return index >= 0 && index < s_Scenes.Count ? s_Scenes[index].Key : null; }
 
         public static void PressKey(KeyCode key) { Input.s_Queued.Add(key); }
-        public static Vector3 MousePosition { get { return Input.s_MousePosition; } set { Input.s_MousePosition = value; } }
 
         public static void LoadScene(string name)
         {
             s_MainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
             DoLoadLevel(name, false);
         }
-        /// <summary>Runs build() with Awake/OnEnable held back until it returns (to wire fields first, as a scene does).</summary>
-        public static void Batch(Action build)
-        {
-            BeginSuspend();
-            try { build(); }
-            finally { EndSuspend(); }
-        }
-
-        public static void RunFrames(int frames) { for (int i = 0; i < frames; i++) Step(); }
-        public static void RunSeconds(float seconds) { RunFrames(Mathf.CeilToInt(seconds / FrameTime - 0.001f)); }
 
         internal static int s_MainThread;
         public static void Step()
@@ -113,9 +98,8 @@ namespace UnityEngine
             RunStarts();
             ForEachBehaviour(MsgUpdate, null);
             RunInvokes();
-            RunCoroutines(false);
+            RunCoroutines();
             ForEachBehaviour(MsgLateUpdate, null);
-            RunCoroutines(true);
             RunDestroys();
             RunLevelLoad();
         }
@@ -128,14 +112,14 @@ namespace UnityEngine
                 if (!go.m_Destroyed && go.m_Transform.m_Parent == null) DestroyNow(go);
             s_Objects.Clear(); s_Behaviours.Clear(); s_Invokes.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear();
             s_Scenes.Clear(); s_Prefabs.Clear(); Resources.s_Cache.Clear();
-            s_LoadRequest = null; s_AsyncLoad = null; s_LoadedLevel = -1; s_LoadedLevelName = "";
+            s_LoadRequest = null; s_AsyncLoad = null; s_LoadedLevelName = "";
             Time.Reset();
             Input.Reset();
             PlayerPrefs.Reset();
             WWW.Reset();
             AndroidJavaObject.Reset();
             Random.Reset();
-            Exceptions.Clear(); Log.Clear(); OpenedUrls.Clear(); QuitRequested = false;
+            Exceptions.Clear(); OpenedUrls.Clear(); QuitRequested = false;
             Application.s_LogCallback = null;
         }
     }

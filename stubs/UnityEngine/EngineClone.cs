@@ -76,7 +76,7 @@ namespace UnityEngine
                 {
                     if (!Serialized(f, library)) continue;
                     object v = f.GetValue(src);
-                    if (CopyValue(f.FieldType, v, map, library, out v)) f.SetValue(dst, v);
+                    if (CopyValue(v, map, library, out v)) f.SetValue(dst, v);
                 }
             }
         }
@@ -113,7 +113,7 @@ namespace UnityEngine
                 }
         }
 
-        static bool CopyValue(Type type, object v, Dictionary<Object, Object> map, bool library, out object result)
+        static bool CopyValue(object v, Dictionary<Object, Object> map, bool library, out object result)
         {
             result = v;
             if (v == null) return true;
@@ -125,14 +125,14 @@ namespace UnityEngine
             {
                 Array a = (Array)v;
                 Array copy = Array.CreateInstance(vt.GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++) { object e; CopyValue(vt.GetElementType(), a.GetValue(i), map, library, out e); copy.SetValue(e, i); }
+                for (int i = 0; i < a.Length; i++) { object e; CopyValue(a.GetValue(i), map, library, out e); copy.SetValue(e, i); }
                 result = copy;
                 return true;
             }
             if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
             {
                 IList l = (IList)v, copy = (IList)Activator.CreateInstance(vt);
-                foreach (object e in l) { object c; CopyValue(vt.GetGenericArguments()[0], e, map, library, out c); copy.Add(c); }
+                foreach (object e in l) { object c; CopyValue(e, map, library, out c); copy.Add(c); }
                 result = copy;
                 return true;
             }
@@ -145,7 +145,7 @@ namespace UnityEngine
                     {
                         if (!Serialized(f, lib)) continue;
                         object e;
-                        if (CopyValue(f.FieldType, f.GetValue(v), map, lib, out e)) f.SetValue(copy, e);
+                        if (CopyValue(f.GetValue(v), map, lib, out e)) f.SetValue(copy, e);
                     }
                 result = copy;
                 return true;

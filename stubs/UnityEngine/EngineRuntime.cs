@@ -78,12 +78,12 @@ namespace UnityEngine
             object ret = Call(mb, m, args);
             if (ret is IEnumerator && !mb.m_Destroyed) StartCoroutine(mb, (IEnumerator)ret, null);
         }
-        /// <summary>Calls a method without parameters (or with the value) by name; used by StartCoroutine(string) and Invoke.</summary>
-        internal static object CallByName(MonoBehaviour mb, string name, object value)
+        /// <summary>Calls a method without parameters by name; used by StartCoroutine(string) and Invoke.</summary>
+        internal static object CallByName(MonoBehaviour mb, string name)
         {
-            MethodInfo m = value != null ? Method(mb.GetType(), name, 1) ?? Method(mb.GetType(), name, 0) : Method(mb.GetType(), name, 0);
+            MethodInfo m = Method(mb.GetType(), name, 0);
             if (m == null) { Debug.LogError("Trying to call " + name + " on " + mb.GetType().Name + ", but no such method exists."); return null; }
-            return Call(mb, m, m.GetParameters().Length == 1 ? new object[] { value } : null);
+            return Call(mb, m, null);
         }
 
         // ---------- activation: Awake, OnEnable, OnDisable ----------
@@ -105,9 +105,9 @@ namespace UnityEngine
                 if (mb.m_Destroyed) return;
             }
             bool want = mb.m_Awoken && mb.m_Enabled && go.activeInHierarchy;
-            if (want && !mb.m_EnabledState) { mb.m_EnabledState = true; Message(mb, MsgOnEnable, null); }
+            if (want && !mb.m_EnabledState) { mb.m_EnabledState = true; s_StartDue = true; Message(mb, MsgOnEnable, null); }
             else if (!want && mb.m_EnabledState) { mb.m_EnabledState = false; Message(mb, MsgOnDisable, null); }
-            if (!go.activeInHierarchy) StopCoroutines(mb, null, null, null);
+            if (!go.activeInHierarchy) StopCoroutines(mb, null);
         }
         internal static void RefreshTree(GameObject go)
         {
@@ -134,8 +134,12 @@ namespace UnityEngine
         }
 
         // ---------- frame phases ----------
+        static bool s_StartDue;
         static void RunStarts()
         {
+            // only a script enabled since the last pass can be waiting for its Start
+            if (!s_StartDue) return;
+            s_StartDue = false;
             bool any = true;
             while (any)
             {
@@ -159,20 +163,6 @@ namespace UnityEngine
         {
             if (!Deliver(go, name, value, hasValue) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + name + " has no receiver!");
-        }
-        internal static void Broadcast(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-        {
-            bool found = false;
-            List<GameObject> list = new List<GameObject>();
-            CollectTree(go, list);
-            foreach (GameObject g in list) found |= Deliver(g, name, value, hasValue);
-            if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + name + " has no receiver!");
-        }
-        internal static void Upwards(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-        {
-            bool found = false;
-            for (Transform t = go.m_Transform; t != null; t = t.m_Parent) found |= Deliver(t.m_GameObject, name, value, hasValue);
-            if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + name + " has no receiver!");
         }
         static void CollectTree(GameObject go, List<GameObject> list)
         {
@@ -206,19 +196,15 @@ namespace UnityEngine
         static object DefaultOf(Type t) { return t.IsValueType ? Activator.CreateInstance(t) : null; }
 
         // ---------- Invoke ----------
-        class InvokeEntry { public MonoBehaviour Owner; public string Name; public float Time; public float Rate; }
+        class InvokeEntry { public MonoBehaviour Owner; public string Name; public float Time; }
         static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
-        internal static void AddInvoke(MonoBehaviour mb, string name, float delay, float rate)
+        internal static void AddInvoke(MonoBehaviour mb, string name, float delay)
         {
-            s_Invokes.Add(new InvokeEntry { Owner = mb, Name = name, Time = Time.time + delay, Rate = rate });
+            s_Invokes.Add(new InvokeEntry { Owner = mb, Name = name, Time = Time.time + delay });
         }
         internal static void CancelInvoke(MonoBehaviour mb, string name)
         {
             s_Invokes.RemoveAll(e => e.Owner == (object)mb && (name == null || e.Name == name));
-        }
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            return s_Invokes.Exists(e => e.Owner == (object)mb && (name == null || e.Name == name));
         }
         static void RunInvokes()
         {
@@ -226,9 +212,8 @@ namespace UnityEngine
             foreach (InvokeEntry e in s_Invokes.ToArray())
             {
                 if (!s_Invokes.Contains(e) || e.Time > Time.time) continue;
-                if (e.Owner.m_Destroyed) { s_Invokes.Remove(e); continue; }
-                if (e.Rate >= 0f) e.Time += Math.Max(e.Rate, FrameTime * 0.5f); else s_Invokes.Remove(e);
-                CallByName(e.Owner, e.Name, null);
+                s_Invokes.Remove(e);
+                if (!e.Owner.m_Destroyed) CallByName(e.Owner, e.Name);
             }
         }
 
@@ -242,20 +227,18 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { m_Owner = mb, m_Root = routine, m_MethodName = methodName };
+            Coroutine co = new Coroutine { m_Owner = mb, m_MethodName = methodName };
             co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
             Advance(co);
             return co;
         }
-        internal static void StopCoroutines(MonoBehaviour mb, IEnumerator routine, string name, Coroutine which)
+        internal static void StopCoroutines(MonoBehaviour mb, string name)
         {
             foreach (Coroutine co in s_Coroutines.ToArray())
             {
                 if (co.m_Owner != (object)mb) continue;
-                if (routine != null && co.m_Root != routine) continue;
                 if (name != null && co.m_MethodName != name) continue;
-                if (which != null && co != which) continue;
                 co.m_Done = true;
                 s_Coroutines.Remove(co);
             }
@@ -286,24 +269,23 @@ namespace UnityEngine
                 return;
             }
         }
-        static bool Ready(Coroutine co, bool endOfFrame)
+        static bool Ready(Coroutine co)
         {
             object w = co.m_Wait;
-            if (w is WaitForEndOfFrame) return endOfFrame;
-            if (endOfFrame || Time.s_FrameCount <= co.m_WaitFrame) return false;
+            if (Time.s_FrameCount <= co.m_WaitFrame) return false;
             if (w is WaitForSeconds) return Time.time >= co.m_ResumeAt - 1e-5f;
             if (w is WWW) return ((WWW)w).isDone;
             if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
             if (w is Coroutine) return ((Coroutine)w).m_Done;
             return true;
         }
-        static void RunCoroutines(bool endOfFrame)
+        static void RunCoroutines()
         {
             foreach (Coroutine co in s_Coroutines.ToArray())
             {
                 if (co.m_Done) continue;
                 if (co.m_Owner.m_Destroyed) { co.m_Done = true; s_Coroutines.Remove(co); continue; }
-                if (Ready(co, endOfFrame)) Advance(co);
+                if (Ready(co)) Advance(co);
             }
         }
 
@@ -372,7 +354,7 @@ namespace UnityEngine
             c.m_Destroyed = true;
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb == null) return;
-            StopCoroutines(mb, null, null, null);
+            StopCoroutines(mb, null);
             CancelInvoke(mb, null);
             s_Behaviours.Remove(mb);
         }
@@ -380,7 +362,6 @@ namespace UnityEngine
         // ---------- level loading ----------
         static string s_LoadRequest;
         internal static AsyncOperation s_AsyncLoad;
-        internal static int s_LoadedLevel = -1;
         internal static string s_LoadedLevelName = "";
         internal static void RequestLoad(string name) { s_LoadRequest = name; }
         internal static AsyncOperation RequestLoadAsync(string name)
@@ -417,7 +398,6 @@ namespace UnityEngine
             foreach (GameObject go in s_Objects.ToArray())
                 if (!go.m_Destroyed && go.m_Transform.m_Parent == null && !go.m_DontDestroy) DestroyNow(go);
             s_DestroyQueue.RemoveAll(e => e.Target.m_Destroyed);
-            s_LoadedLevel = index;
             s_LoadedLevelName = name;
             BeginSuspend();
             try { s_Scenes[index].Value(); }
@@ -430,6 +410,5 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (mb.m_EnabledState && !mb.m_Destroyed) Message(mb, msg, args);
         }
-        internal static void SendToAll(string msg, object[] args) { ForEachAwake(msg, args); }
     }
 }

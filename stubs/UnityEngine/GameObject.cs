@@ -14,14 +14,12 @@ namespace UnityEngine
         string m_Tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, null) { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             Engine.Register(this);
             m_Transform = new Transform();
             Attach(m_Transform);
-            if (components != null) foreach (Type t in components) AddComponent(t);
         }
 
         public Transform transform { get { return m_Transform; } }
@@ -38,7 +36,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        [Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public void SetActive(bool value)
         {
             if (m_ActiveSelf == value) return;
@@ -54,9 +51,6 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
-            foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (need != null && GetComponent(need) == null) AddComponent(need);
             Component c = (Component)Activator.CreateInstance(componentType);
             Attach(c);
             Engine.Refresh(c);
@@ -78,14 +72,9 @@ namespace UnityEngine
                 if (!c.m_Destroyed && c.GetType().Name == type) return c;
             return null;
         }
-        public Component[] GetComponents(Type type) { return Collect(type, false, false, false).ToArray(); }
         public T[] GetComponents<T>() { return Cast<T>(Collect(typeof(T), false, false, false)); }
         public Component GetComponentInChildren(Type type) { List<Component> l = Collect(type, true, false, true); return l.Count > 0 ? l[0] : null; }
-        public Component GetComponentInChildren(Type type, bool includeInactive) { List<Component> l = Collect(type, true, includeInactive, true); return l.Count > 0 ? l[0] : null; }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component[] GetComponentsInChildren(Type type) { return Collect(type, true, false, false).ToArray(); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return Collect(type, true, includeInactive, false).ToArray(); }
         public T[] GetComponentsInChildren<T>() { return Cast<T>(Collect(typeof(T), true, false, false)); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Cast<T>(Collect(typeof(T), true, includeInactive, false)); }
 
@@ -122,14 +111,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, false, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value, true, options); }
-        public void BroadcastMessage(string methodName) { Engine.Broadcast(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { Engine.Broadcast(this, methodName, parameter, true, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { Engine.Broadcast(this, methodName, null, false, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { Engine.Broadcast(this, methodName, parameter, true, options); }
-        public void SendMessageUpwards(string methodName) { Engine.Upwards(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, object value) { Engine.Upwards(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { Engine.Upwards(this, methodName, null, false, options); }
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { Engine.Upwards(this, methodName, value, true, options); }
 
         public static GameObject Find(string name)
         {

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input and Screen: keys and pointer fed by the start, a fixed screen size.
+// Stand-in for UnityEngine.Input and Screen: keys fed by the start, no pointer, a fixed screen size.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,12 +7,11 @@ namespace UnityEngine
     {
         internal static readonly List<KeyCode> s_Queued = new List<KeyCode>();
         static readonly List<KeyCode> s_Down = new List<KeyCode>();
-        internal static Vector3 s_MousePosition;
 
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return false; }
         public static bool GetMouseButton(int button) { return false; }
-        public static Vector3 mousePosition { get { return s_MousePosition; } }
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static bool multiTouchEnabled { get; set; }
 
         /// <summary>Keys pressed since the last frame are down for this frame only.</summary>
@@ -21,7 +20,7 @@ namespace UnityEngine
             s_Down.Clear(); s_Down.AddRange(s_Queued);
             s_Queued.Clear();
         }
-        internal static void Reset() { s_Queued.Clear(); s_Down.Clear(); s_MousePosition = Vector3.zero; }
+        internal static void Reset() { s_Queued.Clear(); s_Down.Clear(); }
     }
 
     public static class Screen

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.PlayerPrefs: key/value settings in memory, optionally saved in the persistent folder.
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Resources: text files from the Resources folder; prefabs built from their script; blank art.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 
@@ -24,7 +25,7 @@ namespace UnityEngine
             if (cached != null) s_Cache[key] = cached;
             return cached;
         }
-        internal static readonly System.Collections.Generic.Dictionary<string, Object> s_Cache = new System.Collections.Generic.Dictionary<string, Object>();
+        internal static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 
         static Object Find(string path, Type type)
         {
@@ -98,14 +99,23 @@ namespace UnityEngine
             }
             return best;
         }
+        static Dictionary<string, Type> s_Scripts;
+        static int s_ScriptAssemblies;
+        /// <summary>The concrete script class called name (or name + "_pre"), case ignored, the first loaded winning;
+        /// the index of scripts is built once, and again only after another assembly has loaded.</summary>
         static Type ScriptType(string name)
         {
-            foreach (string candidate in new[] { name, name + "_pre" })
-                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            if (s_Scripts == null || assemblies.Length != s_ScriptAssemblies)
+            {
+                s_Scripts = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
+                s_ScriptAssemblies = assemblies.Length;
+                foreach (Assembly a in assemblies)
                     foreach (Type t in Engine.SafeTypes(a))
-                        if (string.Equals(t.Name, candidate, StringComparison.OrdinalIgnoreCase) && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract)
-                            return t;
-            return null;
+                        if (typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract) s_Scripts.TryAdd(t.Name, t);
+            }
+            Type found;
+            return s_Scripts.TryGetValue(name, out found) || s_Scripts.TryGetValue(name + "_pre", out found) ? found : null;
         }
 
         /// <summary>A prefab asset (outside the scene, never awake) carrying the script, its inspector fields filled with placeholders.</summary>

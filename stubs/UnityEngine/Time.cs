@@ -8,8 +8,6 @@ namespace UnityEngine
 
         public static float time { get { return s_Time; } }
         public static float deltaTime { get { return Engine.FrameTime; } }
-        /// <summary>Game time too, so that runs repeat exactly.</summary>
-        public static float realtimeSinceStartup { get { return s_Time; } }
 
         internal static void Reset() { s_Time = 0f; s_FrameCount = 0; }
     }

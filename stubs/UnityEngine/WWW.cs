@@ -25,19 +25,18 @@ namespace UnityEngine
 
         class Reply { public byte[] Bytes; public string Error; }
 
-        public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        public WWW(string url) : this(url, (byte[])null) { }
+        public WWW(string url, WWWForm form) : this(url, form.data) { }
+        WWW(string url, byte[] postData)
         {
             m_Url = url;
             m_Frame = Time.s_FrameCount;
-            m_Task = Start(url, postData, headers);
+            m_Task = Start(url, postData);
             if (m_Task.IsCompleted && !IsHttp(url)) Finish(m_Task.Result);
             else s_Pending.Add(this);
         }
 
-        static Task<Reply> Start(string url, byte[] postData, Dictionary<string, string> headers)
+        static Task<Reply> Start(string url, byte[] postData)
         {
             Uri uri;
             if (!Uri.TryCreate(url, UriKind.Absolute, out uri)) return Task.FromResult(new Reply { Error = "Malformed URL: " + url });
@@ -55,16 +54,6 @@ namespace UnityEngine
                 req.Content = new ByteArrayContent(postData);
                 req.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
             }
-            if (headers != null)
-                foreach (KeyValuePair<string, string> h in headers)
-                {
-                    if (req.Content != null && h.Key.Equals("Content-Type", StringComparison.OrdinalIgnoreCase))
-                    {
-                        req.Content.Headers.Remove("Content-Type");
-                        req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-                    }
-                    else req.Headers.TryAddWithoutValidation(h.Key, h.Value);
-                }
             return Send(req);
         }
         static async Task<Reply> Send(HttpRequestMessage req)
@@ -115,16 +104,7 @@ namespace UnityEngine
         public int bytesDownloaded { get { return bytes.Length; } }
         /// <summary>A blank sound named after the URL's file.</summary>
         public AudioClip GetAudioClip(bool threeD) { return new AudioClip { name = Path.GetFileNameWithoutExtension(m_Url) }; }
-        public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(threeD); }
-        public string text
-        {
-            get
-            {
-                byte[] b = bytes;
-                int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0;
-                return Encoding.UTF8.GetString(b, skip, b.Length - skip);
-            }
-        }
+        public string text { get { return TextAsset.Decode(bytes); } }
         public Texture2D texture
         {
             get
@@ -154,11 +134,6 @@ namespace UnityEngine
             if (m_Body.Length > 0) m_Body.Append('&');
             m_Body.Append(WWW.EscapeURL(fieldName)).Append('=').Append(WWW.EscapeURL(value ?? ""));
         }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
         public byte[] data { get { return Encoding.UTF8.GetBytes(m_Body.ToString()); } }
-        public Dictionary<string, string> headers
-        {
-            get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; }
-        }
     }
 }
