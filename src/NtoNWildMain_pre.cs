@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Plays the N-to-N wild trigger animation on the reward panel and ends with EndNtoNWild.
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// One collect point of OneJackPotBar_pre: it shows the amount it carries, flies from its cell to
 /// the bar's head in the bar's space, then tells the bar EndWalletPoint and removes itself.

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Plays the machine's short movie (Parameter: its name in the machine's pack, SlotsSet Comb3x3 Anim)
 /// when a spin forms a 3x3 block. It closes with OK after PlayTime seconds, or when tapped; the

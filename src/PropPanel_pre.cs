@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The props panel of the game scene. GameConsole_pre holds it in SlotPropPanel and calls nothing
 /// on it.

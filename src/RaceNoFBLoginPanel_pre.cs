@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The race panel part shown to players not signed in to Facebook: the race's prize pool and the
 /// number of players, from RaceDB.V_GetRaceInfo.

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// One row of the race reward table (RaceReward_pre): rank and reward of the entry at the given
 /// index of the paid places (RaceDB.F_GetAllRankInfoByIndex).

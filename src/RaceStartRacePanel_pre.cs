@@ -16,22 +16,10 @@ public class RaceStartRacePanel_pre : ViewBase
     public UILabel SelfNameLab;
     public UILabel SelfPtsLab;
 
-    private bool m_IsOnlyShowSelf = false;
-
     /// <summary>
     /// Set by RaceingPanel_pre when its panel is collapsed to this player's row.
     /// </summary>
-    public bool V_IsOnlyShowSelf
-    {
-        get
-        {
-            return m_IsOnlyShowSelf;
-        }
-        set
-        {
-            m_IsOnlyShowSelf = value;
-        }
-    }
+    public bool V_IsOnlyShowSelf { get; set; }
 
     /// <summary>
     /// Fills the panel when race information arrives, in the mode it is in.
@@ -39,7 +27,7 @@ public class RaceStartRacePanel_pre : ViewBase
     public void F_InitRacePlayerInfo()
     {
         safeUseDB();
-        if (m_IsOnlyShowSelf)
+        if (V_IsOnlyShowSelf)
         {
             F_SelfRacePlayerInfo();
         }

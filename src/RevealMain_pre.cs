@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Plays the reveal trigger animation on the reward panel and ends with EndReveal.
 /// </summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// Send-gift pop-up (AllAlert/SendGift, opened by the top bar's gift button once logged in to Facebook):

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A wild flying over the reward panel from where it was placed to the cell that turns wild. On
 /// landing it tells its parent (the "RewardPanel") CleanShootWildObjAndCreatWild with that cell,

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The older win-line display: a line sprite and a label with the line's details, shown
 /// together, line only, or not at all. SlotsWinLineMgr keeps a list of these that nothing fills.

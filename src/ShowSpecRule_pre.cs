@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The machine's rule picture (SlotsSet ShowSpec img, from the machine's pack), shown on entering the
 /// machine. Closing it returns Cancel, and the start-up checks go on through the callback.

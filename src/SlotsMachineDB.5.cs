@@ -1,4 +1,3 @@
-using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
@@ -1531,10 +1530,10 @@ public partial class SlotsMachineDB : DataBase {
 
     /// <summary>
     /// A level without SlotsSet: every value ReadSlotsConfig reads goes back to the value it
-    /// takes when its element is missing.
+    /// takes when its element is missing (the long icons and the rule image ReadSlotsConfig has
+    /// already cleared).
     /// </summary>
     private void ResetSpecRuleVal() {
-        m_CanShowLongIcon.Clear();
         V_LoneIconIcon = string.Empty;
         m_LockWildSound = string.Empty;
         m_FreeSpinBigWild = 0;
@@ -1626,7 +1625,6 @@ public partial class SlotsMachineDB : DataBase {
         m_ChangeWildInfo2.ChangeWildEff = -1;
         m_ChangeWildInfo2.ChangeWildFree = -1;
         V_BigRankWild = string.Empty;
-        V_SpecShowImg = string.Empty;
         V_SpecShowTransparent = 1;
         V_FreeSpinStartBg = string.Empty;
         V_FreeSpinStartPosNum = string.Empty;

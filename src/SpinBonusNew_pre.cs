@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The spin bonus of the form that counts its symbols: the prize as SpinBonus shows it, and the count
 /// (v_SpinBonusNum).

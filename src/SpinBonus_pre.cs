@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The spin bonus won on the last spin (v_SpinBonus under id 1: the prize first). The server paid it already and the
 /// coins shown leave it out until the collect, which counts it in; the chain resumes through its callback

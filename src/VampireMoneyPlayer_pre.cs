@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The vampire jackpot bar: Minor, Major and Grand (a fixed part plus a part per bet), shown as
 /// OnceJackPotBar_pre shows them, without marks. On VampireMoneyJackPot it opens the jackpot pop-up
