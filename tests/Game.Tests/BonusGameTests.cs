@@ -34,9 +34,7 @@ namespace Game.Tests
                 run.Input("wait 5");
                 Assert.True(pick.EndObj.activeSelf);
                 Assert.Equal(long.Parse(all[9]).ToString("n0"), pick.EndWin.text);
-                run.Input("click " + game + " OnClickClose");
-                run.RunUntil(() => GameObject.Find(game) == null && CanSpin(), 20);
-                AssertFeaturePaid(run, coins, long.Parse(all[9]));
+                CloseAndAssertPaid(run, game, coins, long.Parse(all[9]));
             }
         }
 
@@ -61,9 +59,7 @@ namespace Game.Tests
                 Assert.Null(GameObject.Find(game));
                 long paid = run.Server.FeaturePaid[Player(run).Id];
                 Assert.Equal(paid.ToString("n0"), GameObject.Find(win).GetComponent<MoveBarWinStep_Pre>().label2.text);
-                run.Input("click " + win + " OnClickClose");
-                run.RunUntil(() => GameObject.Find(win) == null && CanSpin(), 20);
-                AssertFeaturePaid(run, coins, paid);
+                CloseAndAssertPaid(run, win, coins, paid);
             }
         }
     }

@@ -8,8 +8,6 @@ namespace Game.Tests
     /// <summary>The big icon and collect features, each on the catalogue machine whose pack turns it on, triggered by the server's reply.</summary>
     public class CollectTests
     {
-        const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
-
         /// <summary>The game shows the server's coins, which are the start less the bets plus the feature's pay; nothing threw.</summary>
         static void AssertPaid(GameRun run, long coins, long paid)
         {
@@ -33,8 +31,7 @@ namespace Game.Tests
                 Assert.Null(GameObject.Find(bar + "/BigIconFlyEff0(Clone)"));
                 Assert.Equal(0f, Db.m_slotsDB.StopSpinTime);
                 // lines 1, 7 and 9 start with three 14s once the block has grown: 10 times the line bet each
-                Assert.Equal(3 * 1000, run.Server.FeaturePaid[Player(run).Id]);
-                AssertPaid(run, coins - 900, 3000);
+                AssertFeaturePaid(run, coins, 3 * 1000);
             }
         }
 
@@ -100,7 +97,7 @@ namespace Game.Tests
                 run.RunUntil(() => sprites.SpriteCollects9[2].activeSelf, 10);
                 Assert.False(sprites.SpriteCollects9[3].activeSelf);
                 string end = "Camera/alertCamera/FreeSpinEnd(Clone)";
-                run.RunUntil(() => { GameRun.Mgr.m_PhoneHelper.AdminTestValue = Lose; return GameObject.Find(end) != null; }, 120);
+                RunSpinning(run, Lose, () => GameObject.Find(end) != null, 120);
                 Assert.Contains("FreeSpinEnd(Clone)/FreeSpinWin: \"4,500\"", run.Screen());
                 run.Input("click " + end + " OnClickCollect");
                 run.RunUntil(CanSpin, 20);

@@ -23,10 +23,7 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find("Camera/RewardPanel/Dragons") != null, 10);
                 run.RunUntil(() => GameObject.Find("Camera/RewardPanel/Dragons") == null && CanSpin(), 20);
                 run.RunUntil(() => DragonsBar().Dragons1Go.text == "3" && DragonsBar().Dragons1Around.activeSelf, 5);
-                Assert.Equal(2 * 900, run.Server.FeaturePaid[Player(run).Id]);
-                Assert.Equal(coins - 900 + 2 * 900, Player(run).Coins);
-                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Assert.Empty(Engine.Exceptions);
+                AssertFeaturePaid(run, coins, 2 * 900);
             }
         }
 
@@ -42,7 +39,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { "1", "1" }, new[] { DragonsBar().Dragons1Go.text, DragonsBar().Dragons2Go.text });
                 Assert.False(DragonsBar().Dragons1Around.activeSelf);
                 Assert.Equal(0, run.Server.FeaturePaid[Player(run).Id]);
-                Spin(run, "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3");
+                Spin(run, Lose);
                 run.RunUntil(CanSpin, 20);
                 Assert.False(Db.m_slotsDB.V_DragonsValue);
                 Assert.Null(GameObject.Find("Camera/RewardPanel/Dragons"));
@@ -51,10 +48,7 @@ namespace Game.Tests
                 run.Input("click Camera/RaceingPanel OnClickBackHome");
                 run.RunUntil(() => Application.loadedLevelName == "Scence", 10);
                 run.Input("wait 3");
-                int tile = 0;
-                while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != "dragons") tile++;
-                run.Input("click MissionBox_" + tile);
-                run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
+                GameTests.OpenMachine(run, "dragons");
                 run.RunUntil(() => Application.loadedLevelName == "Game" && GameObject.Find(Bar) != null, 15);
                 Assert.Equal(new[] { "1", "1", "0" }, new[] { DragonsBar().Dragons1Go.text, DragonsBar().Dragons2Go.text, DragonsBar().Dragons3Go.text });
                 Assert.Empty(Engine.Exceptions);

@@ -3,6 +3,7 @@ using System.Net.Http;
 using System.Xml.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
@@ -11,15 +12,7 @@ namespace Game.Tests
     {
         const string Alerts = "Camera/alertCamera/";
 
-        static LevelDB Lv { get { return GameRun.Mgr.m_DBMgr.m_LvDB; } }
         static BagDB Bag { get { return GameRun.Mgr.m_DBMgr.m_BagDB; } }
-
-        static GameRun Lobby()
-        {
-            return new GameRun().Lobby();
-        }
-
-        static GameServer.Player Me(GameRun run) { return run.Server.FindPlayer(int.Parse(Lv.V_UserId)); }
 
         /// <summary>Another phone's post to the server stand-in: its answer.</summary>
         static XElement Post(GameRun run, string path, Dictionary<string, string> form)
@@ -31,7 +24,7 @@ namespace Game.Tests
         [Fact]
         public void Video_TheStandInHasNone_OnlyTheGamesOwnAdEndPaysItsBonusOnce()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 long coins = Lv.V_GetNowPoint;
                 // the gift bag's video button presses the lobby's video button
@@ -43,7 +36,7 @@ namespace Game.Tests
                 MoneyNotEnoughAd_pre ad = GameObject.Find(Alerts + "MoneyNotEnoughAd(Clone)").GetComponent<MoneyNotEnoughAd_pre>();
                 Assert.True(ad.CollectMoney.activeSelf && ad.WaitAdmin.activeSelf);
                 Assert.False(ad.CollectSuccess.activeSelf);
-                Assert.Equal(coins, Me(run).Coins);
+                Assert.Equal(coins, Player(run).Coins);
 
                 // the ad network's end-of-video message to the game's own callback, sent by the test
                 GameObject.Find("DataMgr").SendMessage("onAdEnd_CallBack");
@@ -53,14 +46,14 @@ namespace Game.Tests
                 run.Input("wait 4.5");
                 Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
                 Assert.Equal(coins + 3000, Lv.V_GetNowPoint);
-                Assert.Equal(coins + 3000, Me(run).Coins);
+                Assert.Equal(coins + 3000, Player(run).Coins);
             }
         }
 
         [Fact]
         public void Gifts_AFriendsGiftIsCollectedOnce_AndSendingKeepsToTheDaysLimit()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 // a friend's phone logs in and sends this player the day's gift, twice
                 string friend = Post(run, "slot/loading2", new Dictionary<string, string> { { "uuid", "friend-phone" }, { "acc", "Ann" } }).Element("player").Attribute("id").Value;
@@ -77,7 +70,7 @@ namespace Game.Tests
                 run.Input("wait 3");
                 Assert.Null(GameObject.Find(card));
                 Assert.Equal(coins + 1000, Lv.V_GetNowPoint);
-                Assert.Equal(coins + 1000, Me(run).Coins);
+                Assert.Equal(coins + 1000, Player(run).Coins);
                 Bag.F_GetGiftById(1);                       // the same gift again
                 run.Input("wait 3");
                 Assert.Equal(coins + 1000, Lv.V_GetNowPoint);
@@ -88,9 +81,9 @@ namespace Game.Tests
                 Assert.Equal(2, Bag.V_DayMaxSendGifts);
                 Bag.F_SendGiftsFriend(friend, Bag.V_GiftsMsg[0].GiftsOnlyID);
                 Bag.F_SendGiftsFriend(friend, Bag.V_GiftsMsg[0].GiftsOnlyID);
-                run.RunUntil(() => Me(run).GiftsSent.Count > 0, 5);
+                run.RunUntil(() => Player(run).GiftsSent.Count > 0, 5);
                 run.Input("wait 3");
-                Assert.Single(Me(run).GiftsSent);
+                Assert.Single(Player(run).GiftsSent);
                 Assert.Single(run.Server.FindPlayer(int.Parse(friend)).Bag);
             }
         }
@@ -98,7 +91,7 @@ namespace Game.Tests
         [Fact]
         public void LobbyItems_TheTimedBadgesShowTheirActivitysTimeLeft_AndTheTrackerItsTotals()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 const string items = "Camera/Center/LobbyItems/";
                 run.Input("wait 11");                       // the badges look for their downloaded image every 10 s
@@ -117,7 +110,7 @@ namespace Game.Tests
         [Fact]
         public void FacebookBonus_ALinksBonusIsPaidOnce()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 long coins = Lv.V_GetNowPoint;
                 // the phone's message for an opened bonus link, sent by the test
@@ -129,7 +122,7 @@ namespace Game.Tests
                 run.Input("wait 1");
                 Assert.Null(GameObject.Find(Alerts + "FaceBookBonus(Clone)"));
                 Assert.Equal(coins + 8000, Lv.V_GetNowPoint);
-                Assert.Equal(coins + 8000, Me(run).Coins);
+                Assert.Equal(coins + 8000, Player(run).Coins);
 
                 GameObject.Find("DataMgr").SendMessage("FacebookBonus_CallBack", "link-1");   // the same link again
                 run.RunUntil(() => GameObject.Find(Alerts + "FaceBookBonus(Clone)") != null, 5);
@@ -137,13 +130,13 @@ namespace Game.Tests
                 run.Input("click " + Alerts + "FaceBookBonus(Clone) OnClickCollect");
                 run.Input("wait 1");
                 Assert.Null(GameObject.Find(Alerts + "FaceBookBonus(Clone)"));
-                Assert.Equal(coins + 8000, Me(run).Coins);
+                Assert.Equal(coins + 8000, Player(run).Coins);
             }
         }
             [Fact]
         public void InviteView_FromTheTopBar_ListsNoFriendsWithoutFacebook_AndInviteClosesIt()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 run.Input("click Camera/Center/TopBar/GoldGiftsFriendBox OnClickFriend");
                 run.RunUntil(() => GameObject.Find(Alerts + "InviteSystem(Clone)") != null, 5);

@@ -7,9 +7,20 @@ namespace Game.Tests
     /// <summary>The machines' own features, each on the catalogue machine whose pack turns it on, triggered by the server's reply.</summary>
     public class FeatureTests
     {
+        // grids for the server's debug override, reel by reel from the bottom cell up, on the 9-line machines (bet 100):
+        // no line pays; lines 1, 2, 6 and 8 pay three 6s, 1,600
+        internal const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
+        internal const string FourLines = "5,6,6,4,6,6,5,6,6,3,2,1,2,3,1";
+
         internal static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
 
+        internal static LevelDB Lv { get { return Db.m_LvDB; } }
+
         internal static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
+
+        internal static string Alert(string name) { return "Camera/alertCamera/" + name + "(Clone)"; }
+
+        internal static string Label(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 
         /// <summary>The server paid the feature and nothing else beyond the 900 spin; the game shows the server's coins; nothing threw.</summary>
         internal static void AssertFeaturePaid(GameRun run, long coins, long paid)
@@ -22,14 +33,29 @@ namespace Game.Tests
 
         internal static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
 
-        /// <summary>Presses spin (icons: the server's debug override) and waits until the server has answered spins more spins.</summary>
-        internal static void Spin(GameRun run, string icons, int spins = 1, float seconds = 20)
+        /// <summary>Presses spin (icons: the server's debug override) and waits until the server has answered (and, with
+        /// canSpin, until the spin button is back).</summary>
+        internal static void Spin(GameRun run, string icons, bool canSpin = false, float seconds = 20)
         {
             GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
             long start = Player(run).Spins;
             run.Input("click Camera/GameConsole OnClickSpin");
             run.Input("click Camera/GameConsole OnClickedSpinRelease");
-            run.RunUntil(() => Player(run).Spins >= start + spins, seconds);
+            run.RunUntil(() => Player(run).Spins > start && (!canSpin || CanSpin()), seconds);
+        }
+
+        /// <summary>Runs until the condition holds, every spin meanwhile drawing the grid given.</summary>
+        internal static void RunSpinning(GameRun run, string icons, System.Func<bool> until, float seconds)
+        {
+            run.RunUntil(() => { GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons; return until(); }, seconds);
+        }
+
+        /// <summary>Closes the feature's pop-up, waits until it has gone and the player can spin, and checks the pay (AssertFeaturePaid).</summary>
+        internal static void CloseAndAssertPaid(GameRun run, string popup, long coins, long paid)
+        {
+            run.Input("click " + popup + " OnClickClose");
+            run.RunUntil(() => GameObject.Find(popup) == null && CanSpin(), 20);
+            AssertFeaturePaid(run, coins, paid);
         }
 
         [Fact]
@@ -97,9 +123,7 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find(bar + "/AlightBonus") == null && CanSpin(), 30);
                 long paid = run.Server.FeaturePaid[Player(run).Id];
                 Assert.True(paid >= 3 * 900, "paid " + paid);
-                Assert.Equal(coins - 900 + paid, Player(run).Coins);
-                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Assert.Empty(Engine.Exceptions);
+                AssertFeaturePaid(run, coins, paid);
             }
         }
 
@@ -119,9 +143,7 @@ namespace Game.Tests
                 run.Input("click " + pick + " OnClick1");
                 run.RunUntil(() => GameObject.Find(pick).GetComponent<OneJackPotBonus_pre>().SecondObj.activeSelf, 10);
                 Assert.Equal("MINOR", GameObject.Find(pick).GetComponent<OneJackPotBonus_pre>().ClickLab[1].text);
-                run.Input("click " + pick + " OnClickClose");
-                run.RunUntil(() => GameObject.Find(pick) == null && CanSpin(), 20);
-                AssertFeaturePaid(run, coins, 10 * 900);
+                CloseAndAssertPaid(run, pick, coins, 10 * 900);
             }
         }
 
@@ -137,9 +159,7 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find(popup) != null, 15);
                 Assert.True(GameObject.Find(popup).GetComponent<OnceJackPotBonus_pre>().winJackPotAlert[0].activeSelf);
                 run.Input("wait 1");
-                run.Input("click " + popup + " OnClickClose");
-                run.RunUntil(() => GameObject.Find(popup) == null && CanSpin(), 20);
-                AssertFeaturePaid(run, coins, 10 * 900);
+                CloseAndAssertPaid(run, popup, coins, 10 * 900);
             }
         }
 
@@ -162,9 +182,7 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find(popup) != null && GameObject.Find(popup).GetComponent<AllJackPotReward_pre>().AllJackPotReward1.activeSelf, 15);
                 Assert.True(GameObject.Find(popup).GetComponent<AllJackPotReward_pre>().WinAni_RewardObj[2].activeSelf);
                 run.Input("wait 1.5");
-                run.Input("click " + popup + " OnClickClose");
-                run.RunUntil(() => GameObject.Find(popup) == null && CanSpin(), 20);
-                AssertFeaturePaid(run, coins, 20000);
+                CloseAndAssertPaid(run, popup, coins, 20000);
             }
         }
 
@@ -271,9 +289,7 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find("Camera/SlotsAndReward/DiamondPlane/CollectIconJackPotBarObj/BonusAm1") != null, 15);
                 run.RunUntil(() => GameObject.Find(popup) != null, 15);
                 run.Input("wait 1");
-                run.Input("click " + popup + " OnClickClose");
-                run.RunUntil(() => GameObject.Find(popup) == null && CanSpin(), 20);
-                AssertFeaturePaid(run, coins, 2000);
+                CloseAndAssertPaid(run, popup, coins, 2000);
             }
         }
 
@@ -306,9 +322,7 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find(win) != null, 10);
                 Assert.True(GameObject.Find(win).GetComponent<WildRoseJackPotBonus_pre>().winJackPotAlert[0].activeSelf);
                 run.Input("wait 1");
-                run.Input("click " + win + " OnClickClose");
-                run.RunUntil(() => GameObject.Find(win) == null && CanSpin(), 20);
-                AssertFeaturePaid(run, coins, 10 * 900);
+                CloseAndAssertPaid(run, win, coins, 10 * 900);
             }
         }
 
@@ -340,6 +354,7 @@ namespace Game.Tests
                 Assert.Empty(Engine.Exceptions);
             }
         }
+
         [Fact]
         public void WildRose_TwelvesOnTheFirstThreeReelsLightTheBarAndItsPopUpPaysTheMinorJackpot()
         {
@@ -353,9 +368,7 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find(win) != null, 10);
                 Assert.True(GameObject.Find(win).GetComponent<WildRoseJackPotBonus_pre>().winJackPotAlert[0].activeSelf);
                 run.Input("wait 1");
-                run.Input("click " + win + " OnClickClose");
-                run.RunUntil(() => GameObject.Find(win) == null && CanSpin(), 20);
-                AssertFeaturePaid(run, coins, 10 * 900);
+                CloseAndAssertPaid(run, win, coins, 10 * 900);
             }
         }
 
@@ -376,11 +389,7 @@ namespace Game.Tests
                 }
                 long paid = run.Server.FeaturePaid[Player(run).Id];
                 Assert.Equal("$" + paid.ToString("n0"), GameObject.Find(game).GetComponent<PoseidonMiniGame_pre>().AllWin.text);
-                run.Input("click " + game + " OnClickClose");
-                run.RunUntil(() => GameObject.Find(game) == null && CanSpin(), 20);
-                Assert.Equal(coins - 900 + paid, Player(run).Coins);
-                Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Assert.Empty(Engine.Exceptions);
+                CloseAndAssertPaid(run, game, coins, paid);
             }
         }
     }

@@ -7,10 +7,7 @@ namespace Game.Tests
     /// <summary>Free spins that begin with a choice or a wheel, as the machine's pack says.</summary>
     public class FreeSpinStartTests
     {
-        const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
         const string Thirteens = "13,2,3,4,1,5,13,1,2,3,4,5,13,1,2";   // "fsselect": three 13s, no line
-
-        static string Alert(string name) { return "Camera/alertCamera/" + name + "(Clone)"; }
 
         /// <summary>Spins the grid given and waits for the pop-up.</summary>
         static void SpinTo(GameRun run, string icons, string popup)
@@ -24,7 +21,7 @@ namespace Game.Tests
         /// <summary>Plays the free spins losing, checks their count on the end pop-up, collects it and waits for the spin button.</summary>
         static void PlayFreeSpins(GameRun run, int spins)
         {
-            run.RunUntil(() => { GameRun.Mgr.m_PhoneHelper.AdminTestValue = Lose; return GameObject.Find(Alert("FreeSpinEnd")) != null; }, 300);
+            RunSpinning(run, Lose, () => GameObject.Find(Alert("FreeSpinEnd")) != null, 300);
             Assert.Contains(Alert("FreeSpinEnd") + "/FreeSpinNum: \"" + spins + "\"", run.Screen());
             run.Input("click " + Alert("FreeSpinEnd") + " OnClickCollect");
             run.RunUntil(CanSpin, 20);
@@ -70,10 +67,7 @@ namespace Game.Tests
                 run.RunUntil(() => run.Screen().Contains("FacebookLogin(Clone)"));
                 run.Input("click Camera/alertCamera/FacebookLogin(Clone) OnClickClose");
                 run.RunUntil(() => GameObject.Find("MissionBox_0") != null, 20);
-                int tile = 0;
-                while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != "fsselect") tile++;
-                run.Input("click MissionBox_" + tile);
-                run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
+                GameTests.OpenMachine(run, "fsselect");
                 run.RunUntil(() => GameObject.Find(select + "/FreeSpinWildObj") != null, 30);
                 run.Input("click " + select + " OnClickStart3");
                 PlayFreeSpins(run, 5);

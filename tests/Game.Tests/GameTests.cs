@@ -1,36 +1,31 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
     /// <summary>The slot machine: spin, bets, auto spin and fast mode, not enough coins, back to the lobby.</summary>
     public class GameTests
     {
-        // Grids for the server's debug override "icons", reel by reel from the bottom cell up (machine
-        // "classic", 9 lines): no line pays; lines 1, 2, 6 and 8 pay three 6s, 4 x the line bet each.
-        const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
-        const string Win = "5,6,6,4,6,6,5,6,6,3,2,1,2,3,1";
-
-        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
-
-        /// <summary>A new guest's lobby; the machine's tile, found by its pack name, its lowest bet in the bet
-        /// picker, the pack download.</summary>
+        /// <summary>A new guest's lobby; the machine's tile, its lowest bet in the bet picker, the pack download.</summary>
         internal static GameRun EnterGame(string machine = "classic")
         {
             GameRun run = new GameRun().Lobby();
-            int tile = 0;
-            while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != machine) tile++;
-            run.Input("click MissionBox_" + tile);
-            run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
+            OpenMachine(run, machine);
             run.RunUntil(() => Application.loadedLevelName == "Game", 15);
             run.Input("wait 1");
             return run;
         }
 
-        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId)); }
-
-        static string Label(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
+        /// <summary>Clicks the lobby's tile of the machine, found by its pack name, and its lowest bet in the bet picker.</summary>
+        internal static void OpenMachine(GameRun run, string machine)
+        {
+            int tile = 0;
+            while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != machine) tile++;
+            run.Input("click MissionBox_" + tile);
+            run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
+        }
 
         /// <summary>The icons reel r shows in its window (the three cells around the reel's middle), bottom up.</summary>
         static string Reel(int r)
@@ -44,23 +39,12 @@ namespace Game.Tests
 
         static string Sprite(string path) { return GameObject.Find(path).GetComponent<UISprite>().spriteName; }
 
-        /// <summary>Presses and lets go of the spin button (icons: the server's debug override), then waits
-        /// until the server has answered and the spin button is back.</summary>
-        static void Spin(GameRun run, string icons = null)
-        {
-            GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
-            long spins = Player(run).Spins;
-            run.Input("click Camera/GameConsole OnClickSpin");
-            run.Input("click Camera/GameConsole OnClickedSpinRelease");
-            run.RunUntil(() => Player(run).Spins > spins && Sprite("Camera/GameConsole/SpinBG") == "UISpin", 15);
-        }
-
         [Fact]
         public void Spin_ThatLosesTakesTheBetAndStopsEveryReelOnTheServersGrid()
         {
             using (GameRun run = EnterGame())
             {
-                Spin(run, Lose);
+                Spin(run, Lose, true, 15);
                 Assert.Equal(99100, Player(run).Coins);
                 Assert.Equal(99100, Db.m_LvDB.V_GetNowPoint);
                 Assert.Contains("Camera/GameConsole/GoldNum: \"$99,100\"", run.Screen());
@@ -74,7 +58,7 @@ namespace Game.Tests
         {
             using (GameRun run = EnterGame())
             {
-                Spin(run, Win);
+                Spin(run, FourLines, true, 15);
                 Assert.Equal(new[] { 1, 2, 6, 8 }, Enumerable.Range(0, 4).Select(Db.m_slotsDB.F_GetLineIdByIndex));
                 Assert.All(Enumerable.Range(0, 4), i => Assert.Equal("400", Db.m_slotsDB.F_GetLineBonusByIndex(i)));
                 Assert.Equal(EM_RewardStyle.multiGoldReward, Db.m_slotsDB.V_RewardStyle);
@@ -98,7 +82,7 @@ namespace Game.Tests
                 run.Input("click Camera/GameConsole OnClickAdd");
                 Assert.Equal("200", Label("Camera/GameConsole/Bet"));
                 Assert.Equal("1,800", Label("Camera/GameConsole/TotalBet"));
-                Spin(run, Lose);
+                Spin(run, Lose, true, 15);
                 Assert.Equal(100000 - 1800, Player(run).Coins);
                 Assert.Equal(200, Player(run).LastBet[1]);
 
@@ -121,11 +105,11 @@ namespace Game.Tests
             using (GameRun run = EnterGame())
             {
                 int start = Engine.Frame;
-                Spin(run, Lose);
+                Spin(run, Lose, true, 15);
                 int normal = Engine.Frame - start;
                 run.Input("click Camera/GameConsole OnClickFast");
                 start = Engine.Frame;
-                Spin(run, Lose);
+                Spin(run, Lose, true, 15);
                 Assert.True(Engine.Frame - start < normal, "fast " + (Engine.Frame - start) + " normal " + normal);
 
                 run.Input("click Camera/GameConsole OnClickSpin");
@@ -150,7 +134,7 @@ namespace Game.Tests
             using (GameRun run = EnterGame())
             {
                 Player(run).Coins = 500;
-                GameRun.Mgr.m_PhoneHelper.AdminTestValue = Win;
+                GameRun.Mgr.m_PhoneHelper.AdminTestValue = FourLines;
                 run.Input("click Camera/GameConsole OnClickSpin");
                 run.Input("click Camera/GameConsole OnClickedSpinRelease");
                 run.Input("wait 10");
@@ -194,7 +178,7 @@ namespace Game.Tests
         {
             using (GameRun run = EnterGame())
             {
-                Spin(run, Win);
+                Spin(run, FourLines, true, 15);
                 run.Input("key Escape");
                 Assert.Contains("alertCamera/BackToLobby(Clone): <BackToLobby_pre>", run.Screen());
                 run.Input("click Camera/alertCamera/BackToLobby(Clone) OnClickClose");

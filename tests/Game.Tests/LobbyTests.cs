@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
@@ -11,10 +12,6 @@ namespace Game.Tests
     {
         const string Alerts = "Camera/alertCamera/";
         const string Tiles = "Camera/Center/ScencePanelFather/ScencePanel/ChildRoot/";
-
-        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
-
-        static GameServer.Player Me(GameRun run) { return run.Server.FindPlayer(1001); }
 
         /// <summary>A new guest's lobby, shown, once the welcome pop-ups have closed by themselves and the coins counted up.</summary>
         static GameRun Lobby(GameRun run, Action<GameServer.Player> atLogin = null, GameServer.Server server = null)
@@ -61,27 +58,27 @@ namespace Game.Tests
                 Assert.Contains("CollectBox/TimeObjs1/ContionNum: \"NEXT BONUS IN 00:14:5", run.Screen());
                 Assert.Contains("GoldNum: \"$101,000\"", run.Screen());
                 Assert.Equal(101000, Db.m_LvDB.V_GetNowPoint);
-                Assert.Equal(101000, Me(run).Coins);
+                Assert.Equal(101000, Player(run).Coins);
                 // the day's first bonus brings the server's offer: the piggy bank at its price
                 Assert.Contains(Alerts + "RandomActiveInfoBox(Clone)/Price: \"$ 1.99\"", run.Screen());
                 run.Input("key Escape");
 
                 // the server's clock moves on; the lobby's two-minute sync brings the wheel
-                Me(run).LastClaim = DateTime.MinValue;
+                Player(run).LastClaim = DateTime.MinValue;
                 run.RunUntil(() => run.Screen().Contains("CollectBox/ContionNumNew: \"SPIN\""), 130);
                 run.Input("click CollectBox");
                 const string wheel = Alerts + "DayBonusNew8(Clone)";
                 run.RunUntil(() => GameObject.Find(wheel + "/First") != null, 5);
                 run.Input("click " + wheel + " OnClickSpin");
                 run.Input("wait 16");
-                long prize = Me(run).Coins - 101000;
+                long prize = Player(run).Coins - 101000;
                 Assert.Contains(prize.ToString(), Db.m_LvDB.V_PlayerDayPayBonus.dayBonus);
                 Assert.Contains(wheel + "/AllBonusText: \"" + prize.ToString("n0") + "\"", run.Screen());
                 run.Input("click " + wheel + " OnClickCollect");
                 run.Input("wait 6");
                 Assert.Equal(101000 + prize, Db.m_LvDB.V_GetNowPoint);
                 Assert.Contains("GoldNum: \"$" + (101000 + prize).ToString("n0") + "\"", run.Screen());
-                Assert.Equal(0, Me(run).ClaimCount);
+                Assert.Equal(0, Player(run).ClaimCount);
             }
         }
 

@@ -1,13 +1,12 @@
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
     /// <summary>Issue 3: the start and the login, as a new user runs them.</summary>
     public class LoginTests
     {
-        static LevelDB Lv { get { return GameRun.Mgr.m_DBMgr.m_LvDB; } }
-
         [Fact]
         public void Start_BringsUpTheLoginSceneAndFillsThePlayerFromLoading2()
         {
@@ -21,7 +20,7 @@ namespace Game.Tests
                 UISlider bar = GameObject.Find("InitPanel").GetComponent<UserInitMgr>().prog_Load;
                 float start = bar.sliderValue;
                 run.RunUntil(() => Lv.V_UserId != "0");
-                GameServer.Player p = run.Server.FindPlayer(int.Parse(Lv.V_UserId));
+                GameServer.Player p = Player(run);
                 Assert.Equal(p.Coins, Lv.V_GetNowPoint);
                 Assert.Equal(p.Level, Lv.V_Level);
                 Assert.True(bar.sliderValue > start);

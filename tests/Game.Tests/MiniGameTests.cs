@@ -1,13 +1,12 @@
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
     /// <summary>Issue 9: the mini-game scene "MiniGame" (the double-up scenes hold no logic in src/).</summary>
     public class MiniGameTests
     {
-        static DBManager Db { get { return GameRun.Mgr.m_DBMgr; } }
-
         [Fact]
         public void MiniGame_LaysOutFromTheServerPlaysPaysTheRewardAndGoesBackToTheMachine()
         {
@@ -23,7 +22,7 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find("Camera/MiniPlayMgr/GameBaseStart") != null);
                 run.Input("wait 0.1");
                 Assert.Equal(-200f, GameObject.Find("Camera/MiniPlayMgr/GameBaseStart/StartBtn").transform.localPosition.y);
-                GameServer.Player p = run.Server.FindPlayer(int.Parse(Db.m_LvDB.V_UserId));
+                GameServer.Player p = Player(run);
                 long before = p.Coins;
                 run.Input("click Camera/MiniPlayMgr/GameBaseStart OnClickStart");
                 run.RunUntil(() => GameObject.Find("Camera/MiniPlayMgr/OnlyEndResult") != null);
@@ -42,7 +41,7 @@ namespace Game.Tests
                 run.Input("click Camera/MiniPlayMgr/OnlyEndResult OnClickEnd");
                 // back to "Game" through the pack-loading scene
                 run.RunUntil(() => Application.loadedLevelName == "Game", 15);
-                run.RunUntil(() => GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin", 30);
+                run.RunUntil(CanSpin, 30);
                 Assert.Equal(p.Coins, Db.m_LvDB.V_GetNowPoint);
                 Assert.Equal(0, Db.m_slotsDB.V_NowMission.MiniGame);
                 Assert.Empty(Engine.Exceptions);

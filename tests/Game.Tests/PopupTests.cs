@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
@@ -12,12 +13,6 @@ namespace Game.Tests
         const string Alerts = "Camera/alertCamera/";
 
         static SettingDB Settings { get { return GameRun.Mgr.m_DBMgr.m_SettingDB; } }
-        static LevelDB Lv { get { return GameRun.Mgr.m_DBMgr.m_LvDB; } }
-
-        static GameRun Lobby()
-        {
-            return new GameRun().Lobby();
-        }
 
         static void Open(GameRun run, EM_AlertStyle style, string param = "")
         {
@@ -28,7 +23,7 @@ namespace Game.Tests
         [Fact]
         public void Inbox_ListsTheNewsOfTheLoginReply()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 Open(run, EM_AlertStyle.InBoxInfo);
                 string screen = run.Screen();
@@ -43,7 +38,7 @@ namespace Game.Tests
         [Fact]
         public void SettingGame_TogglesSoundTouchSpinAndNotifications_AndFacebookStaysUnlinked()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 Open(run, EM_AlertStyle.SettingGame);
                 const string page = Alerts + "SettingGame(Clone)";
@@ -68,7 +63,7 @@ namespace Game.Tests
         [Fact]
         public void AboutUs_ShowsTheVersion()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 Open(run, EM_AlertStyle.AboutUs);
                 Assert.Contains(Alerts + "AboutUs(Clone)/CopyInfo: \"Version", run.Screen());
@@ -80,7 +75,7 @@ namespace Game.Tests
         [Fact]
         public void GoToRate_OpensTheStoreAndPaysTheRatingBonusOnce()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 long coins = Lv.V_GetNowPoint;
                 Open(run, EM_AlertStyle.GoToRate);
@@ -91,7 +86,7 @@ namespace Game.Tests
                 run.Input("wait 3.5");
                 Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
                 Assert.Equal(coins + 5000, Lv.V_GetNowPoint);
-                Assert.Equal(run.Server.FindPlayer(int.Parse(Lv.V_UserId)).Coins, Lv.V_GetNowPoint);
+                Assert.Equal(Player(run).Coins, Lv.V_GetNowPoint);
 
                 Open(run, EM_AlertStyle.GoToRate);
                 run.Input("click " + Alerts + "GoToRate(Clone) OnClickOk");
@@ -103,7 +98,7 @@ namespace Game.Tests
         [Fact]
         public void Vip_ShowsLevelPerksAndStats_AndTheChosenAvatarIsSavedAndPosted()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 Open(run, EM_AlertStyle.VipShowInfo);
                 const string page = Alerts + "VipShowInfo(Clone)";
@@ -117,7 +112,7 @@ namespace Game.Tests
                 run.Input("click " + page + " OnClickChangeIconClose");
                 run.Input("wait 0.2");
                 Assert.Equal("13", PlayerPrefs.GetString("PlayIconNum"));
-                Assert.Equal("13", run.Server.FindPlayer(int.Parse(Lv.V_UserId)).Avatar);
+                Assert.Equal("13", Player(run).Avatar);
                 run.Input("click " + page + " OnClickClose");
                 Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
             }
@@ -126,9 +121,9 @@ namespace Game.Tests
         [Fact]
         public void DailyTasks_ListsTheTasks_CollectsAFinishedOneOnce_AndResetsTheListOnce()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
-                GameServer.Player player = run.Server.FindPlayer(int.Parse(Lv.V_UserId));
+                GameServer.Player player = Player(run);
                 player.TaskDone[1] = 20;   // the day's spins, as the server counts them
                 Open(run, EM_AlertStyle.DailyTasks);
                 const string page = Alerts + "DailyTasks(Clone)/ChildRoot/MissionTask_";
@@ -154,11 +149,11 @@ namespace Game.Tests
         [Fact]
         public void DailyTaskTips_ShowsTheTasksLeft_AndEveryTaskReplyRefreshesIt()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 Assert.Contains("Center/DailyTaskTips/Working/WorkingLable: \"3\"", run.Screen());
                 Assert.DoesNotContain("DailyTaskTips/Locking", run.Screen());
-                run.Server.FindPlayer(int.Parse(Lv.V_UserId)).TaskDone[1] = 20;
+                Player(run).TaskDone[1] = 20;
                 Open(run, EM_AlertStyle.DailyTasks);
                 run.Input("wait 0.5");
                 Assert.Contains("Center/DailyTaskTips/Working/WorkingLable: \"2\"", run.Screen());
@@ -168,7 +163,7 @@ namespace Game.Tests
         [Fact]
         public void SettingMenu_InTheLobbyOpensTheInboxSettingsAboutQuitAndRate()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 const string menu = "Camera/Center/SettingPanel";
                 string[] buttons = { "OnClickInBox", "OnClickSetting", "OnClickAbout", "OnClickQuit" };

@@ -8,13 +8,12 @@ namespace Game.Tests
     /// 3x3 block's movie and the double game.</summary>
     public class PropTests
     {
-
         static GameObject DoubleButton() { return GameObject.Find("Camera/GameConsole").GetComponent<GameConsole_pre>().BtnDouble; }
 
         /// <summary>A spin paying three 6s on lines 1, 2, 6 and 8 (1,600), then the double game offered with it.</summary>
         static void OpenDoubleGame(GameRun run)
         {
-            Spin(run, "5,6,6,4,6,6,5,6,6,3,2,1,2,3,1");
+            Spin(run, FourLines);
             run.RunUntil(() => CanSpin() && DoubleButton().activeSelf, 20);
             run.Input("click Camera/GameConsole OnClickDouble");
             run.RunUntil(() => GameObject.Find("Camera/alertCamera/DoubleGame(Clone)") != null, 5);
@@ -35,7 +34,7 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find(popup) == null, 5);
                 run.RunUntil(() => GameObject.Find("Camera/alertCamera/FreeSpinStart") != null, 20);
                 run.Input("click Camera/alertCamera/FreeSpinStart OnClickStart");
-                run.RunUntil(() => { GameRun.Mgr.m_PhoneHelper.AdminTestValue = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3"; return GameObject.Find("Camera/alertCamera/FreeSpinEnd(Clone)") != null; }, 120);
+                RunSpinning(run, Lose, () => GameObject.Find("Camera/alertCamera/FreeSpinEnd(Clone)") != null, 120);
                 run.Input("click Camera/alertCamera/FreeSpinEnd(Clone) OnClickCollect");
                 run.RunUntil(CanSpin, 20);
                 Assert.Equal(6, Player(run).Spins);
@@ -113,9 +112,9 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find("Camera/alertCamera/DoubleGame(Clone)") == null, 5);
                 Assert.Equal(coins - 900 + 1600, Player(run).Coins);
                 Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
-                Spin(run, "5,6,6,4,6,6,5,6,6,3,2,1,2,3,1");
+                Spin(run, FourLines);
                 run.RunUntil(() => CanSpin() && DoubleButton().activeSelf, 20);
-                Spin(run, "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3");
+                Spin(run, Lose);
                 run.RunUntil(CanSpin, 20);
                 Assert.False(DoubleButton().activeSelf);
                 Assert.Empty(Engine.Exceptions);

@@ -7,28 +7,13 @@ namespace Game.Tests
     /// <summary>The tournament (race): its panel in the machine, its end, leaving it, the lobby's notices and history.</summary>
     public class RaceTests
     {
-        // machine "classic" (9 lines, bet 100): no line pays
-        const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
         const string Panel = "Camera/RaceingPanel";
-
-        static string Alert(string name) { return "Camera/alertCamera/" + name + "(Clone)"; }
-
-        static string Label(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 
         /// <summary>Waits until the pop-up is shown and has started.</summary>
         static void Shown(GameRun run, string name, float seconds = 20)
         {
             run.RunUntil(() => GameObject.Find(Alert(name)) != null, seconds);
             run.Input("wait 0.1");
-        }
-
-        static void Spin(GameRun run, bool wait = true, string icons = Lose)
-        {
-            GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
-            long spins = Player(run).Spins;
-            run.Input("click Camera/GameConsole OnClickSpin");
-            run.Input("click Camera/GameConsole OnClickedSpinRelease");
-            run.RunUntil(() => Player(run).Spins > spins && (!wait || CanSpin()), 20);
         }
 
         /// <summary>The machine "classic" with tournaments switched on (loading2's ctrls), its race shown.</summary>
@@ -46,10 +31,7 @@ namespace Game.Tests
         {
             // the lobby's checks done (their panel hides the tiles until then), no pop-up open
             run.RunUntil(() => GameObject.Find("Camera/CheckMisInfoBg") == null && !GameRun.Mgr.m_AlertMgr.F_IsHasAlert(), 20);
-            int tile = 0;
-            while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != machine) tile++;
-            run.Input("click MissionBox_" + tile);
-            run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
+            GameTests.OpenMachine(run, machine);
             run.RunUntil(() => Application.loadedLevelName == "Game", 15);
         }
 
@@ -57,7 +39,7 @@ namespace Game.Tests
         static void WinAndGoHome(GameRun run)
         {
             EndRace(run, () => Db.m_RaceDB.V_HasRankBonus());
-            Spin(run, false);
+            Spin(run, Lose);
             Shown(run, "EndHasBonus");
             run.Input("click " + Alert("EndHasBonus") + " OnClickClose2");
             run.RunUntil(CanSpin, 20);
@@ -79,7 +61,7 @@ namespace Game.Tests
             using (GameRun run = RaceGame())
             {
                 Assert.True(GameObject.Find(Panel).GetComponent<RaceingPanel_pre>().StartRacePanel.gameObject.activeSelf);
-                Spin(run);
+                Spin(run, Lose, true);
                 run.Input("wait 61");
                 Assert.Equal("1", Label(Panel + "/StartRacePanel/Player1/PtsLab"));
                 run.Input("click " + Panel + " OnClickMore");
@@ -87,7 +69,7 @@ namespace Game.Tests
                 run.Input("click " + Panel + "/MorePanelControl/RaceEndMove OnClickSend");
                 Assert.True(Db.m_RaceDB.V_IfSendMeResule);
                 EndRace(run, () => Db.m_RaceDB.V_HasRankBonus());
-                Spin(run, false);
+                Spin(run, Lose);
                 Shown(run, "EndHasBonus");
                 Assert.Equal("25K", Label(Alert("EndHasBonus") + "/ListRootBonus/RankBox_0/RewardLab"));
                 run.Input("click " + Alert("EndHasBonus") + " OnClickClose2");
@@ -102,7 +84,7 @@ namespace Game.Tests
         {
             using (GameRun run = RaceGame("Ann", "Bob", "Cid"))
             {
-                Spin(run);
+                Spin(run, Lose, true);
                 EndRace(run, () => GameObject.Find(Alert("RaceEndOnly")) != null);
                 run.Input("wait 0.1");
                 Assert.False(Db.m_RaceDB.V_HasRankBonus());
@@ -112,9 +94,9 @@ namespace Game.Tests
 
                 run.Server.Race = true;   // the next race, again fourth
                 run.RunUntil(() => Db.m_RaceDB.V_IsOpenRace, 70);
-                Spin(run);
+                Spin(run, Lose, true);
                 EndRace(run, () => Db.m_RaceDB.V_isOnlyRank);
-                Spin(run, false);
+                Spin(run, Lose);
                 Shown(run, "EndHasBonus");
                 Assert.Equal("4", Label(Alert("EndHasBonus") + "/ListRoot/RankBox_3/RankLab"));
                 run.Input("click " + Alert("EndHasBonus") + " OnClickRankClose");
@@ -129,7 +111,7 @@ namespace Game.Tests
         {
             using (GameRun run = RaceGame())
             {
-                Spin(run);
+                Spin(run, Lose, true);
                 string warn = Alert("GoOutRank");
                 run.Input("click " + Panel + " OnClickBackHome");
                 Shown(run, "GoOutRank", 5);
@@ -151,7 +133,7 @@ namespace Game.Tests
         {
             using (GameRun run = RaceGame())
             {
-                Spin(run);
+                Spin(run, Lose, true);
                 WinAndGoHome(run);
                 string name = Player(run).Name;
                 run.RunUntil(() => Label("Camera/Center/RaceMove/JackPotStr") == name + " had a big win in classic!", 20);
@@ -173,7 +155,7 @@ namespace Game.Tests
         {
             using (GameRun run = GameTests.EnterGame("jackpot"))
             {
-                Spin(run, true, "7,1,2,3,7,4,1,2,7,4,5,6,1,2,3");
+                Spin(run, "7,1,2,3,7,4,1,2,7,4,5,6,1,2,3", true);
                 run.Input("click " + Panel + " OnClickBackHome");
                 run.RunUntil(() => Application.loadedLevelName == "Scence", 10);
                 Enter(run, "classic");

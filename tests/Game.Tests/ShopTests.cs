@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.FeatureTests;
 
 namespace Game.Tests
 {
@@ -9,15 +10,6 @@ namespace Game.Tests
     {
         const string Shop = "Camera/alertCamera/ShopNew2(Clone)";
         const string Receipt = "Camera/alertCamera/ShopPayEnd(Clone)";
-
-        static LevelDB Lv { get { return GameRun.Mgr.m_DBMgr.m_LvDB; } }
-
-        static GameRun Lobby()
-        {
-            return new GameRun().Lobby();
-        }
-
-        static GameServer.Player Player(GameRun run) { return run.Server.FindPlayer(int.Parse(Lv.V_UserId)); }
 
         static void OpenShop(GameRun run)
         {
@@ -34,7 +26,7 @@ namespace Game.Tests
         [Fact]
         public void Shop_ShowsPacksMonthlyCardAndFreeCoins_WhichCollectOnce()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 OpenShop(run);
                 string screen = run.Screen();
@@ -59,7 +51,7 @@ namespace Game.Tests
         [Fact]
         public void UnpaidPurchase_ShowsTheFailureReceiptAndCreditsNothing()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 OpenShop(run);
                 long coins = Lv.V_GetNowPoint;
@@ -81,7 +73,7 @@ namespace Game.Tests
         [Fact]
         public void PaidPurchase_IsVerifiedByTheServerCreditedAndShowsTheVipLevelUp()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 OpenShop(run);
                 long coins = Lv.V_GetNowPoint;
@@ -103,7 +95,7 @@ namespace Game.Tests
         [Fact]
         public void MonthlyCard_NeedsAPaidPurchase_ThenItsCoinsCollectOnceADay()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 OpenShop(run);
                 run.Input("click " + Shop + " OnClickMonth");
@@ -135,7 +127,7 @@ namespace Game.Tests
         [Fact]
         public void PiggyBank_ShowsItsCoinsAndPrice_AndAnUnpaidPurchaseClosesItCreditingNothing()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 const string pig = "Camera/alertCamera/PigCoins(Clone)";
                 GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.PigCoins, string.Empty, null, string.Empty, true);
@@ -153,7 +145,7 @@ namespace Game.Tests
         [Fact]
         public void Card_IsBoughtWithDiamonds_ThenItsBonusCollectsOnceADay()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 const string card = "Camera/alertCamera/CardInfo(Clone)";
                 Player(run).Diam = 7;
@@ -183,7 +175,7 @@ namespace Game.Tests
             [Fact]
         public void Fund_IsBoughtWithDiamonds_ThenItsDayCollectsOnce()
         {
-            using (GameRun run = Lobby())
+            using (GameRun run = new GameRun().Lobby())
             {
                 const string fund = "Camera/alertCamera/FundInfo(Clone)";
                 // the login reply leaves the diamonds unread: the card pop-up's reply brings them
@@ -214,7 +206,7 @@ namespace Game.Tests
         /// <summary>A new player whom the server offers the first-purchase deal: the lobby's pop-up chain opens it.</summary>
         static FirstBuy_pre FirstBuyOffered(GameRun run)
         {
-            run.RunUntil(() => Lv.V_UserId != null && run.Server.FindPlayer(int.Parse(Lv.V_UserId)) != null, 10);
+            run.RunUntil(() => Lv.V_UserId != null && Player(run) != null, 10);
             Player(run).FirstBuyOffer = true;
             FirstBuy_pre view = null;
             run.RunUntil(() => (view = GameObject.Find("Camera/alertCamera/FirstBuy(Clone)")?.GetComponent<FirstBuy_pre>()) != null, 30);
@@ -285,7 +277,7 @@ namespace Game.Tests
         /// <summary>The daily wheel (every fifth timed bonus) spun and collected: its paid page follows.</summary>
         static DayBonusNew_pre WheelPaidPage(GameRun run)
         {
-            run.RunUntil(() => Lv.V_UserId != null && run.Server.FindPlayer(int.Parse(Lv.V_UserId)) != null, 10);
+            run.RunUntil(() => Lv.V_UserId != null && Player(run) != null, 10);
             Player(run).ClaimCount = 4;
             run.Lobby();
             run.Input("click CollectBox");

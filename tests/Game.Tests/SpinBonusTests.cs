@@ -7,25 +7,10 @@ namespace Game.Tests
     /// <summary>The spin's small bonuses (free bet, two-scatter pick, spin bonus, daily bar), the win multiplier wheel, and a spin in the high-roller room.</summary>
     public class SpinBonusTests
     {
-        const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
-        const string FourLines = "5,6,6,4,6,6,5,6,6,3,2,1,2,3,1";   // lines 1, 2, 6, 8: 1,600
-
-        static string Alert(string name) { return "Camera/alertCamera/" + name + "(Clone)"; }
-
-        /// <summary>Presses spin and waits until the server has answered (and, with wait, the spin button is back).</summary>
-        static void Spin(GameRun run, string icons, bool wait = true)
-        {
-            GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
-            long spins = Player(run).Spins;
-            run.Input("click Camera/GameConsole OnClickSpin");
-            run.Input("click Camera/GameConsole OnClickedSpinRelease");
-            run.RunUntil(() => Player(run).Spins > spins && (!wait || CanSpin()), 30);
-        }
-
         /// <summary>Spins and waits for the pop-up the spin opens.</summary>
         static string SpinTo(GameRun run, string icons, string popup)
         {
-            Spin(run, icons, false);
+            Spin(run, icons, false, 30);
             run.RunUntil(() => GameObject.Find(Alert(popup)) != null, 30);
             return Alert(popup);
         }
@@ -38,8 +23,8 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find(Alert("HighRoller")) != null, 10);
                 run.Input("click " + Alert("HighRoller") + " OnClickClose");
                 run.RunUntil(CanSpin, 10);
-                Spin(run, Lose);
-                Spin(run, Lose);
+                Spin(run, Lose, true, 30);
+                Spin(run, Lose, true, 30);
                 Assert.Equal(100000 - 2 * 900, Player(run).Coins);
                 Assert.Equal("addNot", GameObject.Find("Camera/GameConsole/AddBG").GetComponent<UISprite>().spriteName);
                 Assert.Empty(Engine.Exceptions);
@@ -152,7 +137,7 @@ namespace Game.Tests
         {
             using (GameRun run = GameTests.EnterGame("sbfreebet"))
             {
-                Spin(run, "1,2,3,4,5,6,1,2,3,4,5,6,1,9,3");
+                Spin(run, "1,2,3,4,5,6,1,2,3,4,5,6,1,9,3", true, 30);
                 Assert.Equal(2, Db.m_slotsDB.V_FreeBet);
                 Assert.Null(GameObject.Find(Alert("FreeBet")));
                 Assert.Equal(100000 - 900, Player(run).Coins);
@@ -195,8 +180,8 @@ namespace Game.Tests
         {
             using (GameRun run = GameTests.EnterGame("sbdaily"))
             {
-                Spin(run, Lose);
-                Spin(run, Lose);
+                Spin(run, Lose, true, 30);
+                Spin(run, Lose, true, 30);
                 string daily = SpinTo(run, Lose, "DailyBarBonus");
                 run.RunUntil(() => run.Screen().Contains(daily + "/TimeBarT: \"$5,000\""), 5);
                 run.Input("click " + daily + " OnClickClose");

@@ -7,29 +7,14 @@ namespace Game.Tests
     /// <summary>What a spin can lead to: level up, big wins, free spins, the machine's start-up chain.</summary>
     public class SpinChainTests
     {
-        // machine "classic" (9 lines, bet 100): no line pays
-        const string Lose = "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3";
-
-        /// <summary>Presses spin and waits until the server has answered (and, with wait, the spin button is back).</summary>
-        static void Spin(GameRun run, string icons, bool wait = true)
-        {
-            GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons;
-            long spins = Player(run).Spins;
-            run.Input("click Camera/GameConsole OnClickSpin");
-            run.Input("click Camera/GameConsole OnClickedSpinRelease");
-            run.RunUntil(() => Player(run).Spins > spins && (!wait || CanSpin()), 20);
-        }
-
-        static string Alert(GameRun run, string name) { return "Camera/alertCamera/" + name + "(Clone)"; }
-
         [Fact]
         public void LevelUp_ShowsTheNewLevelAndBonusThenTheOpenedMachineThenSpinsOn()
         {
             using (GameRun run = GameTests.EnterGame())
             {
-                for (int i = 0; i < 5; i++) Spin(run, Lose);
-                Spin(run, Lose, false);   // the sixth bet passes level 1's 5,000 experience
-                string up = Alert(run, "PlayerLevelUpNew");
+                for (int i = 0; i < 5; i++) Spin(run, Lose, true);
+                Spin(run, Lose);   // the sixth bet passes level 1's 5,000 experience
+                string up = Alert("PlayerLevelUpNew");
                 run.RunUntil(() => GameObject.Find(up) != null, 20);
                 Assert.Contains(up + "/LvNum2: \"2\"", run.Screen());
                 Assert.Contains(up + "/BonusNum2: \"4,000 COINS\"", run.Screen());
@@ -39,7 +24,7 @@ namespace Game.Tests
                 Assert.NotNull(GameObject.Find(up));
                 run.Input("click " + up + " OnClickclose");
                 Assert.Equal("fruits", Db.m_LvDB.V_LvUpOpenMission);
-                run.Input("click " + Alert(run, "UnLockNewMissionNew") + " OnClickClose");
+                run.Input("click " + Alert("UnLockNewMissionNew") + " OnClickClose");
                 run.RunUntil(CanSpin, 20);
                 Assert.Equal(2, Db.m_LvDB.V_Level);
                 Assert.Equal(100000 - 6 * 900 + 4000, Player(run).Coins);
@@ -53,8 +38,8 @@ namespace Game.Tests
         {
             using (GameRun run = GameTests.EnterGame())
             {
-                Spin(run, "2,1,3,4,1,5,6,1,2,3,1,4,5,6,6", false);   // line 1: four 1s, 10,000 (11 x the bet)
-                string big = Alert(run, "BigWinNew");
+                Spin(run, "2,1,3,4,1,5,6,1,2,3,1,4,5,6,6");   // line 1: four 1s, 10,000 (11 x the bet)
+                string big = Alert("BigWinNew");
                 run.RunUntil(() => GameObject.Find(big) != null, 20);
                 run.RunUntil(() => run.Screen().Contains(big + "/WinNum: \"$10,000\""), 15);
                 Assert.True(GameObject.Find(big).GetComponent<BigWinNew_pre>().EffShow[0].activeSelf);
@@ -75,10 +60,10 @@ namespace Game.Tests
         {
             using (GameRun run = GameTests.EnterGame())
             {
-                Spin(run, "2,1,3,4,1,5,6,1,2,3,1,4,5,1,6", false);   // line 1: five 1s, 50,000 (55 x the bet)
-                run.RunUntil(() => GameObject.Find(Alert(run, "FiveInARow")) != null, 20);
-                Assert.Null(GameObject.Find(Alert(run, "BigWinNew")));
-                string big = Alert(run, "BigWinNew");
+                Spin(run, "2,1,3,4,1,5,6,1,2,3,1,4,5,1,6");   // line 1: five 1s, 50,000 (55 x the bet)
+                run.RunUntil(() => GameObject.Find(Alert("FiveInARow")) != null, 20);
+                Assert.Null(GameObject.Find(Alert("BigWinNew")));
+                string big = Alert("BigWinNew");
                 run.RunUntil(() => GameObject.Find(big) != null, 5);
                 Assert.True(GameObject.Find(big).GetComponent<BigWinNew_pre>().EffShow[2].activeSelf);
                 run.Input("click " + big + " OnClickClose");
@@ -93,29 +78,22 @@ namespace Game.Tests
         {
             using (GameRun run = GameTests.EnterGame())
             {
-                Spin(run, "3,2,3,4,2,5,6,2,1,3,2,4,5,6,6", false);   // line 1: four 2s, 6,000
+                Spin(run, "3,2,3,4,2,5,6,2,1,3,2,4,5,6,6");   // line 1: four 2s, 6,000
                 run.RunUntil(() => GameObject.Find("Camera/LineFather/WinNumFather").GetComponent<WinNumFather_pre>().EffObj.activeSelf, 20);
                 run.RunUntil(CanSpin, 10);
-                Assert.Null(GameObject.Find(Alert(run, "BigWinNew")));
+                Assert.Null(GameObject.Find(Alert("BigWinNew")));
                 Assert.Equal(99100 + 6000, Player(run).Coins);
                 Assert.Empty(Engine.Exceptions);
             }
         }
 
         const string Scatters = "10,2,3,4,1,5,10,1,2,3,4,5,10,1,2";   // machine "free": three 10s, no line
-        const string FourLines = "5,6,6,4,6,6,5,6,6,3,2,1,2,3,1";        // lines 1, 2, 6, 8: 1,600
-
-        /// <summary>Runs until the condition holds, every spin meanwhile drawing the grid given.</summary>
-        static void RunSpinning(GameRun run, string icons, System.Func<bool> until, float seconds)
-        {
-            run.RunUntil(() => { GameRun.Mgr.m_PhoneHelper.AdminTestValue = icons; return until(); }, seconds);
-        }
 
         /// <summary>Enters "free", spins three scatters and starts the five free spins from their start pop-up.</summary>
         static GameRun StartFreeSpins()
         {
             GameRun run = GameTests.EnterGame("free");
-            Spin(run, Scatters, false);
+            Spin(run, Scatters);
             run.RunUntil(() => GameObject.Find("Camera/alertCamera/FreeSpinStart") != null, 20);
             Assert.Contains("FreeSpinStart/FreeMoreNum: \"5\"", run.Screen());
             Assert.Equal(5, Db.m_slotsDB.V_FreeSpinNum);
@@ -128,15 +106,15 @@ namespace Game.Tests
         {
             using (GameRun run = StartFreeSpins())
             {
-                RunSpinning(run, FourLines, () => GameObject.Find(Alert(run, "FreeSpinEnd")) != null, 120);
+                RunSpinning(run, FourLines, () => GameObject.Find(Alert("FreeSpinEnd")) != null, 120);
                 Assert.Equal(6, Player(run).Spins);
                 Assert.Equal(99100 + 5 * 1600, Player(run).Coins);   // only the first spin's bet was taken
                 Assert.Contains("FreeSpinEnd(Clone)/FreeSpinNum: \"5\"", run.Screen());
                 Assert.Contains("FreeSpinEnd(Clone)/FreeSpinWin: \"8,000\"", run.Screen());
-                run.Input("click " + Alert(run, "FreeSpinEnd") + " OnClickCollect");
+                run.Input("click " + Alert("FreeSpinEnd") + " OnClickCollect");
                 run.RunUntil(CanSpin, 20);
                 Assert.Equal(0, Db.m_slotsDB.V_FreeSpinNum);
-                Spin(run, Lose);
+                Spin(run, Lose, true);
                 Assert.Equal(99100 + 8000 - 900, Player(run).Coins);
                 Assert.Empty(Engine.Exceptions);
             }
@@ -151,7 +129,7 @@ namespace Game.Tests
                 run.RunUntil(() => GameObject.Find("Camera/alertCamera/FreeSpinStart") != null, 20);
                 Assert.Equal(9, Db.m_slotsDB.V_FreeSpinNum);
                 run.Input("click Camera/alertCamera/FreeSpinStart OnClickStart");
-                RunSpinning(run, FourLines, () => GameObject.Find(Alert(run, "FreeSpinEnd")) != null, 200);
+                RunSpinning(run, FourLines, () => GameObject.Find(Alert("FreeSpinEnd")) != null, 200);
                 Assert.Equal(11, Player(run).Spins);
                 Assert.Contains("FreeSpinEnd(Clone)/FreeSpinNum: \"10\"", run.Screen());
                 Assert.Empty(Engine.Exceptions);
@@ -163,7 +141,7 @@ namespace Game.Tests
         {
             using (GameRun run = GameTests.EnterGame("chain"))
             {
-                string rule = Alert(run, "ShowSpecRule"), bets = Alert(run, "JackPotBet"), pick = Alert(run, "DoubleJackPot");
+                string rule = Alert("ShowSpecRule"), bets = Alert("JackPotBet"), pick = Alert("DoubleJackPot");
                 run.RunUntil(() => GameObject.Find(rule) != null, 10);
                 run.Input("click " + rule + " OnClickClose");
                 run.RunUntil(() => GameObject.Find(bets) != null, 10);
@@ -175,7 +153,7 @@ namespace Game.Tests
                 Assert.Equal(1, Db.m_slotsDB.V_SelectedDoubleJackPot);
                 run.Input("wait 2");
                 Assert.Null(GameObject.Find(rule));   // shown once: its close does not show it again
-                Spin(run, Lose);
+                Spin(run, Lose, true);
                 Assert.Equal(-1, Db.m_slotsDB.V_SelectedDoubleJackPot);   // sent with the spin as selJackpot
                 Assert.Empty(Engine.Exceptions);
             }
@@ -189,10 +167,7 @@ namespace Game.Tests
             using (run.Lobby())
             {
                 Assert.Equal(0, Db.m_SettingDB.V_NoviceTips);
-                int tile = 0;
-                while (GameObject.Find("MissionBox_" + tile).GetComponent<MissionBox_pre>().m_missionInfo.name != "classic") tile++;
-                run.Input("click MissionBox_" + tile);
-                run.Input("click Camera/alertCamera/NewLoadingResBag(Clone) SetBetClick0");
+                GameTests.OpenMachine(run, "classic");
                 run.RunUntil(() => Application.loadedLevelName == "Game", 15);
                 run.Input("wait 1");
                 NoviceTipsGame_pre tips = GameObject.Find("Camera/GameConsole").GetComponent<GameConsole_pre>().NoviceTipScr;
@@ -210,7 +185,7 @@ namespace Game.Tests
                 Assert.Equal(1, Db.m_SettingDB.V_NoviceTips);
                 Assert.False(tips.gameObject.activeInHierarchy);
                 run.RunUntil(CanSpin, 20);
-                Spin(run, Lose);
+                Spin(run, Lose, true);
                 Assert.Equal(1, Player(run).Spins);
                 Assert.Equal(coins - 900, Player(run).Coins);
                 Assert.Empty(Engine.Exceptions);
@@ -223,19 +198,19 @@ namespace Game.Tests
             using (GameRun run = GameTests.EnterGame("mission"))
             {
                 SpinMission_pre mission = GameObject.Find("Camera/SpinMission").GetComponent<SpinMission_pre>();
-                Spin(run, Lose);
+                Spin(run, Lose, true);
                 Assert.True(mission.FatherObj.activeSelf);
                 Assert.Equal("1/3", mission.targetCount1.text);
                 Assert.Equal("Win another 10,000 to add 5,000 to your prize", mission.Details.text);
-                Spin(run, Lose);
-                Spin(run, Lose);
+                Spin(run, Lose, true);
+                Spin(run, Lose, true);
                 Assert.True(mission.bonusCollect.activeSelf);
                 Assert.Equal("5,000", mission.bonus.text);
                 run.Input("click Camera/SpinMission OnClickBonus");
                 run.RunUntil(() => mission.targetCount1.text == "0/3", 10);
                 Assert.Equal(100000 - 3 * 900 + 5000, Player(run).Coins);
                 Assert.Equal(100000 - 3 * 900 + 5000, Db.m_LvDB.V_GetNowPoint);
-                Spin(run, Lose);
+                Spin(run, Lose, true);
                 Assert.Equal("1/3", mission.targetCount1.text);
                 Assert.Empty(Engine.Exceptions);
             }
@@ -247,11 +222,11 @@ namespace Game.Tests
             using (GameRun run = GameTests.EnterGame("timebar"))
             {
                 Assert.Equal(600, Db.m_slotsDB.V_TimeBarTime);   // the server's bar, asked for on entering
-                Spin(run, Lose);
-                Spin(run, Lose);
+                Spin(run, Lose, true);
+                Spin(run, Lose, true);
                 Assert.Equal(2, Db.m_slotsDB.V_TimeBarGo);
-                Spin(run, Lose, false);
-                string bonus = Alert(run, "TimeBarBonus");
+                Spin(run, Lose);
+                string bonus = Alert("TimeBarBonus");
                 run.RunUntil(() => GameObject.Find(bonus) != null, 20);
                 run.RunUntil(() => run.Screen().Contains(bonus + "/TimeBarT: \"$5,000\""), 5);
                 run.Input("click " + bonus + " OnClickClose");
@@ -268,8 +243,8 @@ namespace Game.Tests
         {
             using (GameRun run = GameTests.EnterGame("beforebig"))
             {
-                Spin(run, "2,1,3,4,1,5,6,1,2,3,1,4,5,6,6", false);   // line 1: four 1s, 10,000 (11 x the bet)
-                string before = Alert(run, "BeforeBigWin"), big = Alert(run, "BigWinNew");
+                Spin(run, "2,1,3,4,1,5,6,1,2,3,1,4,5,6,6");   // line 1: four 1s, 10,000 (11 x the bet)
+                string before = Alert("BeforeBigWin"), big = Alert("BigWinNew");
                 run.RunUntil(() => GameObject.Find(before) != null, 20);
                 Assert.True(GameObject.Find(before).GetComponent<BeforeBigWin_pre>().EffList[0].activeSelf);
                 Assert.Null(GameObject.Find(big));
@@ -288,7 +263,7 @@ namespace Game.Tests
         {
             using (GameRun run = GameTests.EnterGame("highroller"))
             {
-                string high = Alert(run, "HighRoller");
+                string high = Alert("HighRoller");
                 run.RunUntil(() => GameObject.Find(high) != null, 10);
                 run.Input("click " + high + " OnClickShow");
                 run.Input("click " + high + " OnClickClose");

@@ -49,11 +49,9 @@ namespace Game.Tests
                 }
                 run.RunUntil(() => game.Win.text != "", 5);
                 Assert.Equal((mult * 900).ToString("n0"), game.Win.text);
-                run.Input("click " + pick + " OnClickClose");
-                run.RunUntil(() => GameObject.Find(pick) == null && CanSpin(), 20);
-                AssertFeaturePaid(run, coins, mult * 900);
+                CloseAndAssertPaid(run, pick, coins, mult * 900);
                 // the wheel no longer holds back the end of the next spin
-                Spin(run, "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3");
+                Spin(run, Lose);
                 run.RunUntil(CanSpin, 20);
             }
         }
@@ -86,7 +84,7 @@ namespace Game.Tests
                 Assert.Equal("STAGE 2", mine.MiniTurntableValue1.text);
                 AssertFeaturePaid(run, coins, paid);
                 // the wheel no longer holds back the end of the next spin
-                Spin(run, "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3");
+                Spin(run, Lose);
                 run.RunUntil(CanSpin, 20);
             }
         }

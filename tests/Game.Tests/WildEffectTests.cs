@@ -135,7 +135,7 @@ namespace Game.Tests
                 run.RunUntil(CanSpin, 20);
                 // lines 1, 8 and 9: a 2, the wild and a 2, 15 times the line bet each
                 AssertFeaturePaid(run, coins, 3 * 15 * 100);
-                Spin(run, "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3");
+                Spin(run, Lose);
                 Assert.False(Shown("Camera/RewardPanel/StandIcon_0"));
             }
         }
@@ -154,7 +154,7 @@ namespace Game.Tests
                 run.RunUntil(() => Shown("Camera/RewardPanel/IconAnim_4"), 20);
                 Assert.Equal("1", GameObject.Find("Camera/RewardPanel/IconAnim_4").GetComponent<LockIcon_pre>().IconSprite.spriteName);
                 // the other four have a 2 there, which the lock keeps a 1: line 1 then starts with three 1s (2,000; line 2: 400)
-                run.RunUntil(() => { GameRun.Mgr.m_PhoneHelper.AdminTestValue = "5,1,6,4,2,6,5,1,6,3,2,4,2,3,4"; return Shown(end); }, 120);
+                RunSpinning(run, "5,1,6,4,2,6,5,1,6,3,2,4,2,3,4", () => Shown(end), 120);
                 Assert.False(Shown("Camera/RewardPanel/IconAnim_4"));
                 Assert.Contains("FreeSpinEnd(Clone)/FreeSpinWin: \"10,800\"", run.Screen());
                 Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
@@ -178,7 +178,7 @@ namespace Game.Tests
                 Assert.True(medusa.JihuoEff.activeSelf && medusa.LongIconObj[4].activeSelf);
                 Assert.Equal(coins - 900 + 5 * 100, Player(run).Coins);
                 // the next spin folds the stone reels
-                Spin(run, "1,2,3,4,5,6,1,2,3,4,5,6,1,2,3");
+                Spin(run, Lose);
                 Assert.False(medusa.LongIconObj[0].activeSelf || medusa.JihuoEff.activeSelf);
                 Assert.Empty(Db.m_slotsDB.ExpandingRowListNext);
                 Assert.Equal(Player(run).Coins, Db.m_LvDB.V_GetNowPoint);
