@@ -261,6 +261,7 @@ namespace GameServer
             long win = LineWins(m, bet, lines, icons, paid);
             p.Coins += win;
             p.Spins++;
+            p.Won += win;
             p.BiggestWin = Math.Max(p.BiggestWin, win);
             p.BestRatio = Math.Max(p.BestRatio, win / cost);
             m_Pools[m.Sid] += cost / 100;

@@ -190,6 +190,8 @@ namespace Game.Tests
                 run.RunUntil(() => run.Screen().Contains("TopBar/GoldGiftsFriendBox/GoldNum: \"$100,700\""), 20);
                 Assert.Equal(100700, Db.m_LvDB.V_GetNowPoint);
                 Assert.Equal(100700, Player(run).Coins);
+                run.Input("click Camera/Center/LobbyItems/CoinsTrack OnClickTrack");
+                run.RunUntil(() => run.Screen().Contains("CoinsTrack/Father/Value1: \"+1,600\""), 20);   // the spin wins so far
                 Assert.Empty(Engine.Exceptions);
             }
         }
