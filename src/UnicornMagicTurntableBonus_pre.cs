@@ -49,9 +49,9 @@ public class UnicornMagicTurntableBonus_pre : ViewBase, AlertHandler
         m_ControlMgr.m_DBMgr.m_slotsDB.StartRewardTopCollectNum = 0;
         if (xiaoyouxi.activeSelf)
         {
-            // The mini-game screen is requested before this pop-up reports its close.
+            // The mini-game screen is requested before this pop-up reports its close; its own close
+            // sends CanSpin, so the spin (and auto spin) stays held while it is open.
             m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.UnicornMagicMiniGame);
-            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CanSpin, null, null);  
         }
         else
         {

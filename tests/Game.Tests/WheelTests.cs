@@ -39,21 +39,50 @@ namespace Game.Tests
                 run.Input("wait 2");
                 run.Input("click " + wheel + " OnClickClose");
                 run.RunUntil(() => GameObject.Find(pick) != null, 5);
-                UnicornMagicMiniGame_pre game = GameObject.Find(pick).GetComponent<UnicornMagicMiniGame_pre>();
                 int mult = int.Parse(Db.m_slotsDB.V_NowMission.UnicornMagicMiniGame[3]);
-                // the horses are picked in turn (a tap while the pick is locked is ignored) until a multiplier shows twice
-                for (int picks = 0; picks < 20 && !game.BonusFei.activeSelf; picks++)
-                {
-                    run.Input("click " + pick + " OnClickUnicorn" + (picks % 14 + 1));
-                    run.Input("wait 1.1");
-                }
-                run.RunUntil(() => game.Win.text != "", 5);
-                Assert.Equal((mult * 900).ToString("n0"), game.Win.text);
+                Assert.Equal((mult * 900).ToString("n0"), PickHorses(run, pick));
                 CloseAndAssertPaid(run, pick, coins, mult * 900);
                 // the wheel no longer holds back the end of the next spin
                 Spin(run, Lose);
                 run.RunUntil(CanSpin, 20);
             }
+        }
+
+        [Fact]
+        public void UnicornMagic_AutoSpinWaitsUnderTheHorsePickAndSpinsOnOnceItCloses()
+        {
+            using (GameRun run = GameTests.EnterGame("unicorn"))
+            {
+                const string wheel = "Camera/alertCamera/UnicornMagicTurntableBonus(Clone)", pick = "Camera/alertCamera/UnicornMagicMiniGame(Clone)";
+                GameRun.Mgr.m_PhoneHelper.AdminTestValue = "12,1,2,3,12,4,1,2,12,4,5,6,1,2,3";
+                run.Input("click Camera/GameConsole OnClickSpin");
+                run.Input("wait 2.5");
+                run.Input("click Camera/GameConsole OnClickedSpinRelease");
+                run.RunUntil(() => GameObject.Find(wheel) != null, 15);
+                GameRun.Mgr.m_PhoneHelper.AdminTestValue = Lose;
+                run.Input("wait 2");
+                run.Input("click " + wheel + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(pick) != null, 5);
+                long spins = Player(run).Spins;
+                Assert.NotEqual("", PickHorses(run, pick));
+                Assert.Equal(spins, Player(run).Spins);
+                run.Input("click " + pick + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(pick) == null && Player(run).Spins > spins, 20);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        /// <summary>Picks the horses in turn (a tap while the pick is locked is ignored) until a multiplier shows twice; the win shown.</summary>
+        static string PickHorses(GameRun run, string pick)
+        {
+            UnicornMagicMiniGame_pre game = GameObject.Find(pick).GetComponent<UnicornMagicMiniGame_pre>();
+            for (int picks = 0; picks < 20 && !game.BonusFei.activeSelf; picks++)
+            {
+                run.Input("click " + pick + " OnClickUnicorn" + (picks % 14 + 1));
+                run.Input("wait 1.1");
+            }
+            run.RunUntil(() => game.Win.text != "", 5);
+            return game.Win.text;
         }
 
         [Fact]
