@@ -1,5 +1,6 @@
 // The input lines: the stand-in for touch (click), keys, the passing of time and the screen (show).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -19,8 +20,8 @@ namespace HeadlessPlayer
             switch (parts[0])
             {
                 case "click":
-                    if (parts.Length < 2) { output.WriteLine("usage: click <object> [<handler>]"); return true; }
-                    GameObject go = GameObject.Find(parts[1]);
+                    if (parts.Length < 2) { output.WriteLine("usage: click <object>[#<n>] [<handler>]"); return true; }
+                    GameObject go = Find(parts[1]);
                     if (go == null) output.WriteLine("no active object " + parts[1]);
                     else go.SendMessage(parts.Length > 2 ? parts[2] : "OnClick");
                     break;
@@ -46,6 +47,26 @@ namespace HeadlessPlayer
             }
             Run(AfterCommand);
             return !Engine.QuitRequested;
+        }
+
+        /// <summary>The object an input line names: by name or path as GameObject.Find takes it, or with #n (from 1) the n-th
+        /// active object of that name or path in the order `show` walks the screen, for objects of the same name
+        /// (AllJackpotDiaFather/DiaSon#3).</summary>
+        static GameObject Find(string name)
+        {
+            int hash = name.LastIndexOf('#'), n;
+            if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out n)) return GameObject.Find(name);
+            List<GameObject> found = new List<GameObject>();
+            foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+                if (go.transform.parent == null) Collect(go.transform, go.name, name.Substring(0, hash), found);
+            return n >= 1 && n <= found.Count ? found[n - 1] : null;
+        }
+
+        static void Collect(Transform t, string path, string name, List<GameObject> found)
+        {
+            if (name.StartsWith("/") ? path == name.Substring(1) : path == name || path.EndsWith("/" + name)) found.Add(t.gameObject);
+            foreach (Transform child in t)
+                if (child.gameObject.activeSelf) Collect(child, path + "/" + child.name, name, found);
         }
 
         /// <summary>Runs frames for that much game time, stopping early when the game quits.</summary>

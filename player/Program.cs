@@ -6,7 +6,9 @@
 //   --data       the persistent data folder (save files, PlayerPrefs); default: env GAME_DATA, else <temp>/game-data
 //   --resources  the Resources folder; default: the repo's Resources/ found from the program or the current folder
 // Input lines (each command is followed by 0.1 s of game time; end of input or Application.Quit ends the run):
-//   click <object> [<handler>]   sends "OnClick" (or the handler) to the object, found by name or path
+//   click <object> [<handler>]   sends "OnClick" (or the handler) to the object, found by name or path; <object>#<n>
+//                                is the n-th (from 1) active object of that name or path in the order `show` walks
+//                                the screen (e.g. click AllJackpotDiaFather/DiaSon#3: the gem pick's third gem)
 //   key <KeyCode>                the key is down for the next frame (e.g. key Escape)
 //   wait <seconds>               runs that much game time
 //   show                         the screen: active objects with their view scripts, label texts and sprite names

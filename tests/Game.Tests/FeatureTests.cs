@@ -164,7 +164,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AllJackPot_ThreeSevensOpenTheGemPickThenThePrizeOfTheThirdPool()
+        public void AllJackPot_ThreeSevensOpenTheGemPickWhoseGemsAreTappedByNumberThenThePrizeOfTheThirdPool()
         {
             using (GameRun run = GameTests.EnterGame("alljackpot"))
             {
@@ -175,9 +175,8 @@ namespace Game.Tests
                 Spin(run, "7,1,2,3,7,4,1,2,7,4,5,6,1,2,3");
                 run.RunUntil(() => GameObject.Find(popup) != null && GameObject.Find(popup).GetComponent<AllJackPotReward_pre>().AllJackPotReward2.activeSelf, 15);
                 // the seventh gem is the third of the won pool (the third): the pick ends, then the prize shows
-                AllJackPotDiamond_pre[] gems = GameObject.Find(popup).GetComponentsInChildren<AllJackPotDiamond_pre>();
-                Assert.Equal(16, gems.Length);
-                for (int i = 0; i < 7; i++) gems[i].SendMessage("OnClick");
+                Assert.Equal(16, GameObject.Find(popup).GetComponentsInChildren<AllJackPotDiamond_pre>().Length);
+                for (int i = 1; i <= 7; i++) run.Input("click AllJackpotDiaFather/DiaSon#" + i);
                 Assert.True(GameObject.Find(popup).GetComponentsInChildren<AllJackPotValue_pre>()[0].ValueMark[2].activeSelf);
                 run.RunUntil(() => GameObject.Find(popup) != null && GameObject.Find(popup).GetComponent<AllJackPotReward_pre>().AllJackPotReward1.activeSelf, 15);
                 Assert.True(GameObject.Find(popup).GetComponent<AllJackPotReward_pre>().WinAni_RewardObj[2].activeSelf);
