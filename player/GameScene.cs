@@ -15,7 +15,6 @@ namespace HeadlessPlayer
         /// </summary>
         static void BuildGame()
         {
-            Engine.RegisterPrefab("AllAlert/UnLockNewMissionNew", typeof(UnLockNewMission_pre));
             GameObject camera = new GameObject("Camera");
             GameView view = camera.AddComponent<GameView>();
 

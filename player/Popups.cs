@@ -7,7 +7,7 @@ namespace HeadlessPlayer
     {
         /// <summary>
         /// Fills the lists of the pop-up prefabs that the code indexes with blank parts, as the prefabs
-        /// hold them: the shop's labels for its six pack slots; the profile's ten avatar slots; the row
+        /// hold them: the shops' labels for their pack slots; the profile's ten avatar slots; the row
         /// templates (the daily tasks' row) and the parts the code only ever switches on start switched off
         /// (the card's views).
         /// </summary>
@@ -27,6 +27,11 @@ namespace HeadlessPlayer
             shop.CoinsVip = Parts<UILabel>(shop, "CoinsVip", 6);
             shop.CoinsAllOld = Parts<UILabel>(shop, "CoinsAllOld", 6);
             shop.CoinsExtra = Parts<UILabel>(shop, "CoinsExtra", 6);
+
+            // the diamonds shop's labels for its three pack slots
+            ShopNew_pre diamShop = Popup<ShopNew_pre>("ShopNew");
+            diamShop.DiamNum = Parts<UILabel>(diamShop, "DiamNum", 3);
+            diamShop.DiamPrice = Parts<UILabel>(diamShop, "DiamPrice", 3);
 
             DailyTasks_pre tasks = Popup<DailyTasks_pre>("DailyTasks");
             tasks.DailyMission = Asset("DailyMission", typeof(DailyMission_pre));
@@ -81,6 +86,14 @@ namespace HeadlessPlayer
             beforeBigWin.EffList = Objects(Parts<Transform>(beforeBigWin, "Eff", 2));
             // the high-roller notice's "don't show again" tick starts unticked
             Popup<HighRoller_pre>("HighRoller").WildYes.enabled = false;
+
+            // the unlocked machine's notice (its script's name differs from the style's) moves in and tells MoveEnd,
+            // where its auto-close starts
+            Engine.RegisterPrefab("AllAlert/UnLockNewMissionNew", typeof(UnLockNewMission_pre));
+            UnLockNewMission_pre unlock = Popup<UnLockNewMission_pre>("UnLockNewMissionNew");
+            TweenPosition moveIn = unlock.gameObject.AddComponent<TweenPosition>();
+            moveIn.eventReceiver = unlock.gameObject;
+            moveIn.callWhenFinished = "MoveEnd";
 
             // the one-jackpot pick: three boxes; each box's label fades in when shown and tells the pop-up LabEnd;
             // the win's three looks (minor, major, grand) and its collect button

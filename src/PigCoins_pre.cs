@@ -51,6 +51,9 @@ public class PigCoins_pre : ViewBase,AlertHandler,EventHandler {
 	}
 	public void F_ClosedAlert(){
 	}
+	public override void OnClickDoSomeThings(){
+		OnClickClose();
+	}
 	public void HandleEventMsg(EM_GAMEEVENT EventId, string Parameter1, string Parameter2)
 	{
 		// Esc is swallowed so the offer cannot be closed while a purchase is in progress.
@@ -65,7 +68,8 @@ public class PigCoins_pre : ViewBase,AlertHandler,EventHandler {
 			}
 			
 			// Gold above zero means the purchase succeeded. The after-buy view shows, and the
-			// coins are credited 6 seconds later. With no gold the screen just closes.
+			// coins are credited 6 seconds later. With no gold the screen stays for the receipt
+			// (ShopPayEnd) that follows, which hides it and closes it on handing back.
 			if(m_ControlMgr.m_DBMgr.m_ShopDB.V_GetGold>0){
 				
 				BoxBuy.enabled=false;
@@ -76,8 +80,6 @@ public class PigCoins_pre : ViewBase,AlertHandler,EventHandler {
 				BeforeBuy.SetActive(false);
 				AfterBuy.SetActive(true);
 				
-			}else{
-				OnClickClose();
 			}
 			
 		}else if(EventId ==EM_GAMEEVENT.GetPigCoins){

@@ -31,12 +31,12 @@ public class UnLockNewMission_pre : ViewBase, AlertHandler, EventHandler
         }
         // Path of the new mission's asset bundle, which OnClickToPlay hands on to the DB manager.
         MissionResPackPath = "ms/" + m_ControlMgr.m_DBMgr.m_LvDB.V_LvUpOpenMission + ".assetbundle";
-        // Only logs; m_IsHaveResPack is not set here, so it keeps its default of false unless set
-        // elsewhere.
+        // A pack already loaded or on disk lets OnClickToPlay enter the new machine at once.
         if (m_ControlMgr.m_ResHelper.F_IsHasMissionRes(m_ControlMgr.m_DBMgr.m_LvDB.V_LvUpOpenMission)
             || m_ControlMgr.m_ResHelper.F_IsExitsResPackFile(m_ControlMgr.m_DBMgr.m_LvDB.V_LvUpOpenMission))
         {
             Debug.Log("资源包预先存在");
+            m_IsHaveResPack = true;
         }
         // Alpha 0 hides the dimmed backdrop behind this pop-up.
         m_ControlMgr.m_AlertMgr.F_SetAlertBackAlpha(0);

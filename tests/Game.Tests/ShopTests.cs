@@ -125,20 +125,45 @@ namespace Game.Tests
         }
     
         [Fact]
-        public void PiggyBank_ShowsItsCoinsAndPrice_AndAnUnpaidPurchaseClosesItCreditingNothing()
+        public void PiggyBank_FromTheTopBar_AnUnpaidPurchaseShowsTheReceiptWhoseCloseClosesItCreditingNothing()
         {
             using (GameRun run = new GameRun().Lobby())
             {
                 const string pig = "Camera/alertCamera/PigCoins(Clone)";
-                GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.PigCoins, string.Empty, null, string.Empty, true);
+                run.Input("click Camera/Center/TopBar/GoldGiftsFriendBox OnClickPig");
                 run.RunUntil(() => run.Screen().Contains(pig + "/PigPid"), 5);
                 Assert.Contains(pig + "/PigCoins: \"0\"", run.Screen());
                 long coins = Lv.V_GetNowPoint;
                 run.Input("click " + pig + " OnClickPig");
-                run.RunUntil(() => !GameRun.Mgr.m_AlertMgr.F_IsHasAlert(), 10);
+                run.RunUntil(() => ReceiptView() != null, 10);
                 Assert.Contains(AndroidJavaObject.Calls, c => c.Contains(".purchase(" + Lv.V_PigInfo.PigPid + ","));
+                Assert.True(ReceiptView().FailsObj.activeSelf);
+                run.Input("click " + Receipt + " OnClickClose");
+                Assert.Null(GameObject.Find(pig));
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
                 Assert.Equal(coins, Lv.V_GetNowPoint);
                 Assert.Equal(coins, Player(run).Coins);
+            }
+        }
+
+        [Fact]
+        public void DiamondShop_FromTheTopBar_ShowsThePacksAndAnUnpaidBuyShowsTheReceiptCreditingNothing()
+        {
+            using (GameRun run = new GameRun().Lobby())
+            {
+                const string shop = "Camera/alertCamera/ShopNew(Clone)";
+                run.Input("click Camera/Center/TopBar/GoldGiftsFriendBox OnClickBuyDiam");
+                Assert.Contains(shop + "/DiamNum2: \"60\"", run.Screen());
+                Assert.Contains(shop + "/DiamPrice2: \"$4.99\"", run.Screen());
+                long diam = Player(run).Diam;
+                run.Input("click " + shop + " OnClickBuy2");
+                run.RunUntil(() => ReceiptView() != null, 5);
+                Assert.Contains(AndroidJavaObject.Calls, c => c.EndsWith(".purchase(diam_2,10001,PRODUCT_SKU_AND_USER_ID_AND_DATE)"));
+                Assert.True(ReceiptView().FailsObj.activeSelf);
+                run.Input("click " + Receipt + " OnClickClose");
+                Assert.Null(GameObject.Find(shop));
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+                Assert.Equal(diam, Player(run).Diam);
             }
         }
     

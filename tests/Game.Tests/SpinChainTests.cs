@@ -1,3 +1,5 @@
+using System.IO;
+using System.Net.Http;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.FeatureTests;
@@ -24,11 +26,33 @@ namespace Game.Tests
                 Assert.NotNull(GameObject.Find(up));
                 run.Input("click " + up + " OnClickclose");
                 Assert.Equal("fruits", Db.m_LvDB.V_LvUpOpenMission);
-                run.Input("click " + Alert("UnLockNewMissionNew") + " OnClickClose");
+                // the opened machine's notice moves in and closes by itself three seconds later
+                Assert.NotNull(GameObject.Find(Alert("UnLockNewMissionNew")));
+                run.RunUntil(() => GameObject.Find(Alert("UnLockNewMissionNew")) == null, 5);
                 run.RunUntil(CanSpin, 20);
                 Assert.Equal(2, Db.m_LvDB.V_Level);
                 Assert.Equal(100000 - 6 * 900 + 4000, Player(run).Coins);
                 run.RunUntil(() => run.Screen().Contains("GoldNum: \"$98,600\""), 10);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void LevelUp_TheOpenedMachinesPlayEntersItWhenItsPackIsOnDisk()
+        {
+            using (GameRun run = GameTests.EnterGame())
+            {
+                // the pack as an earlier download left it
+                using (HttpClient http = new HttpClient())
+                    File.WriteAllBytes(Path.Combine(Db.V_ResPath, "ms", "fruits.assetbundle"),
+                        http.GetByteArrayAsync("http://127.0.0.1:" + run.Server.Port + "/ms/fruits.assetbundle").Result);
+                for (int i = 0; i < 6; i++) Spin(run, Lose, i < 5);
+                run.RunUntil(() => GameObject.Find(Alert("PlayerLevelUpNew")) != null, 20);
+                run.Input("click " + Alert("PlayerLevelUpNew") + " OnClickclose");
+                run.Input("click " + Alert("UnLockNewMissionNew") + " OnClickToPlay");
+                run.RunUntil(() => Application.loadedLevelName == "Game" && Db.m_slotsDB.m_NowMission.name == "fruits", 30);
+                run.Input("wait 2");
+                Spin(run, Lose, true);
                 Assert.Empty(Engine.Exceptions);
             }
         }
