@@ -79,7 +79,7 @@ namespace GameServer
                 case "friends":
                 case "isSendGift": return Friends(p);
                 case "getSendGift": return SendGift(p, Get(form, "friend") ?? "", (int)Num(form, "gid"));
-                case "getGiftList": return Root(p.Bag.Select(g => g.Xml()));
+                case "getGiftList": return Root(RateXml(p), p.Bag.Select(g => g.Xml()));
                 case "getCollectGift": return CollectGift(p, (int)Num(form, "bid"));
                 case "rAct": return Offer(p, Get(form, "type"));
                 case "coinsTracker": return CoinsTracker(p);
@@ -140,14 +140,15 @@ namespace GameServer
             {
                 p = new Player { Id = m_NextId++, Uuid = uuid, Created = Now, Coins = m_Data.StartCoins, Diam = m_Data.StartDiam };
                 // the first timed bonus is ready at once
-                p.LastClaim = Now.AddSeconds(-(int)m_Data.ShopRow("claim").Attribute("seconds"));
+                p.LastClaim = Now.AddSeconds(-BonusEvery);
                 m_Players[p.Id] = p;
             }
             p.Name = Get(form, "acc") ?? p.Name;
             p.Version = Get(form, "v") ?? p.Version;
             RollTasks(p);
             XElement reply = Root(
-                Node("game", A("version", p.Version), A("server", Address(p)), A("fbapp", ""), A("fbfans", ""), Guide ? A("guide", "0") : null),
+                Node("game", A("version", p.Version), A("server", Address(p)), A("fbapp", ""), A("fbfans", ""), Guide ? A("guide", "0") : null,
+                    A("rate", m_Data.ShopRow("rate").Attribute("url").Value)),
                 Node("player", A("id", p.Id), A("gold", p.Coins), A("isRate", p.Rated ? "1" : "0"), A("lv", p.Level),
                     A("cutexp", p.Exp - m_Data.LevelStart(p.Level)), A("exp", p.Exp),
                     A("expup", m_Data.LevelStart(p.Level + 1)), A("cutexpup", m_Data.LevelExp * p.Level),
@@ -194,6 +195,8 @@ namespace GameServer
                 m_JackpotNotices,
                 TasksXml(p),
                 VideoXml(),
+                // the player's open bets (the game's bet lists for the machines without bets of their own)
+                Node("maxBet", A("value", string.Join(",", m_Data.BetsFor(p.Level)))),
                 Node("base", A("rs", host + "/ms/"), A("is", host + "/icon/")),
                 Node("slots", A("type", "0"), m_Data.Machines.Select((m, i) => Node("s",
                     A("sid", m.Sid), A("n", m.Name), A("i", i), A("it", 1), A("r", m.Lines),
@@ -242,7 +245,7 @@ namespace GameServer
             if (m == null) return Error(ErrRefused, "no machine " + Get(form, "sid"));
             if (p.Level < m.Level) return Error(ErrLocked, "machine opens at level " + m.Level);
             long bet = Num(form, "bet");
-            if (!m_Data.BetsFor(p.Level).Contains(bet)) return Error(ErrBet, "bet " + bet + " not open");
+            if (!m_Data.BetsFor(p.Level).Contains(bet) && !JackpotBets(m).Contains(bet)) return Error(ErrBet, "bet " + bet + " not open");
             int lines = (int)Math.Max(1, Math.Min(m.Lines, Num(form, "line")));
             long cost = lines * bet;
             ChooseFreeSpins(p, m, form);
@@ -305,7 +308,8 @@ namespace GameServer
             SendCoinOffer(p, cost, result);
             // the round's last spin carries no free count (none left): the game ends the round there (EndFreeSpin)
             if ((string)result.Attribute("free") == "0") result.Attribute("free").Remove();
-            return Root(result, TasksXml(p), Chain(p, m, win, result), WinMultiplyXml(p));
+            // a level gained: the prompt to rate, until the player has
+            return Root(result, TasksXml(p), Chain(p, m, win, result), WinMultiplyXml(p), levelUp ? RateXml(p) : null);
         }
 
         /// <summary>
@@ -351,13 +355,16 @@ namespace GameServer
 
         // ---- the timed bonus ----
 
+        /// <summary>Seconds from one timed bonus to the next (the data's claim seconds, or option --bonus-every; 0: each ready at once).</summary>
+        public int BonusEvery;
+
         /// <summary>
         /// Every fifth ready bonus is the daily wheel: progress (collected / 5) reaches 0.8, the game's mark
         /// for the wheel, and collecting then pays one of the wheel's prizes and starts over.
         /// </summary>
         XElement Claim(Player p, bool collect)
         {
-            int interval = (int)m_Data.ShopRow("claim").Attribute("seconds");
+            int interval = BonusEvery;
             bool wheel = p.ClaimCount == 4;
             long bonus = 0;
             if (collect && (Now - p.LastClaim).TotalSeconds >= interval)
@@ -393,8 +400,9 @@ namespace GameServer
         XElement ClaimXml(Player p, long bonus, bool collect, bool wheel = false)
         {
             XElement claim = m_Data.ShopRow("claim"), spin = m_Data.ShopRow("wheel");
-            int interval = (int)claim.Attribute("seconds");
-            int passed = (int)Math.Min(interval, (Now - p.LastClaim).TotalSeconds);
+            // the game divides by the interval: with none (0), one second, already passed
+            int interval = Math.Max(1, BonusEvery);
+            int passed = BonusEvery == 0 ? interval : (int)Math.Min(interval, (Now - p.LastClaim).TotalSeconds);
             XElement reply = Node("playerclaim", A("claimtime", interval), A("lasttime", passed), A("onetime", interval),
                 A("claimgold", claim.Attribute("gold").Value), A("onegold", claim.Attribute("gold").Value),
                 A("bonus", bonus), A("stu", collect ? "1" : "0"), A("gold", p.Coins), A("progress", p.ClaimCount / 5.0));
@@ -505,6 +513,13 @@ namespace GameServer
             XElement piggy = m_Data.ShopRow("piggy");
             return Node("piggy", A("pid", piggy.Attribute("pid").Value), A("price", piggy.Attribute("price").Value),
                 A("coins", p.Piggy), A("multiply", piggy.Attribute("multiply").Value));
+        }
+
+        /// <summary>The bonus for rating the game, offered until the player has rated: the gift bag's rate card, and after a
+        /// spin that gains a level the prompt to rate (loading2's `rate` is the store's address).</summary>
+        XElement RateXml(Player p)
+        {
+            return p.Rated ? null : Node("rate", A("bonus", (long)m_Data.ShopRow("rate").Attribute("bonus")));
         }
 
         XElement RateBonus(Player p)

@@ -11,7 +11,7 @@ namespace GameServer
         /// <summary>
         /// Whether loading2 carries the game's `guide` attribute. The game reads any value of it as
         /// "tutorial done" (SettingDB.V_NoviceTips 1); without it a new install plays the tutorial
-        /// with its fixed first spin.
+        /// with its fixed first spin. Option --tutorial sends it without.
         /// </summary>
         public bool Guide = true;
 
@@ -23,6 +23,13 @@ namespace GameServer
         {
             XElement tile = PackElement(m, "Tile");
             return tile == null ? Enumerable.Empty<XAttribute>() : tile.Attributes().Select(a => new XAttribute(a)).ToList();
+        }
+
+        /// <summary>The machine's jackpot bets (its tile's bj), open at any level beside the level's bets.</summary>
+        IEnumerable<long> JackpotBets(Machine m)
+        {
+            string bj = PackAttribute(m, "Tile", "bj");
+            return string.IsNullOrEmpty(bj) ? Enumerable.Empty<long>() : GameData.Ints(bj).Select(b => (long)b);
         }
 
         /// <summary>A spin mission (pack element SpinMission: targetCount, targetWin, bonus): spins and coins won on its

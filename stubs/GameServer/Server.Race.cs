@@ -9,11 +9,14 @@ namespace GameServer
 {
     public partial class Server
     {
-        /// <summary>Whether loading2 switches tournaments on (ctrls "6:1_0"); the game then asks `spinr`.</summary>
+        /// <summary>Whether loading2 switches tournaments on (ctrls "6:1_0"); the game then asks `spinr`. Option --race.</summary>
         public bool Race;
 
         /// <summary>Set by a test: the running race is over; the next `spinr` closes it, paying every entrant's place.</summary>
         public bool RaceOver;
+
+        /// <summary>Option --race N: the race is over once its entrants have made N spins in all (0: only RaceOver ends it).</summary>
+        public int RaceSpins;
 
         /// <summary>The race's prize pool, paid to places 1, 2 and 3 (RaceShares).</summary>
         public long RacePool = 50000;
@@ -51,7 +54,7 @@ namespace GameServer
             if (!Race) return Root();
             if (!m_Entrants.Any(e => e.P == p)) m_Entrants.Add(new Entrant { P = p, Start = p.Spins, Name = p.Name });
             if (m_RaceMachine == null) m_RaceMachine = m_Data.MachineById((int)Num(form, "sid"));
-            if (RaceOver)
+            if (RaceOver || RaceSpins > 0 && m_Entrants.Sum(e => e.P.Spins - e.Start) >= RaceSpins)
             {
                 EndRace();
                 return SpinR(p, form);

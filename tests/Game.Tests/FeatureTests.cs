@@ -251,6 +251,10 @@ namespace Game.Tests
                     run.Input("click " + up + " OnClickclose");
                     run.Input("click Camera/alertCamera/UnLockNewMissionNew(Clone) OnClickClose");
                 }
+                // a level passed brings the server's offer to rate once they end, closed
+                string rate = Alert("GoToRate");
+                run.RunUntil(() => CanSpin() && Db.m_slotsDB.V_NowMission.RespinBonus == 0 || GameObject.Find(rate) != null, 30);
+                if (GameObject.Find(rate) != null) run.Input("click " + rate + " OnClickClose");
                 run.RunUntil(() => CanSpin() && Db.m_slotsDB.V_NowMission.RespinBonus == 0, 30);
                 long paid = run.Server.FeaturePaid[Player(run).Id], spins = Player(run).Spins;
                 Assert.True(paid >= 3 * 900, "paid " + paid);

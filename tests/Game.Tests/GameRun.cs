@@ -9,16 +9,18 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// One run of the game as the start joins it: the server stand-in on a free loopback port, a fresh
-    /// data folder, the start's scene registry and the "UserLogin" scene.
+    /// One run of the game as the start joins it: the server stand-in (made from the server options, as its
+    /// program does) on a free loopback port, a fresh data folder, the start's scene registry and the "UserLogin" scene.
     /// </summary>
     public sealed class GameRun : IDisposable
     {
-        public readonly GameServer.Server Server = new GameServer.Server();
+        public readonly GameServer.Server Server;
         public readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 
-        public GameRun(bool startServer = true, string dataPath = null)
+        public GameRun(bool startServer = true, string dataPath = null, params string[] serverOptions)
         {
+            int port;
+            Server = GameServer.Program.Create(serverOptions, out port);
             if (dataPath != null) DataPath = dataPath;
             Engine.Reset();
             Engine.LogToConsole = false;

@@ -83,6 +83,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TimedBonus_WithTheServerOptionBonusEvery0EachIsReadyAtOnce_TheFifthIsTheDailyWheel()
+        {
+            using (GameRun run = Lobby(new GameRun(serverOptions: new[] { "--bonus-every", "0" })))
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    Assert.Contains("CollectBox/ContionNumNew: \"COLLECT\"", run.Screen());
+                    run.Input("click CollectBox");
+                    run.Input("wait 6");
+                    if (i == 0) run.Input("key Escape");   // the day's offer
+                }
+                Assert.Equal(104000, Player(run).Coins);
+                Assert.Contains("CollectBox/ContionNumNew: \"SPIN\"", run.Screen());
+                run.Input("click CollectBox");
+                run.RunUntil(() => GameObject.Find(Alerts + "DayBonusNew8(Clone)/First") != null, 5);
+            }
+        }
+
+        [Fact]
         public void Tile_OpensTheMachineThroughTheBetPickerAndThePackDownload()
         {
             using (GameRun run = Lobby(new GameRun()))

@@ -73,13 +73,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GoToRate_OpensTheStoreAndPaysTheRatingBonusOnce()
+        public void GoToRate_TheGiftBagsRateCardOpensTheStoreAndPaysTheRatingBonusOnce()
         {
             using (GameRun run = new GameRun().Lobby())
             {
                 long coins = Lv.V_GetNowPoint;
-                Open(run, EM_AlertStyle.GoToRate);
-                run.Input("click " + Alerts + "GoToRate(Clone) OnClickOk");
+                const string card = Alerts + "GiftSystem(Clone)/BagListRoot/bag_RATE";
+                run.Input("click Camera/Center/TopBar/GoldGiftsFriendBox OnClickGiftsSystem");
+                run.RunUntil(() => GameObject.Find(card) != null, 5);
+                run.Input("click " + card + " OnClickButton");
                 run.Input("wait 1.5");
                 Assert.NotEmpty(Engine.OpenedUrls);
                 run.Input("click " + Alerts + "GoToRate(Clone) OnClickCollect");
@@ -180,12 +182,11 @@ namespace Game.Tests
                     GameRun.Mgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel);
                     run.Input("wait 0.5");
                 }
-                // rate: the login reply names no store page, so the button reads PIGGY and opens the piggy bank
+                // rate: the login reply names the store page, which the button opens
                 run.Input("click " + menu + " OnClickSet");
-                Assert.Contains(menu + "/TS/RateUsLab: \"PIGGY\"", run.Screen());
+                Assert.Contains(menu + "/TS/RateUsLab: \"RATE US\"", run.Screen());
                 run.Input("click " + menu + " OnClickRate");
-                run.Input("wait 0.5");
-                Assert.NotNull(GameObject.Find(Alerts + "PigCoins(Clone)"));
+                Assert.Equal("https://play.google.com/store", Assert.Single(Engine.OpenedUrls));
             }
         }
     }

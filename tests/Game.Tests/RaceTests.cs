@@ -16,11 +16,11 @@ namespace Game.Tests
             run.Input("wait 0.1");
         }
 
-        /// <summary>The machine "classic" with tournaments switched on (loading2's ctrls), its race shown.</summary>
-        static GameRun RaceGame(params string[] rivals)
+        /// <summary>The machine "classic" with tournaments switched on (loading2's ctrls) by the server option --race: the race
+        /// ends once its entrants have made that many spins (100: the test ends it); its race shown.</summary>
+        static GameRun RaceGame(int spins, params string[] rivals)
         {
-            GameRun run = new GameRun();
-            run.Server.Race = true;
+            GameRun run = new GameRun(serverOptions: new[] { "--race", spins.ToString() });
             for (int i = 0; i < rivals.Length; i++) run.Server.RaceRivals[rivals[i]] = 5 - i;
             Enter(run.Lobby(), "classic");
             run.RunUntil(() => Db.m_RaceDB.V_IsOpenRace, 20);
@@ -35,10 +35,12 @@ namespace Game.Tests
             run.RunUntil(() => Application.loadedLevelName == "Game", 15);
         }
 
-        /// <summary>The race's end with a prize: the result pop-up after the next spin, closed; then the lobby.</summary>
+        /// <summary>The race's end with a prize, told by the next `spinr` (asked each minute): the result pop-up after the
+        /// next spin, closed; then the lobby.</summary>
         static void WinAndGoHome(GameRun run)
         {
-            EndRace(run, () => Db.m_RaceDB.V_HasRankBonus());
+            run.RunUntil(() => Db.m_RaceDB.V_HasRankBonus(), 70);
+            Assert.False(Db.m_RaceDB.V_IsOpenRace);
             Spin(run, Lose);
             Shown(run, "EndHasBonus");
             run.Input("click " + Alert("EndHasBonus") + " OnClickClose2");
@@ -58,7 +60,7 @@ namespace Game.Tests
         [Fact]
         public void Race_SpinrShowsTheRaceThenItsEndPaysThePrizeAndSpinsOn()
         {
-            using (GameRun run = RaceGame())
+            using (GameRun run = RaceGame(100))
             {
                 Assert.True(GameObject.Find(Panel).GetComponent<RaceingPanel_pre>().StartRacePanel.gameObject.activeSelf);
                 Spin(run, Lose, true);
@@ -82,7 +84,7 @@ namespace Game.Tests
         [Fact]
         public void RaceEndOnly_OutOfThePrizesTheEndIsToldAlone_AskingForResultsShowsTheNextEndsRanking()
         {
-            using (GameRun run = RaceGame("Ann", "Bob", "Cid"))
+            using (GameRun run = RaceGame(100, "Ann", "Bob", "Cid"))
             {
                 Spin(run, Lose, true);
                 EndRace(run, () => GameObject.Find(Alert("RaceEndOnly")) != null);
@@ -109,7 +111,7 @@ namespace Game.Tests
         [Fact]
         public void GoOutRank_LeavingInAPaidPlaceWarnsOfThePrize_PlayStaysAndLeaveGoesToTheLobby()
         {
-            using (GameRun run = RaceGame())
+            using (GameRun run = RaceGame(100))
             {
                 Spin(run, Lose, true);
                 string warn = Alert("GoOutRank");
@@ -129,9 +131,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Race_TheLobbysTickerTellsTheWinnerAndTheLevelBarsHistoryListsTheRacesWon()
+        public void Race_EndsOnceItsSpinsAreMade_TheLobbysTickerTellsTheWinnerAndTheLevelBarsHistoryListsTheRacesWon()
         {
-            using (GameRun run = RaceGame())
+            using (GameRun run = RaceGame(1))
             {
                 Spin(run, Lose, true);
                 WinAndGoHome(run);

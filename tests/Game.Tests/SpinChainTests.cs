@@ -8,7 +8,7 @@ namespace Game.Tests
     public class SpinChainTests
     {
         [Fact]
-        public void LevelUp_ShowsTheNewLevelAndBonusThenTheOpenedMachineThenSpinsOn()
+        public void LevelUp_ShowsTheNewLevelAndBonusThenTheOpenedMachineThenThePromptToRateThenSpinsOn()
         {
             using (GameRun run = GameTests.EnterGame())
             {
@@ -25,6 +25,9 @@ namespace Game.Tests
                 run.Input("click " + up + " OnClickclose");
                 Assert.Equal("fruits", Db.m_LvDB.V_LvUpOpenMission);
                 run.Input("click " + Alert("UnLockNewMissionNew") + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(Alert("GoToRate")) != null, 10);   // the server's rate offer with the level
+                Assert.Contains(Alert("GoToRate") + "/MoneyLab: \"5,000\"", run.Screen());
+                run.Input("click " + Alert("GoToRate") + " OnClickClose");
                 run.RunUntil(CanSpin, 20);
                 Assert.Equal(2, Db.m_LvDB.V_Level);
                 Assert.Equal(100000 - 6 * 900 + 4000, Player(run).Coins);
@@ -160,11 +163,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void JackPotBet_TheMachinesJackpotBetOfferedAtLevel1IsPlayed()
+        {
+            using (GameRun run = GameTests.EnterGame("chain"))
+            {
+                string rule = Alert("ShowSpecRule"), bets = Alert("JackPotBet"), pick = Alert("DoubleJackPot");
+                run.RunUntil(() => GameObject.Find(rule) != null, 10);
+                run.Input("click " + rule + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(bets) != null, 10);
+                run.Input("click " + bets + " OnClickClose");
+                run.RunUntil(() => GameObject.Find(pick) != null, 10);
+                run.Input("click " + pick + " OnClickSelect1");
+                run.Input("wait 2");
+                run.Input("click Camera/GameConsole OnClickMaxBet");
+                Spin(run, Lose);
+                Assert.Equal(9 * 1000, Player(run).Exp);   // the bet taken (and a level gained)
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
         public void Tutorial_WithoutTheServersGuideANewPlayerSpinsTheFixedResultThenRaisesAndLowersTheBet()
         {
-            GameRun run = new GameRun();
-            run.Server.Guide = false;   // loading2 without `guide`: the new install keeps its tutorial
-            using (run.Lobby())
+            // server option --tutorial: loading2 without `guide`, the new install keeps its tutorial
+            using (GameRun run = new GameRun(serverOptions: "--tutorial").Lobby())
             {
                 Assert.Equal(0, Db.m_SettingDB.V_NoviceTips);
                 GameTests.OpenMachine(run, "classic");
