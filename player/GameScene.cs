@@ -18,6 +18,11 @@ namespace HeadlessPlayer
             Engine.RegisterPrefab("AllAlert/UnLockNewMissionNew", typeof(UnLockNewMission_pre));
             GameObject camera = new GameObject("Camera");
             GameView view = camera.AddComponent<GameView>();
+            // the machine's background (GameView's and the reward panel's BackGroundImg), sized and dressed from the pack
+            BackGround_16_10 background = Child(camera, "BackGround").AddComponent<BackGround_16_10>();
+            background.IfChangeAlertsPic = true;
+            Wire(background);
+            view.BackGroundImg = background.BackgroundTrans.gameObject.AddComponent<UISprite>();
 
             // Prefabs the scene references: kept under a switched-off holder, so they never run and are
             // copied switched on.
@@ -97,7 +102,14 @@ namespace HeadlessPlayer
             Wire(freeLable);
             freeLable.TPMove.enabled = freeLable.TPScale.enabled = false;
 
+            // the free-spin counter, found by name: the spin played, the round's spins and their win; it scales in with the round
+            ShowFreeSpin_pre freeSpins = Child(camera, "FreeSpinNum").AddComponent<ShowFreeSpin_pre>();
+            freeSpins.MoveTOShowAnim = Tween<TweenScale>(freeSpins.gameObject, null, null);
+            freeSpins.MoveTOShowAnim.from = freeSpins.transform.localScale = Vector3.zero;
+            Wire(freeSpins);
+
             reward.SlotsAndReward = frame;
+            reward.BackGroundImg = view.BackGroundImg;
             reward.Slot5_3Obj = machineScr[panel];
             WireEffects(reward, prefabs);
             WireIconEffects(reward, prefabs);

@@ -205,8 +205,8 @@ namespace HeadlessPlayer
 
         /// <summary>
         /// The lobby's pop-ups whose prefab the engine stand-in cannot make alone: the daily wheel, which
-        /// the code asks for as "DayBonusNew8", with its pages switched off; the bet picker's four bet
-        /// buttons; the Top100 list's row.
+        /// the code asks for as "DayBonusNew8", with its pages switched off and its five day tiles; the bet
+        /// picker's four bet buttons; the Top100 list's row.
         /// </summary>
         static void WireLobbyPopups()
         {
@@ -214,6 +214,13 @@ namespace HeadlessPlayer
             DayBonusNew_pre wheel = Popup<DayBonusNew_pre>("DayBonusNew8");
             Off(wheel.First, wheel.Second, wheel.Third, wheel.amin);
             wheel.EndTween.enabled = wheel.EndTween2.enabled = false;
+            // the five day tiles (DayNum 1-5) of the login streak, on the free wheel's page
+            DayBonusItem_pre[] days = Parts<DayBonusItem_pre>(wheel, "DayBonusItem", 5);
+            for (int i = 0; i < days.Length; i++)
+            {
+                days[i].DayNum = i + 1;
+                Under(wheel.First, days[i]);
+            }
 
             NewLoadingResBag_pre bets = Popup<NewLoadingResBag_pre>("NewLoadingResBag");
             bets.gameObject.AddComponent<TweenScale>().enabled = false;

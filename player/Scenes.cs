@@ -40,7 +40,9 @@ namespace HeadlessPlayer
             if (GameObject.FindGameObjectWithTag("ControlManager") == null) BuildControlManager();
 
             GameObject camera = new GameObject("Camera");
-            GameObject viewObj = Child(camera, "UserLoginView");
+            GameObject viewObj = Off(Child(camera, "UserLoginView"));
+            // the splash: after its NextTime seconds it goes and shows the login view ("Loig")
+            Child(camera, "Belravex").AddComponent<Belravex_pre>().Loig = viewObj;
             UserLoginView view = viewObj.AddComponent<UserLoginView>();
             view.BGSound = new AudioClip { name = "BGSound" };
 
@@ -76,8 +78,10 @@ namespace HeadlessPlayer
             DBManager db = root.AddComponent<DBManager>();
             cm.m_DBMgr = db;
             cm.m_AtlasMgr = root.AddComponent<AtlasManager>();
-            AlertManager alert = root.AddComponent<AlertManager>();
-            cm.m_AlertMgr = alert;
+            // AlertInstance makes the alert manager from its prefab, under itself, and hands it to the ControlManager.
+            AlertInstance alertInstance = Child(root, "AlertInstance").AddComponent<AlertInstance>();
+            alertInstance.m_AlertMgrPre = Asset("AlertManager", typeof(AlertManager));
+            AlertManager alert = alertInstance.m_AlertMgrPre.GetComponent<AlertManager>();
             GameSoundManager sound = root.AddComponent<GameSoundManager>();
             cm.m_SoundMgr = sound;
             // The Java billing side calls back the object named "DataMgr" (PhoneHelper.cs:347).
@@ -96,11 +100,13 @@ namespace HeadlessPlayer
             db.LoadingObjLab.SetActive(false);
             db.prog_Load = Child(db.LoadingObj, "prog_Load").AddComponent<UISlider>();
             db.LoadingValue = Child(db.LoadingObj, "LoadingValue").AddComponent<UILabel>();
+            // the tips on the machine being loaded, beside its icon (filled each time the view shows)
+            Wire(Child(db.LoadingObjFather, "LoadingTips").AddComponent<UILoadingTips>());
             db.prog_LoadBG = Child(root, "prog_LoadBG");
             db.prog_LoadBG.SetActive(false);
             db.MissionIconPre = Asset("MissionIconPre", typeof(Img_MissionIconNew_pre));
 
-            // AlertManager: the pop-up layer (its UISprite with TweenAlpha dims the screen), the scene-change
+            // AlertManager's prefab: the pop-up layer (its UISprite with TweenAlpha dims the screen), the scene-change
             // fade, one slot per EM_AlertStyle (filled from Resources "AllAlert/<style>") and the tip prefabs.
             alert.Alert_PopPanel = Asset("Alert_PopPanel", typeof(UISprite));
             if (alert.Alert_PopPanel.GetComponent<TweenAlpha>() == null) alert.Alert_PopPanel.AddComponent<TweenAlpha>();

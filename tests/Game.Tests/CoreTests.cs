@@ -50,6 +50,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AlertManager_IsMadeFromItsPrefabByTheRootsAlertInstanceAndShowsThePopups()
+        {
+            using (GameRun run = new GameRun())
+            {
+                GameObject root = GameObject.FindGameObjectWithTag("ControlManager");
+                Assert.Null(root.GetComponent<AlertManager>());
+                Assert.Same(root.GetComponentInChildren<AlertInstance>().transform, GameRun.Mgr.m_AlertMgr.transform.parent);
+                run.Input("wait 4.1");
+                run.Input("key Escape");
+                Assert.Contains("Camera/alertCamera/QuitConfirm(Clone)", run.Screen());
+            }
+        }
+
+        [Fact]
         public void AlertQueue_ShowsOneAtATimeMergesARepeatAndAnswersTheCaller()
         {
             using (GameRun run = new GameRun())

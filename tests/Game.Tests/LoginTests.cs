@@ -15,7 +15,8 @@ namespace Game.Tests
                 GameObject root = GameObject.FindGameObjectWithTag("ControlManager");
                 Assert.NotNull(root.GetComponent<DBManager>());
                 Assert.NotNull(GameRun.Mgr.m_PhoneHelper);
-                run.Input("wait 0.1");
+                Assert.DoesNotContain("UserLoginView", run.Screen());   // the splash first
+                run.Input("wait 4.1");
                 Assert.Contains("InitPanel: <UserInitMgr>", run.Screen());
                 UISlider bar = GameObject.Find("InitPanel").GetComponent<UserInitMgr>().prog_Load;
                 float start = bar.sliderValue;
@@ -53,6 +54,7 @@ namespace Game.Tests
             string data;
             using (GameRun run = new GameRun())
             {
+                run.Input("wait 4.1");
                 run.Input("click LoginPanel OnClickFBLogin");
                 run.RunUntil(() => Application.loadedLevelName == "Scence");
                 Assert.False(Lv.V_IsFbLogin);
@@ -72,6 +74,7 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun())
             {
+                run.Input("wait 4.1");
                 run.Input("key Escape");
                 Assert.Contains("QuitConfirm(Clone)", run.Screen());
                 run.Input("click Camera/alertCamera/QuitConfirm(Clone) OnClickClose");
@@ -87,6 +90,7 @@ namespace Game.Tests
         {
             using (GameRun run = new GameRun())
             {
+                run.Input("wait 4.1");
                 run.Input("key Escape");
                 Assert.False(Engine.QuitRequested);
                 run.Input("click Camera/alertCamera/QuitConfirm(Clone) OnClickYes");

@@ -121,6 +121,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FreeSpinCounter_ShowsTheSpinPlayedOfTheRoundsSpinsAndTheirWinUntilTheRoundEnds()
+        {
+            using (GameRun run = StartFreeSpins())
+            {
+                Transform counter = GameObject.Find("Camera/FreeSpinNum").transform;
+                RunSpinning(run, FourLines, () => Player(run).Spins == 3, 30);
+                Assert.Equal("2", Label("Camera/FreeSpinNum/FreeNumLab"));
+                Assert.Equal("5", Label("Camera/FreeSpinNum/FreeNumAllLab"));
+                Assert.Equal("1,600", Label("Camera/FreeSpinNum/FreeBonusAllLab"));
+                Assert.Equal(Vector3.one, counter.localScale);
+                RunSpinning(run, FourLines, () => GameObject.Find(Alert("FreeSpinEnd")) != null, 120);
+                run.Input("click " + Alert("FreeSpinEnd") + " OnClickCollect");
+                run.RunUntil(CanSpin, 20);
+                Assert.Equal(Vector3.zero, counter.localScale);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
         public void FreeSpins_ScattersDuringThemAddFiveMore()
         {
             using (GameRun run = StartFreeSpins())
