@@ -338,16 +338,18 @@ namespace GameServer
 
         /// <summary>
         /// The grid was changed after the lines were paid: the lines are paid again on the new grid (a wild as LineWins
-        /// says); returns the difference, added to the balance.
+        /// says); returns the difference to the lines paid before, added to the balance and to the spin's win (which
+        /// keeps what other features paid).
         /// </summary>
         long Repay(Player p, Machine m, long bet, int[] icons, XElement result, int wild = -1, int mult = 1)
         {
             List<string> paid = new List<string>();
-            long win = LineWins(m, bet, m.Lines, icons, paid, wild, mult), more = win - (long)result.Attribute("win");
+            long before = ((string)result.Attribute("line")).Split('|', StringSplitOptions.RemoveEmptyEntries).Sum(l => long.Parse(l.Substring(l.LastIndexOf(',') + 1)));
+            long more = LineWins(m, bet, m.Lines, icons, paid, wild, mult) - before;
             p.Coins += more;
             result.SetAttributeValue("icons", string.Join(",", icons));
             result.SetAttributeValue("line", string.Join("|", paid));
-            result.SetAttributeValue("win", win);
+            result.SetAttributeValue("win", (long)result.Attribute("win") + more);
             result.SetAttributeValue("plg", p.Coins);
             return more;
         }

@@ -356,6 +356,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BigRankWild_AfterThePositionBonusTheSpinKeepsTheBonusPaid()
+        {
+            using (GameRun run = GameTests.EnterGame("wildfx"))
+            {
+                long coins = Player(run).Coins;
+                // four 4s and a 1 on the middle reel; no line pays, before the reel fills or after
+                Spin(run, "3,5,6,4,3,6,1,5,4,3,4,2,5,3,4");
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/PositionBonus") != null, 10);
+                run.RunUntil(() => GameObject.Find("Camera/RewardPanel/BigRankWild") != null, 10);
+                run.RunUntil(() => CanSpin() && Label("Camera/GameConsole/WinNum") == "$3,600", 30);
+                AssertFeaturePaid(run, coins, 4 * 900);
+            }
+        }
+
+        [Fact]
         public void WildRose_TwelvesOnTheFirstThreeReelsLightTheBarAndItsPopUpPaysTheMinorJackpot()
         {
             using (GameRun run = GameTests.EnterGame("wildrose"))
