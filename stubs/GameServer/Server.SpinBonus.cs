@@ -27,8 +27,8 @@ namespace GameServer
 
         readonly Dictionary<int, WinWheel> m_WinWheels = new Dictionary<int, WinWheel>();   // player id -> wheel offered
 
-        /// <summary>The pick's and the wheel's draws, apart from the other features' so that their run is their own.</summary>
-        readonly Random m_BonusRandom = new Random(1);
+        /// <summary>The pick's and the wheel's draws, from the server's seed but apart from the other features' so that their run is their own.</summary>
+        readonly Random m_BonusRandom;
 
         /// <summary>Called by Features after the others.</summary>
         void SpinBonusFeatures(Player p, Machine m, long bet, int[] icons, XElement result)

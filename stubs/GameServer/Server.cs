@@ -45,6 +45,7 @@ namespace GameServer
             m_Data = new GameData(dataDir ?? Path.Combine(AppContext.BaseDirectory, "data"));
             m_PacksDir = packsDir ?? Path.Combine(AppContext.BaseDirectory, "packs");
             m_Random = new Random(seed);
+            m_BonusRandom = new Random(seed);
             foreach (Machine m in m_Data.Machines)
                 m_Pools[m.Sid] = m.Jackpot;
         }
