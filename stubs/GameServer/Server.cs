@@ -46,6 +46,7 @@ namespace GameServer
             m_PacksDir = packsDir ?? Path.Combine(AppContext.BaseDirectory, "packs");
             m_Random = new Random(seed);
             BonusEvery = (int)m_Data.ShopRow("claim").Attribute("seconds");
+            m_BonusRandom = new Random(seed);
             foreach (Machine m in m_Data.Machines)
                 m_Pools[m.Sid] = m.Jackpot;
         }
