@@ -205,7 +205,7 @@ namespace HeadlessPlayer
 
         /// <summary>
         /// The lobby's pop-ups whose prefab the engine stand-in cannot make alone: the daily wheel, which
-        /// the code asks for as "DayBonusNew8", with its pages switched off and its five day tiles; the bet
+        /// the code asks for as "DayBonusNew8", with its pages switched off, its five day tiles and its wheels' prizes; the bet
         /// picker's four bet buttons; the Top100 list's row.
         /// </summary>
         static void WireLobbyPopups()
@@ -221,6 +221,9 @@ namespace HeadlessPlayer
                 days[i].DayNum = i + 1;
                 Under(wheel.First, days[i]);
             }
+            // the 15 prizes on the face of each wheel, the free one and the paid one
+            wheel.TurntableList = Parts<UILabel>(wheel.TurntablePre, "Prize", 15).ToList();
+            wheel.TurntableList2 = Parts<UILabel>(wheel.TurntablePre2, "Prize", 15).ToList();
 
             NewLoadingResBag_pre bets = Popup<NewLoadingResBag_pre>("NewLoadingResBag");
             bets.gameObject.AddComponent<TweenScale>().enabled = false;

@@ -1498,6 +1498,7 @@ public class LevelDB : DataBase
 		m_IfRate = xmlNode.Attributes["isRate"].Value;
 		if (xmlNode.Attributes["diam"] != null)
 		{
+			F_SetPlayerDiam(int.Parse(xmlNode.Attributes["diam"].Value));
 		}
 		m_level = int.Parse(xmlNode.Attributes["lv"].Value);
 		m_exp = long.Parse(xmlNode.Attributes["cutexp"].Value);

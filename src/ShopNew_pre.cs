@@ -5,9 +5,9 @@ using System.Collections.Generic;
 /// Diamond store popup (EM_AlertStyle.ShopNew, opened by the top bar's diamonds button): the diamond packs
 /// of ShopDB (the diams node of the login and shop replies), one diamonds and price label per pack; a pack
 /// is bought through the store as the coin packs are, as a diamond purchase (code 6); the payment
-/// receipt's close closes it.
+/// receipt's close, and Escape, close it.
 /// </summary>
-public class ShopNew_pre : ViewBase, AlertHandler
+public class ShopNew_pre : ViewBase, AlertHandler, EventHandler
 {
     /// <summary>钻石数量文字</summary>
     public UILabel[] DiamNum;
@@ -19,6 +19,7 @@ public class ShopNew_pre : ViewBase, AlertHandler
     public void F_ShowAlert(string Parameter)
     {
         safeUseDB();
+        RegisterEventHandle(EM_GAMEEVENT.EscCloseAlert, this);
         List<string> pids = new List<string>();
         if (m_ControlMgr.m_DBMgr.m_ShopDB.V_DiamItemNum > 0)
         {
@@ -36,6 +37,14 @@ public class ShopNew_pre : ViewBase, AlertHandler
     public void F_ClosedAlert()
     {
         OnClickClose();
+    }
+
+    public void HandleEventMsg(EM_GAMEEVENT EventId, string Parameter1, string Parameter2)
+    {
+        if (EventId == EM_GAMEEVENT.EscCloseAlert)
+        {
+            OnClickClose();
+        }
     }
 
     // the payment receipt hides this view while it shows and hands back here when it closes
@@ -62,6 +71,7 @@ public class ShopNew_pre : ViewBase, AlertHandler
 
     void OnClickClose()
     {
+        UnregisterObjEvent(this);
         m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel);
     }
 }

@@ -149,7 +149,7 @@ namespace GameServer
             XElement reply = Root(
                 Node("game", A("version", p.Version), A("server", Address(p)), A("fbapp", ""), A("fbfans", ""), Guide ? A("guide", "0") : null,
                     A("rate", m_Data.ShopRow("rate").Attribute("url").Value)),
-                Node("player", A("id", p.Id), A("gold", p.Coins), A("isRate", p.Rated ? "1" : "0"), A("lv", p.Level),
+                Node("player", A("id", p.Id), A("gold", p.Coins), A("diam", p.Diam), A("isRate", p.Rated ? "1" : "0"), A("lv", p.Level),
                     A("cutexp", p.Exp - m_Data.LevelStart(p.Level)), A("exp", p.Exp),
                     A("expup", m_Data.LevelStart(p.Level + 1)), A("cutexpup", m_Data.LevelExp * p.Level),
                     A("isfb", "0"), A("isfblike", "0"), A("isnew", p.IsNew ? "1" : "0"),
@@ -308,8 +308,9 @@ namespace GameServer
             SendCoinOffer(p, cost, result);
             // the round's last spin carries no free count (none left): the game ends the round there (EndFreeSpin)
             if ((string)result.Attribute("free") == "0") result.Attribute("free").Remove();
-            // a level gained: the prompt to rate, until the player has
-            return Root(result, TasksXml(p), Chain(p, m, win, result), WinMultiplyXml(p), levelUp ? RateXml(p) : null);
+            // a level gained: the prompt to rate, until the player has; the race as `spinr` would answer it now (the
+            // game reads the spin reply with the same reader), so the standing follows each spin and the spin that ends it tells its end
+            return Root(result, TasksXml(p), Chain(p, m, win, result), WinMultiplyXml(p), levelUp ? RateXml(p) : null, SpinR(p, form).Elements());
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace GameServer
         /// <summary>Whether loading2 switches tournaments on (ctrls "6:1_0"); the game then asks `spinr`. Option --race.</summary>
         public bool Race;
 
-        /// <summary>Set by a test: the running race is over; the next `spinr` closes it, paying every entrant's place.</summary>
+        /// <summary>Set by a test: the running race is over; the next spin or `spinr` closes it, paying every entrant's place.</summary>
         public bool RaceOver;
 
         /// <summary>Option --race N: the race is over once its entrants have made N spins in all (0: only RaceOver ends it).</summary>
@@ -84,7 +84,7 @@ namespace GameServer
                     : (Prize(i + 1) / 1000m).ToString(CultureInfo.InvariantCulture) + "K", e.Name, Uid(e), 0)));
         }
 
-        /// <summary>Closes the race: pays every player's place, keeps their result for their next `spinr`, the prize in
+        /// <summary>Closes the race: pays every player's place, keeps their result for their next spin or `spinr`, the prize in
         /// their history, and the winner in the tournament notices.</summary>
         void EndRace()
         {

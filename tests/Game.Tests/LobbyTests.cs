@@ -69,6 +69,7 @@ namespace Game.Tests
                 run.Input("click CollectBox");
                 const string wheel = Alerts + "DayBonusNew8(Clone)";
                 run.RunUntil(() => GameObject.Find(wheel + "/First") != null, 5);
+                Assert.Contains(wheel + "/TurntablePre/Prize15: \"50,000\"", run.Screen());
                 run.Input("click " + wheel + " OnClickSpin");
                 run.Input("wait 16");
                 long prize = Player(run).Coins - 101000;
@@ -79,6 +80,10 @@ namespace Game.Tests
                 Assert.Equal(101000 + prize, Db.m_LvDB.V_GetNowPoint);
                 Assert.Contains("GoldNum: \"$" + (101000 + prize).ToString("n0") + "\"", run.Screen());
                 Assert.Equal(0, Player(run).ClaimCount);
+                // the paid wheel's page, and, closed, its offer of the paid wheel's top prize
+                Assert.Contains(wheel + "/TurntablePre2/Prize15: \"150,000\"", run.Screen());
+                run.Input("click " + wheel + " OnClickCloseSecond");
+                Assert.Contains(wheel + "/ThirdLab1: \"Win up to 150,000 coins!\"", run.Screen());
             }
         }
 
@@ -160,7 +165,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LobbyButtons_OpenTop100VipAboutQuitAndTheActivity_AndEscapeClosesEach()
+        public void LobbyButtons_OpenTop100VipAboutQuitTheActivityAndTheDiamondsShop_AndEscapeClosesEach()
         {
             using (GameRun run = Lobby(new GameRun()))
             {
@@ -171,7 +176,8 @@ namespace Game.Tests
                 Assert.Contains(Alerts + "Top100(Clone)/SelfRank: \"1\"", run.Screen());
                 run.Input("key Escape");
                 foreach (string[] button in new[] { new[] { "click Camera OnClickOpenVip", "VipShowInfo" }, new[] { "click Camera OnClickAbout", "ContactUs" },
-                    new[] { "key Escape", "QuitConfirm" }, new[] { "click Activity_1", "ActiveInfoBox" } })
+                    new[] { "key Escape", "QuitConfirm" }, new[] { "click Activity_1", "ActiveInfoBox" },
+                    new[] { "click Camera/Center/TopBar/GoldGiftsFriendBox OnClickBuyDiam", "ShopNew" } })
                 {
                     run.Input("wait 0.5");
                     Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert(), button[1]);
@@ -180,6 +186,8 @@ namespace Game.Tests
                     Assert.Contains(Alerts + button[1] + "(Clone): <" + button[1] + "_pre>", run.Screen());
                     run.Input("key Escape");
                 }
+                run.Input("wait 0.5");
+                Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
             }
         }
     }

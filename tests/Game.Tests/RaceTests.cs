@@ -35,21 +35,7 @@ namespace Game.Tests
             run.RunUntil(() => Application.loadedLevelName == "Game", 15);
         }
 
-        /// <summary>The race's end with a prize, told by the next `spinr` (asked each minute): the result pop-up after the
-        /// next spin, closed; then the lobby.</summary>
-        static void WinAndGoHome(GameRun run)
-        {
-            run.RunUntil(() => Db.m_RaceDB.V_HasRankBonus(), 70);
-            Assert.False(Db.m_RaceDB.V_IsOpenRace);
-            Spin(run, Lose);
-            Shown(run, "EndHasBonus");
-            run.Input("click " + Alert("EndHasBonus") + " OnClickClose2");
-            run.RunUntil(CanSpin, 20);
-            run.Input("click " + Panel + " OnClickBackHome");
-            run.RunUntil(() => Application.loadedLevelName == "Scence", 10);
-        }
-
-        /// <summary>Ends the race; the next `spinr` (asked each minute) tells it.</summary>
+        /// <summary>Ends the race; the next `spinr` (asked after a minute without a spin) tells it.</summary>
         static void EndRace(GameRun run, System.Func<bool> told)
         {
             run.Server.RaceOver = true;
@@ -131,12 +117,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Race_EndsOnceItsSpinsAreMade_TheLobbysTickerTellsTheWinnerAndTheLevelBarsHistoryListsTheRacesWon()
+        public void Race_EachSpinMovesTheStandingAndTheSpinThatEndsItTellsItsEnd_TheLobbysTickerTellsTheWinnerAndTheLevelBarsHistoryListsTheRacesWon()
         {
-            using (GameRun run = RaceGame(1))
+            using (GameRun run = RaceGame(2))
             {
                 Spin(run, Lose, true);
-                WinAndGoHome(run);
+                Assert.Equal("1", Label(Panel + "/StartRacePanel/Player1/PtsLab"));
+                Spin(run, Lose);
+                Shown(run, "EndHasBonus");
+                Assert.False(Db.m_RaceDB.V_IsOpenRace);
+                run.Input("click " + Alert("EndHasBonus") + " OnClickClose2");
+                run.RunUntil(CanSpin, 20);
+                Assert.Equal(100000 - 2 * 900 + 25000, Player(run).Coins);
+                Assert.Equal(Player(run).Coins, Lv.V_GetNowPoint);
+                run.Input("click " + Panel + " OnClickBackHome");
+                run.RunUntil(() => Application.loadedLevelName == "Scence", 10);
                 string name = Player(run).Name;
                 run.RunUntil(() => Label("Camera/Center/RaceMove/JackPotStr") == name + " had a big win in classic!", 20);
                 Assert.Equal("25,000 COINS", Label("Camera/Center/RaceMove/JackPotBonus"));

@@ -174,7 +174,7 @@ namespace Game.Tests
             {
                 const string card = "Camera/alertCamera/CardInfo(Clone)";
                 Player(run).Diam = 7;
-                GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.CardInfo, "0", null, string.Empty, true);
+                run.Input("click Activity_3");   // the lobby's banner of type 3
                 CardInfo_pre view = null;
                 run.RunUntil(() => (view = GameObject.Find(card)?.GetComponent<CardInfo_pre>()) != null && view.BeforeBuy.activeSelf, 5);
                 run.Input("click " + card + " OnClickBuy2");
@@ -203,11 +203,8 @@ namespace Game.Tests
             using (GameRun run = new GameRun().Lobby())
             {
                 const string fund = "Camera/alertCamera/FundInfo(Clone)";
-                // the login reply leaves the diamonds unread: the card pop-up's reply brings them
-                GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.CardInfo, "0", null, string.Empty, true);
-                run.RunUntil(() => Lv.V_GetNowDaim == 10, 5);
-                run.Input("click Camera/alertCamera/CardInfo(Clone) OnClickClose");
-                GameRun.Mgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.FundInfo, "0", null, string.Empty, true);
+                Assert.Equal(10, Lv.V_GetNowDaim);   // the login's
+                run.Input("click Activity_4");       // the lobby's banner of type 5
                 FundInfo_pre view = null;
                 run.RunUntil(() => (view = GameObject.Find(fund)?.GetComponent<FundInfo_pre>()) != null && view.BeforeBuy.activeSelf, 5);
                 Assert.Contains(fund + "/FundDiam: \"10\"", run.Screen());
