@@ -205,8 +205,8 @@ namespace HeadlessPlayer
 
         /// <summary>
         /// The lobby's pop-ups whose prefab the engine stand-in cannot make alone: the daily wheel, which
-        /// the code asks for as "DayBonusNew8", with its pages switched off, its five day tiles and its wheels' prizes; the bet
-        /// picker's four bet buttons; the Top100 list's row.
+        /// the code asks for as "DayBonusNew8", with its pages switched off, its five day tiles and its wheels'
+        /// prizes; the bet picker's four bet buttons; the Top100 list's row.
         /// </summary>
         static void WireLobbyPopups()
         {

@@ -308,8 +308,8 @@ namespace GameServer
             SendCoinOffer(p, cost, result);
             // the round's last spin carries no free count (none left): the game ends the round there (EndFreeSpin)
             if ((string)result.Attribute("free") == "0") result.Attribute("free").Remove();
-            // a level gained: the prompt to rate, until the player has; the race as `spinr` would answer it now (the
-            // game reads the spin reply with the same reader), so the standing follows each spin and the spin that ends it tells its end
+            // a level gained: the prompt to rate, until the player has; the race as `spinr` would answer it now (the game
+            // reads the spin reply with the same reader): the standing follows each spin, the spin that ends it tells its end
             return Root(result, TasksXml(p), Chain(p, m, win, result), WinMultiplyXml(p), levelUp ? RateXml(p) : null, SpinR(p, form).Elements());
         }
 
