@@ -121,9 +121,8 @@ public class ActiveInfoBox_pre : ViewBase, AlertHandler, EventHandler
 
     void Update()
     {
-        // m_activeInfo is only read when an activity index is set; a null activity would throw
-        // here every frame.
-        if (m_ActiveIndex != -1)
+        // m_activeInfo is only read when an activity index is set and the activity was found.
+        if (m_ActiveIndex != -1 && m_activeInfo != null)
         {
             // A TimePos of (99999, 99999) means the activity has no countdown.
             if (m_activeInfo.TimePos != new Vector2(99999, 99999))
@@ -208,7 +207,7 @@ public class ActiveInfoBox_pre : ViewBase, AlertHandler, EventHandler
         m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel, string.Empty, string.Empty);
         // Frees the atlas images loaded under the "active" tag for this pop-up.
         m_ControlMgr.m_AtlasMgr.F_DelResByTagetStr("active", true);
-        if (m_ActiveIndex != -1)
+        if (m_ActiveIndex != -1 && m_activeInfo != null)
         {
             // Type 2 is the like activity, so the like state is checked again on close.
             if (m_activeInfo.type == 2)
