@@ -182,6 +182,9 @@ public class Alight_pre : ViewBase, EventHandler {
         // AlightIconPos is cleared even when no sparks exist, so old positions never carry into
         // the next spin.
         ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.AlightIconPos.Clear();
+        canFly = false;
+        i = 0;
+        FlyTimeGo = 0f;
 
         if (AlightSpriteIconList.Count == 0)
         {
@@ -225,7 +228,7 @@ public class Alight_pre : ViewBase, EventHandler {
 
         // Launching waits for every spark to be created. If the dictionary was empty, the list is
         // empty and Update would index an empty list.
-        canFly = true;
+        canFly = AlightSpriteIconList.Count > 0;
     }
 
     //生成点 x范围正负30、y的范围为正负30
