@@ -56,9 +56,9 @@ public class Anim_300x300_pre : MonoBehaviour
     void PlayingCallBack()
     {
         // Wraps back to the first frame after the last one, so the animation loops until StopPlay.
-        if (m_AddAnim.AnimPlayIndex >= m_PlayMaxPic)//动画播放完毕
+        if (m_AddAnim.AnimPlayIndex >= m_PlayMaxPic - 1)//动画播放完毕
         {
-            m_AddAnim.AnimPlayIndex = 0;
+            m_AddAnim.AnimPlayIndex = -1;
         }
     }
 }
