@@ -472,7 +472,18 @@ public class AtlasManager : ViewBase
     {
         WWW web = new WWW(url);
         yield return web;
-        Texture2D newTexture = web.texture as Texture2D;
+        if (!string.IsNullOrEmpty(web.error))
+        {
+            Debug.LogError("图片下载失败：" + url + " " + web.error);
+            yield break;
+        }
+        Texture2D newTexture = new Texture2D(32, 32, TextureFormat.ARGB32, false);
+        if (newTexture.LoadImage(web.bytes) == false)
+        {
+            Destroy(newTexture);
+            Debug.LogError("下载内容不是有效图片：" + url);
+            yield break;
+        }
 
         // Unity's null check also catches an image destroyed during the download.
         if (newTexture != null && image != null)
