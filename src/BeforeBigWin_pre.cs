@@ -40,6 +40,11 @@ public class BeforeBigWin_pre : ViewBase, AlertHandler, EventHandler
     {
         if (EventId == EM_GAMEEVENT.EscCloseAlert)
         {
+            if (m_IfEffSound0)
+            {
+                m_IfEffSound0 = false;
+                StopIconSound();
+            }
             OnClickClose();
         }
     }
