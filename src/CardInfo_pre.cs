@@ -69,6 +69,7 @@ public class CardInfo_pre : ViewBase , AlertHandler,EventHandler {
 				// card, disabling Collect if it was already collected today.
 				if(Parameter1=="0")
 				{
+					WaitAnim.SetActive(false);
 					if(m_IfBeforeBuy){
 						InitBeforeBuy();
 						BeforeBuy.SetActive(true);
