@@ -61,7 +61,7 @@ public class ConfigHelper //配置文件工具类
                 do
                 {
                 } while (!downData.isDone);
-                UnicodeEncoding unicode = new UnicodeEncoding();
+                UTF8Encoding unicode = new UTF8Encoding();
                 strTag = unicode.GetString(downData.bytes);
                 #endregion
             }
@@ -105,10 +105,10 @@ public class ConfigHelper //配置文件工具类
                 string[] lineStr = FileStr.Split('\n');
 
                 //每行分割
-                for (int i = 0; i < lineStr.Length - 1; i++)
+                for (int i = 0; i < lineStr.Length - (lineStr[lineStr.Length - 1] == string.Empty ? 1 : 0); i++)
                 {
-                    // The loop bound skips the last split part. A trailing line break is therefore
-                    // dropped, but a last line without one is lost.
+                    // The loop bound skips the last split part only when it is empty. A trailing line break is therefore
+                    // dropped, and a last line without one is kept.
                     string[] tmpInfo = lineStr[i].Split('\t');
                     //构造一行队列
                     List<string> newInfo = new List<string>();
