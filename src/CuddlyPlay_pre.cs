@@ -459,9 +459,9 @@ public class CuddlyPlay_pre : ViewBase , EventHandler
 
     private void StopDiamondStartEff()
     {
-        // m_Source is only set when effects were on when the sound started, so this relies on the
-        // effect setting not having been turned on since then.
-        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0 && m_Source.isPlaying)
+        // m_Source is only set when effects were on when the sound started, so it may still be
+        // null here.
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0 && m_Source != null && m_Source.isPlaying)
         {
             m_Source.Stop();
         }
