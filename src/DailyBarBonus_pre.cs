@@ -85,6 +85,7 @@ public class DailyBarBonus_pre : ViewBase, AlertHandler, EventHandler
 
     void OnClickClose()
     {
+        CancelInvoke("OnClickClose");
         // Starts the delay handled in Update; the coins are credited at once and the popup only
         // looks closed until then.
         m_IfDelay5 = true;
