@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Security;
 using System.Xml;
 using System.Xml.Schema;
@@ -1331,6 +1332,7 @@ public partial class SlotsMachineDB
                         {
                             // Each piece must be an integer and is appended in order. For example,
                             // "1,2,3" adds 1, 2 and 3.
+                            m_DoubleJackPotIconList.Clear();
                             string[] _Str = _xmlNodeList[i].Attributes["doubleJackPot"].Value.Split(',');
                             for (int j = 0; j < _Str.Length; j++)
                             {
@@ -1524,14 +1526,22 @@ public partial class SlotsMachineDB
                         }
                         if (_xmlNodeList[i].Attributes["StopDelayTime"] != null)
                         {
-                            // float.Parse uses the current culture's decimal separator.
-                            RowStopDelayTime = float.Parse(_xmlNodeList[i].Attributes["StopDelayTime"].Value);
+                            // Parsed with the invariant culture, so '.' is the decimal separator.
+                            RowStopDelayTime = float.Parse(_xmlNodeList[i].Attributes["StopDelayTime"].Value, CultureInfo.InvariantCulture);
                         }
                         else
                         {
                             RowStopDelayTime = 0;
                         }
                     }
+                }
+                else
+                {
+                    RowSpeed = 0;
+                    RowFreeSpeed = 0;
+                    RowSlowSpeed = 0;
+                    RowStopDelayTime = 0;
+                    RowUpSpeed = 0;
                 }
             }
             else
@@ -1739,8 +1749,8 @@ public partial class SlotsMachineDB
                         V_SpecShowImg = _xmlNodeList[i].Attributes["img"].Value;
                         if (_xmlNodeList[i].Attributes["transparent"] != null)
                         {
-                            // Parsed with the current culture. For example, "0.5" is read as half.
-                            V_SpecShowTransparent = float.Parse(_xmlNodeList[i].Attributes["transparent"].Value);
+                            // Parsed with the invariant culture. For example, "0.5" is read as half.
+                            V_SpecShowTransparent = float.Parse(_xmlNodeList[i].Attributes["transparent"].Value, CultureInfo.InvariantCulture);
                         }
                         else
                         {
