@@ -194,7 +194,7 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
     /// <summary>
     /// 魔法币最大数
     /// </summary>
-    int m_MaxNum;
+    long m_MaxNum;
     /// <summary>
     /// 背景音乐
     /// </summary>
@@ -744,11 +744,10 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
         for (int i = 0; i < TurntableList2.Count; i++)
         {
             TurntableList2[i].text = long.Parse(m_PlayerDayBonus.dayBonus2[i]).ToString("n0");
-            // Keeps the largest paid wheel prize for the shortage text; int.Parse throws on values
-            // above int range even though the label path uses long.
-            if (m_MaxNum <= int.Parse(m_PlayerDayBonus.dayBonus2[i]))
+            // Keeps the largest paid wheel prize for the shortage text.
+            if (m_MaxNum <= long.Parse(m_PlayerDayBonus.dayBonus2[i]))
             {
-                m_MaxNum = int.Parse(m_PlayerDayBonus.dayBonus2[i]);
+                m_MaxNum = long.Parse(m_PlayerDayBonus.dayBonus2[i]);
             }
         }
         Price2B.text = string.Format(ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(10140), m_PlayerDayBonus.Price2);
