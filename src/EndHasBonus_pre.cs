@@ -387,7 +387,7 @@ public class EndHasBonus_pre : ViewBase, AlertHandler, EventHandler
 			if (m_IfBonus)
 			{
 				//esc
-				if (!Turntable.activeSelf)
+				if (!Turntable.activeSelf && !m_IfDelay3 && !m_IfDelayTop)
 				{
 					if (Rank.activeSelf)
 					{
