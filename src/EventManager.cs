@@ -84,7 +84,11 @@ public class EventManager : MonoBehaviour {
 			// also called.
 			for (int i = 0; i < m_EventList[evId].Count; ++i) {
 
-				m_EventList[evId][i].HandleEventMsg(eventId, Parameter1, Parameter2 );
+				EventHandler handler = m_EventList[evId][i];
+				handler.HandleEventMsg(eventId, Parameter1, Parameter2 );
+				if (i < m_EventList[evId].Count && m_EventList[evId][i] != handler) {
+					--i;
+				}
 			}
 		}
 	}
