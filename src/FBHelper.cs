@@ -15,9 +15,11 @@ public class FBHelper : ViewBase
     private bool m_StartInit;      //开始Init
 	private bool m_StartNick;      //开始获取昵称
 	private bool m_StartFriend;    //开始获取好友
+	private float m_InitCount;
+	private float m_NickCount;
 	/// <summary>
-	/// Timeout in seconds, shared by init, nickname and friend requests through one counter,
-	/// m_FBCount.
+	/// Timeout in seconds for init, nickname and friend requests; each is timed by its own
+	/// counter (m_InitCount, m_NickCount, m_FBCount).
 	/// </summary>
 	private float m_FBTimeOut=5;
 	private NetManager.RequestCallbackStringTable InitCompleteCallBack;
@@ -28,6 +30,9 @@ public class FBHelper : ViewBase
 		// The callback is kept before Init so either OnInitComplete or the timeout can report
 		// back.
 		InitCompleteCallBack = CompleteCallBack;
+		// The timer starts before Init, so a completion stops it whenever it arrives.
+		m_InitCount = 0;
+		m_StartInit=true;
 		try
 		{
 			// Init is only started when the SDK is not initialized yet; any exception it throws is
@@ -36,14 +41,15 @@ public class FBHelper : ViewBase
 			{
 				FB.Init(this.OnInitComplete, this.OnHideUnity);
 			}
+			else
+			{
+				OnInitComplete();
+			}
 		}
 		catch
 		{
 			
 		}
-		// The timer starts even when the SDK was already initialized; in that case only the
-		// timeout ends it, with V_IsInitSuccess left false.
-		m_StartInit=true;
 	}
 	
 	private void OnInitComplete()
@@ -66,8 +72,7 @@ public class FBHelper : ViewBase
 	// Update is called once per frame
 	void Update () 
 	{
-		// All three checks add to the same m_FBCount, so overlapping requests run down one shared
-		// timer faster than 5 seconds each.
+		// Each check runs its own counter, so overlapping requests each get the full timeout.
 		CheckInitIsTimeOut();
 		CheckNickIsTimeOut();
 		CheckFriendIsTimeOut();
@@ -77,12 +82,11 @@ public class FBHelper : ViewBase
 	{
 		if (m_StartInit)
 		{
-			 m_FBCount+=Time.deltaTime;
-			 if(m_FBCount>=m_FBTimeOut)
+			 m_InitCount+=Time.deltaTime;
+			 if(m_InitCount>=m_FBTimeOut)
 			 {
-				// The counter is reset only when a timeout fires, so time left over from an
-				// earlier request carries into the next one.
-				m_FBCount = 0;
+				// The counter is also reset whenever a new init starts.
+				m_InitCount = 0;
 				m_StartInit=false;
 				V_IsInitSuccess=false;
 				if (InitCompleteCallBack != null)
@@ -427,6 +431,7 @@ public class FBHelper : ViewBase
 	/// <param name="CompleteCallBack"></param>
 	public void FB_GetUserNickNameAndFriend(NetManager.RequestCallbackStringTable CompleteCallBack)
 	{
+		m_NickCount = 0;
 		m_StartNick=true;
 		NickNameCompleteCallBack=CompleteCallBack;
 		// Starts the nickname timeout; the friend list is fetched separately by FB_GetUserFriend.
@@ -436,6 +441,7 @@ public class FBHelper : ViewBase
 	public void FB_GetUserFriend()
 	{
 		Debug.LogError("FB_GetUserFriend");
+		m_FBCount = 0;
 		m_StartFriend=true;
 		FB.API("me?fields=invitable_friends", Facebook.HttpMethod.GET, Invite_Callback, null);
 	}
@@ -445,6 +451,10 @@ public class FBHelper : ViewBase
 
 	private void JustMe_Callback(FBResult result)
 	{
+		if(!m_StartNick)
+		{
+			return;
+		}
 		m_StartNick=false;
 		if (result.Error != null)
 		{
@@ -475,8 +485,7 @@ public class FBHelper : ViewBase
 
 		if(NickNameCompleteCallBack!=null)
 		{
-			// Called on success and on failure; after a timeout it can be called a second time
-			// when the late reply arrives.
+			// Called on success and on failure; replies that arrive after a timeout are ignored.
 			NickNameCompleteCallBack(string.Empty);
 		}
 	}
@@ -605,10 +614,10 @@ public class FBHelper : ViewBase
 	{
 		if (m_StartNick)
 		{
-			m_FBCount+=Time.deltaTime;
-			if(m_FBCount>=m_FBTimeOut)
+			m_NickCount+=Time.deltaTime;
+			if(m_NickCount>=m_FBTimeOut)
 			{
-				m_FBCount = 0;
+				m_NickCount = 0;
 				m_StartNick=false;
 				// The nickname callback gets an empty string on timeout, the same as on a normal
 				// finish.
