@@ -267,18 +267,18 @@ public class FreeSpinStart_pre : ViewBase, AlertHandler, EventHandler
                     // The resource is looked up once to test for it and again to store it. A
                     // missing prefab stores null in the slot, which selects the 0.8 backdrop alpha
                     // below.
-                    if (Resources.Load("FreeSpinResources/FreeSpinRetriggerPrefab/" + path))
+                    if (StartEffList2.Length > effIndex && Resources.Load("FreeSpinResources/FreeSpinRetriggerPrefab/" + path))
                     {
                         StartEffList2[effIndex] =
                Resources.Load("FreeSpinResources/FreeSpinRetriggerPrefab/" + path)
                as GameObject;
                     }
-                    else
+                    else if (StartEffList2.Length > effIndex)
                     {
                         StartEffList2[effIndex] = null;
                     }
                     
-                    if (StartEffList2[effIndex] != null)
+                    if (StartEffList2.Length > effIndex && StartEffList2[effIndex] != null)
                     {
                         if (StartEffList2.Length > effIndex)//获得特效
                         {
@@ -680,7 +680,7 @@ public class FreeSpinStart_pre : ViewBase, AlertHandler, EventHandler
         {
             if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
             {
-                if (m_Source.isPlaying)
+                if (m_Source != null && m_Source.isPlaying)
                 {
                     m_Source.Stop();
                 }
