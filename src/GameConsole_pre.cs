@@ -1588,12 +1588,12 @@ public class GameConsole_pre : ViewBase, EventHandler
 		if (m_StartChange)
 		{
 			// Count-up step for the coin label. The per-second speed is scaled by frame time and
-			// floored at 1, so the counter moves every frame even when the speed is tiny. For
+			// floored at a magnitude of 1, so the counter moves every frame even when the speed is tiny. For
 			// example, a speed of 500 over a 0.016 s frame gives 8 coins per frame.
 			double num = Time.deltaTime * (float)m_GoldChangeSpeed;
-			if (num < 1.0)
+			if (Math.Abs(num) < 1.0)
 			{
-				num = 1.0;
+				num = (m_NewGoldAddNum ? 1.0 : (-1.0));
 			}
 			m_ChangeingGold += (long)num;
 			m_GoldNum = m_ChangeingGold;
