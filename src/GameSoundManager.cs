@@ -205,7 +205,7 @@ public class GameSoundManager : ViewBase {
 	/// </summary>
 	public float V_BGSoundVolume {
 		get{ return m_BackSoundVol;}
-		set{ m_BackSoundVol = value;}
+		set{ m_BackSoundVol = value; if (m_BackGroundObj != null) m_BackGroundObj.volume = value;}
 	}
 	/// <summary>
 	/// 特效音量
