@@ -612,15 +612,14 @@ public class GiftSystem_pre:ViewBase,AlertHandler,EventHandler
 			// ShowGiftsList.
 			int smalldd = m_nowSendNum >= m_FBIDGiftsList.Count ? m_FBIDGiftsList.Count : m_nowSendNum;
 			m_nowSendNumGo = 0;
-			while (m_nowSendNumGo < smalldd)
+			for (int i = 0; i < m_GiftsInfoScr.Count && m_nowSendNumGo < smalldd; i++)
 			{
 				//满了或者已经发送过的
-				if (m_GiftsInfoScr[m_nowSendNumGo].m_isSend == "true")
+				if (m_GiftsInfoScr[i].m_isSend == "true")
 				{
-					smalldd--;
 					continue;
 				}
-				m_GiftsInfoScr[m_nowSendNumGo].OnClickAdd();
+				m_GiftsInfoScr[i].OnClickAdd();
 			}
 		}
 		
