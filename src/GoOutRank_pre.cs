@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Tournament exit pop-up showing the player's rank and the prize for that rank.
@@ -21,11 +22,11 @@ public class GoOutRank_pre : ViewBase, AlertHandler, EventHandler
         // With any other suffix, winNum keeps the text set in the prefab.
         if (KorW == "K")
         {
-            winNum.text = (double.Parse(winReward) * 1000).ToString("n0");
+            winNum.text = (double.Parse(winReward, CultureInfo.InvariantCulture) * 1000).ToString("n0");
         }
         else if (KorW == "M")
         {
-            winNum.text = (double.Parse(winReward) * 1000000).ToString("n0");
+            winNum.text = (double.Parse(winReward, CultureInfo.InvariantCulture) * 1000000).ToString("n0");
 
         }
     }
