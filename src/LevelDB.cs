@@ -1892,7 +1892,7 @@ public class LevelDB : DataBase
 		{
 			for (int k = 0; k < xmlNodeList.Count; k++)
 			{
-				if (xmlNodeList[k].Attributes["iconbet"].Value == null)
+				if (xmlNodeList[k].Attributes["iconbet"] == null)
 				{
 					continue;
 				}
@@ -3338,8 +3338,9 @@ public class LevelDB : DataBase
 			case 1:
 				// The difference is cast to int, so a gain beyond int range wraps around before it
 				// is added.
-				F_ChangePlayerPointOnly((int)(num2 - m_NowPoint));
-				m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, (num2 - m_NowPoint).ToString(), "true");
+				long num4 = num2 - m_NowPoint;
+				F_ChangePlayerPointOnly((int)num4);
+				m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, num4.ToString(), "true");
 				break;
 			case 2:
 				F_SetPlayerPoint(num2);
