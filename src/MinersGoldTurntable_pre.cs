@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Bonus screen view: three rising jackpot counters, breakable mine covers, a 20-slot cart counter
@@ -412,7 +413,9 @@ public class MinersGoldTurntable_pre : ViewBase,EventHandler
 		}
 		else
 		{
-			BonusWinAll.text=((int)(long.Parse(BonusWin.text)*(float.Parse(BonusMult.text)))).ToString();
+			long winValue;
+			long.TryParse(BonusWin.text,NumberStyles.Number,CultureInfo.CurrentCulture,out winValue);
+			BonusWinAll.text=((int)(winValue*(float.Parse(BonusMult.text)))).ToString();
 			BonusCollect.spriteName="StartNow1";
 		}
 		BonusCollect.gameObject.SetActive(true);
