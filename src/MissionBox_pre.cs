@@ -600,10 +600,10 @@ public class MissionBox_pre : ViewBase, EventHandler {
         {
             a = m_missionInfo.AllJackPot[m_missionInfo.AllJackPot.Count - 1];
         }
-        // When the shown value is at or below the latest pool value, the count restarts from half
+        // When the shown value is zero or above the latest pool value, the count restarts from half
         // of it. Without this the counter would start at 0 every time, or at a value above the
         // target, and would run downward.
-        if(m_JackPotValue <= a)
+        if(m_JackPotValue <= 0 || m_JackPotValue > a)
         {
             m_JackPotValue = a / 2;
         }
