@@ -753,6 +753,12 @@ public class MissionDB : DataBase
 		}
 	}
 
+	private bool IsDuplicateIndex(int index)
+	{
+		SortedDictionary<int, MissionInfo> categoryDic = m_MissionType == "0" ? m_MissionDic0 : m_MissionType == "1" ? m_MissionDic1 : m_MissionType == "2" ? m_MissionDic2 : m_MissionType == "3" ? m_MissionDic3 : null;
+		return categoryDic != null && categoryDic.ContainsKey(index);
+	}
+
 	/// <summary>
 	/// Rebuilds the whole catalogue from one server response. An "&lt;root&gt;&lt;/root&gt;" reply,
 	/// or a reply with no slots elements, returns early and keeps the previous catalogue.
@@ -829,7 +835,7 @@ public class MissionDB : DataBase
 				{
 					if (slotNodes.Count == 0)
 					{
-						return;
+						continue;
 					}
 					for (int j = 0; j < slotNodes.Count; j++)
 					{
@@ -874,10 +880,8 @@ public class MissionDB : DataBase
 							if (missionInfo.IsCome)
 							{
 								missionInfo.ComeIcon = slotNodes[j].Attributes["ci"].Value;
-								// The duplicate check looks at m_MissionDic, which is only
-								// refilled after the loop. A repeated Index within a category
-								// throws from the per-category Add.
-								if (m_MissionDic.ContainsKey(missionInfo.Index))
+								// A repeated Index within a category is logged and skipped.
+								if (IsDuplicateIndex(missionInfo.Index))
 								{
 									Debug.LogError("收到重复序号的关卡，关卡序号为:" + missionInfo.Index);
 								}
@@ -968,7 +972,7 @@ public class MissionDB : DataBase
 						}
 						if (slotNodes[j].Attributes["p"] != null)
 						{
-							missionInfo.RewardPool = int.Parse(slotNodes[j].Attributes["p"].Value);
+							missionInfo.RewardPool = long.Parse(slotNodes[j].Attributes["p"].Value);
 						}
 						if (slotNodes[j].Attributes["r"] != null)
 						{
@@ -1060,10 +1064,10 @@ public class MissionDB : DataBase
 							UnLockMissionNum++;
 						}
 						missionInfo.isRace = int.Parse(slotNodes[j].Attributes["itm"].Value) == 1;
-						missionInfo.NeedVer = float.Parse(slotNodes[j].Attributes["sv"].Value);
+						missionInfo.NeedVer = float.Parse(slotNodes[j].Attributes["sv"].Value, System.Globalization.CultureInfo.InvariantCulture);
 						if (slotNodes[j].Attributes["mb"] != null)
 						{
-							missionInfo.MinBet = float.Parse(slotNodes[j].Attributes["mb"].Value);
+							missionInfo.MinBet = float.Parse(slotNodes[j].Attributes["mb"].Value, System.Globalization.CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -1141,7 +1145,7 @@ public class MissionDB : DataBase
 								for (int k = 0; k < iconBetItems.Length; k++)
 								{
 									string[] iconBetParts = iconBetItems[k].Split('_');
-									missionInfo.IconBet.Add(float.Parse(iconBetParts[0]), int.Parse(iconBetParts[1]));
+									missionInfo.IconBet.Add(float.Parse(iconBetParts[0], System.Globalization.CultureInfo.InvariantCulture), int.Parse(iconBetParts[1]));
 								}
 							}
 						}
@@ -1503,8 +1507,8 @@ public class MissionDB : DataBase
 									if (playParts[1] != string.Empty)
 									{
 										string[] collectParts = playParts[1].Split('_');
-										missionInfo.AllTopCollectNum = float.Parse(collectParts[0]);
-										missionInfo.NowTopCollectNum = float.Parse(collectParts[1]);
+										missionInfo.AllTopCollectNum = float.Parse(collectParts[0], System.Globalization.CultureInfo.InvariantCulture);
+										missionInfo.NowTopCollectNum = float.Parse(collectParts[1], System.Globalization.CultureInfo.InvariantCulture);
 										missionInfo.RewardTopCollectNum = int.Parse(collectParts[2]);
 									}
 									else
@@ -1696,7 +1700,7 @@ public class MissionDB : DataBase
 											missionInfo.AllJackPotBet.Clear();
 											for (int k = 0; k < poolValues.Length; k++)
 											{
-												missionInfo.AllJackPotBet.Add(float.Parse(poolValues[k]));
+												missionInfo.AllJackPotBet.Add(float.Parse(poolValues[k], System.Globalization.CultureInfo.InvariantCulture));
 											}
 										}
 									}
@@ -1762,7 +1766,7 @@ public class MissionDB : DataBase
 										string[] walletParts = playParts[1].Split('_');
 										missionInfo.IconNowNum = int.Parse(walletParts[0]);
 										missionInfo.IconFullNum = int.Parse(walletParts[1]);
-										missionInfo.IconBonus = float.Parse(walletParts[2]);
+										missionInfo.IconBonus = float.Parse(walletParts[2], System.Globalization.CultureInfo.InvariantCulture);
 									}
 									else
 									{
@@ -1841,9 +1845,8 @@ public class MissionDB : DataBase
 						{
 							missionInfo.btc = string.Empty;
 						}
-						// Same duplicate rule as for coming-soon entries. The check against
-						// m_MissionDic does not see keys already added to the category dictionary.
-						if (m_MissionDic.ContainsKey(missionInfo.Index))
+						// Same duplicate rule as for coming-soon entries.
+						if (IsDuplicateIndex(missionInfo.Index))
 						{
 							Debug.LogError("收到重复序号的关卡，关卡序号为:" + missionInfo.Index);
 						}
