@@ -319,8 +319,8 @@ public class MoneyNotEnoughAd_pre : ViewBase, AlertHandler, EventHandler
                 if (m_Static == 0)
                 {
                     WaitAdmin.SetActive(false);
-                    // Cancel is reported without restoring canReLoad, unlike OnClickClose, which
-                    // sets it back to true.
+                    // canReLoad is restored before Cancel is reported, as OnClickClose does.
+                    m_ControlMgr.m_PhoneHelper.canReLoad = true;
                     UnregisterObjEvent(this);
                     m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel, string.Empty, string.Empty);
                 }
