@@ -147,13 +147,15 @@ public class MoveBarMniGame_pre : ViewBase, AlertHandler, EventHandler
     {
         string MapResName = m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name;
         string ResKeyStr5 = string.Empty;
-        // Every tile that was not picked is revealed with its own positional value and locked
-        // against further clicks.
+        // The current pick has not yet advanced Num, so the unused values start at Num + 1.
+        int next = Num + 1;
+        // Every tile that was not picked is revealed with the next unused value in sequence and
+        // locked against further clicks.
         for (int i = 0; i < Multiple.Length; i++)
         {
             if (!HasOpen.Contains(i))
             {
-                ResKeyStr5 = "x" + m_ControlMgr.m_DBMgr.m_slotsDB.TopCollectMinigame[i];
+                ResKeyStr5 = "x" + m_ControlMgr.m_DBMgr.m_slotsDB.TopCollectMinigame[next++];
                 //根据传入的地图视频文件名来设定地图资源
                 Texture2D CurTexture = m_ControlMgr.m_ResHelper.F_GetTextureInResPack(MapResName, ResKeyStr5);
                 m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(Multiple[i].GetComponent<UISprite>(), ResKeyStr5, CurTexture, "AllPngWH", string.Empty);
