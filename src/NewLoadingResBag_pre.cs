@@ -112,8 +112,8 @@ public class NewLoadingResBag_pre : ViewBase, AlertHandler, EventHandler
             for (int i = 0; i < data.Length; i++)
             {
                 m_selMultList.Add(int.Parse(data[i].Split('-')[1]));
-                // The product is worked out in int before being widened to long.
-                long betUseUpdate = m_selMultList[i] * m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.OpenRule;
+                // The product is worked out in long.
+                long betUseUpdate = (long)m_selMultList[i] * m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.OpenRule;
                 ClickBetLable[i].text = "PLAY " + betUseUpdate.ToString("n0");
                 LockLable[i].text = string.Format(data[i].Split('-')[0]);
                 UnlockLable[i].text = "UNLOCKS AT LEVEL " + data[i].Split('-')[0];
