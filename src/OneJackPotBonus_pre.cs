@@ -381,6 +381,7 @@ public class OneJackPotBonus_pre : ViewBase, AlertHandler,EventHandler {
 	void OnClickClose(){
 		// Coins are credited at this click, not when the count-up ends. The collider is turned off
 		// so a second click cannot credit them again.
+		if(m_IfDelay) return;
 		m_IfDelay=true;
 		WinCollectGo.GetComponent<BoxCollider>().enabled=false;
 
