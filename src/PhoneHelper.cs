@@ -9,6 +9,7 @@ using Facebook.MiniJSON;
 using LitJson;
 using System.Security.Cryptography;
 using System.IO;
+using System.Globalization;
 using UnityEngine.Advertisements;
 
 public class PhoneHelper : ViewBase {
@@ -233,10 +234,10 @@ public class PhoneHelper : ViewBase {
 		AndroidSlotUitlsClass = m_ControlMgr.m_DBMgr.F_GetStrById(50006);
 		AndroidBillingClass = m_ControlMgr.m_DBMgr.F_GetStrById(50007);
 		m_PublicKey = m_ControlMgr.m_DBMgr.F_GetStrById(50008);
-		m_gameVer = float.Parse (m_ControlMgr.m_DBMgr.F_GetStrById (50009));
+		m_gameVer = float.Parse (m_ControlMgr.m_DBMgr.F_GetStrById (50009), CultureInfo.InvariantCulture);
 
 		AndroidGoogleAnalyClass = m_ControlMgr.m_DBMgr.F_GetStrById (50011);
-		m_gameVerSetting = float.Parse (m_ControlMgr.m_DBMgr.F_GetStrById (50012));
+		m_gameVerSetting = float.Parse (m_ControlMgr.m_DBMgr.F_GetStrById (50012), CultureInfo.InvariantCulture);
 
 		m_gamePlatform = m_ControlMgr.m_DBMgr.F_GetStrById (50013);
 		m_StartTime=System.DateTime.Now.Ticks;
@@ -1071,7 +1072,7 @@ public class PhoneHelper : ViewBase {
 		if(root!=null){
 			float NewGameVer=0;
 			if(root.Attributes["version"]!=null){
-				float.TryParse (root.Attributes["version"].Value,out NewGameVer);
+				float.TryParse (root.Attributes["version"].Value,NumberStyles.Float,CultureInfo.InvariantCulture,out NewGameVer);
 			}
 			if(root.Attributes["release"]!=null){
 				m_UpdateMsg = root.Attributes["release"].Value.Replace("\\n","\n");
@@ -1213,7 +1214,7 @@ public class PhoneHelper : ViewBase {
 							m_CheckVerAdd="http://203.0.113.10:8080/slot/loading2";
 						}
 				}else{
-				float.TryParse(root.Attributes["version"].Value,out NewGameVer);	
+				float.TryParse(root.Attributes["version"].Value,NumberStyles.Float,CultureInfo.InvariantCulture,out NewGameVer);	
 				m_serverUrl="http://"+root.Attributes["server"].Value+"/slot/";	
 
 				if(root.Attributes["rate"]!=null){
