@@ -204,8 +204,8 @@ public class ReSpinStart_pre : ViewBase, AlertHandler, EventHandler
 						ViewBase.m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(this.MissionIcon2, text2, mainTexture, "AllPngWH", "icon");
 					}
 				}
-				// Scales MissionIcon, not MissionIcon2.
-				this.MissionIcon.transform.localScale = new Vector3(250f, 250f, 1f);
+				// Scales MissionIcon2.
+				this.MissionIcon2.transform.localScale = new Vector3(250f, 250f, 1f);
 			}
 			this.FirstObj.SetActive(false);
 			this.SecondObj.SetActive(true);
