@@ -136,9 +136,9 @@ public class ResHelper : ViewBase
             {
                 if (callBackObj != null)
                 {
-                    callBackObj.SendMessage(BackFun, "1");
+                    callBackObj.SendMessage(BackFun, File.Exists(AllPath) ? "1" : "-1");
                 }
-                yield return true;
+                yield break;
             }
         }
         Debuger.Log("加载资源包路径为：" + AllPathFile);
@@ -848,6 +848,10 @@ public class ResHelper : ViewBase
         Debuger.LogError("移动文件完成");
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.DownLoadComplete, "1", null);
         Debuger.Log("下载过程Abort");
+        if (DownFinsh_CallBack != null)
+        {
+            DownFinsh_CallBack("1");
+        }
     }
     //-----------------------------下载文件------------结束
     #endregion
