@@ -495,12 +495,12 @@ public class SettingDB : DataBase {
 				{
 					string[] lineInfo=line.Split(',');
 					Debug.LogError("存檔切分出多少個數："+lineInfo.Length);
-					// Saves with 1 to 22 comma fields get five defaults inserted at position 7:
+					// Saves with 7 to 22 comma fields get five defaults inserted at position 7:
 					// LastPlayMissionIndex 0, Clean4_5Res 1, IfNoviceTips 0, Clean2_8IconRes 1 and
 					// NewsTime. Fields that were at position 7 and later shift back by five. For
 					// example, a 22-field line becomes 27 fields, which is the full layout read up
 					// to index 26.
-					if(lineInfo.Length>0&&lineInfo.Length<=22)
+					if(lineInfo.Length>=7&&lineInfo.Length<=22)
 					{
 						string[] defaultInfo=new string[]{"0","1","0","1","0_0_0_0_0_0"};
 						List<string> infoList=new List<string>();
@@ -616,7 +616,7 @@ public class SettingDB : DataBase {
 							m_BaseInfoFile.DoubleTips=0;
 						}
 						Debuger.Log("lineInfo.Length:"+lineInfo.Length);
-						Debuger.Log("lineInfo.Length:"+lineInfo[16]);
+						Debuger.Log("lineInfo.Length:"+(lineInfo.Length>=17?lineInfo[16]:string.Empty));
 						if(lineInfo.Length>=17&&lineInfo[16]!=string.Empty)
 						{
 							m_BaseInfoFile.NewIfNoviceTips=int.Parse(lineInfo[16]);
