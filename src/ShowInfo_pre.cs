@@ -24,8 +24,7 @@ public class ShowInfo_pre : MonoBehaviour
 
     void Update()
     {
-        // The auto-close timer keeps its elapsed time when the panel closes, so the next open may
-        // close early.
+        // The auto-close timer starts from zero each time the panel opens.
         if (m_IfShowInfo && m_IfShowInfo1 && m_IfShowInfo2)
         {
             m_showGo += Time.deltaTime;
@@ -60,6 +59,7 @@ public class ShowInfo_pre : MonoBehaviour
         else 
         {
             m_IfShowInfo = true;
+            m_showGo = 0;
             FirstObj.SetActive(false);
             SecondTween.Play(true);
 
