@@ -856,11 +856,12 @@ public partial class SlotsMachineDB : DataBase
 
             // The max-symbol effect fires for a 5-of-a-kind line, or for a scatter win on a
             // position at or beyond the icon count of the last row.
+            int scatterLineIndex = 0;
             for (int i = 0; i < m_winNum.Count; i++)
             {
                 if (m_winLine[i] == 0)
                 {
-                    string[] ff = m_winLineList[i].Split(',');
+                    string[] ff = m_winLineList[scatterLineIndex++].Split(',');
                     // m_RowCount must be at least 1 here, or the index becomes -1.
                     Debuger.Log("m_AddIconEachRow:" + m_AddIconEachRow[m_RowCount - 1]);
                     for (int j = 0; j < ff.Length; j++)
@@ -1350,12 +1351,13 @@ public partial class SlotsMachineDB : DataBase
                                 if (value.Length > 3 && value[3] != string.Empty)
                                 {
                                     m_IfOneJackPotCollect = true;
+                                    m_OneJackPotPos.Clear();
                                     JackPotData = value[3].Split(',');
                                     for (int i = 0; i < JackPotData.Length; i++)
                                     {
                                         string[] t3 = JackPotData[i].Split('-');
-                                        // The position map is not cleared before filling, so a
-                                        // repeated position from an earlier spin throws on Add.
+                                        // The position map is cleared before filling, so only
+                                        // this spin's positions are kept.
                                         m_OneJackPotPos.Add(int.Parse(t3[0]), int.Parse(t3[1]));
                                     }
                                 }
@@ -1971,9 +1973,8 @@ public partial class SlotsMachineDB : DataBase
                                     xmlResult1.CollectIconBonusPos = int.Parse(splitkk[3]);
                                     m_ControlMgr.m_DBMgr.m_slotsDB.HasCollectIconJackPot = true;
                                 }
-                                // Field 4 needs a length over 4, but this checks over 3. A
-                                // four-field value throws here.
-                                if (splitkk.Length > 3)
+                                // Field 4 is read only when the length is over 4.
+                                if (splitkk.Length > 4)
                                 {
                                     m_ControlMgr.m_DBMgr.m_slotsDB.ChPos = splitkk[4].Split(',');
                                 }
@@ -2721,6 +2722,7 @@ public partial class SlotsMachineDB : DataBase
                                 if (value.Length > 3 && value[3] != string.Empty)
                                 {
                                     m_IfOneJackPotCollect = true;
+                                    m_OneJackPotPos.Clear();
                                     JackPotData = value[3].Split(',');
                                     for (int i = 0; i < JackPotData.Length; i++)
                                     {
