@@ -177,6 +177,10 @@ public class TimeBar_pre : ViewBase, EventHandler
                         TimeTrue[0].SetActive(false);
                         TimeFalse[0].SetActive(true);
                         m_ControlMgr.m_DBMgr.m_slotsDB.V_TimeBarGo = 0;
+                        m_IfStartJackPot4 = false;
+                        m_StartJackPotGo4 = 0f;
+                        m_JackPotValue4 = 0f;
+                        m_JackPotValue4All = 0f;
                         DiamondSlide.sliderValue = 0f;
                         TimeBarTimeLab.text = string.Empty;
 						TimeBarType1.SetActive(false);
