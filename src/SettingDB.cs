@@ -1431,7 +1431,7 @@ public class SettingDB : DataBase {
 			// 50009) is above 1.15, they are set to 1 and saved, so this branch stops firing.
 			if(m_BaseInfoFile.Clean4_5Res==0||m_BaseInfoFile.Clean2_9Res==0)
 			{
-				float version=float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50009));
+				float version=float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50009),System.Globalization.CultureInfo.InvariantCulture);
 				if(version>1.15f)
 				{
 					m_BaseInfoFile.Clean4_5Res=1;
@@ -1443,7 +1443,7 @@ public class SettingDB : DataBase {
 		case EM_PlatformType.Google:
 			if(m_BaseInfoFile.Clean4_5Res==0)
 			{
-				float version=float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50009));
+				float version=float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50009),System.Globalization.CultureInfo.InvariantCulture);
 				if(version>1.15f)
 				{
 					m_BaseInfoFile.Clean4_5Res=1;
@@ -1456,7 +1456,7 @@ public class SettingDB : DataBase {
 		// Clean2_8IconRes = 1 is saved so later launches keep the files.
 		if(m_BaseInfoFile.Clean2_8IconRes==0)
 		{
-			float version=float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50009));
+			float version=float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50009),System.Globalization.CultureInfo.InvariantCulture);
 			if(version>2.7f)
 			{
 				string iconPath=System.IO.Path.Combine(m_ControlMgr.m_DBMgr.V_ResPath,"icon");
