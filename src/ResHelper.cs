@@ -562,8 +562,8 @@ public class ResHelper : ViewBase
 
         if (web.error == null)
         {
-            Texture2D newTexture = web.texture;
-            if (newTexture != null)
+            Texture2D newTexture = new Texture2D(2, 2);
+            if (newTexture.LoadImage(web.bytes))
             {
                 F_SaveImgFromTexture(FilePathName , newTexture);
                 if (DownFinsh != null)
