@@ -11,9 +11,12 @@ namespace Game.Tests
         class Recorder : EventHandler
         {
             public readonly List<string> Got = new List<string>();
+            /// <summary>Set: the recorder leaves the event on hearing it, as a one-shot handler does.</summary>
+            public EventManager LeaveFrom;
             public void HandleEventMsg(EM_GAMEEVENT EventId, string Parameter1, string Parameter2)
             {
                 Got.Add(EventId + ":" + Parameter1 + ":" + Parameter2);
+                if (LeaveFrom != null) LeaveFrom.UnregisterEvent(EventId, this);
             }
         }
 
@@ -35,6 +38,14 @@ namespace Game.Tests
                 bus.RegisterEvent(EM_GAMEEVENT.SpinEnd, r);
                 bus.SendEvent(EM_GAMEEVENT.CanSpin, "a", "b");
                 Assert.Equal(new[] { "CanSpin:a:b" }, r.Got);
+
+                // a handler that leaves during the delivery does not make the next one miss it
+                Recorder leaver = new Recorder { LeaveFrom = bus }, next = new Recorder();
+                bus.RegisterEvent(EM_GAMEEVENT.StartSpin, leaver);
+                bus.RegisterEvent(EM_GAMEEVENT.StartSpin, next);
+                bus.SendEvent(EM_GAMEEVENT.StartSpin);
+                Assert.Single(leaver.Got);
+                Assert.Single(next.Got);
 
                 bus.UnregisterObjForAllEvent(r);
                 bus.SendEvent(EM_GAMEEVENT.CanSpin);

@@ -31,6 +31,18 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
+        /// <summary>The coins that the game console shows.</summary>
+        internal static long ShownCoins() { return long.Parse(Label("Camera/GameConsole/GoldNum").Trim('$').Replace(",", "")); }
+
+        /// <summary>The game's settings: the sound (music and effects) switched over.</summary>
+        static void ToggleSound(GameRun run)
+        {
+            run.Input("click Camera/GameConsole OnClickSetting");
+            run.RunUntil(() => GameObject.Find(Alert("SettingGame")) != null, 5);
+            run.Input("click " + Alert("SettingGame") + " OnClickSound");
+            run.Input("click " + Alert("SettingGame") + " OnClickClose");
+        }
+
         internal static bool CanSpin() { return GameObject.Find("Camera/GameConsole/SpinBG").GetComponent<UISprite>().spriteName == "UISpin"; }
 
         /// <summary>Presses spin (icons: the server's debug override) and waits until the server has answered (and, with
@@ -143,7 +155,26 @@ namespace Game.Tests
                 run.Input("click " + pick + " OnClick1");
                 run.RunUntil(() => GameObject.Find(pick).GetComponent<OneJackPotBonus_pre>().SecondObj.activeSelf, 10);
                 Assert.Equal("MINOR", GameObject.Find(pick).GetComponent<OneJackPotBonus_pre>().ClickLab[1].text);
-                CloseAndAssertPaid(run, pick, coins, 10 * 900);
+                run.Input("click " + pick + " OnClickClose");
+                run.Input("key Escape");   // the pop-up stays up a moment after the close: Escape does not pay again
+                for (int i = 0; i < 8; i++)
+                {
+                    run.Input("wait 0.25");
+                    Assert.True(ShownCoins() <= Player(run).Coins);
+                }
+                run.RunUntil(() => GameObject.Find(pick) == null && CanSpin(), 20);
+                AssertFeaturePaid(run, coins, 10 * 900);
+            }
+        }
+
+        [Fact]
+        public void OneJackPot_TwoSpinsWithASevenOnTheSameCellEachAddAPoint()
+        {
+            using (GameRun run = GameTests.EnterGame("onejackpot"))
+            {
+                Spin(run, "7,2,3,4,5,6,1,2,3,4,5,6,1,2,3", true);
+                Spin(run, "7,2,3,4,5,6,1,2,3,4,5,6,1,2,3", true);
+                Assert.Empty(Engine.Exceptions);
             }
         }
 
@@ -335,7 +366,10 @@ namespace Game.Tests
             using (GameRun run = GameTests.EnterGame("cuddly"))
             {
                 long coins = Player(run).Coins;
+                ToggleSound(run);   // off: the wheel starts without its sound, and the sound is back on before it stops
                 Spin(run, "12,1,2,3,12,4,1,2,12,4,5,6,1,2,3");
+                run.RunUntil(() => GameObject.Find("Camera/SlotsAndReward/DiamondPlane/CuddlyPlay/TurntableFather0/Turntable0(Clone)") != null, 15);
+                ToggleSound(run);
                 run.RunUntil(() => GameObject.Find("Camera/SlotsAndReward/DiamondPlane/CuddlyPlay/Mutil3(Clone)") != null, 15);
                 run.RunUntil(() => CanSpin(), 20);
                 AssertFeaturePaid(run, coins, 3 * 900);

@@ -53,6 +53,7 @@ namespace Game.Tests
                 Assert.Contains(page + "/NotifBG: [SetNo]", screen);
                 Assert.Contains(page + "/FBAccountBG: [FCbutton1]", screen);
                 Assert.Equal(0, Settings.V_Sound);
+                Assert.Equal(0f, GameRun.Mgr.m_SoundMgr.GetComponent<AudioSource>().volume);   // the lobby's music is silenced as it plays
                 Assert.Equal("open", PlayerPrefs.GetString("TouchSpin"));
                 Assert.False(Lv.V_IsFbLogin);
                 run.Input("click " + page + " OnClickClose");

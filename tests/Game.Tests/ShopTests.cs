@@ -197,6 +197,24 @@ namespace Game.Tests
                 Assert.Equal(coins + 2000, Lv.V_GetNowPoint);
             }
         }
+        [Fact]
+        public void Card_ABuyThatGetsNoAnswerShowsTheCardsAgainWithoutTheWait()
+        {
+            using (GameRun run = new GameRun().Lobby())
+            {
+                const string card = "Camera/alertCamera/CardInfo(Clone)";
+                Player(run).Diam = 7;
+                run.Input("click Activity_3");
+                CardInfo_pre view = null;
+                run.RunUntil(() => (view = GameObject.Find(card)?.GetComponent<CardInfo_pre>()) != null && view.BeforeBuy.activeSelf, 5);
+                run.Server.Stop();
+                run.Input("click " + card + " OnClickBuy1");
+                Assert.True(view.WaitAnim.activeSelf);
+                run.RunUntil(() => view.BeforeBuy.activeSelf, 20);
+                Assert.False(view.WaitAnim.activeSelf);
+            }
+        }
+
             [Fact]
         public void Fund_IsBoughtWithDiamonds_ThenItsDayCollectsOnce()
         {
