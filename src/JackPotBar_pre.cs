@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The jackpot bar below the reels: for each jackpot of the mission (MissionInfo.JackPot) its value
 /// and how far its bar has filled. The entries are read in the layout of the spin reply's jackpot
-/// list (SlotsMachineDB.3: "id_go_all_value_bonus", comma separated), in order, one per label.
+/// list (SlotsMachineDB.SpinResult.cs: "id_go_all_value_bonus", comma separated), in order, one per label.
 /// </summary>
 public class JackPotBar_pre : ViewBase
 {

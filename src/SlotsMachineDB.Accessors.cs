@@ -1204,7 +1204,7 @@ public partial class SlotsMachineDB : DataBase {
 
     /// <summary>
     /// The same new-free-spin flag that the reply parser tests against the counts in the same way
-    /// (SlotsMachineDB.3.cs, "freerst"); there is no third flag of its own.
+    /// (SlotsMachineDB.SpinResult.cs, "freerst"); there is no third flag of its own.
     /// </summary>
     public bool V_IsNewFreeSpin3 {
         get {
