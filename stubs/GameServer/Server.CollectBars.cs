@@ -1,4 +1,4 @@
-// Stand-in for the game's server (not the real one): the big-icon and collect features of the spin reply, as the pack's SlotsSet turns them on.
+// Stand-in for the game's server (not the real one): the collect-icon jackpot bar and the two-wild collect bar of the spin reply, as the pack's SlotsSet turns them on.
 using System;
 using System.Linq;
 using System.Xml.Linq;
@@ -25,7 +25,7 @@ namespace GameServer
         }
 
         /// <summary>The tile's extra plays of these features (after TilePlays).</summary>
-        string TilePlays4(Machine m)
+        string TileCollectBars(Machine m)
         {
             string top = TopCollect(m);
             if (top == "CollectWildTwo") return ";" + PlayCollectWildTwo + ":0,0,0,0,0_0,0,0,0,0";
@@ -33,7 +33,7 @@ namespace GameServer
         }
 
         /// <summary>Called by Features after the others.</summary>
-        void Features4(Player p, Machine m, long bet, int[] icons, XElement result)
+        void CollectBars(Player p, Machine m, long bet, int[] icons, XElement result)
         {
             if (TopCollect(m) == "CollectIconJackPot") CollectIconJackPot(p, m, icons, result);
             if (TopCollect(m) == "CollectWildTwo") CollectWildTwo(p, m, bet, icons, result);

@@ -14,7 +14,7 @@ namespace GameServer
         const string CuddlyMults = "2,3|5,8|20,20";   // the wheel's multipliers, per level
 
         /// <summary>Called by Features after the others.</summary>
-        void Features5(Player p, Machine m, long bet, int[] icons, XElement result)
+        void CuddlyWildRose(Player p, Machine m, long bet, int[] icons, XElement result)
         {
             if (TopCollect(m) == "CuddlyPlay") Cuddly(p, m, bet, icons, result);
             if (TopCollect(m) == "WildRose") WildRose(p, m, bet, icons, result);

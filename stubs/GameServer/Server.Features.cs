@@ -122,11 +122,11 @@ namespace GameServer
             if (on.Contains("OnceJackPotBar")) OnceJackPot(p, m, bet, icons, result);
             if (on.Contains("ALLJackPot")) AllJackPot(p, m, icons, result);
             if (on.Contains("Diamonds")) Diamonds(p, m, bet, icons, result);
-            Features2(p, m, bet, cost, icons, result);
-            Features3(p, m, bet, icons, result);
-            Features5(p, m, bet, icons, result);
-            Features4(p, m, bet, icons, result);
-            Features6(p, m, bet, icons, result);
+            HoldRespinFeatures(p, m, bet, cost, icons, result);
+            SymbolEffects(p, m, bet, icons, result);
+            CuddlyWildRose(p, m, bet, icons, result);
+            CollectBars(p, m, bet, icons, result);
+            PoseidonFeatures(p, m, bet, icons, result);
             SpinBonusFeatures(p, m, bet, icons, result);
             BonusGames(p, m, bet, icons, result);
             Wheels(p, m, bet, icons, result);
@@ -231,7 +231,7 @@ namespace GameServer
         /// </summary>
         string TilePlays(Machine m)
         {
-            return (PackFeatures(m).Contains("ALLJackPot") ? ";" + PlayAllJackPot + ":" + (100 + m.Sid) + "_" + string.Join(",", AllJackPools(m)) : "") + TilePlays4(m) + TileWheels(m) + TileCollect(m);
+            return (PackFeatures(m).Contains("ALLJackPot") ? ";" + PlayAllJackPot + ":" + (100 + m.Sid) + "_" + string.Join(",", AllJackPools(m)) : "") + TileCollectBars(m) + TileWheels(m) + TileCollect(m);
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the game's server (not the real one): more of the machines' own features in the spin reply, as the pack's SlotsSet turns them on.
+// Stand-in for the game's server (not the real one): the hold-and-respin coins of the spin reply, as the pack's SlotsSet turns them on.
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -19,7 +19,7 @@ namespace GameServer
         readonly Dictionary<int, HoldRespin> m_HoldRespins = new Dictionary<int, HoldRespin>();   // player id -> running round
 
         /// <summary>Called by Features once the others are in the reply.</summary>
-        void Features2(Player p, Machine m, long bet, long cost, int[] icons, XElement result)
+        void HoldRespinFeatures(Player p, Machine m, long bet, long cost, int[] icons, XElement result)
         {
             if (TopCollect(m) == "ReSpinNew") ReSpinNew(p, m, bet, cost, icons, result);
         }

@@ -15,7 +15,7 @@ namespace GameServer
         static readonly int[,] PoseidonTiers = { { 4, 2, 1 }, { 8, 3, 1 }, { 12, 5, 0 } };   // threshold, multiplier, extra picks
 
         /// <summary>Called by Features after the others.</summary>
-        void Features6(Player p, Machine m, long bet, int[] icons, XElement result)
+        void PoseidonFeatures(Player p, Machine m, long bet, int[] icons, XElement result)
         {
             if (PackFeatures(m).Contains("PoseidonMiniGame") && icons.Count(i => i == PoseidonSymbol) >= 3)
             {

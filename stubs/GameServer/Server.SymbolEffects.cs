@@ -17,7 +17,7 @@ namespace GameServer
         readonly Dictionary<int, int> m_HotLeft = new Dictionary<int, int>();   // player id -> spins the symbol stays hot
 
         /// <summary>Called by Features: the compass first (it changes the grid), then the hot symbol on the grid it leaves.</summary>
-        void Features3(Player p, Machine m, long bet, int[] icons, XElement result)
+        void SymbolEffects(Player p, Machine m, long bet, int[] icons, XElement result)
         {
             HashSet<string> on = PackFeatures(m);
             if (on.Contains("CompassWild")) CompassWild(p, m, bet, icons, result);

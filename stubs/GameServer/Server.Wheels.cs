@@ -34,7 +34,7 @@ namespace GameServer
             if (top == "SoaringEagle") Eagle(p, icons, result);
         }
 
-        /// <summary>The tile's extra plays of these features (after TilePlays4): a new mine, play 34 "fixed_per total bet_covers_broken_mine".</summary>
+        /// <summary>The tile's extra plays of these features (after TileCollectBars): a new mine, play 34 "fixed_per total bet_covers_broken_mine".</summary>
         string TileWheels(Machine m)
         {
             if (TopCollect(m) != "MinersGoldGame") return "";
