@@ -217,7 +217,7 @@ namespace GameServer
         string UnionJackpot(Machine m)
         {
             long pool = m_Pools[m.Sid];
-            return "22:" + (pool / 100) + "," + (pool / 20) + "," + (pool / 5) + "," + pool + "_1,2,5,10";
+            return PlayGlorious + ":" + (pool / 100) + "," + (pool / 20) + "," + (pool / 5) + "," + pool + "_1,2,5,10";
         }
 
         /// <summary>A data row with its image paths made into this server's addresses.</summary>
@@ -344,12 +344,11 @@ namespace GameServer
 
         XElement LevelUp(Player p)
         {
-            List<long> nextBets = m_Data.BetsFor(p.Level + 1);
             return Root(Node("player", A("lv", p.Level), A("cutexp", p.Exp - m_Data.LevelStart(p.Level)), A("exp", p.Exp),
                     A("expup", m_Data.LevelStart(p.Level + 1)), A("cutexpup", m_Data.LevelExp * p.Level),
                     A("pay", (long)m_Data.ShopRow("claim").Attribute("gold")), A("lvbonus", p.LevelBonus),
                     A("openLevel", string.Join(",", m_Data.Machines.Where(x => x.Level == p.Level).Select(x => x.Name))),
-                    A("ntlvlbonus", m_Data.LevelBonus * (p.Level + 1)), A("ntlvlbet", nextBets.Max()),
+                    A("ntlvlbonus", m_Data.LevelBonus * (p.Level + 1)), A("ntlvlbet", m_Data.BetsFor(p.Level + 1).Max()),
                     A("bet", string.Join(",", m_Data.BetsFor(p.Level)))),
                 TasksXml(p));
         }
@@ -365,10 +364,9 @@ namespace GameServer
         /// </summary>
         XElement Claim(Player p, bool collect)
         {
-            int interval = BonusEvery;
             bool wheel = p.ClaimCount == 4;
             long bonus = 0;
-            if (collect && (Now - p.LastClaim).TotalSeconds >= interval)
+            if (collect && (Now - p.LastClaim).TotalSeconds >= BonusEvery)
             {
                 long[] prizes = Array.ConvertAll(((string)m_Data.ShopRow("wheel").Attribute("prizes")).Split(','), long.Parse);
                 bonus = wheel ? prizes[m_Random.Next(prizes.Length)] : (long)m_Data.ShopRow("claim").Attribute("gold");
