@@ -168,7 +168,7 @@ namespace HeadlessPlayer
                 Type script = f.Name.EndsWith("MainPre") ? typeof(SlotsRewardMgr).Assembly.GetType(f.Name.Substring(0, f.Name.Length - 3) + "_pre") : null;
                 if (f.FieldType != typeof(GameObject) || script == null) continue;
                 GameObject prefab = Child(prefabs, f.Name);
-                Wire((Component)prefab.AddComponent(script));
+                Wire(prefab.AddComponent(script));
                 f.SetValue(reward, prefab);
             }
         }

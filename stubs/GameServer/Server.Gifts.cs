@@ -85,7 +85,7 @@ namespace GameServer
         public XElement Xml()
         {
             return new XElement("bag", new XAttribute("i", Bid), new XAttribute("bid", Bid), new XAttribute("type", 1),
-                new XAttribute("from", From), new XAttribute("aid", "0"), new XAttribute("btype", (int)1),
+                new XAttribute("from", From), new XAttribute("aid", "0"), new XAttribute("btype", 1),
                 new XAttribute("msg", "A gift from " + From), new XAttribute("dt", Time.ToString("yyyy-MM-dd HH:mm:ss")),
                 new XAttribute("btn", "COLLECT"), new XAttribute("bonus", Coins));
         }

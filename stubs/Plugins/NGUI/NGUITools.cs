@@ -6,7 +6,7 @@ public static class NGUITools
     // A copy of prefab placed under parent at the parent's origin, on the parent's layer.
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        GameObject go = (GameObject)Object.Instantiate(prefab);
+        GameObject go = Object.Instantiate(prefab);
         if (parent != null)
         {
             Transform t = go.transform;
