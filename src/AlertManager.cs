@@ -267,8 +267,8 @@ public class AlertManager : ViewBase, EventHandler {
     /// 为防止玩家重复点击过分弹出重复提示框，在这里先做判断
     /// </summary>
     private bool IsCanAddNewAlert(GameObject PreAlertObj, string alertParameter, GameObject CallBackObj, string CallBackFunName) {
-        // Alert slot 6 is never merged with duplicates, so every request of that kind is queued.
-        if (PreAlertObj == Alert_OftenUse[6]) {
+        // The EndHasBonus alert is never merged with duplicates, so every request of that kind is queued.
+        if (PreAlertObj == Alert_OftenUse[(int)EM_AlertStyle.EndHasBonus]) {
             return true;
         }
         for (int i = 0; i < m_ShowAlertList.Count; i++) {

@@ -96,11 +96,11 @@ public class CollectFast_pre : ViewBase, EventHandler {
         {
             // Ad parameter "6" shows the speed-up offer when turbo is off, "1" hides it, and "7"
             // only clears the check flag.
-            if (Parameter1 == ((int)(7)).ToString())
+            if (Parameter1 == ((int)EM_ADVideoType.FirstNoOffersNo).ToString())
             {
                 m_IfSpeedUpCheck = false;
             }
-            else if (Parameter1 == ((int)(6)).ToString())
+            else if (Parameter1 == ((int)EM_ADVideoType.FirstNoOffersYes).ToString())
             {
                 if (m_IfSpeedUp)
                 {
@@ -120,7 +120,7 @@ public class CollectFast_pre : ViewBase, EventHandler {
                     m_IfSpeedUpCheck = false;
                 }
             }
-            else if (Parameter1 == ((int)(1)).ToString())
+            else if (Parameter1 == ((int)EM_ADVideoType.DisplayOffers).ToString())
             {
                 SpeedUp.SetActive(false);
             }

@@ -1755,7 +1755,7 @@ public class LevelDB : DataBase
 			if (m_NextInfo.Coin > 0)
 			{
 				m_NextInfo.BagItemType++;
-				m_NextInfo.BagItemList.Add(1);
+				m_NextInfo.BagItemList.Add((int)EM_BagItemType.Coin);
 				m_NextInfo.BagItemListValue.Add(m_NextInfo.Coin.ToString());
 			}
 			if (xmlNode.Attributes["diam"] != null)
@@ -1769,7 +1769,7 @@ public class LevelDB : DataBase
 			if (m_NextInfo.Diam > 0)
 			{
 				m_NextInfo.BagItemType++;
-				m_NextInfo.BagItemList.Add(2);
+				m_NextInfo.BagItemList.Add((int)EM_BagItemType.Diam);
 				m_NextInfo.BagItemListValue.Add(m_NextInfo.Diam.ToString());
 			}
 			// props looks like "1001*3,1002*2". Only ids 1001 and 1002 are read, and a count of 0
@@ -1789,7 +1789,7 @@ public class LevelDB : DataBase
 						if (m_NextInfo.Wild > 0)
 						{
 							m_NextInfo.BagItemType++;
-							m_NextInfo.BagItemList.Add(3);
+							m_NextInfo.BagItemList.Add((int)EM_BagItemType.Wild);
 							m_NextInfo.BagItemListValue.Add(m_NextInfo.Wild.ToString());
 						}
 					}
@@ -1799,7 +1799,7 @@ public class LevelDB : DataBase
 						if (m_NextInfo.Double > 0)
 						{
 							m_NextInfo.BagItemType++;
-							m_NextInfo.BagItemList.Add(4);
+							m_NextInfo.BagItemList.Add((int)EM_BagItemType.Double);
 							m_NextInfo.BagItemListValue.Add(m_NextInfo.Double.ToString());
 						}
 					}
@@ -1833,7 +1833,7 @@ public class LevelDB : DataBase
 			if (m_NowInfo.Coin > 0)
 			{
 				m_NowInfo.BagItemType++;
-				m_NowInfo.BagItemList.Add(1);
+				m_NowInfo.BagItemList.Add((int)EM_BagItemType.Coin);
 				m_NowInfo.BagItemListValue.Add(m_NowInfo.Coin.ToString());
 			}
 			if (xmlNode.Attributes["diam"] != null)
@@ -1847,7 +1847,7 @@ public class LevelDB : DataBase
 			if (m_NowInfo.Diam > 0)
 			{
 				m_NowInfo.BagItemType++;
-				m_NowInfo.BagItemList.Add(2);
+				m_NowInfo.BagItemList.Add((int)EM_BagItemType.Diam);
 				m_NowInfo.BagItemListValue.Add(m_NowInfo.Diam.ToString());
 			}
 			if (xmlNode.Attributes["props"] != null && xmlNode.Attributes["props"].Value != string.Empty)
@@ -1865,7 +1865,7 @@ public class LevelDB : DataBase
 						if (m_NowInfo.Wild > 0)
 						{
 							m_NowInfo.BagItemType++;
-							m_NowInfo.BagItemList.Add(3);
+							m_NowInfo.BagItemList.Add((int)EM_BagItemType.Wild);
 							m_NowInfo.BagItemListValue.Add(m_NowInfo.Wild.ToString());
 						}
 					}
@@ -1875,7 +1875,7 @@ public class LevelDB : DataBase
 						if (m_NowInfo.Double > 0)
 						{
 							m_NowInfo.BagItemType++;
-							m_NowInfo.BagItemList.Add(4);
+							m_NowInfo.BagItemList.Add((int)EM_BagItemType.Double);
 							m_NowInfo.BagItemListValue.Add(m_NowInfo.Double.ToString());
 						}
 					}
@@ -2588,7 +2588,7 @@ public class LevelDB : DataBase
 					if (dayBonusData.BonusValue > 0)
 					{
 						dayBonusData.BagItemType++;
-						dayBonusData.BagItemList.Add(1);
+						dayBonusData.BagItemList.Add((int)EM_BagItemType.Coin);
 						dayBonusData.BagItemListValue.Add(dayBonusData.BonusValue.ToString());
 					}
 					dayBonusData.DayVipType = int.Parse(array2[5]);
@@ -2596,14 +2596,14 @@ public class LevelDB : DataBase
 					if (dayBonusData.VipValue > 0)
 					{
 						dayBonusData.VipBagItemType++;
-						dayBonusData.VipBagItemList.Add(1);
+						dayBonusData.VipBagItemList.Add((int)EM_BagItemType.Coin);
 						dayBonusData.VipBagItemListValue.Add(dayBonusData.VipValue.ToString());
 					}
 					dayBonusData.DayDiam = int.Parse(array2[7]);
 					if (dayBonusData.DayDiam > 0)
 					{
 						dayBonusData.BagItemType++;
-						dayBonusData.BagItemList.Add(2);
+						dayBonusData.BagItemList.Add((int)EM_BagItemType.Diam);
 						dayBonusData.BagItemListValue.Add(dayBonusData.DayDiam + "x");
 					}
 					// Both prop values are reset first, so an id that is missing from the list
@@ -2632,7 +2632,7 @@ public class LevelDB : DataBase
 								if (dayBonusData.DayPropValue > 0)
 								{
 									dayBonusData.BagItemType++;
-									dayBonusData.BagItemList.Add(3);
+									dayBonusData.BagItemList.Add((int)EM_BagItemType.Wild);
 									dayBonusData.BagItemListValue.Add(dayBonusData.DayPropValue + "x");
 								}
 							}
@@ -2642,7 +2642,7 @@ public class LevelDB : DataBase
 								if (dayBonusData.DayPropValue2 > 0)
 								{
 									dayBonusData.BagItemType++;
-									dayBonusData.BagItemList.Add(4);
+									dayBonusData.BagItemList.Add((int)EM_BagItemType.Double);
 									dayBonusData.BagItemListValue.Add(dayBonusData.DayPropValue2 + "x");
 								}
 							}
@@ -2652,7 +2652,7 @@ public class LevelDB : DataBase
 					if (dayBonusData.VipDayDiam > 0)
 					{
 						dayBonusData.VipBagItemType++;
-						dayBonusData.VipBagItemList.Add(2);
+						dayBonusData.VipBagItemList.Add((int)EM_BagItemType.Diam);
 						dayBonusData.VipBagItemListValue.Add(dayBonusData.VipDayDiam + "x");
 					}
 					if (array2[10] == string.Empty || array2[10] == "0")
@@ -2679,7 +2679,7 @@ public class LevelDB : DataBase
 								if (dayBonusData.VipDayPropValue > 0)
 								{
 									dayBonusData.VipBagItemType++;
-									dayBonusData.VipBagItemList.Add(3);
+									dayBonusData.VipBagItemList.Add((int)EM_BagItemType.Wild);
 									dayBonusData.VipBagItemListValue.Add(dayBonusData.VipDayPropValue + "x");
 								}
 							}
@@ -2689,7 +2689,7 @@ public class LevelDB : DataBase
 								if (dayBonusData.VipDayPropValue2 > 0)
 								{
 									dayBonusData.VipBagItemType++;
-									dayBonusData.VipBagItemList.Add(4);
+									dayBonusData.VipBagItemList.Add((int)EM_BagItemType.Double);
 									dayBonusData.VipBagItemListValue.Add(dayBonusData.VipDayPropValue2 + "x");
 								}
 							}
@@ -2805,7 +2805,7 @@ public class LevelDB : DataBase
 			int num = int.Parse(xmlNode.Attributes["bonus"].Value);
 			if (num > 0)
 			{
-				m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.GameSysErr, (99996).ToString());
+				m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.GameSysErr, ((int)EM_ErrType.FBUserLike).ToString());
 			}
 			long num2 = long.Parse(xmlNode.Attributes["gold"].Value);
 			if (m_NowPoint != num2)
