@@ -1557,8 +1557,7 @@ public class LevelDB : DataBase
 				if (array3.Length == 1)
 				{
 					string[] array4 = array3[0].Split('+');
-					string[] array5 = array4;
-					foreach (string text2 in array5)
+					foreach (string text2 in array4)
 					{
 						if (text2 != string.Empty)
 						{
@@ -1568,8 +1567,7 @@ public class LevelDB : DataBase
 				}
 				else
 				{
-					string[] array6 = array3;
-					foreach (string text3 in array6)
+					foreach (string text3 in array3)
 					{
 						list.Add(int.Parse(text3));
 					}
@@ -1779,8 +1777,7 @@ public class LevelDB : DataBase
 				m_NextInfo.Wild = 0;
 				m_NextInfo.Double = 0;
 				string[] array4 = xmlNode.Attributes["props"].Value.Split(',');
-				string[] array5 = array4;
-				foreach (string text in array5)
+				foreach (string text in array4)
 				{
 					string[] array6 = text.Split('*');
 					if (int.Parse(array6[0]) == 1001)
@@ -1855,8 +1852,7 @@ public class LevelDB : DataBase
 				m_NowInfo.Wild = 0;
 				m_NowInfo.Double = 0;
 				string[] array7 = xmlNode.Attributes["props"].Value.Split(',');
-				string[] array8 = array7;
-				foreach (string text2 in array8)
+				foreach (string text2 in array7)
 				{
 					string[] array9 = text2.Split('*');
 					if (int.Parse(array9[0]) == 1001)
@@ -1905,8 +1901,7 @@ public class LevelDB : DataBase
 				// Dictionary-style Add throws on a repeated bet.
 				missionInfo.IconBet.Clear();
 				string[] array10 = xmlNodeList[k].Attributes["iconbet"].Value.Split(',');
-				string[] array11 = array10;
-				foreach (string text3 in array11)
+				foreach (string text3 in array10)
 				{
 					string[] array12 = text3.Split('_');
 					missionInfo.IconBet.Add(float.Parse(array12[0]), int.Parse(array12[1]));
@@ -2575,8 +2570,7 @@ public class LevelDB : DataBase
 				// by ','.
 				string[] array = xmlNode.Attributes["day"].Value.Split(',');
 				string[] array2 = null;
-				string[] array3 = array;
-				foreach (string text in array3)
+				foreach (string text in array)
 				{
 					DayBonusData dayBonusData = new DayBonusData();
 					array2 = text.Split('_');
@@ -2622,8 +2616,7 @@ public class LevelDB : DataBase
 						dayBonusData.DayPropType2 = 1002;
 						dayBonusData.DayPropValue2 = 0;
 						string[] array4 = array2[8].Split(',');
-						string[] array5 = array4;
-						foreach (string text2 in array5)
+						foreach (string text2 in array4)
 						{
 							string[] array6 = text2.Split('*');
 							if (int.Parse(array6[0]) == 1001)
@@ -2669,8 +2662,7 @@ public class LevelDB : DataBase
 						dayBonusData.VipDayPropType2 = 1002;
 						dayBonusData.VipDayPropValue2 = 0;
 						string[] array7 = array2[10].Split(',');
-						string[] array8 = array7;
-						foreach (string text3 in array8)
+						foreach (string text3 in array7)
 						{
 							string[] array9 = text3.Split('*');
 							if (int.Parse(array9[0]) == 1001)
@@ -2760,8 +2752,7 @@ public class LevelDB : DataBase
 			if (xmlNode.Attributes["props"] != null && xmlNode.Attributes["props"].Value != string.Empty)
 			{
 				string[] array11 = xmlNode.Attributes["props"].Value.Split(',');
-				string[] array12 = array11;
-				foreach (string text4 in array12)
+				foreach (string text4 in array11)
 				{
 					string[] array13 = text4.Split('*');
 					F_SetmPropNum(int.Parse(array13[0]), int.Parse(array13[1]));
@@ -2930,8 +2921,7 @@ public class LevelDB : DataBase
 			if (xmlNode.Attributes["props"] != null && xmlNode.Attributes["props"].Value != string.Empty)
 			{
 				string[] array = xmlNode.Attributes["props"].Value.Split(',');
-				string[] array2 = array;
-				foreach (string text in array2)
+				foreach (string text in array)
 				{
 					string[] array3 = text.Split('*');
 					F_SetmPropNum(int.Parse(array3[0]), int.Parse(array3[1]));
@@ -2950,8 +2940,7 @@ public class LevelDB : DataBase
 			if (xmlNode.Attributes["collects"].Value != string.Empty)
 			{
 				string[] array4 = xmlNode.Attributes["collects"].Value.Split(',');
-				string[] array5 = array4;
-				foreach (string s in array5)
+				foreach (string s in array4)
 				{
 					m_BuyFundCollect.Add(int.Parse(s));
 				}
@@ -3004,8 +2993,7 @@ public class LevelDB : DataBase
 			if (xmlNode.Attributes["collects"].Value != string.Empty)
 			{
 				string[] array = xmlNode.Attributes["collects"].Value.Split(',');
-				string[] array2 = array;
-				foreach (string s in array2)
+				foreach (string s in array)
 				{
 					m_BuyFundCollect.Add(int.Parse(s));
 				}
@@ -3109,8 +3097,7 @@ public class LevelDB : DataBase
 			// control, and level is stored separately.
 			string[] array = xmlNode.Attributes["detail"].Value.Split(',');
 			m_CtrlsInfo.Clear();
-			string[] array2 = array;
-			foreach (string text in array2)
+			foreach (string text in array)
 			{
 				string[] array3 = text.Split(':');
 				string[] array4 = array3[1].Split('_');
@@ -3314,8 +3301,7 @@ public class LevelDB : DataBase
 			if (xmlNode.Attributes["prop"] != null && xmlNode.Attributes["prop"].Value != string.Empty)
 			{
 				string[] array = xmlNode.Attributes["prop"].Value.Split(',');
-				string[] array2 = array;
-				foreach (string text in array2)
+				foreach (string text in array)
 				{
 					string[] array3 = text.Split('*');
 					F_SetmPropNum(int.Parse(array3[0]), int.Parse(array3[1]));
