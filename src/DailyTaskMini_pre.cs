@@ -11,7 +11,7 @@ public class DailyTaskMini_pre : ViewBase {
 	{
 		safeUseDB();
 		Index=tmpIndex;
-		AddCoins=(long)m_ControlMgr.m_DBMgr.m_SettingDB.DailyTasksDic[tmpIndex].bonusTask;
+		AddCoins=m_ControlMgr.m_DBMgr.m_SettingDB.DailyTasksDic[tmpIndex].bonusTask;
 		Bonus.text=AddCoins.ToString("n0");
 	}
 	void OnClickCollect()

@@ -429,7 +429,7 @@ public class GiftSystem_pre:ViewBase,AlertHandler,EventHandler
         int id = m_ControlMgr.m_DBMgr.m_MissionDB.F_GetChapterInfoById(int.Parse(m_ControlMgr.m_DBMgr.m_SettingDB.V_BagPlayId)).Index;
         // The mission box is found by its object name "MissionBox_" plus the chapter Index, so
         // that naming must match.
-        MissionBox_pre missionBoxScr = GameObject.Find("MissionBox_" + id).GetComponent<MissionBox_pre>() as MissionBox_pre;
+        MissionBox_pre missionBoxScr = GameObject.Find("MissionBox_" + id).GetComponent<MissionBox_pre>();
         missionBoxScr.UnLockOnceTime = true;
         missionBoxScr.OnClick();
         OnClickClose();

@@ -141,7 +141,7 @@ public class GloriousPlayMiniGame_pre : ViewBase, AlertHandler, EventHandler
             {
                 // Integer division happens before the float cast, so a target below 3 adds nothing
                 // per frame and only the under-10 snap finishes it.
-                EndWinGo += ((float)(EndWinTmp / (long)3) * Time.deltaTime);
+                EndWinGo += ((float)(EndWinTmp / 3) * Time.deltaTime);
             }
 
             EndWin.text = EndWinGo.ToString("n0");
