@@ -183,7 +183,7 @@ public class Alight_pre : ViewBase, EventHandler {
         // the next spin.
         ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.AlightIconPos.Clear();
         canFly = false;
-        i = 0;
+        m_FlyIndex = 0;
         FlyTimeGo = 0f;
 
         if (AlightSpriteIconList.Count == 0)
@@ -280,7 +280,7 @@ public class Alight_pre : ViewBase, EventHandler {
     private bool canFly = false;
     float FlyTimeGo = 0f;
     private float FlyTime = 0.8f;
-    int i = 0;
+    int m_FlyIndex = 0;
 
     void Update()
     {
@@ -292,15 +292,15 @@ public class Alight_pre : ViewBase, EventHandler {
                 FlyTimeGo = 0f;
                 // Before launch, the spark is moved under UpFather. Its localPosition is then read
                 // in that parent's space as the start point.
-                AlightSpriteIconList[i].transform.parent = UpFather.transform;
-                AlightSpriteIconList[i].F_InitPos(AlightSpriteIconList[i].transform.localPosition.x, AlightSpriteIconList[i].transform.localPosition.y, AlightSpritePosList[i].x, AlightSpritePosList[i].y, duration);
+                AlightSpriteIconList[m_FlyIndex].transform.parent = UpFather.transform;
+                AlightSpriteIconList[m_FlyIndex].F_InitPos(AlightSpriteIconList[m_FlyIndex].transform.localPosition.x, AlightSpriteIconList[m_FlyIndex].transform.localPosition.y, AlightSpritePosList[m_FlyIndex].x, AlightSpritePosList[m_FlyIndex].y, duration);
 
-                i++;
+                m_FlyIndex++;
                 // After the last spark the index resets, so the next round starts from the first
                 // spark.
-                if (i == AlightSpriteIconList.Count)
+                if (m_FlyIndex == AlightSpriteIconList.Count)
                 {
-                    i = 0;
+                    m_FlyIndex = 0;
                     canFly = false;
                 }
             }

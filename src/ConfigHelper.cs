@@ -61,8 +61,8 @@ public class ConfigHelper //配置文件工具类
                 do
                 {
                 } while (!downData.isDone);
-                UTF8Encoding unicode = new UTF8Encoding();
-                strTag = unicode.GetString(downData.bytes);
+                UTF8Encoding utf8 = new UTF8Encoding();
+                strTag = utf8.GetString(downData.bytes);
                 #endregion
             }
             else

@@ -11,7 +11,7 @@ public class FBHelper : ViewBase
 {
 	// 初始化成功标志
 	public bool V_IsInitSuccess;
-	private float m_FBCount;       
+	private float m_FriendCount;       
     private bool m_StartInit;      //开始Init
 	private bool m_StartNick;      //开始获取昵称
 	private bool m_StartFriend;    //开始获取好友
@@ -19,7 +19,7 @@ public class FBHelper : ViewBase
 	private float m_NickCount;
 	/// <summary>
 	/// Timeout in seconds for init, nickname and friend requests; each is timed by its own
-	/// counter (m_InitCount, m_NickCount, m_FBCount).
+	/// counter (m_InitCount, m_NickCount, m_FriendCount).
 	/// </summary>
 	private float m_FBTimeOut=5;
 	private NetManager.RequestCallbackStringTable InitCompleteCallBack;
@@ -441,7 +441,7 @@ public class FBHelper : ViewBase
 	public void FB_GetUserFriend()
 	{
 		Debug.LogError("FB_GetUserFriend");
-		m_FBCount = 0;
+		m_FriendCount = 0;
 		m_StartFriend=true;
 		FB.API("me?fields=invitable_friends", Facebook.HttpMethod.GET, Invite_Callback, null);
 	}
@@ -633,10 +633,10 @@ public class FBHelper : ViewBase
 	{
 		if (m_StartFriend)
 		{
-			m_FBCount+=Time.deltaTime;
-			if(m_FBCount>=m_FBTimeOut)
+			m_FriendCount+=Time.deltaTime;
+			if(m_FriendCount>=m_FBTimeOut)
 			{
-				m_FBCount = 0;				
+				m_FriendCount = 0;				
 				m_StartFriend=false;
 				// Friend timeout sends GetFBFriendNotOK without touching V_Friend.
 				m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.GetFBFriendNotOK, null, null);
