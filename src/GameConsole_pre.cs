@@ -643,7 +643,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 			// While the big-win object exists, only a "0.5" volume message gets through, so other
 			// volume changes are held back.
 			GameObject gameObject = GameObject.Find("BigWinNew(Clone)");
-			if ((bool)gameObject && Parameter1 != "0.5")
+			if (gameObject && Parameter1 != "0.5")
 			{
 				break;
 			}
@@ -747,7 +747,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 					m_isSpinRoll = false;
 					if (m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips == 1 && m_ControlMgr.m_DBMgr.m_SettingDB.V_InfoNotice == 0)
 					{
-						if ((bool)InfoNotice)
+						if (InfoNotice)
 						{
 							InfoNotice.SetActive(true);
 						}
@@ -774,7 +774,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 					m_isSpinRoll = false;
 					if (m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips == 1 && m_ControlMgr.m_DBMgr.m_SettingDB.V_InfoNotice == 0)
 					{
-						if ((bool)InfoNotice)
+						if (InfoNotice)
 						{
 							InfoNotice.SetActive(true);
 						}
@@ -795,7 +795,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 				m_isSpinRoll = false;
 				if (m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips == 1 && m_ControlMgr.m_DBMgr.m_SettingDB.V_InfoNotice == 0)
 				{
-					if ((bool)InfoNotice)
+					if (InfoNotice)
 					{
 						InfoNotice.SetActive(true);
 					}
@@ -1479,7 +1479,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 			{
 				m_AutoSpinGo = 0f;
 				m_IfAutoSpinGo = false;
-				if ((bool)GameObject.Find("OnceJackpotBarObj"))
+				if (GameObject.Find("OnceJackpotBarObj"))
 				{
 					GameObject.Find("OnceJackpotBarObj").GetComponent<OnceJackPotBar_pre>().CleanCollectSprite();
 				}
@@ -1965,11 +1965,11 @@ public class GameConsole_pre : ViewBase, EventHandler
 				if (m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost != long.Parse(m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.CollectWildBet[i]))
 				{
 					GameObject.Find("RewardPanel").GetComponent<SlotsRewardMgr>().DestoryLockBigWild(i);
-					if ((bool)GameObject.Find("CollectWildTwoBar"))
+					if (GameObject.Find("CollectWildTwoBar"))
 					{
 						GameObject.Find("CollectWildTwoBar").GetComponent<CollectWildTwoBar_pre>().StartEff(i, false);
 					}
-					if ((bool)GameObject.Find("OnlyWildTwoBar"))
+					if (GameObject.Find("OnlyWildTwoBar"))
 					{
 						GameObject.Find("OnlyWildTwoBar").GetComponent<OnlyWildTwoBar_pre>().StartEff(i, false);
 					}
@@ -1993,11 +1993,11 @@ public class GameConsole_pre : ViewBase, EventHandler
 					}
 					else
 					{
-						if ((bool)GameObject.Find("OnlyWildTwoBar"))
+						if (GameObject.Find("OnlyWildTwoBar"))
 						{
 							GameObject.Find("OnlyWildTwoBar").GetComponent<OnlyWildTwoBar_pre>().StartEff(i, true);
 						}
-						if ((bool)GameObject.Find("CollectWildTwoBar"))
+						if (GameObject.Find("CollectWildTwoBar"))
 						{
 							GameObject.Find("CollectWildTwoBar").GetComponent<CollectWildTwoBar_pre>().StartEff(i, true);
 						}
@@ -2047,11 +2047,11 @@ public class GameConsole_pre : ViewBase, EventHandler
 				if (m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost != long.Parse(m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.CollectWildBet[i]))
 				{
 					GameObject.Find("RewardPanel").GetComponent<SlotsRewardMgr>().DestoryLockBigWild(i);
-					if ((bool)GameObject.Find("CollectWildTwoBar"))
+					if (GameObject.Find("CollectWildTwoBar"))
 					{
 						GameObject.Find("CollectWildTwoBar").GetComponent<CollectWildTwoBar_pre>().StartEff(i, false);
 					}
-					if ((bool)GameObject.Find("OnlyWildTwoBar"))
+					if (GameObject.Find("OnlyWildTwoBar"))
 					{
 						GameObject.Find("OnlyWildTwoBar").GetComponent<OnlyWildTwoBar_pre>().StartEff(i, false);
 					}
@@ -2072,11 +2072,11 @@ public class GameConsole_pre : ViewBase, EventHandler
 						SlotsRewardMgr.CreateLockBigWild(i);
 						continue;
 					}
-					if ((bool)GameObject.Find("CollectWildTwoBar"))
+					if (GameObject.Find("CollectWildTwoBar"))
 					{
 						GameObject.Find("CollectWildTwoBar").GetComponent<CollectWildTwoBar_pre>().StartEff(i, false);
 					}
-					if ((bool)GameObject.Find("OnlyWildTwoBar"))
+					if (GameObject.Find("OnlyWildTwoBar"))
 					{
 						GameObject.Find("OnlyWildTwoBar").GetComponent<OnlyWildTwoBar_pre>().StartEff(i, false);
 					}
@@ -2088,7 +2088,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 	private void OnClickBuy()
 	{
 		// The info notice is removed on the first interaction with buy, bet or spin.
-		if ((bool)InfoNotice && InfoNotice.activeSelf)
+		if (InfoNotice && InfoNotice.activeSelf)
 		{
 			UnityEngine.Object.Destroy(InfoNotice.gameObject);
 		}
@@ -2111,7 +2111,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 
 	private void OnClickMinus()
 	{
-		if ((bool)InfoNotice && InfoNotice.activeSelf)
+		if (InfoNotice && InfoNotice.activeSelf)
 		{
 			UnityEngine.Object.Destroy(InfoNotice.gameObject);
 		}
@@ -2134,7 +2134,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 
 	private void OnClickAdd()
 	{
-		if ((bool)InfoNotice && InfoNotice.activeSelf)
+		if (InfoNotice && InfoNotice.activeSelf)
 		{
 			UnityEngine.Object.Destroy(InfoNotice.gameObject);
 		}
@@ -2232,7 +2232,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 		{
 			m_StartNotClickSpin = false;
 		}
-		if ((bool)InfoNotice && InfoNotice.activeSelf)
+		if (InfoNotice && InfoNotice.activeSelf)
 		{
 			UnityEngine.Object.Destroy(InfoNotice.gameObject);
 		}
@@ -2262,7 +2262,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 	{
 		if (m_ControlMgr.m_DBMgr.m_slotsDB.V_ALLTopCollectName == "OnlyWildTwo")
 		{
-			if ((bool)GameObject.Find("OnlyWildTwoBar"))
+			if (GameObject.Find("OnlyWildTwoBar"))
 			{
 				OnlyWildTwoBar = GameObject.Find("OnlyWildTwoBar").GetComponent<OnlyWildTwoBar_pre>();
 			}
@@ -2292,7 +2292,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 		}
 		else if (m_ControlMgr.m_DBMgr.m_slotsDB.V_ALLTopCollectName == "CollectWildTwo" && m_ControlMgr.m_DBMgr.m_slotsDB.CollectRemaining != null)
 		{
-			if ((bool)GameObject.Find("CollectWildTwoBar"))
+			if (GameObject.Find("CollectWildTwoBar"))
 			{
 				CollectWildTwoBarObj = GameObject.Find("CollectWildTwoBar").GetComponent<CollectWildTwoBar_pre>();
 			}
@@ -2312,7 +2312,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 		m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.StopIconLableDic.Clear();
 		if (m_ControlMgr.m_DBMgr.m_slotsDB.V_ALLTopCollectName == "CollectWildTwo" && m_ControlMgr.m_DBMgr.m_slotsDB.CollectRemaining != null)
 		{
-			if ((bool)GameObject.Find("CollectWildTwoBar"))
+			if (GameObject.Find("CollectWildTwoBar"))
 			{
 				CollectWildTwoBarObj = GameObject.Find("CollectWildTwoBar").GetComponent<CollectWildTwoBar_pre>();
 			}
@@ -2343,7 +2343,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 		{
 			return;
 		}
-		if ((bool)GameObject.Find("OnlyWildTwoBar"))
+		if (GameObject.Find("OnlyWildTwoBar"))
 		{
 			OnlyWildTwoBar = GameObject.Find("OnlyWildTwoBar").GetComponent<OnlyWildTwoBar_pre>();
 		}
@@ -2975,7 +2975,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 				{
 					return;
 				}
-				if ((bool)m_FreeSpinAudio)
+				if (m_FreeSpinAudio)
 				{
 					if (!m_ControlMgr.m_SoundMgr.F_IsPlayingSoundEff(m_FreeSpinAudio))
 					{
@@ -3003,7 +3003,7 @@ public class GameConsole_pre : ViewBase, EventHandler
 					}
 				}
 			}
-			else if ((bool)m_FreeSpinAudio)
+			else if (m_FreeSpinAudio)
 			{
 				if (!m_ControlMgr.m_SoundMgr.F_IsPlayingSoundEff(m_FreeSpinAudio))
 				{

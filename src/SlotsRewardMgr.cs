@@ -1047,7 +1047,7 @@ public class SlotsRewardMgr : ViewBase, EventHandler
         tmpObj.transform.localScale = new Vector3(1f, 1f, 1f);
 
         ShootWild_pre tmpScript = tmpObj.GetComponent<ShootWild_pre>();
-        if ((bool)tmpScript)
+        if (tmpScript)
         {
             tmpScript.F_Init(index, endPos.x, endPos.y);
             m_ShootWildList.Add(tmpScript);
