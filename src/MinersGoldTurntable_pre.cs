@@ -183,7 +183,7 @@ public class MinersGoldTurntable_pre : ViewBase,EventHandler
 	private Texture2D InitWildAnimRes(string resName)
 	{
 		string slotsGameName=m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name;
-		Texture2D AnimationRes=(Texture2D)m_ControlMgr.m_ResHelper.F_GetTextureInResPack(slotsGameName,resName);
+		Texture2D AnimationRes=m_ControlMgr.m_ResHelper.F_GetTextureInResPack(slotsGameName,resName);
 		return AnimationRes;
 	}
 	/// <summary>
@@ -543,7 +543,7 @@ public class MinersGoldTurntable_pre : ViewBase,EventHandler
 	public string ChangeKM(long money)
 	{
 		string monyeUnit=string.Empty;
-		if(((long)(money/1000000))>=1)
+		if((money/1000000)>=1)
 		{
 			monyeUnit="M";
 		}
@@ -553,7 +553,7 @@ public class MinersGoldTurntable_pre : ViewBase,EventHandler
 		}
 		if(monyeUnit=="M")
 		{
-			money=(long)money/1000000;
+			money=money/1000000;
 			return money+monyeUnit;
 		}
 		else

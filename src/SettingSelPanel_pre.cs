@@ -217,7 +217,7 @@ public class SettingSelPanel_pre : ViewBase
         }
         else
         {
-            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.PigCoins, ((int)(1)).ToString(),
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.PigCoins, 1.ToString(),
                 null, string.Empty, true);
         }
         TS.Play(false);
@@ -319,12 +319,12 @@ public class SettingSelPanel_pre : ViewBase
         {
             SoundBG.spriteName = m_OnSet;
             // Listeners get "1" for on and "0" for off.
-            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ChangeSound, ((int)(1)).ToString());
+            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ChangeSound, 1.ToString());
         }
         else
         {
             SoundBG.spriteName = m_OffSet;
-            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ChangeSound, ((int)(0)).ToString());
+            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ChangeSound, ((int)EM_SwitchStyle.Off).ToString());
         }
         
     }
