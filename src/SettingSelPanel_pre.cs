@@ -87,10 +87,10 @@ public class SettingSelPanel_pre : ViewBase
         if (m_ControlMgr.m_DBMgr.m_SettingDB.V_NewInfoNum > 0)
         {
             System.Collections.Generic.List<int> tmpTime1 = new System.Collections.Generic.List<int>();
-                string[] hgf = m_ControlMgr.m_DBMgr.m_SettingDB.V_NewsTime.Split('_');
+                string[] timeParts = m_ControlMgr.m_DBMgr.m_SettingDB.V_NewsTime.Split('_');
                 // A leading "0" in the saved read time means the inbox was never opened, so the
                 // new-mail badge shows straight away.
-                if (hgf[0] == "0")
+                if (timeParts[0] == "0")
                 {
                     IsNewInBox.enabled = true;
                     return;
@@ -99,34 +99,34 @@ public class SettingSelPanel_pre : ViewBase
                 // Each loop appends all fields, so the list holds the parts twice; only the first
                 // six are read. The time string must have at least six numeric parts, or int.Parse
                 // or the DateTime constructor throws.
-                foreach (string gf in hgf)
+                foreach (string part in timeParts)
                 {
-                    tmpTime1.Add(int.Parse(gf));
+                    tmpTime1.Add(int.Parse(part));
                 }
 
 
-                for (int i = 0; i < hgf.Length; i++)
+                for (int i = 0; i < timeParts.Length; i++)
                 {
-                    tmpTime1.Add(int.Parse(hgf[i]));
+                    tmpTime1.Add(int.Parse(timeParts[i]));
                 }
                 System.DateTime dt1 = new System.DateTime(tmpTime1[0], tmpTime1[1], tmpTime1[2],
                     tmpTime1[3], tmpTime1[4], tmpTime1[5]);
 
                 // Second timestamp comes from the newest inbox entry, in the same
                 // year_month_day_hour_minute_second layout.
-                hgf = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetNewByIndex(0).NewsTime.Split('_');
+                timeParts = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetNewByIndex(0).NewsTime.Split('_');
 
                 tmpTime1.Clear();
 
-                foreach (string gf in hgf)
+                foreach (string part in timeParts)
                 {
-                    tmpTime1.Add(int.Parse(gf));
+                    tmpTime1.Add(int.Parse(part));
                 }
 
 
-                for (int i = 0; i < hgf.Length; i++)
+                for (int i = 0; i < timeParts.Length; i++)
                 {
-                    tmpTime1.Add(int.Parse(hgf[i]));
+                    tmpTime1.Add(int.Parse(timeParts[i]));
                 }
                 System.DateTime dt2 = new System.DateTime(tmpTime1[0], tmpTime1[1], tmpTime1[2],
                     tmpTime1[3], tmpTime1[4], tmpTime1[5]);

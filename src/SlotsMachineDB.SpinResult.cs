@@ -1100,19 +1100,19 @@ public partial class SlotsMachineDB : DataBase
                     // The result is sorted and joined with commas. Example: 12,3,7 on rows 0,0,1
                     // gives "3,7" when each is above 20, with 7 the second position kept.
                     dicPoint.Sort();
-                    string ssssss = string.Empty;
+                    string standWildPos = string.Empty;
                     for (int i = 0; i < dicPoint.Count; i++)
                     {
-                        ssssss += dicPoint[i];
+                        standWildPos += dicPoint[i];
                         if (i < dicPoint.Count - 1)
                         {
-                            ssssss += ",";
+                            standWildPos += ",";
                         }
                     }
                     // An empty filter result leaves the earlier stand-wild positions untouched.
-                    if (ssssss != string.Empty)
+                    if (standWildPos != string.Empty)
                     {
-                        V_StandWildPos = ssssss;
+                        V_StandWildPos = standWildPos;
                         V_StartStandWildPos = V_StandWildPos;
                     }
                     Debug.Log(V_StandWildPos);
@@ -1877,17 +1877,17 @@ public partial class SlotsMachineDB : DataBase
                             if (pp[1] != string.Empty)
                             {
                                 m_ControlMgr.m_DBMgr.m_slotsDB.AlightIconPos.Clear();
-                                string[] swean = pp[1].Split('_');
-                                string[] fpsa = swean[0].Split(',');
-                                foreach (string p2 in fpsa)
+                                string[] parts = pp[1].Split('_');
+                                string[] positions = parts[0].Split(',');
+                                foreach (string p2 in positions)
                                 {
                                     m_ControlMgr.m_DBMgr.m_slotsDB.AlightIconPos.Add(p2, 0);
                                 }
 
-                                if (swean[1] != "0")
+                                if (parts[1] != "0")
                                 {
-                                    int asdn = int.Parse(swean[1]);
-                                    for (int i = 0; i < asdn; i++)
+                                    int extraCount = int.Parse(parts[1]);
+                                    for (int i = 0; i < extraCount; i++)
                                     {
                                         // Extra lit spots get synthetic keys "1000", "1001" and so
                                         // on with value 1, apart from real positions, which have
@@ -2960,7 +2960,7 @@ public partial class SlotsMachineDB : DataBase
                 m_SpinBonus.Clear();
                 string[] ss = xmlResult.Attributes["littlebonus"].Value.Split('|');
                 string[] swap = ss[1].Split(',');
-                List<long> kkk = new List<long>();
+                List<long> bonusValues = new List<long>();
 
                 // Any form other than 1 stores a bonus list keyed by id. Form 1 needs exactly
                 // three values, or the bonus is dropped.
@@ -2968,17 +2968,17 @@ public partial class SlotsMachineDB : DataBase
                 {
                     for (int i = 0; i < swap.Length; i++)
                     {
-                        kkk.Add(long.Parse(swap[i]));
+                        bonusValues.Add(long.Parse(swap[i]));
                     }
-                    m_SpinBonus.Add(long.Parse(ss[0]), kkk);
+                    m_SpinBonus.Add(long.Parse(ss[0]), bonusValues);
                     m_SpinBonusNum = int.Parse(ss[2]);
                 }
                 else if (swap.Length == 3)
                 {
-                    kkk.Add(int.Parse(swap[0]));
-                    kkk.Add(int.Parse(swap[1]));
-                    kkk.Add(int.Parse(swap[2]));
-                    m_SpinBonus.Add(int.Parse(ss[0]), kkk);
+                    bonusValues.Add(int.Parse(swap[0]));
+                    bonusValues.Add(int.Parse(swap[1]));
+                    bonusValues.Add(int.Parse(swap[2]));
+                    m_SpinBonus.Add(int.Parse(ss[0]), bonusValues);
                 }
                 else
                 {
