@@ -59,8 +59,7 @@ public class MoveBarWinStep_Pre : ViewBase, AlertHandler, EventHandler
     /// </summary>
     public void F_ShowAlert(System.String Parameter)
     {
-        string _Type = Parameter;
-        switch (_Type)
+        switch (Parameter)
         {
             case "1":
                 this.label1.text = "You Earned";
