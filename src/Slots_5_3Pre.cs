@@ -336,7 +336,7 @@ public class Slots_5_3Pre : ViewBase, EventHandler
             for (int cell = 0; cell < db.V_AddIconEachRow[m_BonusScatterRow]; ++cell)
             {
                 int icon = db.F_GetIconIntByIndex(cell);
-                if (icon == 12 || icon == 13 || icon == 17)
+                if (icon == (int)EM_SoltsIconInfo.icon_bonus || icon == (int)EM_SoltsIconInfo.icon_scattee || icon == (int)EM_SoltsIconInfo.icon_SpinBonus)
                 {
                     firstSpeedUpAnim_pre first = AddSpeedUp(FirstSpeedUpAnimPre).GetComponent<firstSpeedUpAnim_pre>();
                     first.F_Init(db.V_FreeSpinNum > 0 ? 2 : 0);
