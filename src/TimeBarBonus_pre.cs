@@ -12,7 +12,6 @@ public class TimeBarBonus_pre : ViewBase , AlertHandler , EventHandler
 	private bool m_IfDelay5 = false;
 	private float m_DelayGo5 = 0;
 	private float m_DelayTime5 = 3f;
-	private bool m_Closed = false;
 
 	void Start () 
 	{
@@ -93,11 +92,10 @@ public class TimeBarBonus_pre : ViewBase , AlertHandler , EventHandler
 	void OnClickClose()
 	{
 		// Esc and alert close can both call this; only the first call sends the coin event.
-		if(m_Closed)
+		if(m_IfDelay5)
 		{
 			return;
 		}
-		m_Closed = true;
 		m_IfDelay5 = true;
 		//关闭背景
 		main.SetActive(false);
