@@ -1904,7 +1904,7 @@ public class LevelDB : DataBase
 				foreach (string text3 in array10)
 				{
 					string[] array12 = text3.Split('_');
-					missionInfo.IconBet.Add(float.Parse(array12[0]), int.Parse(array12[1]));
+					missionInfo.IconBet.Add(float.Parse(array12[0], System.Globalization.CultureInfo.InvariantCulture), int.Parse(array12[1]));
 				}
 			}
 		}
