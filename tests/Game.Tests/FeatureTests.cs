@@ -31,8 +31,16 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
-        /// <summary>The coins that the game console shows.</summary>
-        internal static long ShownCoins() { return long.Parse(Label("Camera/GameConsole/GoldNum").Trim('$').Replace(",", "")); }
+        /// <summary>For the seconds given, checked every quarter second, the coins that the game console shows stay at most
+        /// the amount given (a prize counted up twice would pass it).</summary>
+        internal static void AssertShownCoinsStayAtMost(GameRun run, long most, float seconds)
+        {
+            for (float t = 0; t < seconds; t += 0.25f)
+            {
+                run.Input("wait 0.25");
+                Assert.True(long.Parse(Label("Camera/GameConsole/GoldNum").Trim('$').Replace(",", "")) <= most);
+            }
+        }
 
         /// <summary>The game's settings: the sound (music and effects) switched over.</summary>
         static void ToggleSound(GameRun run)
@@ -157,11 +165,7 @@ namespace Game.Tests
                 Assert.Equal("MINOR", GameObject.Find(pick).GetComponent<OneJackPotBonus_pre>().ClickLab[1].text);
                 run.Input("click " + pick + " OnClickClose");
                 run.Input("key Escape");   // the pop-up stays up a moment after the close: Escape does not pay again
-                for (int i = 0; i < 8; i++)
-                {
-                    run.Input("wait 0.25");
-                    Assert.True(ShownCoins() <= Player(run).Coins);
-                }
+                AssertShownCoinsStayAtMost(run, Player(run).Coins, 2);
                 run.RunUntil(() => GameObject.Find(pick) == null && CanSpin(), 20);
                 AssertFeaturePaid(run, coins, 10 * 900);
             }

@@ -296,11 +296,7 @@ namespace Game.Tests
                 run.RunUntil(() => run.Screen().Contains(bonus + "/TimeBarT: \"$5,000\""), 5);
                 run.Input("click " + bonus + " OnClickClose");
                 run.Input("key Escape");   // the pop-up stays up a moment after the close: Escape does not pay again
-                for (int i = 0; i < 12; i++)
-                {
-                    run.Input("wait 0.25");
-                    Assert.True(ShownCoins() <= 102300);
-                }
+                AssertShownCoinsStayAtMost(run, 102300, 3);
                 run.RunUntil(CanSpin, 10);
                 Assert.Equal(0, Db.m_slotsDB.V_TimeBarBonusAll);
                 Assert.Equal(100000 - 3 * 900 + 5000, Player(run).Coins);
