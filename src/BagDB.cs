@@ -364,17 +364,17 @@ public class BagDB : DataBase {
 				}
 				else
 				{
-					m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.SendGiftsFriendOK,null,null);
+					m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.SendGiftsFriendNotOK,null,null);
 				}
 			}	
 			else
 			{
-				m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.SendGiftsFriendOK,null,null);
+				m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.SendGiftsFriendNotOK,null,null);
 			}	
 		}
 		else
 		{
-			m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.SendGiftsFriendOK,null,null);
+			m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.SendGiftsFriendNotOK,null,null);
 		}
 	}
 	

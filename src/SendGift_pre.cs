@@ -15,6 +15,7 @@ public class SendGift_pre : ViewBase, AlertHandler, EventHandler
         RegisterEventHandle(EM_GAMEEVENT.EscCloseAlert, this);
         RegisterEventHandle(EM_GAMEEVENT.GetSendGiftsOK, this);
         RegisterEventHandle(EM_GAMEEVENT.SendGiftsFriendOK, this);
+        RegisterEventHandle(EM_GAMEEVENT.SendGiftsFriendNotOK, this);
         m_ControlMgr.m_DBMgr.m_BagDB.F_GetSendGifts();
     }
 

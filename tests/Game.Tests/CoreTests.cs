@@ -8,7 +8,7 @@ namespace Game.Tests
     /// <summary>The rules the jobs rest on: the event bus, the alert queue, the web request queue, the save files.</summary>
     public class CoreTests
     {
-        class Recorder : EventHandler
+        internal class Recorder : EventHandler
         {
             public readonly List<string> Got = new List<string>();
             /// <summary>Set: the recorder leaves the event on hearing it, as a one-shot handler does.</summary>

@@ -79,11 +79,15 @@ namespace Game.Tests
                 Bag.F_GetSendGiftsNew();
                 run.RunUntil(() => Bag.V_GiftsFriendsMsg.Count == 1, 5);
                 Assert.Equal(2, Bag.V_DayMaxSendGifts);
+                CoreTests.Recorder told = new CoreTests.Recorder();
+                GameRun.Mgr.m_EventMgr.RegisterEvent(EM_GAMEEVENT.SendGiftsFriendOK, told);
+                GameRun.Mgr.m_EventMgr.RegisterEvent(EM_GAMEEVENT.SendGiftsFriendNotOK, told);
                 Bag.F_SendGiftsFriend(friend, Bag.V_GiftsMsg[0].GiftsOnlyID);
                 Bag.F_SendGiftsFriend(friend, Bag.V_GiftsMsg[0].GiftsOnlyID);
                 run.RunUntil(() => Player(run).GiftsSent.Count > 0, 5);
                 run.Input("wait 3");
                 Assert.Single(Player(run).GiftsSent);
+                Assert.Equal(new[] { "SendGiftsFriendOK::", "SendGiftsFriendNotOK::" }, told.Got);
                 Assert.Single(run.Server.FindPlayer(int.Parse(friend)).Bag);
             }
         }
