@@ -98,11 +98,10 @@ public class UnLockNewMission_pre : ViewBase, AlertHandler, EventHandler
             }
             else if (m_IsHaveResPack)
             {
-                // Pack index and icon type are taken from the mission now being played, while the
-                // pack name and path are those of the unlocked one.
-                m_ControlMgr.m_DBMgr.Packindex = m_ControlMgr.m_DBMgr.m_slotsDB.m_NowMission.Index;
+                // Pack index, name, icon type and path are all those of the unlocked mission.
+                m_ControlMgr.m_DBMgr.Packindex = wantMission.Index;
                 m_ControlMgr.m_DBMgr.PackName = m_ControlMgr.m_DBMgr.m_LvDB.V_LvUpOpenMission;
-                m_ControlMgr.m_DBMgr.PackNameRes = m_ControlMgr.m_DBMgr.m_LvDB.V_LvUpOpenMission + "_" + m_ControlMgr.m_DBMgr.m_slotsDB.m_NowMission.IconType;
+                m_ControlMgr.m_DBMgr.PackNameRes = m_ControlMgr.m_DBMgr.m_LvDB.V_LvUpOpenMission + "_" + wantMission.IconType;
                 m_ControlMgr.m_DBMgr.PackPath = MissionResPackPath;
                 LoadFinsh_CallBack("1");
             }

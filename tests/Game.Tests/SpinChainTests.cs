@@ -54,6 +54,8 @@ namespace Game.Tests
                 run.Input("click " + Alert("PlayerLevelUpNew") + " OnClickclose");
                 run.Input("click " + Alert("UnLockNewMissionNew") + " OnClickToPlay");
                 run.RunUntil(() => Application.loadedLevelName == "Game" && Db.m_slotsDB.m_NowMission.name == "fruits", 30);
+                Assert.Equal(Db.m_slotsDB.m_NowMission.Index, Db.Packindex);
+                Assert.Equal("fruits_" + Db.m_slotsDB.m_NowMission.IconType, Db.PackNameRes);
                 run.Input("wait 2");
                 Spin(run, Lose, true);
                 Assert.Empty(Engine.Exceptions);
