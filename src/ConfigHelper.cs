@@ -115,9 +115,9 @@ public class ConfigHelper //配置文件工具类
 
                     for (int k = 0; k < tmpInfo.Length; k++)
                     {
-                        // Empty cells are dropped and later columns shift left. "a\t\tb" gives
-                        // ["a","b"], with b at column 1.
-                        if (tmpInfo[k] != string.Empty && tmpInfo[k] != "\n")
+                        // Empty cells are kept, so each value stays at its column. "a\t\tb" gives
+                        // ["a","","b"], with b at column 2.
+                        if (tmpInfo[k] != "\n")
                         {
                             newInfo.Add(tmpInfo[k]);
                         }

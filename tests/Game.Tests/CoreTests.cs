@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using NetManager;
 using UnityEngine;
 using Xunit;
@@ -118,6 +119,18 @@ namespace Game.Tests
                 Assert.Equal(new[] { "first True", "third" }, got);
                 Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
             }
+        }
+
+        [Fact]
+        public void Config_AnEmptyCellKeepsTheCellsAfterItInTheirColumns()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "1\t\t0\t255\n");
+            ConfigHelper config = new ConfigHelper();
+            config.F_ReadConfig(file);
+            File.Delete(file);
+            Assert.Equal("0", config.F_GetInfo(0, 2));
+            Assert.Equal("255", config.F_GetInfo(0, 3));
         }
 
         [Fact]
