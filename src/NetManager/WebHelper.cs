@@ -133,8 +133,8 @@ namespace NetManager
         }
 
         /// <summary>
-        /// A running sequence number given to each queued request. It is used only in log lines to
-        /// match sends with replies.
+        /// A running sequence number given to each queued request, used in log lines to match sends
+        /// with replies. PostInfo frees the queue only for these; index 0 is a request sent past it.
         /// </summary>
         int i = 0;
         public void F_PostInfoGetResult(string ActionName, Hashtable Parameter, RequestCallbackStringTable callBackFun, bool NetLostAlert = false)
@@ -178,8 +178,8 @@ namespace NetManager
 		};
 		bool enableIgnore;
         /// <summary>
-        /// The queue's worker coroutine. Every path that finishes a request must set PostQueueIdle
-        /// and call StartQueue, or the queue stalls.
+        /// The queue's worker coroutine. Every path that finishes a queued request must set
+        /// PostQueueIdle and call StartQueue, or the queue stalls.
         /// </summary>
         private IEnumerator PostInfo(string url, Hashtable Parameter, RequestCallbackStringTable callBackFun, bool NetLostAlert, int index=0)
         {
@@ -201,9 +201,9 @@ namespace NetManager
             WWW GetUrl = new WWW(url, Form);
             long starttime = System.DateTime.Now.Ticks;
             Debuger.LogWarning(url + " 参数 = "+ Parameter + "Url=" + GetUrl.url + " index = " + index);
-            // Waits until the request finishes or the timeout fires. On timeout the callback may
-            // already have received "<root></root>" before control returns here.
-            yield return StartCoroutine(IsNetTimeOut(GetUrl, starttime, callBackFun, NetLostAlert));
+            // Waits until the request finishes or the timeout fires. On timeout the callback
+            // receives "<root></root>" and is dropped, so the later reply does not reach it again.
+            yield return StartCoroutine(IsNetTimeOut(GetUrl, starttime, callBackFun == null ? null : (RequestCallbackStringTable)(xml => { callBackFun.Invoke(xml); callBackFun = null; }), NetLostAlert));
 
             if (GetUrl.error == null)
             {
@@ -216,7 +216,7 @@ namespace NetManager
                 {
                 	// The next queued request starts before this coroutine ends, so its send can
                 	// overlap with this callback.
-                	PostQueueIdle = true;
+                	if (index > 0) PostQueueIdle = true;
                 	StartQueue();
 					// Ignored actions go on to their callback with the error XML. All others stop
 					// here, and their callback is never called.
@@ -232,7 +232,7 @@ namespace NetManager
                 catch { }
                 callBackFun = null;
 
-                PostQueueIdle = true;
+                if (index > 0) PostQueueIdle = true;
                 StartQueue();
             }
             else
@@ -252,7 +252,7 @@ namespace NetManager
                 }catch{}
                 callBackFun = null;
 
-                PostQueueIdle = true;
+                if (index > 0) PostQueueIdle = true;
                 StartQueue();
             }
         }
@@ -516,8 +516,8 @@ namespace NetManager
                         UnityEngine.Debug.LogError("网络超时" + NetRequest.url);
                         if (callBackFun != null)
                         {
-                            // The callback is not cleared here, so PostInfo later invokes it a
-                            // second time with the real or failure reply.
+                            // PostInfo's callback drops itself here, so the real or failure reply
+                            // that comes later does not reach it a second time.
                             callBackFun.Invoke("<root></root>");
                         }
                         // Leaving the loop goes straight to yield return NetRequest, which waits

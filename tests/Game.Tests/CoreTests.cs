@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
 using NetManager;
 using UnityEngine;
 using Xunit;
@@ -118,6 +121,42 @@ namespace Game.Tests
                 run.Input("wait 1");
                 Assert.Equal(new[] { "first True", "third" }, got);
                 Assert.False(GameRun.Mgr.m_AlertMgr.F_IsHasAlert());
+            }
+        }
+
+        [Fact]
+        public void WebQueue_ARequestSentPastItLeavesItBusy_AndAReplyAfterTheTimeoutIsNotAnsweredAgain()
+        {
+            using (GameRun run = new GameRun())
+            {
+                run.Lobby();
+                List<string> got = new List<string>();
+                WebHelper web = GameRun.Mgr.m_WebHelper;
+                web.F_PostInfoGetResultFirst("http://game.example/slot/getVersion", null, xml => got.Add("past the queue"));
+                web.F_PostInfoGetResult("getVersion", null, xml => got.Add("first, " + web.ListQueue.Count + " waiting"));
+                web.F_PostInfoGetResult("updateAvatar", null, xml => got.Add("second"));
+                run.RunUntil(() => got.Count == 3, 5);
+                Assert.Equal(new[] { "past the queue", "first, 1 waiting", "second" }, got);
+
+                // a server that answers only after the 21 s timeout
+                HttpListener slow = new HttpListener();
+                int port = GameServer.Server.FreePort();
+                slow.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                slow.Start();
+                slow.BeginGetContext(r =>
+                {
+                    HttpListenerResponse reply = slow.EndGetContext(r).Response;
+                    Thread.Sleep(22000);
+                    byte[] body = Encoding.UTF8.GetBytes("<root><version/></root>");
+                    reply.OutputStream.Write(body, 0, body.Length);
+                    reply.Close();
+                }, null);
+                Engine.ServerAddress = "127.0.0.1:" + port;
+                got.Clear();
+                web.F_PostInfoGetResult("getVersion", null, xml => got.Add(xml));
+                run.Input("wait 2");
+                slow.Stop();
+                Assert.Equal(new[] { "<root></root>" }, got);
             }
         }
 
